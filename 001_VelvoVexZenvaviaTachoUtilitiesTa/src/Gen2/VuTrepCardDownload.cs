@@ -1,0 +1,35 @@
+using System.Xml;
+using System.Xml.Serialization;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
+
+namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
+{
+	/// <summary>
+	/// VU Data for Card Download
+	/// </summary>
+	public class VuTrepCardDownload : VuTrep
+	{
+		 /// <summary>
+		 /// Each Card subtype needs its own XmlElement entry, or XmlSerializer cannot write it.
+		 /// </summary>
+		 [XmlElement(typeof(DriverCard))]
+		[XmlElement(typeof(WorkshopCard))]
+		public Card Card;
+
+		public VuTrepCardDownload()
+		{
+		}
+
+		public static VuTrepCardDownload Read(ImageFlags imgFlags, PackedAlignedReader r, bool readSig)
+		{	
+			VuTrepCardDownload rtn = new VuTrepCardDownload();
+			
+			rtn.Card = Card.Read(imgFlags, r);
+			// Without readSig the signature is not read and SignatureRecordArray stays null.
+			if(readSig)
+				rtn.SignatureRecordArray  = SignatureRecordArray.Read(r);
+			
+			return rtn;
+		}
+	}
+}

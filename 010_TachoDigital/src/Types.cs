@@ -1,0 +1,396 @@
+using System;
+
+namespace TachoDigital
+{
+	public enum ActivityTypeCode
+	{
+		Rest,
+		Availability,
+		Work,
+		Driving,
+	}
+
+	public enum CalibrationPurposeCode
+	{
+		Reserved,
+		/// <summary>
+		/// These values are read as the raw codes 1 to 4 shown, with 0 reserved. Reordering the
+		/// members would change how stored codes are interpreted.
+		/// </summary>
+		Activation,					// 1
+		FirstInstallation,			// 2
+		Installation,				// 3
+		PeriodicInspection,			// 4
+	}
+
+	/// <summary>
+	/// File identifiers used to select files on the card. Their values must match the card's file
+	/// IDs exactly, so edit them only with care.
+	/// </summary>
+	public enum CardFileID : UInt16
+	{
+		IC = 0x0005,
+		ICC = 0x0002,
+		Tachograph = 0x0500,
+		ApplicationIdentification = 0x0501,
+		EventsData = 0x0502,
+		FaultsData = 0x0503,
+		DriverActivityData = 0x0504,
+		VehiclesUsed = 0x0505,
+		Places = 0x0506,
+		CurrentUsage = 0x0507,
+		ControlActivityData = 0x0508,
+		Calibration = 0x050A,
+		SensorInstallationData = 0x050B,
+		ControllerActivityData = 0x050C,
+		CardDownload = 0x050E,
+		Identification = 0x0520,
+		DrivingLicenseInfo = 0x0521,
+		SpecificConditions = 0x0522,
+		CardCertificate = 0xC100,
+		CACertificate = 0xC108,
+		MF = 0x3F00,
+	}
+
+	/// <summary>
+	/// Only 0 and 1 name real slots. The remaining members exist so that any byte read from the
+	/// data still maps to a named value.
+	/// </summary>
+	public enum CardSlotNumberCode : byte
+	{
+		driverSlot = 0x00,
+		coDriverSlot = 0x01,
+		RFU_02 = 0x02,
+		RFU_03 = 0x03,
+		RFU_04 = 0x04,
+		RFU_05 = 0x05,
+		RFU_06 = 0x06,
+		RFU_07 = 0x07,
+		RFU_08 = 0x08,
+		RFU_09 = 0x09,
+		RFU_0A = 0x0A,
+		RFU_0B = 0x0B,
+		RFU_0C = 0x0C,
+		RFU_0D = 0x0D,
+		RFU_0E = 0x0E,
+		RFU_0F = 0x0F,
+		RFU_10 = 0x10,
+		RFU_11 = 0x11,
+		RFU_12 = 0x12,
+		RFU_13 = 0x13,
+		RFU_14 = 0x14,
+		RFU_15 = 0x15,
+		RFU_16 = 0x16,
+		RFU_17 = 0x17,
+		RFU_18 = 0x18,
+		RFU_19 = 0x19,
+		RFU_1A = 0x1A,
+		RFU_1B = 0x1B,
+		RFU_1C = 0x1C,
+		RFU_1D = 0x1D,
+		RFU_1E = 0x1E,
+		RFU_1F = 0x1F,
+		RFU_20 = 0x20,
+		RFU_21 = 0x21,
+		RFU_22 = 0x22,
+		RFU_23 = 0x23,
+		RFU_24 = 0x24,
+		RFU_25 = 0x25,
+		RFU_26 = 0x26,
+		RFU_27 = 0x27,
+		RFU_28 = 0x28,
+		RFU_29 = 0x29,
+		RFU_2A = 0x2A,
+		RFU_2B = 0x2B,
+		RFU_2C = 0x2C,
+		RFU_2D = 0x2D,
+		RFU_2E = 0x2E,
+		RFU_2F = 0x2F,
+		RFU_30 = 0x30,
+		RFU_31 = 0x31,
+		RFU_32 = 0x32,
+		RFU_33 = 0x33,
+		RFU_34 = 0x34,
+		RFU_35 = 0x35,
+		RFU_36 = 0x36,
+		RFU_37 = 0x37,
+		RFU_38 = 0x38,
+		RFU_39 = 0x39,
+		RFU_3A = 0x3A,
+		RFU_3B = 0x3B,
+		RFU_3C = 0x3C,
+		RFU_3D = 0x3D,
+		RFU_3E = 0x3E,
+		RFU_3F = 0x3F,
+		RFU_40 = 0x40,
+		RFU_41 = 0x41,
+		RFU_42 = 0x42,
+		RFU_43 = 0x43,
+		RFU_44 = 0x44,
+		RFU_45 = 0x45,
+		RFU_46 = 0x46,
+		RFU_47 = 0x47,
+		RFU_48 = 0x48,
+		RFU_49 = 0x49,
+		RFU_4A = 0x4A,
+		RFU_4B = 0x4B,
+		RFU_4C = 0x4C,
+		RFU_4D = 0x4D,
+		RFU_4E = 0x4E,
+		RFU_4F = 0x4F,
+		RFU_50 = 0x50,
+		RFU_51 = 0x51,
+		RFU_52 = 0x52,
+		RFU_53 = 0x53,
+		RFU_54 = 0x54,
+		RFU_55 = 0x55,
+		RFU_56 = 0x56,
+		RFU_57 = 0x57,
+		RFU_58 = 0x58,
+		RFU_59 = 0x59,
+		RFU_5A = 0x5A,
+		RFU_5B = 0x5B,
+		RFU_5C = 0x5C,
+		RFU_5D = 0x5D,
+		RFU_5E = 0x5E,
+		RFU_5F = 0x5F,
+		RFU_60 = 0x60,
+		RFU_61 = 0x61,
+		RFU_62 = 0x62,
+		RFU_63 = 0x63,
+		RFU_64 = 0x64,
+		RFU_65 = 0x65,
+		RFU_66 = 0x66,
+		RFU_67 = 0x67,
+		RFU_68 = 0x68,
+		RFU_69 = 0x69,
+		RFU_6A = 0x6A,
+		RFU_6B = 0x6B,
+		RFU_6C = 0x6C,
+		RFU_6D = 0x6D,
+		RFU_6E = 0x6E,
+		RFU_6F = 0x6F,
+		RFU_70 = 0x70,
+		RFU_71 = 0x71,
+		RFU_72 = 0x72,
+		RFU_73 = 0x73,
+		RFU_74 = 0x74,
+		RFU_75 = 0x75,
+		RFU_76 = 0x76,
+		RFU_77 = 0x77,
+		RFU_78 = 0x78,
+		RFU_79 = 0x79,
+		RFU_7A = 0x7A,
+		RFU_7B = 0x7B,
+		RFU_7C = 0x7C,
+		RFU_7D = 0x7D,
+		RFU_7E = 0x7E,
+		RFU_7F = 0x7F,
+		RFU_80 = 0x80,
+		RFU_81 = 0x81,
+		RFU_82 = 0x82,
+		RFU_83 = 0x83,
+		RFU_84 = 0x84,
+		RFU_85 = 0x85,
+		RFU_86 = 0x86,
+		RFU_87 = 0x87,
+		RFU_88 = 0x88,
+		RFU_89 = 0x89,
+		RFU_8A = 0x8A,
+		RFU_8B = 0x8B,
+		RFU_8C = 0x8C,
+		RFU_8D = 0x8D,
+		RFU_8E = 0x8E,
+		RFU_8F = 0x8F,
+		RFU_90 = 0x90,
+		RFU_91 = 0x91,
+		RFU_92 = 0x92,
+		RFU_93 = 0x93,
+		RFU_94 = 0x94,
+		RFU_95 = 0x95,
+		RFU_96 = 0x96,
+		RFU_97 = 0x97,
+		RFU_98 = 0x98,
+		RFU_99 = 0x99,
+		RFU_9A = 0x9A,
+		RFU_9B = 0x9B,
+		RFU_9C = 0x9C,
+		RFU_9D = 0x9D,
+		RFU_9E = 0x9E,
+		RFU_9F = 0x9F,
+		RFU_A0 = 0xA0,
+		RFU_A1 = 0xA1,
+		RFU_A2 = 0xA2,
+		RFU_A3 = 0xA3,
+		RFU_A4 = 0xA4,
+		RFU_A5 = 0xA5,
+		RFU_A6 = 0xA6,
+		RFU_A7 = 0xA7,
+		RFU_A8 = 0xA8,
+		RFU_A9 = 0xA9,
+		RFU_AA = 0xAA,
+		RFU_AB = 0xAB,
+		RFU_AC = 0xAC,
+		RFU_AD = 0xAD,
+		RFU_AE = 0xAE,
+		RFU_AF = 0xAF,
+		RFU_B0 = 0xB0,
+		RFU_B1 = 0xB1,
+		RFU_B2 = 0xB2,
+		RFU_B3 = 0xB3,
+		RFU_B4 = 0xB4,
+		RFU_B5 = 0xB5,
+		RFU_B6 = 0xB6,
+		RFU_B7 = 0xB7,
+		RFU_B8 = 0xB8,
+		RFU_B9 = 0xB9,
+		RFU_BA = 0xBA,
+		RFU_BB = 0xBB,
+		RFU_BC = 0xBC,
+		RFU_BD = 0xBD,
+		RFU_BE = 0xBE,
+		RFU_BF = 0xBF,
+		RFU_C0 = 0xC0,
+		RFU_C1 = 0xC1,
+		RFU_C2 = 0xC2,
+		RFU_C3 = 0xC3,
+		RFU_C4 = 0xC4,
+		RFU_C5 = 0xC5,
+		RFU_C6 = 0xC6,
+		RFU_C7 = 0xC7,
+		RFU_C8 = 0xC8,
+		RFU_C9 = 0xC9,
+		RFU_CA = 0xCA,
+		RFU_CB = 0xCB,
+		RFU_CC = 0xCC,
+		RFU_CD = 0xCD,
+		RFU_CE = 0xCE,
+		RFU_CF = 0xCF,
+		RFU_D0 = 0xD0,
+		RFU_D1 = 0xD1,
+		RFU_D2 = 0xD2,
+		RFU_D3 = 0xD3,
+		RFU_D4 = 0xD4,
+		RFU_D5 = 0xD5,
+		RFU_D6 = 0xD6,
+		RFU_D7 = 0xD7,
+		RFU_D8 = 0xD8,
+		RFU_D9 = 0xD9,
+		RFU_DA = 0xDA,
+		RFU_DB = 0xDB,
+		RFU_DC = 0xDC,
+		RFU_DD = 0xDD,
+		RFU_DE = 0xDE,
+		RFU_DF = 0xDF,
+		RFU_E0 = 0xE0,
+		RFU_E1 = 0xE1,
+		RFU_E2 = 0xE2,
+		RFU_E3 = 0xE3,
+		RFU_E4 = 0xE4,
+		RFU_E5 = 0xE5,
+		RFU_E6 = 0xE6,
+		RFU_E7 = 0xE7,
+		RFU_E8 = 0xE8,
+		RFU_E9 = 0xE9,
+		RFU_EA = 0xEA,
+		RFU_EB = 0xEB,
+		RFU_EC = 0xEC,
+		RFU_ED = 0xED,
+		RFU_EE = 0xEE,
+		RFU_EF = 0xEF,
+		RFU_F0 = 0xF0,
+		RFU_F1 = 0xF1,
+		RFU_F2 = 0xF2,
+		RFU_F3 = 0xF3,
+		RFU_F4 = 0xF4,
+		RFU_F5 = 0xF5,
+		RFU_F6 = 0xF6,
+		RFU_F7 = 0xF7,
+		RFU_F8 = 0xF8,
+		RFU_F9 = 0xF9,
+		RFU_FA = 0xFA,
+		RFU_FB = 0xFB,
+		RFU_FC = 0xFC,
+		RFU_FD = 0xFD,
+		RFU_FE = 0xFE,
+		RFU_FF = 0xFF
+	}
+
+	/// <summary>
+	/// Values match the card type codes 1 to 4 in EquipmentTypeCode, so a status can be compared
+	/// against a card's type.
+	/// </summary>
+	public enum CardSlotStatusCode : byte
+	{
+		None = 0,
+		DriverCard = 1,
+		WorkshopCard = 2,
+		ControlCard = 3,
+		CompanyCard = 4,
+	}
+
+	public enum CompanyActivityTypeCode : byte
+	{
+		cardDownloading = 1,
+		VUdownloading,
+		VUlockin,
+		VUlockout,
+	}
+
+	/// <summary>
+	/// Marked as flags, because a control can combine several of these in the high bits of one
+	/// byte. For example, 0xC0 means both the card and the vehicle unit were downloaded.
+	/// </summary>
+	[Flags]
+	public enum ControlTypeCode : uint
+	{
+		CardDownloaded = 0x80,
+		VUDownloaded = 0x40,
+		PrintingDone = 0x20,
+		DisplayUsed = 0x10,
+	}
+
+	public enum EntryTypeDailyWorkPeriodCode
+	{
+		BeginCardInsertion,
+		EndCardWithdrawal,
+		BeginManuallyEntered,
+		EndManuallyEntered,
+		BeginAssumedByVU,
+		EndAssumedByVU,
+	}
+
+	/// <summary>
+	/// Codes 5 and 0x09 to 0x14 have no member, so a cast from such a byte prints as a number.
+	/// VehicleUnit and MotionSensor follow on from 6, as 7 and 8.
+	/// </summary>
+	public enum EquipmentTypeCode : byte
+	{
+		Reserved = 0,
+		DriverCard,
+		WorkshopCard,
+		ControlCard,
+		CompanyCard,
+		ManufacturingCard = 6,
+		VehicleUnit,
+		MotionSensor,
+		Unknown21 = 0x15,
+		Unknown = 0xff,
+	}
+
+	/// <summary>
+	/// Values 0 to 7 follow declaration order, so reordering the members changes the meaning of
+	/// stored purpose codes.
+	/// </summary>
+	public enum EventFaultRecordPurposeCode : byte
+	{
+		oneOf10MostRecentOrLast = 0,
+		longestEventForOneOfLast10Days,
+		oneOf5LongestEventsOverLast365Days,
+		lastEventForOneOfLast10Days,
+		mostSeriousEventForOneOfLast10Days,
+		oneOf5MostSeriousEventsOverLast365Days,
+		firstEventorFaultAfterLastCalibration,
+		activeEventOrFault,
+	}
+}

@@ -1,0 +1,49 @@
+#region Using Statements
+
+using System;
+using System.Management;
+using System.Security.Cryptography;
+
+using Valnenix.System;
+using Valnenix.System.Devices;
+
+#endregion
+
+namespace Zenvavia.VUTools
+{
+	#region Delegates
+	/// <summary>
+	/// Connection event signature that also passes the device.
+	/// </summary>
+	public delegate void DigiDeviceConnectionHandler(Object sender, EventArgs e, ValnenixDevice device);
+
+	public delegate void DigiVUFileDelegate(VUDeviceBaseFile vuFile);
+
+	public delegate void VUToolListenerDelegte();
+	#endregion
+
+	#region Enumeratiors
+	/// <summary>
+	/// Vu device type. This indicate what kind of tool are connected.
+	/// </summary>
+	public enum VUDeviceType : int
+	{
+		/// <summary>
+		/// First member, so it is 0 and is the default value of an unset VUDeviceType.
+		/// </summary>
+		None,
+		DigiDown,
+		Optac,
+		VDODownloadKey,
+		VDODownloadTerminalKey,
+	}
+
+	public enum VUDeviceFileType
+	{
+		DriverCard,
+		VehicleUnit,
+		VDOSpecial,
+		Unknown,
+	}
+	#endregion
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace AlleDex
+{
+	public class DownloadAbort : Exception
+	{
+            public DownloadAbort()
+            {
+                // empty body              
+            }
+	}
+}

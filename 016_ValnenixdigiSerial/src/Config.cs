@@ -1,0 +1,61 @@
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using Valnenix.System;
+
+namespace Valnenix.digiSerial
+{
+    /// <summary>
+    /// Section numbers sent as the first data byte of Config Read and Write.
+    /// </summary>
+    [StandardModule]
+    public sealed class Config
+    {
+        internal enum Sections : int
+        {
+            SystemOptions = 2,
+            DeviceIdentity = 1,
+            DeviceStatus = 3,
+            VULatest = 16,
+            VUAll = 17,
+            VUCustom = 18,
+            VUTechnical = 19,
+            VUDownloadDateRange = 20,
+            Server = 64,
+            DeviceNetwork = 65,
+            Modem = 66,
+            ModemNetworks = 67,
+            Proxy = 79,
+            ModemNetworkInfo = 112
+        }
+
+        public enum DeviceTypes : int
+        {
+            Unsupported = 0,
+            digifobpro = 4,
+            digivu = 5,
+            digipostpro = 6,
+            digidl = 8
+
+        }
+
+        public enum ConnectivityTypes : int
+        {
+            Unsupported = 0,
+            Modem = 2,
+            Network = 3,
+            WiFi = 6
+        }
+
+        /// <summary>
+        /// Sections that also take an index byte after the section number.
+        /// </summary>
+        internal enum IndexedSections : int
+        {
+            WiFi = 116,
+            Network = 114,
+            Proxy = 115,
+            Server = 113
+        }
+
+    }
+}

@@ -1,0 +1,40 @@
+using Microsoft.VisualBasic;
+using System;
+using Valnenix.System;
+
+namespace Valnenix.digiSerial{
+
+/// <summary>
+/// Four built-in zones come first, then entries in the same layout as naming conventions: an id
+/// byte, text, then a NUL terminator.
+/// </summary>
+public class TimeZones : global::System.Collections.ArrayList
+{
+	
+	internal TimeZones(byte[] b)
+	{
+		Add(new TimeZone(0, My.Resources.Resources.TimeZone0));
+		Add(new TimeZone(1, My.Resources.Resources.TimeZone1));
+		Add(new TimeZone(2, My.Resources.Resources.TimeZone2));
+		Add(new TimeZone(3, My.Resources.Resources.TimeZone3));
+
+		int l = 0;
+		string t = "";
+		
+		for (int i = 0; i < b.Length; i++) {
+			if (l == 0) {
+				l = (int)b[i];
+			} else {
+				if (b[i] == 0) {
+					Add(new TimeZone(l, t));
+					l = 0; t = "";
+				} else {
+					t += ByteArray.ToOctetString(b, i, 1);
+				}
+			}
+		}
+		
+	}
+}
+
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using System.Xml.Schema;
+
+using VelvoVex.FoBRD;
+
+using TM;
+using VelvoVex.Zenvavia.Objects;
+using VelvoVex.Zenvavia.TachoUtilities.TachoReader;
+
+namespace TM.Tacho.Vehicle
+{
+	/// <summary>
+	/// Carries a text message alongside the usual sender and event arguments.
+	/// </summary>
+	public delegate void VuMessageHandler(object sender, EventArgs e, String message);
+}
