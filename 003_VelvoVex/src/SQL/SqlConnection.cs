@@ -383,14 +383,13 @@ namespace VelvoVex.SQL
             }
             else
             {
-                s += ";pooling=true; CacheServerProperties=true";
-                s += "; maximumpoolsize=" + ConnectionPoolMaxSize;
+                s += ";pooling=true";
+                s += "; Maximum Pool Size=" + ConnectionPoolMaxSize;
             }
 
             if (this.DbConnection == null)
             {
                 s += ";Timeout=" + this.connectionTimeout;
-                s += ";encoding=unicode";
                 this.dbConnection = new rrDbConnection(new Npgsql.NpgsqlConnection());
                 this.dbConnection.ConnectionString = s;
             }
