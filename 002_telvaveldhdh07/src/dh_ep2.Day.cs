@@ -228,7 +228,7 @@ namespace telvavel.dh.dh_07 { public class Ep2_Day : Epoch
 					break;
 			}
 		}
-		public DateTime dtEndLastDailyRest
+		public override DateTime dtEndLastDailyRest
 		{
 			get 
 			{

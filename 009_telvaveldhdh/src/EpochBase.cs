@@ -1,3 +1,5 @@
+using System;
+
 namespace telvavel.dh.dh
 {
 	/// <summary>
@@ -28,6 +30,7 @@ namespace telvavel.dh.dh
 		public int   TimeRest { get { return iRest; } }
 		public int   TimeOther { get { return iOther; } }
 		public int   EpochNo { get { return iEpochNo; } }
+		public virtual DateTime dtEndLastDailyRest { get { return DateTime.MinValue; } }	// overridden by the day epoch
 
 		public long  ActivityExternal 
 		{

@@ -42,6 +42,24 @@ namespace telvavel.dh.dh
 		AlDomesticPsvDayDriveExpired		= 0x00040000,   //262144
 		AlDomesticPsvNoDayRest				= 0x00080000,   //524288
 		AlDomesticPsvDayDutyExpired			= 0x00100000,   //1048576
+
+		// The names the engine (002) raises, each on the bit of the alarm it stands for.
+		VDRnowIFT_setCond_DRIVE_exceeded			= AlDailyDriveLimitExpired,
+		VDRnowIFT_setCond_PERIOD_exceeded			= AlCompulsoryPeriodRestDue,
+		VDRnowIFT_setCond_DAY_exceeded				= AlNoDayRest,
+		VDRsetYes_summ_driveWork_exceeded			= AlFortnightlyDrivePeriodExpired,
+		VDRsetYes_weekRestTooFarApart				= AlWeeklyDriveDaysExpired,
+		VDRnowIFT_setCond_REST_not_long_enough		= AlWeekRestCompensationNotTaken,
+		VDRnowIFT_setCond_summ_REST_not_enough		= AlWeeklyRestNotTaken,
+		VDRnowIFT_continuousDrive_exceeded			= AlPeriodDriveLimitExpired,
+		VDRsetYes_weekWork_exceeded					= AlWeeklyDriveLimitExpired,
+		DomDrvGbHgv_setCode_8to5day_drive_exceeded	= AlDomesticDriveLimitExpired,
+		GbIrlDom_8to5day_duty_exceeded				= AlDomesticDriveDutyExpired,
+		DomPsvIrl_13to15period_dayOrWeekRest		= AlDomesticPsvNoFortnightRest,
+		DomPsvIrl_54period_INVALID					= AlDomesticPsvPeriodDriveExpired,
+		DomPsvIrl_9to10day_drive_exceeded			= AlDomesticPsvDayDriveExpired,
+		DomPsvIrl_16to17period_RESTnotAtLeast12h	= AlDomesticPsvNoDayRest,
+		DomPsvIrl_11to12day_duty_exceeded			= AlDomesticPsvDayDutyExpired,
 	}
 
 	public class Message
