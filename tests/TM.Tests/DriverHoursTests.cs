@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using telvavel.dh.dh;
+using telvavel.dh.dh_07;
+using Xunit;
+
+namespace TM.Tests
+{
+	public class DriverHoursTests
+	{
+		static readonly DateTime Monday = new DateTime(2024, 1, 8);
+
+		// A day: 6h rest, then drive and 45 min breaks in turn, then rest to the next midnight.
+		static (EDrive, int)[] Day(params int[] drives)
+		{
+			var day = new List<(EDrive, int)> { (EDrive.no, 360) };
+			foreach (int d in drives)
+				day.AddRange(new[] { (EDrive.working, d), (EDrive.no, 45) });
+			day[day.Count - 1] = (EDrive.no, 1440 - day.Sum(a => a.Item2) + 45);
+			return day.ToArray();
+		}
+
+		// Feeds activities the way 023's DriverHoursCalculator does and collects the alarms.
+		static List<Message> Feed(DriverHours hours, DateTime t, IEnumerable<(EDrive, int)> acts, int recId = 1, bool end = true)
+		{
+			var alarms = new List<Message>();
+			foreach (var (drive, minutes) in acts)
+			{
+				hours.dtCurrentTime = t;
+				hours.activity(drive, minutes, ECrew.single, recId++, ERuleType.eec, false, "", 0);
+				alarms.AddRange(hours.getAlarms().Cast<Message>());
+				t = t.AddMinutes(minutes);
+			}
+			if (end)
+			{
+				hours.endRun();
+				alarms.AddRange(hours.getAlarms().Cast<Message>());
+			}
+			return alarms;
+		}
+
+		[Fact]
+		public void DrivingOverTheDailyLimitRaisesThatInfringementAndALawfulDayNone()
+		{
+			var lawful = Day(270, 270);
+			Assert.Empty(Feed(new DriverHours(Monday), Monday, lawful.Concat(lawful)));
+
+			var alarms = Feed(new DriverHours(Monday), Monday, lawful.Concat(Day(270, 270, 120)));
+			Assert.Equal(EAlarm.VDRnowIFT_setCond_DRIVE_exceeded, Assert.Single(alarms).message);
+		}
+
+		[Fact]
+		public void StateSavedAsXmlAndReadBackGivesTheSameResult()
+		{
+			var days = Day(270, 270).Concat(Day(270, 270, 120)).ToArray();
+			var whole = Feed(new DriverHours(Monday), Monday, days);
+			Assert.NotEmpty(whole);
+
+			// Saved on day 2 after 9h of driving (06:00 to 15:45): the day's drive comes back from the XML.
+			var first = new DriverHours(Monday);
+			Feed(first, Monday, days.Take(9), 1, false);
+			var restored = new DriverHours(first.Xml2String(), EXmlType.text);
+			Assert.Equal(whole.Select(m => m.ToString()),
+				Feed(restored, Monday.AddDays(1).AddMinutes(945), days.Skip(9), 10).Select(m => m.ToString()));
+		}
+	}
+}
