@@ -20,6 +20,17 @@ namespace VelvoVex
 			return value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>A date, or text that reads as one, as the database reads it; "" when it is not a date.</summary>
+		public static string DateTimeToString(object value)
+		{
+			DateTime date;
+			if (value is DateTime)
+				return DateTimeToString((DateTime)value);
+			if (value != null && DateTime.TryParse(value.ToString(), out date))
+				return DateTimeToString(date);
+			return string.Empty;
+		}
+
 		/// <summary>A date as the database reads it.</summary>
 		public static string DateToString(DateTime value)
 		{

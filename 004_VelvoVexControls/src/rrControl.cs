@@ -6,9 +6,7 @@ using System.ComponentModel;
 using VelvoVex;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Controls.Scheme;
 using VelvoVex.Controls.MessageBox;
-using VelvoVex.Controls.Colours;
 using VelvoVex.Controls.TextCtrl;
 using VelvoVex.Controls.Button;
 

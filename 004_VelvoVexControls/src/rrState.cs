@@ -7,7 +7,6 @@ using VelvoVex;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
 using VelvoVex.Controls.Button;
-using VelvoVex.Controls.Scheme;
 using VelvoVex.Controls.Timer;
 using VelvoVex.Controls.LookupCtrl;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using VelvoVex.Data;
 using VelvoVex.Controls.MessageBox;
 
 namespace VelvoVex.Controls.DataGridCtrl

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using VelvoVex.Controls.DateTimeCtrl;
-using VelvoVex.Data;
 using VelvoVex.SQL.Data;
 using VelvoVex.Controls.Format;
 

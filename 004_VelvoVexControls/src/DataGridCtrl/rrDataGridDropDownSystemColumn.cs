@@ -2,13 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using ClientSettings;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Controls.Visual;
 using VelvoVex.Controls.TextCtrl;
-using VelvoVex.Controls.Select;
-using VelvoVex.Controls.Lookup;
 
 namespace VelvoVex.Controls.DataGridCtrl
 {

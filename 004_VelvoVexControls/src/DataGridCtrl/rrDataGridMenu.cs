@@ -4,10 +4,7 @@ using System.Windows.Forms;
 
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Controls.Visual;
 using VelvoVex.Controls.TextCtrl;
-using VelvoVex.Controls.Select;
-using VelvoVex.Controls.Lookup;
 
 namespace VelvoVex.Controls.DataGridCtrl
 {

@@ -3,7 +3,6 @@ using System.Globalization;
 
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Controls.Visual;
 using VelvoVex.Controls.TextCtrl;
 
 namespace VelvoVex.Controls.DataGridCtrl

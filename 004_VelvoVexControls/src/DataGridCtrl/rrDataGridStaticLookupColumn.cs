@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ClientSettings;
 using VelvoVex.SQL;
 using VelvoVex.Controls.MessageBox;
 

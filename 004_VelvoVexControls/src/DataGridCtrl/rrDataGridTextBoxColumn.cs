@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ClientSettings;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Controls.Visual;
 using VelvoVex.Controls.TextCtrl;
 
 namespace VelvoVex.Controls.DataGridCtrl

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using ClientSettings;
+using static VelvoVex.ClientSettings;
 
 namespace VelvoVex.Controls.DataGridCtrl
 {

@@ -1,10 +1,7 @@
 namespace VelvoVex.Controls.DateTimeCtrl
 {
-    using VelvoVex.Base.Base;
     using VelvoVex.Controls.Button;
     using VelvoVex.Controls.TextCtrl;
-    using VelvoVex.Forms;
-    using VelvoVex.nl.Utilities;
     using VelvoVex.SQL;
     using VelvoVex.SQL.Data;
     using System;

@@ -459,7 +459,7 @@ namespace VelvoVex.Controls.DateTimeCtrl
 			{	
 				// A non-empty column default is resolved against the database; null or DBNull
 				// leaves the control empty.
-				this.Value = VelvoVex.SQL.Data.Defaults.GetDateDefault(DefaultValue, sqlCon);
+				this.Value = Defaults.GetDateDefault(DefaultValue, sqlCon);
 			}
 			else
 			{

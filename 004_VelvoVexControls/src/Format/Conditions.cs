@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using VelvoVex;
-using VelvoVex.Data;
 
 
 namespace VelvoVex.Controls.Format

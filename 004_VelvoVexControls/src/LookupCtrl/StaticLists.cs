@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using System.Data;
 using VelvoVex.SQL;
-using VelvoVex.Controls.ComboBoxCtrl;
 using VelvoVex.Controls.MessageBox;
 
 
@@ -30,7 +29,7 @@ namespace VelvoVex.Controls.LookupCtrl
             DefLang = ClientSettings.DefaultLanguage; 
         }
 
-        public StaticLists(Controls.Linkage link)
+        public StaticLists(Linkage link)
         {
             this.sqlCon = link.SqlCon;
 

@@ -1,5 +1,4 @@
 using System.Data;
-using VelvoVex.Data;
 using VelvoVex.SQL;
 using VelvoVex;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using System;
 using VelvoVex.SQL;
-using VelvoVex.Types;
 using System.Collections;
 
 namespace VelvoVex.Controls.LookupCtrl

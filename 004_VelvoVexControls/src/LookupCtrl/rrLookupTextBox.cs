@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using VelvoVex.SQL;					
 using VelvoVex.Controls;				
 using VelvoVex.Controls.TextCtrl;		
-using VelvoVex.Controls.ComboBoxCtrl;	
 
 using VelvoVex.Controls.MessageBox;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VelvoVex;
-using VelvoVex.BusLog;
 
 namespace VelvoVex.Controls.MessageBox
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Forms;
 using VelvoVex.Controls.Button;
 using System.Data.SqlClient;
-using VelvoVex.Types;
 using VelvoVex.Controls.LookupCtrl;
 using VelvoVex.SQL;
 
