@@ -3,11 +3,8 @@ using System.Windows.Forms;
 
 using VelvoVex.Controls;
 using VelvoVex.Controls.DataGridCtrl;
-using VelvoVex.Controls.PanelCtrl;
 using VelvoVex.Controls.TextCtrl;
-using VelvoVex.Controls.TextCtrl.Grids;
 
-using VelvoVex.QueryBuilders;
 using VelvoVex.SQL;
 
 namespace VelvoVex.Data

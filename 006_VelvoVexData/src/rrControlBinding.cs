@@ -6,7 +6,6 @@ using VelvoVex.SQL.Data;
 
 using VelvoVex.Controls;
 using VelvoVex.Controls.GroupBox;
-using VelvoVex.Company.Exceptions;
 
 namespace VelvoVex.Data
 {

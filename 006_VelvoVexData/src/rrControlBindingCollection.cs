@@ -8,7 +8,6 @@ using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
 using VelvoVex.Controls;
 using VelvoVex.Controls.GroupBox;
-using VelvoVex.Company.Exceptions;
 
 namespace VelvoVex.Data
 {

@@ -40,7 +40,7 @@ namespace VelvoVex.Data
             get { return frm; }
         }
 
-        public rrDataManager(SqlConnection sqlCon, RRTableDetails TD, Form LinkFrm, DataAccessType tableDAT, VelvoVex.SQL.Data.rrPrimaryKeyCollection rrPKcollection, VelvoVex.SQL.Data.rrDbFilterCollection rrDbFCollection)
+        public rrDataManager(SqlConnection sqlCon, RRTableDetails TD, Form LinkFrm, DataAccessType tableDAT, rrPrimaryKeyCollection rrPKcollection, rrDbFilterCollection rrDbFCollection)
         {
             this.sqlCon = sqlCon;
             this.frm = LinkFrm;
@@ -68,7 +68,7 @@ namespace VelvoVex.Data
             setupTransSQL();
         }
 
-        public rrDataManager(SqlConnection sqlCon, RRTableDetails TD, Form linkFrm, DataAccessType tableDAT, VelvoVex.SQL.Data.rrPrimaryKeyCollection rrPKcollection, rrDbFilterCollection rrDbFCollection, SqlConnection sqlTrans)
+        public rrDataManager(SqlConnection sqlCon, RRTableDetails TD, Form linkFrm, DataAccessType tableDAT, rrPrimaryKeyCollection rrPKcollection, rrDbFilterCollection rrDbFCollection, SqlConnection sqlTrans)
         {
             this.sqlCon = sqlCon;
             this.frm = linkFrm;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Contorls;
 
 namespace VelvoVex.Data
 {

@@ -7,7 +7,6 @@ using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
 using VelvoVex.Controls;
 using VelvoVex.Controls.GroupBox;
-using VelvoVex.Company.Exceptions;
 using VelvoVex.Controls.DataGridCtrl;
 
 namespace VelvoVex.Data

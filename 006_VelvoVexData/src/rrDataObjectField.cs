@@ -731,7 +731,7 @@ namespace VelvoVex.Data
 		{
 			get
 			{
-				if (RRColumnType == RRColumnTypes.Primary)
+				if (RRColumnType == RRColumnTypes.PK)
 				{
 					return true;
 				}
@@ -743,7 +743,7 @@ namespace VelvoVex.Data
 		{
 			get
 			{
-				if (RRColumnType == RRColumnTypes.ForeignKey)
+				if (RRColumnType == RRColumnTypes.FK)
 				{
 					return true;
 				}
@@ -990,7 +990,7 @@ namespace VelvoVex.Data
 
 			// An input-mask failure returns false without storing the message or flagging the
 			// control.
-			if (!cls.ValidateInputMask(Value.ToString(), InputMask, ref msg))
+			if (!cls.ValidateInputMask(Value.ToString(), InputMask, out msg))
 			{
 				return false;
 			}

@@ -53,7 +53,7 @@ namespace VelvoVex.Data
 
 			string returnValue = string.Empty;
 
-			clsDbSchema dbTable = dbSetup.GetRRTableSetup();
+			RRTableDetails dbTable = dbSetup.GetRRTableSetup();
 
 			returnValue = dbTable.DbName + "." + this.FieldName + " = " + rrColFilter.SqlValue(this.Value);
 

@@ -399,7 +399,18 @@ namespace VelvoVex.SQL.Data
     None,
     Read,
     Update,
-    Write
+    Write,
+    // the modes of the rrDataManager tables, links and columns (006)
+    Select,
+    Insert,
+    View,
+    Add,
+    Editing,
+    Locked,
+    ReadOnly,
+    ReadWrite,
+    WriteDataAdd,
+    WriteDataAppend
   }
   #endregion
   
