@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Collections;
 using VelvoVex;
-using VelvoVex.Validation;
 using VelvoVex.SQL;
 using VelvoVex.Data;
 

@@ -7,13 +7,8 @@ using VelvoVex.Controls.TextCtrl;
 using VelvoVex.SQL;
 using VelvoVex.Data;
 using VelvoVex.Controls.GroupBox;
-using VelvoVex.Validation;
-using VelvoVex.BLL;
-using VelvoVex.Controls.Collections;
 using VelvoVex.Controls.MessageBox;
 using VelvoVex.Controls.Button;
-using VelvoVex.LoadSave;
-using VelvoVex.ToolTip;
 
 namespace VelvoVex.Controls.Forms
 {
@@ -643,7 +638,7 @@ namespace VelvoVex.Controls.Forms
   			{ 
 				title = pObject.FriendlyName;
 
-				if (this.pObject.State == rrDataObjectState.New)
+				if (this.pObject.State == rrDataObjectState.Write)
 				{
 					title = title + " - " + VelvoVex.Language.GetText("do_new","New");
 				}

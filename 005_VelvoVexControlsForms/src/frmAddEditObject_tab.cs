@@ -5,11 +5,7 @@ using System.Windows.Forms;
 
 using VelvoVex.SQL;
 using VelvoVex.Data;
-using VelvoVex.Validation;
-using VelvoVex.BLL;
 using VelvoVex.Controls;
-using VelvoVex.Controls.Collections;
-using VelvoVex.Security;
 using VelvoVex.Messaging;
 
 namespace VelvoVex.Controls.Forms

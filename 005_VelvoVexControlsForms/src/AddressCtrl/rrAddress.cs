@@ -5,7 +5,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 // tracking
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 
 // controls
 using VelvoVex.Controls.LookupCtrl;
@@ -21,7 +21,7 @@ namespace VelvoVex.Controls.Forms.AddressCtrl
 	/// <summary>
 	/// Summary description for rrAddress.
 	/// </summary>
-	public class rrAddress : UserControl
+	public class rrAddress : System.Windows.Forms.UserControl
 	{
 		#region  *** Class Variables ***
 

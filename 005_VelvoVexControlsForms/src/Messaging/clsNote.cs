@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Controls.Forms.Common;
 
 namespace VelvoVex.Controls.Forms.Messaging
 {

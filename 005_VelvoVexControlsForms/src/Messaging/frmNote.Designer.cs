@@ -11,7 +11,6 @@ using VelvoVex.Controls.LookupCtrl;
 using VelvoVex.Controls.TextCtrl;
 using VelvoVex.Data;
 using VelvoVex.SQL;
-using VelvoVex.Controls.Forms.Common;
 using System.Windows.Forms;
 
 namespace VelvoVex.Controls.Forms.Messaging

@@ -157,7 +157,7 @@ namespace VelvoVex.Controls.Forms.Messaging
 		{
 			// Expiry is only attempted when a record is loaded for reading or writing. Any other
 			// state falls through to the refusal message.
-			if (this.State == rrDataObjectState.rrReadOnly || this.State == rrDataObjectState.rrReadWrite)
+			if (this.State == rrDataObjectState.Read || this.State == rrDataObjectState.Update)
 			{
 				// Only the note's author, holding write access to the expiry field, may expire it.
 				// The author check compares the current user name with the stored created_by value

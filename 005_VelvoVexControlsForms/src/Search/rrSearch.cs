@@ -10,7 +10,6 @@ using VelvoVex.Data.CtrlSetup;
 using VelvoVex.Controls.DataGridCtrl;
 using VelvoVex.Controls;
 using VelvoVex.Controls.LookupCtrl;
-using VelvoVex.Controls.DataGridCtrl.DataTableStyles;
 using VelvoVex.Controls.TextCtrl;
 using VelvoVex.Controls.GroupBox;
 using VelvoVex.SQL;
@@ -206,7 +205,7 @@ namespace VelvoVex.Controls.Forms.Search
 			this.dgrResults.PreferredRowHeight = 40;
 			this.dgrResults.ReadOnly = true;
 			this.dgrResults.RowHeadersVisible = false;
-			this.dgrResults.RowOpenClick = VelvoVex.Controls.DataGridCtrl.RowOpenClicks.DoubleClick;
+			this.dgrResults.RowOpenClick = VelvoVex.Controls.DataGridCtrl.RowOpenClicks.Double;
 			this.dgrResults.Size = new System.Drawing.Size(520, 256);
 			this.dgrResults.TabIndex = 6;
 			this.dgrResults.TabStop = false;
