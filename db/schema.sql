@@ -656,10 +656,13 @@ CREATE TABLE nation (
 
 CREATE TABLE notes (
 	always_load boolean,
-	code bigint,
+	code bigserial,
 	created_by text,
 	created_date timestamp,
 	expiry timestamp,
+	for_code text,
+	for_name text,
+	for_type text,
 	importance text,
 	message text,
 	subject text,

@@ -1,0 +1,49 @@
+using System;
+using System.Windows.Forms;
+using VelvoVex.Controls;
+using VelvoVex.Controls.MessageBox;
+using Xunit;
+
+namespace TM.Tests
+{
+	public class ControlsTests
+	{
+		// Runs act on the first shown form of type T, from inside its modal loop.
+		internal static void WhenShown<T>(Action<T> act) where T : Form
+		{
+			Timer t = new Timer { Interval = 50 };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f is T && f.Visible) { t.Stop(); t.Dispose(); act((T)f); return; }
+			};
+			t.Start();
+		}
+
+		static string Text(Form f, string control)
+		{
+			return f.Controls.Find(control, true)[0].Text;
+		}
+
+		[Fact]
+		public void MessageBoxesShowTheTextAndReturnTheButtonPressed()
+		{
+			string shown = null;
+			WhenShown<rrMessageBox>(f => { shown = Text(f, "txtMessage"); ((Button)f.Controls.Find("btn02", true)[0]).PerformClick(); });
+			Assert.Equal(rrDialogResult.No, rrMessageBox.Show("Delete it?", "Delete", Buttons.YesNo));
+			Assert.Equal("Delete it?", shown);
+
+			WhenShown<rrErrorBox>(f => { shown = Text(f, "txtMessage"); ((Button)f.Controls.Find("btnClose", true)[0]).PerformClick(); });
+			rrErrorBox.Show("It failed", "Error", null);
+			Assert.Equal("It failed", shown);
+		}
+
+		[Fact]
+		public void DateDefaultsAreDatesOrNull()
+		{
+			Assert.Equal("2024-01-08 00:00:00", Defaults.GetDateDefault("2024-01-08", null));
+			Assert.Equal(DBNull.Value, Defaults.GetDateDefault("not a date", null));
+			Assert.Equal(DBNull.Value, Defaults.GetDateDefault(null, null));
+		}
+	}
+}
