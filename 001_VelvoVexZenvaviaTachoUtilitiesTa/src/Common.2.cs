@@ -82,14 +82,14 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 		EImageType GetImageType();
 	}
 	/// <summary>
-	/// Reader over one file's bytes. The 16-, 24- and 32-bit reads return uint, and callers cast
-	/// counts to int.
+	/// Reader over one file's bytes. The 16-bit read returns ushort, so callers take it as an int;
+	/// the 24- and 32-bit reads return uint.
 	/// </summary>
 	public interface PackedAlignedReader
 	{
 		byte ReadByte();
 		byte[] ReadBytes(int size);
-		uint ReadUInt16();
+		ushort ReadUInt16();
 		uint ReadUInt24();
 		uint ReadUInt32();
 		string ReadString(int size, int codePage);

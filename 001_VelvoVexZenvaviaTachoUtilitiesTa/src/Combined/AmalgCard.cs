@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
-using G1Card = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.Derived.Card;
+using G1Card = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.Card;
 using G2Card = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2.Card;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ParseHeader;
 

@@ -15,11 +15,11 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
 
         /// <summary>
         /// The cast works only if CardNumber.Read builds a CardNumberNull for
-        /// EquipmentTypeCode.Null. Val is then cleared to an empty string.
+        /// EquipmentTypeCode.NullCard. Val is then cleared to an empty string.
         /// </summary>
         public static new CardNumberNull Read(PackedAlignedReader r)
         {
-            CardNumberNull cardNumberNull = (CardNumberNull)(CardNumber.Read(r, EquipmentTypeCode.Null));
+            CardNumberNull cardNumberNull = (CardNumberNull)(CardNumber.Read(r, EquipmentTypeCode.NullCard));
             cardNumberNull.Val = "";
             return cardNumberNull;
         }

@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 
 namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
 {
-    public class CertificateHolderAuthorisation
+    public class CertificateHolderAuthorisation : CertificateContentBase
     {
         public byte[] TachographApplicationID;
         public EquipmentType EquipmentType;
@@ -25,6 +25,17 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
             certificateHolderAuthorisation.TachographApplicationID = (byte[])(r.ReadBytes (6));
             certificateHolderAuthorisation.EquipmentType = EquipmentType.Read (r);
             return certificateHolderAuthorisation;
+        }
+
+        /// <summary>
+        /// The Gen2 form: the same fields behind a certificate content header.
+        /// </summary>
+        public override void Read(PackedAlignedReader r, int? length)
+        {
+            base.Read(r, length);
+            var cha = Read(r);
+            TachographApplicationID = cha.TachographApplicationID;
+            EquipmentType = cha.EquipmentType;
         }
 
         public override string ToString ()

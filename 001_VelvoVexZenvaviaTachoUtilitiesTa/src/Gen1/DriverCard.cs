@@ -116,7 +116,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                         break;
 
                     // Known IDs that this card type does not parse; their raw bytes stay reachable
-                    // through FileData.
+                    // through Files.
                     case CardFileID.ICC:
                     case CardFileID.IC:
                     case CardFileID.Calibration:
@@ -137,7 +137,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
             // Notes on damaged data and the raw file map are taken over from the source card, not
             // copied.
             dc.CardNotes = c.CardNotes;
-            dc.FileData = c.Files;
+            dc.Files = c.Files;
             return dc;
         }
 

@@ -363,7 +363,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
     /// A single insertion and withdrawal. A null PreviousVehicleInfo or time makes ToString throw,
     /// though Read always sets them.
     /// </summary>
-    public class VuCardIWRecord : IComparable<VuCardIWRecord>
+    public class VuCardIWRecord : ICardIWRecord, IComparable<VuCardIWRecord>
     {
         public HolderName CardHolderName;
         public FullCardNumber FullCardNumber;
@@ -431,6 +431,26 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                                  ManualInputFlag.ToString()
                                 );
 
+        }
+
+        public CardSlotNumberCode GetCardSlotNumber()
+        {
+            return CardSlotNumber;
+        }
+
+        public DateTime GetCardInsertionTime()
+        {
+            return CardInsertionTime.Time.Value;
+        }
+
+        public DateTime? GetCardWithdrawalTime()
+        {
+            return CardWithdrawalTime.Time;
+        }
+
+        public string GetCardNumber()
+        {
+            return FullCardNumber.CardNumber.Val;
         }
     }
 

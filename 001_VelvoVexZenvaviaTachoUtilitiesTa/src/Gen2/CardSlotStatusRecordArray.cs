@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
-using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Enums;
 
 namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 {

@@ -23,7 +23,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
         /// With a size, the profile is parsed first and Val gets only the bytes left to reach size.
         /// Size 205 with a 150-byte profile gives 55 bytes in Val.
         /// </summary>
-        public static Certificate Read(PackedAlignedReader r, int? size)
+        public static Certificate Read(PackedAlignedReader r, int? size = null)
         {
             var c = new Certificate();
             if (size.HasValue)

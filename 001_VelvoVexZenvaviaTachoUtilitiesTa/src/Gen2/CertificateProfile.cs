@@ -8,7 +8,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
         public Gen2.ECCCertificateBody ECCCertificateBody;
         public Gen2.CertificateProfileIdentifier CertificateProfileIdentifier;
         public Gen2.CertificateAuthorityReference CertificateAuthorityReference;
-        public Shared.CertificateHolderAuthorisation CertificateHolderAuthorisation;
+        public Gen1.CertificateHolderAuthorisation CertificateHolderAuthorisation;
         public Shared.PublicKey PublicKey;
         public Gen2.CertificateHolderReference CertificateHolderReference;
         public Gen2.CertificateEffectiveDate CertificateEffectiveDate;
@@ -42,7 +42,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 
             cp.CertificateAuthorityReference = CertificateAuthorityReference.Read(r);
 
-            var cha = new Shared.CertificateHolderAuthorisation();
+            var cha = new Gen1.CertificateHolderAuthorisation();
             cha.Read(r, null);
             cp.CertificateHolderAuthorisation = cha;
             var key = new Shared.PublicKey();

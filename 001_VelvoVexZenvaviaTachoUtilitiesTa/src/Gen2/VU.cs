@@ -245,5 +245,20 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
         {
             return EImageType.VU;
         }
+
+        public CardIccIdentification GetCardIccIdentification()
+        {
+            throw new NotImplementedException();
+        }
+
+        public CardDrivingLicenceInformation GetCardDrivingLicenceInformation()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Identification GetIdentification()
+        {
+            throw new NotImplementedException();
+        }
     }
 }

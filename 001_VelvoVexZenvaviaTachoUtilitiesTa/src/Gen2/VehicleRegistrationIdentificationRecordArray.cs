@@ -22,8 +22,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
         public override void Read(PackedAlignedReader r)
         {
             base.Read(r);
-            var lst =
-                LoopLogic.LoopRead<VehicleRegistrationIdentification>(r, NoOfRecords);
+            var lst = new List<VehicleRegistrationIdentification>();
+            for (int i = 0; i < NoOfRecords; i++)
+                lst.Add(VehicleRegistrationIdentification.Read(r));
             
             Records.AddDerivedRange(lst);
             Records.Sort();

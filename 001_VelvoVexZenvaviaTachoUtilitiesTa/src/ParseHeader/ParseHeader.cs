@@ -1,5 +1,6 @@
 using System;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
 using System.IO;
 
@@ -88,7 +89,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ParseHeader {
 									// Only the embedded first-generation driver card is used for
 									// the header fields of a second-generation card.
 									CombinedCard combinedCard = (CombinedCard)image;
-									driverCardGen1 = combinedCard.G1Card;
+									driverCardGen1 = (DriverCard)combinedCard.G1Card;
 									break;
 								default:
 									throw new Exception ("Unhandled EGen: '" + _imageFlags.Generation + "'");

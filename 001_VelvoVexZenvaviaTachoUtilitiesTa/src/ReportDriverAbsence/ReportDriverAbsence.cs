@@ -322,7 +322,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ReportDriverAbsence
                     ascRet = GetVehItems_Gen1((Gen1.DriverCard)cardImage);
                     break;
                 case EGen.gen2:
-                    ascRet = GetVehItems_Gen2((Combined.CombinedCard)cardImage);
+                    ascRet = GetVehItems_Gen2((CombinedCard)cardImage);
                     break;
                 default:
                     throw new Exception("Unhandles generation: " + imageFlags.Generation);
@@ -398,7 +398,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ReportDriverAbsence
         /// <param name="card">The opened Gen2 combined driver card.</param>
         /// <returns>A map of dates per day, with each key describing a list of vehicles the driver
         /// drove on that date.</returns>
-        private static Dictionary<DateTime, List<Vehicle>> GetVehItems_Gen2(Combined.CombinedCard card)
+        private static Dictionary<DateTime, List<Vehicle>> GetVehItems_Gen2(CombinedCard card)
         {
             // Only the gen1 part of a combined card is read, so gen2 vehicle records do not affect
             // the report.

@@ -125,5 +125,10 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared{
 			return this.Identification;
 		}
 
+		public EImageType GetImageType ()
+		{
+			return EImageType.Card;
+		}
+
 	}
 }

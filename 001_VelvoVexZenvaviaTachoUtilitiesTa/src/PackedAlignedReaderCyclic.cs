@@ -13,13 +13,13 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting.Services;
 
-namespace TachoDigital
+namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 {
 	/// <summary>
 	/// Reads from a byte array as a ring. Past the end, reading wraps to index 0, so records stored
 	/// across the end of a cyclic file come out in one piece.
 	/// </summary>
-	public class PackedAlignedReaderCyclic : TachoDigital.PackedAlignedReader
+	public class PackedAlignedReaderCyclic : PackedAlignedReader
 	{
 		protected int start;
 		protected int finish;
@@ -27,6 +27,7 @@ namespace TachoDigital
 		protected int pos;
 		protected int range;
 		protected long bytesRead;
+		protected System.Collections.Generic.List<byte> dataRead = new System.Collections.Generic.List<byte>();
 
 		/// <summary>
 		/// Starting at start lets a reader begin at the oldest record. The range always equals the
@@ -60,6 +61,7 @@ namespace TachoDigital
 			byte v = buffer[pos];
 			pos = next(pos);
 			bytesRead++;
+			dataRead.Add(v);
 			return v;
 		}
 
@@ -73,12 +75,12 @@ namespace TachoDigital
 		}
 
 		[DebuggerStepThrough]
-		public UInt32 ReadUInt16()
+		public UInt16 ReadUInt16()
 		{
 			byte b1 = ReadByte(); byte b2 = ReadByte();
 			// Big-endian. For example, bytes 0x01 0x02 give 258.
 			UInt32 v = (((UInt32)b1) << 8) | (((UInt32)b2) << 0);
-			return v;
+			return (UInt16)v;
 		}
 
 		[DebuggerStepThrough]
@@ -103,7 +105,7 @@ namespace TachoDigital
 		public string ReadString(int size, int codePage)
 		{
 			byte[] bs = ReadBytes(size);
-			System.Text.Encoding enc = System.Text.Encoding.GetEncoding(TachoDigital.Card.EECCodePage2NETCodePage(codePage));
+			System.Text.Encoding enc = System.Text.Encoding.GetEncoding(Common.EECCodePage2NETCodePage(codePage));
 			// Decodes the full size and then cuts at the first NUL. The result is not trimmed,
 			// unlike the stream reader.
 			char[] cs = enc.GetChars(bs);
@@ -137,5 +139,11 @@ namespace TachoDigital
 		public long Offset { get { return pos; } }
 		public long Length { get { return range; } }
 		public long BytesRead { get { return bytesRead; } }
+
+		/// <summary>
+		/// Every byte read since the last ClearDataRead.
+		/// </summary>
+		public System.Collections.Generic.List<byte> DataRead { get { return dataRead; } }
+		public void ClearDataRead() { dataRead.Clear(); }
 	}
 }

@@ -13,15 +13,16 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting.Services;
 
-namespace TachoDigital
+namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 {
 	/// <summary>
 	/// Reads from a stream in order with no wrap-around. Running out of data throws
 	/// DigitalTachoException.
 	/// </summary>
-	public class PackedAlignedReaderStream : TachoDigital.PackedAlignedReader
+	public class PackedAlignedReaderStream : PackedAlignedReader
 	{
 		protected long bytesRead;
+		protected System.Collections.Generic.List<byte> dataRead = new System.Collections.Generic.List<byte>();
 		System.IO.Stream stream;
 
 		[DebuggerStepThrough]
@@ -33,9 +34,10 @@ namespace TachoDigital
 			// Stream.ReadByte returns -1 at the end of the stream, which is treated as an error
 			// here.
 			int vi = stream.ReadByte();
-			if (vi == -1) throw new TachoDigital.DigitalTachoException("Unexpected end of stream");
+			if (vi == -1) throw new DigitalTachoException("Unexpected end of stream");
 			bytesRead++;
 			byte v = System.Convert.ToByte(vi);
+			dataRead.Add(v);
 			return v;
 		}
 
@@ -46,19 +48,20 @@ namespace TachoDigital
 			// A single Read call may return fewer bytes than asked for; any shortfall is reported
 			// as an end of stream.
 			int n = stream.Read(v, 0, size);
-			if (n < size) throw new TachoDigital.DigitalTachoException("Unexpected end of stream");
+			if (n < size) throw new DigitalTachoException("Unexpected end of stream");
 			bytesRead += size;
+			dataRead.AddRange(v);
 			return v;
 		}
 
 		[DebuggerStepThrough]
-		public UInt32 ReadUInt16()
+		public UInt16 ReadUInt16()
 		{
 			byte b1 = ReadByte(); byte b2 = ReadByte();
 			UInt32 v = (((UInt32) b1)<<8) | (((UInt32) b2)<<0);
 			// The mask keeps only 16 bits. Two bytes cannot exceed that, so the value is
 			// unchanged.
-			return v & 0xFFFF;
+			return (UInt16)(v & 0xFFFF);
 		}
 
 		[DebuggerStepThrough]
@@ -83,7 +86,7 @@ namespace TachoDigital
 		public string ReadString(int size, int codePage)
 		{
 			byte[] bs = ReadBytes(size);
-			System.Text.Encoding enc = System.Text.Encoding.GetEncoding(TachoDigital.Card.EECCodePage2NETCodePage(codePage));
+			System.Text.Encoding enc = System.Text.Encoding.GetEncoding(Common.EECCodePage2NETCodePage(codePage));
 			char[] cs = enc.GetChars(bs);
 			int n = cs.Length;
 			for (int c = 0; c < cs.Length; c++)
@@ -99,5 +102,11 @@ namespace TachoDigital
 		public long Offset { get { return stream.Position; } }
 		public long Length { get { return stream.Length; } }
 		public long BytesRead { get { return bytesRead; } }
+
+		/// <summary>
+		/// Every byte read since the last ClearDataRead.
+		/// </summary>
+		public System.Collections.Generic.List<byte> DataRead { get { return dataRead; } }
+		public void ClearDataRead() { dataRead.Clear(); }
 	}
 }

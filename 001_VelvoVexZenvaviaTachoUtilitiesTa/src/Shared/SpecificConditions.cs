@@ -11,27 +11,26 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting.Services;
 
-namespace TachoDigital
+namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
 {
 	/// <summary>
 	/// Specific condition records from the card, keeping only the slots that are in use.
 	/// </summary>
 	public class SpecificConditions {
-		[XmlArrayItem(typeof(TachoDigital.SpecificConditionRecord))] public List<TachoDigital.SpecificConditionRecord> specificConditionRecord;
+		[XmlArrayItem(typeof(SpecificConditionRecord))] public List<SpecificConditionRecord> SpecificConditionRecords;
 
 		// Parameterless constructor required for XML serialization
 		public SpecificConditions() {}
 
-		public static TachoDigital.SpecificConditions Read(TachoDigital.PackedAlignedReader r) {
-			TachoDigital.SpecificConditions o = new TachoDigital.SpecificConditions();
-			// Always reads 56 slots so the reader ends after the whole file, whatever number of
+		public void Read(PackedAlignedReader r, int noOfRecords) {
+			// Always reads every slot so the reader ends after the whole file, whatever number of
 			// them is filled.
-			o.specificConditionRecord = new List<TachoDigital.SpecificConditionRecord>(56);
-			for (int i = 0; i < 56; i++) {
-				TachoDigital.SpecificConditionRecord a = TachoDigital.SpecificConditionRecord.Read(r);
+			SpecificConditionRecords = new List<SpecificConditionRecord>(noOfRecords);
+			for (int i = 0; i < noOfRecords; i++) {
+				SpecificConditionRecord a = new SpecificConditionRecord();
+				a.Read(r);
 				// A zero time marks an empty slot, which is skipped. The list may end up empty.
-				if (a.entryTime.val != 0)
-					o.specificConditionRecord.Add(a);
+				if (a.EntryTime.Val != 0)
+					SpecificConditionRecords.Add(a);
 			}
-			return o;
 }	}	}
