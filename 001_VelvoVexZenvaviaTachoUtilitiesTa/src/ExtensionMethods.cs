@@ -15,11 +15,15 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 	{
 		/// <summary>
 		/// XML of o with nameSpace as its default namespace; secondNamespace, when given, is
-		/// declared under the prefix "ns2".
+		/// declared under the prefix "ns2". The derived types that the image holds in base-typed
+		/// fields (e.g. DriverCardIdentification in Identification) are added to extraTypes.
 		/// </summary>
 		public static string SerialiseToXML(object o, string nameSpace, string secondNamespace, List<Type> extraTypes)
 		{
-			var serialiser = new XmlSerializer(o.GetType(), null, extraTypes == null ? new Type[0] : extraTypes.ToArray(), null, nameSpace);
+			var types = new HashSet<Type>(extraTypes ?? new List<Type>());
+			CollectTypes(o, types, new HashSet<object>());
+			types.RemoveWhere(t => t == o.GetType() || t.IsGenericType || t.IsArray || !t.IsPublic && !t.IsNestedPublic);
+			var serialiser = new XmlSerializer(o.GetType(), null, types.ToArray(), null, nameSpace);
 			var namespaces = new XmlSerializerNamespaces();
 			if (secondNamespace != null)
 				namespaces.Add("ns2", secondNamespace);
@@ -28,6 +32,22 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 				serialiser.Serialize(writer, o, namespaces);
 				return writer.ToString();
 			}
+		}
+
+		static void CollectTypes(object o, HashSet<Type> types, HashSet<object> seen)
+		{
+			if (o == null || o is string || o.GetType().IsPrimitive || o.GetType().IsEnum || o is byte[] || !seen.Add(o))
+				return;
+			types.Add(o.GetType());
+			if (o is System.Collections.IEnumerable)
+			{
+				foreach (var item in (System.Collections.IEnumerable)o)
+					CollectTypes(item, types, seen);
+				return;
+			}
+			foreach (var field in o.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+				if (!field.IsDefined(typeof(XmlIgnoreAttribute), true))
+					CollectTypes(field.GetValue(o), types, seen);
 		}
 
 		public static string SerialiseToJson(object o)
