@@ -31,29 +31,38 @@ namespace TM.Tests
 
         static readonly DateTime Day = new DateTime(2020, 1, 6);
 
-        // Driver card files shared by both generations (Gen1 layouts); appendix 0 = Gen1, 2 = Gen2.
-        static byte[] DriverCardFiles(int appendix, string cardNo)
+        // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
+        // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer.
+        static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay)
         {
-            var vehicle = new Func<DateTime, byte[]>(d => Cat(B(0, 0, 1), B(0, 0, 9), U32(d.AddHours(8)), U32(d.AddHours(17)), Vri("AB12CDE"), Z(2)));
+            int appendix = gen2 ? 2 : 0;
+            var vehicle = new Func<DateTime, byte[]>(d => Cat(B(0, 0, 1), B(0, 0, 9), U32(d.AddHours(8)), U32(d.AddHours(17)), Vri("AB12CDE"), Z(2), gen2 ? Str("WDB9634031L000001", 17) : Z(0)));
             var activity = Cat(U16(0), U16(14), U32(Day), Z(2), U16(120), U16(0x1800 | 60));   // driving from 01:00
-            var evt = Cat(B(0x05), U32(Day.AddHours(9)), U32(Day.AddHours(10)), Vri("AB12CDE"));
+            var evt = Cat(B(0x05), U32(firstVehicleDay.AddHours(9)), U32(firstVehicleDay.AddHours(10)), Vri("AB12CDE"));
             return Cat(
                 File(0x0002, appendix, Z(25)),                                                  // ICC
                 File(0x0005, appendix, Z(8)),                                                   // IC
-                File(0x0501, appendix, Cat(B(1), Z(2), B(1), B(1), U16(14), U16(2), B(0))),     // driver card, 1 event/fault per type, 2 vehicles
-                File(0x0502, appendix, Cat(evt, Z(24 * 5))),                                    // events: 6 types x 1
+                File(0x0501, appendix, Cat(B(1), Z(2), B(1), B(1), U16(14), U16(2),             // driver card, 1 event/fault per type, 2 vehicles, no places
+                                           gen2 ? Z(8) : Z(1))),
+                File(0x0502, appendix, Cat(evt, Z(24 * (gen2 ? 10 : 5)))),                      // events: 6 (11) types x 1
                 File(0x0504, appendix, Cat(U16(0), U16(0), activity)),                          // one activity day
-                File(0x0505, appendix, Cat(U16(1), vehicle(Day), vehicle(Day.AddDays(4)))),     // vehicles used
-                File(0x0520, appendix, Cat(B(0x0D), Str(cardNo, 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
+                File(0x0505, appendix, Cat(U16(1), vehicle(firstVehicleDay), vehicle(firstVehicleDay.AddDays(4)))),
+                File(0x0506, appendix, Z(gen2 ? 2 : 1)),                                        // places: pointer only
+                File(0x0520, appendix, Cat(B(0x0D), Str("DF00000012345600", 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
                                            Name("MUSTER"), Name("HANS"), B(0x19, 0x80, 0x05, 0x17), Str("de", 2))),
                 File(0x0521, appendix, Cat(Name("LRA"), B(0x0D), Str("B072RRE2I55", 16))));
+        }
+
+        static IImage Parse(byte[] image, out ImageFlags flags)
+        {
+            return ImageFactory.CreatePOCO(new PackedAlignedReaderStream(new MemoryStream(image)), out flags);
         }
 
         [Fact]
         public void Gen1DriverCard_IdentificationActivitiesVehiclesEvents()
         {
             ImageFlags flags;
-            var card = (G1.DriverCard)ImageFactory.CreatePOCO(new PackedAlignedReaderStream(new MemoryStream(DriverCardFiles(0, "DF00000012345600"))), out flags);
+            var card = (G1.DriverCard)Parse(DriverCardFiles(false, Day), out flags);
 
             Assert.Equal(EImageType.Card, flags.ImageType);
             Assert.Equal(EGen.gen1, flags.Generation);
@@ -69,17 +78,34 @@ namespace TM.Tests
         }
 
         [Fact]
+        public void Gen2DriverCard_BothHalvesAndTheirAmalgam()
+        {
+            ImageFlags flags;
+            var combined = (CombinedCard)Parse(Cat(DriverCardFiles(false, Day), DriverCardFiles(true, Day.AddDays(4))), out flags);
+
+            Assert.Equal(EGen.gen2, flags.Generation);
+            Assert.IsType<G1.DriverCard>(combined.G1Card);
+            var g2 = Assert.IsType<G2.DriverCard>(combined.G2Card);
+            Assert.Equal("WDB9634031L000001", ((G2.CardVehicleRecord)g2.CardVehiclesUsed.CardVehicleRecords[0]).VehicleIdentificationNumber);
+
+            var amalg = new VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Combined.AmalgCard(combined);
+            amalg.AmalgamateData();
+            Assert.Equal(3, amalg.CardVehiclesUsed.CardVehicleRecords.Count);       // days 0, 4 (in both halves) and 8
+            Assert.Equal(2, amalg.CardEventData.CardEventRecords.Single().Count);
+        }
+
+        [Fact]
         public void ImageFactory_RefusesAFileThatIsNeitherCardNorVu()
         {
             ImageFlags flags;
-            Assert.Throws<DigitalTachoException>(() => ImageFactory.CreatePOCO(new PackedAlignedReaderStream(new MemoryStream(Encoding.ASCII.GetBytes("not a tachograph download"))), out flags));
+            Assert.Throws<DigitalTachoException>(() => Parse(Encoding.ASCII.GetBytes("not a tachograph download"), out flags));
         }
 
         [Fact]
         public void ExportToXmlAndJson()
         {
             ImageFlags flags;
-            IImage image = ImageFactory.CreatePOCO(new PackedAlignedReaderStream(new MemoryStream(DriverCardFiles(0, "DF00000012345600"))), out flags);
+            IImage image = Parse(DriverCardFiles(false, Day), out flags);
 
             Assert.Contains("DF00000012345600", image.GetXML());
             Assert.Contains("\"DF00000012345600\"", image.GetJson());
@@ -88,7 +114,7 @@ namespace TM.Tests
         [Fact]
         public void ParseHeader_ReadsDriverFields()
         {
-            var header = new VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ParseHeader.ParseHeader(DriverCardFiles(0, "DF00000012345600"));
+            var header = new VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ParseHeader.ParseHeader(DriverCardFiles(false, Day));
 
             Assert.Equal("DF00000012345600", header.DriverCardNo);
             Assert.Equal("Muster", header.DriverSName);
@@ -100,7 +126,7 @@ namespace TM.Tests
         public void ReportDriverAbsence_FindsTheDaysWithoutACompanyVehicle()
         {
             ImageFlags flags;
-            IImage image = ImageFactory.CreatePOCO(new PackedAlignedReaderStream(new MemoryStream(DriverCardFiles(0, "DF00000012345600"))), out flags);
+            IImage image = Parse(DriverCardFiles(false, Day), out flags);
 
             var absence = Absence.Get(image, (vehs, _) => { foreach (var v in vehs) v.VehIsInCompany = true; }, null, 1).Single();
 
