@@ -29,6 +29,9 @@ namespace TM.Tests
         static byte[] Vri(string reg) { return Cat(B(0x0D), B(1), Str(reg, 13)); }           // Germany, code page 1
         static byte[] File(int id, int appendix, byte[] data) { return Cat(U16(id), B(appendix), U16(data.Length), data); }
 
+        static byte[] Arr(int type, int size, params byte[][] records) { return Cat(B(type), U16(size), U16(records.Length), Cat(records)); }   // Gen2 record array
+        static readonly byte[] Speeds = Enumerable.Repeat((byte)50, 60).ToArray();
+
         static readonly DateTime Day = new DateTime(2020, 1, 6);
 
         // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
@@ -92,6 +95,37 @@ namespace TM.Tests
             amalg.AmalgamateData();
             Assert.Equal(3, amalg.CardVehiclesUsed.CardVehicleRecords.Count);       // days 0, 4 (in both halves) and 8
             Assert.Equal(2, amalg.CardEventData.CardEventRecords.Single().Count);
+        }
+
+        [Fact]
+        public void Gen1Vu_OverviewAndSpeed()
+        {
+            var overview = Cat(B(0x76, 0x01), Z(388), Str("WDB9634031L000001", 17), Vri("AB12CDE"), U32(Day), U32(Day), U32(Day), B(0x10),
+                               U32(Day), B(1, 0x0D), Str("DF00000012345600", 16), Name("FIRMA"), B(0), B(0), Z(128));
+            var speed = Cat(B(0x76, 0x04), U16(1), U32(Day), Speeds, Z(128));
+            ImageFlags flags;
+            var vu = (G1.VU)Parse(Cat(overview, speed), out flags);
+
+            Assert.Equal(EImageType.VU, flags.ImageType);
+            Assert.Equal(EGen.gen1, flags.Generation);
+            Assert.Equal("", vu.VuNotes);
+            Assert.Equal("WDB9634031L000001", ((G1.VuTrepOverview)vu.VuTreps[0]).VehicleIdentificationNumber);
+            Assert.Equal(50, ((G1.VuTrepDetailedSpeed)vu.VuTreps[1]).VuDetailedSpeedData.VuDetailedSpeedBlocks[0].SpeedsPerSecond[59]);
+        }
+
+        [Fact]
+        public void Gen2Vu_OverviewAndSpeed()
+        {
+            var overview = Cat(B(0x76, 0x21), Arr(0x04, 0), Arr(0x0F, 0), Arr(0x0A, 17, Str("WDB9634031L000001", 17)), Arr(0x0B, 0), Arr(0x03, 0),
+                               Arr(0x13, 0), Arr(0x02, 0), Arr(0x14, 0), Arr(0x10, 0), Arr(0x11, 0), Arr(0x08, 0));
+            var speed = Cat(B(0x76, 0x24), Arr(0x12, 64, Cat(U32(Day), Speeds)), Arr(0x08, 0));
+            ImageFlags flags;
+            var vu = (G2.VU)Parse(Cat(overview, speed), out flags);
+
+            Assert.Equal(EGen.gen2, flags.Generation);
+            Assert.Equal("", vu.VuNotes);
+            Assert.Equal("WDB9634031L000001", ((G2.VuTrepOverview)vu.VuTreps[0]).VehicleIdentificationNumberRecordArray.Records.Single());
+            Assert.Equal(50, ((G2.VuTrepDetailedSpeed)vu.VuTreps[1]).VuDetailedSpeedBlockRecordArray.Records.Single().SpeedsPerSecond[0]);
         }
 
         [Fact]
