@@ -15,6 +15,12 @@ namespace VelvoVex
 	[Serializable]
 	public class LangItem
 	{
+		// item-type codes (ItemType) that LangLoader routes on
+		public const int HeaderType = 1;
+		public const int TableType = 2;
+		public const int FieldType = 3;
+		public const int StaticType = 4;
+
 		private string token;
 		private string lang;
 		private string text;

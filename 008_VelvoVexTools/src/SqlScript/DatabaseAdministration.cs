@@ -28,6 +28,14 @@ namespace VelvoVex.Tools.SqlScript
         }
 
         /// <summary>
+        /// Constructor that connects to the "postgres" database on the default port (5432)
+        /// </summary> 
+        public DatabaseAdministration(string server, string username, string password, bool silentmode) : this(silentmode)
+        {
+            Connect(username, password, server, 5432);
+        }
+
+        /// <summary>
         /// Quick access to the Connection if needed *CAUTION*
         /// </summary> 
         public SqlConnection SqlCon

@@ -58,6 +58,10 @@ namespace VelvoVex.Tools.SqlScript
 			this.filename = filename;
 		}
 
+		public SqlScriptReader(Stream stream) : this(stream, string.Empty)
+		{
+		}
+
 		/// <summary>
 		/// Count the total lines in the file for furture reference
 		/// </summary>

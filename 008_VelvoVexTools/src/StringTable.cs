@@ -1,0 +1,14 @@
+namespace VelvoVex.Tools
+{
+	/// <summary>
+	/// The code's table of hidden strings (missing from the first commit). It decodes nothing:
+	/// ai gives back text made from its own argument, never the hidden text.
+	/// </summary>
+	internal static class StringTable
+	{
+		public static string ai(int id)
+		{
+			return "StringTable." + id.ToString();
+		}
+	}
+}
