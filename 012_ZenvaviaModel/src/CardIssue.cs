@@ -380,7 +380,7 @@ namespace Zenvavia.Model
                                     , string cardtype)
         {
             CardIssue item = new CardIssue();
-            item.Load(sqlCon, compcode, cardno, cardconsecutive, cardreplacement, cardrenewal, cardtype);
+            item.FillCard(sqlCon, compcode, cardno, cardconsecutive, cardreplacement, cardrenewal, cardtype);
             return item;
         }
 
@@ -412,7 +412,7 @@ namespace Zenvavia.Model
         /// The values in the WHERE clause must match the stored text exactly, so CardReplacement
         /// and CardRenewal compare as strings. For example, "0" and "00" do not match.
         /// </summary>
-        private void Load(SqlConnection sqlCon
+        private void FillCard(SqlConnection sqlCon
                                 , string compcode
                                 , string cardno
                                 , int cardconsecutive

@@ -141,11 +141,11 @@ namespace Zenvavia.Model
 		public static Model.Login LoadLkMemCode(SqlConnection sqlCon, int lkMemCode, string domain)
 		{
 			Login acc = new Login();
-			acc.LoadLkMemCode(sqlCon, lkMemCode, domain);
+			acc.FillLkMemCode(sqlCon, lkMemCode, domain);
 			return acc;
 		}
 
-		private void LoadLkMemCode(SqlConnection sqlCon, int lkMemCode, string domain)
+		private void FillLkMemCode(SqlConnection sqlCon, int lkMemCode, string domain)
 		{
 			string sSQL = SQLLoad();
 			sSQL += " WHERE LkMemCode = " + SqlFunc.SqlValue(lkMemCode);
@@ -165,11 +165,11 @@ namespace Zenvavia.Model
 		public static Model.Login LoadLkLoginCode(SqlConnection sqlCon, string lkLoginCode, string domain)
 		{
 			Login acc = new Login();
-			acc.LoadLkLoginCode(sqlCon, lkLoginCode, domain);
+			acc.FillLkLoginCode(sqlCon, lkLoginCode, domain);
 			return acc;
 		}
 
-		private void LoadLkLoginCode(SqlConnection sqlCon, string lkLoginCode, string domain)
+		private void FillLkLoginCode(SqlConnection sqlCon, string lkLoginCode, string domain)
 		{
 			string sSQL = SQLLoad();
 			sSQL += " WHERE LkLoginCode = " + SqlFunc.SqlValue(lkLoginCode);

@@ -320,18 +320,18 @@ namespace Zenvavia.Model
 		public static Model.Member LoadLkMemCode(SqlConnection sqlCon, int lkmemcode, string compcode)
 		{
 			Member mem = new Member();
-			mem.LoadLkMemCode(sqlCon, lkmemcode, compcode);
+			mem.FillLkMemCode(sqlCon, lkmemcode, compcode);
 			return mem;
 		}
 
 		public static Model.Member LoadMemCode(SqlConnection sqlCon, int memcode, string compcode)
 		{
 			Member mem = new Member();
-			mem.LoadMemCode(sqlCon, memcode, compcode);
+			mem.FillMemCode(sqlCon, memcode, compcode);
 			return mem;
 		}
 
-		private void LoadLkMemCode(SqlConnection sqlCon, int lkmemcode, string compcode)
+		private void FillLkMemCode(SqlConnection sqlCon, int lkmemcode, string compcode)
 		{
 			string sSQL = SQLLoad();
 			sSQL += " WHERE LkMemCode = " + SqlFunc.SqlValue(lkmemcode);
@@ -346,7 +346,7 @@ namespace Zenvavia.Model
 			rr.Close();
 		}
 
-		private void LoadMemCode(SqlConnection sqlCon, int memcode, string compcode)
+		private void FillMemCode(SqlConnection sqlCon, int memcode, string compcode)
 		{
 			string sSQL = SQLLoad();
 			sSQL += " WHERE MemCode = " + SqlFunc.SqlValue(memcode);

@@ -206,12 +206,12 @@ namespace Zenvavia.Model
         {
 
             WorkerOpts workerOpts = new WorkerOpts();
-            workerOpts.Load(sqlCon, user, domain);
+            workerOpts.FillUser(sqlCon, user, domain);
             return workerOpts;
 
         }
 
-        void Load(SqlConnection sqlCon, string user, string domain)
+        void FillUser(SqlConnection sqlCon, string user, string domain)
         {
             string cmd = CmdSelectWorkerOpts();
             cmd += " WHERE [Username] = " + SqlFunc.SqlValue(user) + " AND [Domain] = " + SqlFunc.SqlValue(domain);
