@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Win32;
-using VelvoVex.Postgresql.Win32Security;
 
 namespace VelvoVex.Postgresql
 {
