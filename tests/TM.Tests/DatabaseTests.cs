@@ -11,7 +11,7 @@ namespace TM.Tests
 	{
 		// Connects the way 011 StartUp.SetupLocalDatabaseConnection does, the server setting pointed
 		// at this machine; the database trusts rt_web there, so the hidden password is not needed.
-		static Linkage Connect()
+		internal static Linkage Connect()
 		{
 			ClientSettings.AppName = "Zenvavia.NET";
 			ClientSettings.AppVersion = new Version(2, 3, 3, 0);

@@ -200,11 +200,10 @@ namespace VelvoVex.FileEncryptor
 			fileOutput.WriteLine(sSignature + sig.Code);
 			fileOutput.WriteLine(sDatabase + sig.Database);
 			fileOutput.WriteLine(sDbVersion + sig.DatabaseVersion);
-			fileOutput.WriteLine(sAuthor + sig.Author);
 			fileOutput.WriteLine(sDescription + sig.Description);
+			fileOutput.WriteLine(sAuthor + sig.Author);
 			fileOutput.WriteLine("--");
 			fileOutput.WriteLine(sEndString);
-			fileOutput.WriteLine("");
 
 			string nxtLine;
 

@@ -208,10 +208,8 @@ namespace VelvoVex.Tools.SqlScript
 						else if (buffer.Contains("GO"))
 						{
 							int startPos = buffer.LastIndexOf("GO");
-							// LastIndexOf points at "G", so one step lands on "O"; the remainder
-							// then starts with "O" and the "--" test holds only if nothing else
-							// follows.
-							startPos++;
+							// LastIndexOf points at "G"; two steps pass the "GO".
+							startPos += 2;
 							string tempSQL = buffer.Substring(startPos, (buffer.Length - startPos)).TrimStart();
 							if (tempSQL.StartsWith("--"))
 								loop = false;

@@ -1,0 +1,48 @@
+using System;
+using VelvoVex;
+using Zenvavia.Model;
+using Xunit;
+
+namespace TM.Tests
+{
+	public class ModelVehicleTests
+	{
+		// 022 InsertVehicle's job: a vehicle is saved (insert), loaded by company and code, changed
+		// and saved again (update) through 012's own SQL.
+		[Fact]
+		public void VehicleSavesAndLoads()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				Assert.True(l.SqlCon.BeginTransaction());
+				Vehicle v = Vehicle.LoadVehCode(l.SqlCon, "TST", "V1");
+				Assert.True(v.LocalNew);
+				v.VehCode = "V1";
+				v.CompCode = "TST";
+				v.RegNation = 44;
+				v.RegNo = "AB12 CDE";
+				v.LkSiteNo = 3;
+				v.TachoMedia = "DIGITAL";
+				v.MotDate = new DateTime(2024, 5, 1);
+				v.Created = v.LastUpdate = new DateTime(2024, 1, 2, 3, 4, 5);
+				v.Save(l.SqlCon);
+
+				v = Vehicle.LoadVehCode(l.SqlCon, "TST", "V1");
+				Assert.False(v.LocalNew);
+				Assert.Equal("AB12 CDE", v.RegNo);
+				Assert.Equal((short)44, v.RegNation);
+				Assert.Equal(new DateTime(2024, 5, 1), v.MotDate);
+				Assert.Null(v.TaxDate);
+				v.RegNo = "XY34 ZZZ";
+				v.Save(l.SqlCon);
+				Assert.Equal("XY34 ZZZ", Vehicle.LoadVehCode(l.SqlCon, "TST", "V1").RegNo);
+			}
+			finally
+			{
+				l.SqlCon.Rollback();
+				l.SqlCon.Close();
+			}
+		}
+	}
+}
