@@ -275,7 +275,9 @@ CREATE TABLE company_flags (
 	demo_expiry timestamp,
 	membership_state text,
 	service_code text,
-	company_setup boolean
+	company_setup boolean,
+	soap_user text,
+	soap_password text
 );
 
 CREATE TABLE companycodesync (

@@ -7,11 +7,6 @@ namespace TM.Server.WebService3 {
     using System.Xml.Serialization;
     
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Web.Services.WebServiceBindingAttribute(Name="TGAccess_3Soap", Namespace="http://tempuri.org/")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ValueType))]
     public partial class TGAccess3 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>

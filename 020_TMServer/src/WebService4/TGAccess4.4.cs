@@ -5,10 +5,6 @@ namespace TM.Server.WebService4 {
     using System.Xml.Serialization;
     
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Web.Services.WebServiceBindingAttribute(Name="TGAccess_4Soap", Namespace="http://tempuri.org/")]
     public partial class TGAccess4 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>

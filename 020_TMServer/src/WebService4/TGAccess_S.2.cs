@@ -7,40 +7,8 @@ namespace TM.Server.WebService4 {
     using System.ComponentModel;
     
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Web.Services.WebServiceBindingAttribute(Name="TGAccess_SSoap", Namespace="http://tempuri.org/")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ValueType))]
     public partial class TGAccess_S : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
-        private System.Threading.SendOrPostCallback SessionUpdateSyncPassOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback SelectLoginOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback SelectMembersLatestStoryListOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback GetWebServerTimeUTCOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback SelectMemberArrayOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback SelectTGLeaveArrayCountOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback InsertCardImageOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback SelectCardIssueOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback GetCompanyRegInfoOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback SelectWorkerOptsArrayOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback InsertChartActivitiesOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback InsertChartAllOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback GetServerStatusOperationCompleted;
-
-
         public void EndSessionUpdateSyncPass(System.IAsyncResult asyncResult) {
             this.EndInvoke(asyncResult);
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace VelvoVex.Postgresql
+namespace TM.Server.WebService4
 {
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
 	public class TGClientCommandResult

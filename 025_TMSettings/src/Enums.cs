@@ -1,0 +1,30 @@
+using System;
+
+namespace TM.Settings
+{
+	/// <summary>
+	/// The program's mode. frmMode answers SignInMode/AdminMode and StartUp switches on
+	/// SignIn/Admin, so each pair is one value.
+	/// </summary>
+	public enum AppMode
+	{
+		None,
+		Exit,
+		SignIn,
+		Admin,
+		Local,
+		OneWorld,
+		SignInMode = SignIn,
+		AdminMode = Admin
+	}
+
+	/// <summary>The company's subscription state, from tmSettings.CheckCompanyOnStop.</summary>
+	public enum OnStopStates
+	{
+		None,
+		Non_Member,
+		OnMembershipStop
+	}
+
+	public delegate void ExceptionEventHandler(EventArgs e, Exception x, string location);
+}

@@ -1,0 +1,9 @@
+namespace TM.Settings
+{
+	/// <summary>The signed-in user and the mode the program runs in.</summary>
+	public class tmSession
+	{
+		public static AppMode ApplicationMode = AppMode.None;
+		public static int UserMemCode = 0;
+	}
+}
