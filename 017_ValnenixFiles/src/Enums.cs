@@ -86,5 +86,16 @@ namespace Valnenix.Files
         PortableFirmware = 11,
         UpgradeFirmware = 14,
         LastKnownGoodFirmware = 15,
+        // The names the digiSerial part (016) uses; the first commit gives no number for VUDownload,
+        // Calibrations, Database_Update or Controller_Activities, so they take unused ones.
+        Card_Identification = DriverCard,
+        Driver_Activities = VehicleUnit,
+        VU = VehicleUnit,
+        Firmware = UpgradeFirmware,
+        FirmwarePortable = PortableFirmware,
+        VUDownload = 4,
+        Calibrations = 5,
+        Database_Update = 6,
+        Controller_Activities = 7,
     }
 }
