@@ -3,7 +3,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using System;
 using Valnenix.Files;
 
-namespace Valnenix.digiSerial
+namespace Valnenix.digiDevice
 {
     [StandardModule]
     internal sealed class Firmware

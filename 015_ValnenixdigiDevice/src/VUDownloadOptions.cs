@@ -1,7 +1,7 @@
 using Microsoft.VisualBasic;
 using Valnenix.System;
 
-namespace Valnenix.digiSerial{
+namespace Valnenix.digiDevice{
 
 /// <summary>
 /// Download options for the vehicle unit: three option sets, five technical bytes and a date range,

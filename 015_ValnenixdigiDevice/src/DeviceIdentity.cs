@@ -3,7 +3,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Valnenix.System;
 
-namespace Valnenix.digiSerial{
+namespace Valnenix.digiDevice{
 
 /// <summary>
 /// Identity block as the device stores it: serial number in bytes 0-25, build date at 26, optional
@@ -13,27 +13,27 @@ public class DeviceIdentity
 {
 	public string SerialNumber;
 	public Valnenix.System.TimeReal BuildDate;
-	private Config.DeviceTypes _deviceType;
-	public Config.DeviceTypes DeviceType {
+	private DeviceTypes _deviceType;
+	public DeviceTypes DeviceType {
 		get {
 			return _deviceType;
 		}set {
-			if (Enum.IsDefined(typeof (Config.DeviceTypes), value)) {
+			if (Enum.IsDefined(typeof (DeviceTypes), value)) {
 				_deviceType = value;
 			} else {
-				_deviceType = Config.DeviceTypes.Unsupported;
+				_deviceType = DeviceTypes.Unsupported;
 			}
 		}
 	}
-	private Config.ConnectivityTypes _connectivity;
-	public Config.ConnectivityTypes Connectivity {
+	private ConnectivityTypes _connectivity;
+	public ConnectivityTypes Connectivity {
 		get {
 			return _connectivity;
 		}set {
-			if (Enum.IsDefined(typeof (Config.ConnectivityTypes), value)) {
+			if (Enum.IsDefined(typeof (ConnectivityTypes), value)) {
 				_connectivity = value;
 			} else {
-				_connectivity = Config.ConnectivityTypes.Unsupported;
+				_connectivity = ConnectivityTypes.Unsupported;
 			}
 		}
 	}
@@ -50,15 +50,15 @@ public class DeviceIdentity
 
 		// The first character of the serial number selects the device type; a non-digit, or a
 		// digit the enum lacks, gives Unsupported through the setter.
-		DeviceType = Information.IsNumeric(SerialNumber.Substring(0, 1)) ? (Config.DeviceTypes)Conversions.ToInteger(SerialNumber.Substring(0, 1)) : Config.DeviceTypes.Unsupported;
+		DeviceType = Information.IsNumeric(SerialNumber.Substring(0, 1)) ? (DeviceTypes)Conversions.ToInteger(SerialNumber.Substring(0, 1)) : DeviceTypes.Unsupported;
 		
 		BuildDate = ByteArray.ToTimeReal(b, 26);
-		Connectivity = Config.ConnectivityTypes.Unsupported;
+		Connectivity = ConnectivityTypes.Unsupported;
 		
 		// Older blocks are only 30 bytes long and carry no connectivity byte, so it stays
 		// Unsupported.
 		if (b.Length > 30) {
-			Connectivity = (Config.ConnectivityTypes)b[30];
+			Connectivity = (ConnectivityTypes)b[30];
 		}
 	}
 	

@@ -1,6 +1,6 @@
 using System;
 
-namespace Valnenix.digiSerial
+namespace Valnenix.digiDevice
 {
     /// <summary>
     /// Carries one string of data to event handlers.

@@ -1,13 +1,13 @@
 using System;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
-using System.Collections;
+using global::System.Collections;
 using System.Runtime.CompilerServices;
 
 
 
 #pragma warning disable 414
-namespace Valnenix.digiSerial
+namespace Valnenix.digiDevice
 {
 	/// <summary>
 	/// One entry of the device's stored-file directory. How the raw name bytes are read depends on
@@ -60,7 +60,7 @@ namespace Valnenix.digiSerial
 					// numbers and bytes 19-20 hold the day count.
 					if ((name[14] & 128) == 128)
 					{
-						System.Collections.ArrayList myErrors = new System.Collections.ArrayList();
+						global::System.Collections.ArrayList myErrors = new global::System.Collections.ArrayList();
 						// In this layout "1" is always present, and "2" is added only when the day
 						// count is above zero.
 						this._TREPs = "1";
@@ -169,10 +169,10 @@ namespace Valnenix.digiSerial
 		{
 			get
 			{
-				System.Collections.ArrayList myErrors;
-				System.Type enumType;
+				global::System.Collections.ArrayList myErrors;
+				global::System.Type enumType;
 				byte value;
-				System.Collections.IEnumerator enumerator = null;
+				global::System.Collections.IEnumerator enumerator = null;
 				switch (this._type)
 				{
 					case Valnenix.Files.Types.Driver_Activities:
@@ -188,7 +188,7 @@ namespace Valnenix.digiSerial
 					case Valnenix.Files.Types.Calibrations:
 					case Valnenix.Files.Types.Firmware:
 						enumType = typeof(Firmware.Contents);
-						myErrors = new System.Collections.ArrayList();
+						myErrors = new global::System.Collections.ArrayList();
 						try
 						{
 							enumerator = Enum.GetValues(enumType).GetEnumerator();
@@ -203,8 +203,8 @@ namespace Valnenix.digiSerial
 						}
 						finally
 						{
-							if (enumerator is System.IDisposable)
-								(enumerator as System.IDisposable).Dispose();
+							if (enumerator is global::System.IDisposable)
+								(enumerator as global::System.IDisposable).Dispose();
 						}
 						return Strings.Join(myErrors.ToArray(), ", ");
 					default:
