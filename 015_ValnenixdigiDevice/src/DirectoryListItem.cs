@@ -1,7 +1,7 @@
 using System;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
-using global::System.Collections;
+using System.Collections;
 using System.Runtime.CompilerServices;
 
 

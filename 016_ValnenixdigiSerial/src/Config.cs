@@ -24,26 +24,9 @@ namespace Valnenix.digiSerial
             DeviceNetwork = 65,
             Modem = 66,
             ModemNetworks = 67,
+            ModemNetwork1 = 80, // first of twelve; the first commit gives no number, 80-91 are unused
             Proxy = 79,
             ModemNetworkInfo = 112
-        }
-
-        public enum DeviceTypes : int
-        {
-            Unsupported = 0,
-            digifobpro = 4,
-            digivu = 5,
-            digipostpro = 6,
-            digidl = 8
-
-        }
-
-        public enum ConnectivityTypes : int
-        {
-            Unsupported = 0,
-            Modem = 2,
-            Network = 3,
-            WiFi = 6
         }
 
         /// <summary>

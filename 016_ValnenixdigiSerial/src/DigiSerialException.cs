@@ -6,7 +6,7 @@ namespace Valnenix.digiSerial
 	/// <summary>
 	/// Base type for all device communication errors, so callers can catch them with one handler.
 	/// </summary>
-	public class DigiSerialException : System.ApplicationException
+	public class DigiSerialException : global::System.ApplicationException
 	{
 		
 		
@@ -18,7 +18,7 @@ namespace Valnenix.digiSerial
 		{
 		}
 		
-		public DigiSerialException(string message, System.Exception innerException) : base(message, innerException)
+		public DigiSerialException(string message, global::System.Exception innerException) : base(message, innerException)
 		{
 		}
 	}
@@ -61,7 +61,7 @@ namespace Valnenix.digiSerial
 		/// <summary>
 		/// The underlying failure is kept as the inner exception.
 		/// </summary>
-		public ConnectFailureException(System.Exception innerException) : base(My.Resources.Resources.ConnectFailure, innerException)
+		public ConnectFailureException(global::System.Exception innerException) : base(My.Resources.Resources.ConnectFailure, innerException)
 		{
 		}
 	}
@@ -104,7 +104,7 @@ namespace Valnenix.digiSerial
 	public class SendFailureException : DigiSerialException
 	{
 		
-		public SendFailureException(System.Exception innerException) : base(My.Resources.Resources.SendFailure, innerException)
+		public SendFailureException(global::System.Exception innerException) : base(My.Resources.Resources.SendFailure, innerException)
 		{
 		}
 	}

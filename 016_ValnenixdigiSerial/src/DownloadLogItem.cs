@@ -3,6 +3,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
 using System.Collections;
 using System.Runtime.CompilerServices;
+using Valnenix.digiDevice;
 
 namespace Valnenix.digiSerial
 {
@@ -16,7 +17,7 @@ namespace Valnenix.digiSerial
 		
 		private Valnenix.Files.Types _type;
 		
-		private DownloadLog.Status _status;
+		private DownloadLogStatus _status;
 		
 		private int _size;
 		
@@ -34,7 +35,7 @@ namespace Valnenix.digiSerial
 		{
 			this._type = (Valnenix.Files.Types) (statustype & 15);
 			// The high nibble is read as a download log status, not a file status.
-			this._status = (DownloadLog.Status) (statustype & 240);
+			this._status = (DownloadLogStatus) (statustype & 240);
 			this._size = length;
 			// The length is also shown as three hex bytes separated by spaces. The checked cast
 			// throws OverflowException for a negative length.
@@ -51,7 +52,7 @@ namespace Valnenix.digiSerial
 					// example, 3,4,0 gives "1, 3, 4".
 					if ((name[14] & 128) == 128)
 					{
-						System.Collections.ArrayList myErrors = new System.Collections.ArrayList();
+						global::System.Collections.ArrayList myErrors = new global::System.Collections.ArrayList();
 						myErrors.Add("1");
 						int i = 1;
 						do
@@ -86,7 +87,7 @@ namespace Valnenix.digiSerial
 			}
 		}
 		
-		public DownloadLog.Status Status
+		public DownloadLogStatus Status
 		{
 			get
 			{

@@ -1,4 +1,5 @@
 using Valnenix.System;
+using Valnenix.digiDevice;
 
 namespace Valnenix.digiSerial
 {

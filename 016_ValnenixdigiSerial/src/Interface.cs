@@ -5,6 +5,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.IO;
 using Valnenix.System;
+using Valnenix.digiDevice;
 using Valnenix.Files;
 using Valnenix.digiSerial.My;
 
@@ -529,7 +530,7 @@ namespace Valnenix.digiSerial
 
             // The date range section exists only on digivu devices newer than 2.4, so reading it
             // elsewhere is skipped.
-            if (deviceIdentity.DeviceType == Config.DeviceTypes.digivu && deviceVersion > new Version(2, 4))
+            if (deviceIdentity.DeviceType == DeviceTypes.digivu && deviceVersion > new Version(2, 4))
             {
                 serialPort.ConfigRead(Config.Sections.VUDownloadDateRange);
                 objVUDLOpt.DownloadDateRangeBytes = serialPort.ReceivedBytes;
@@ -542,7 +543,7 @@ namespace Valnenix.digiSerial
             serialPort.ConfigWrite(Config.Sections.VUAll, opt.AllBytes);
             serialPort.ConfigWrite(Config.Sections.VUCustom, opt.CustomBytes);
             serialPort.ConfigWrite(Config.Sections.VUTechnical, opt.Technical);
-            if (deviceIdentity.DeviceType == Config.DeviceTypes.digivu && deviceVersion > new Version(2, 4))
+            if (deviceIdentity.DeviceType == DeviceTypes.digivu && deviceVersion > new Version(2, 4))
             {
                 serialPort.ConfigWrite(Config.Sections.VUDownloadDateRange, opt.DownloadDateRangeBytes);
             }

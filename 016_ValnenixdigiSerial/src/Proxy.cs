@@ -2,6 +2,7 @@ using System;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Valnenix.System;
+using Valnenix.digiDevice;
 
 namespace Valnenix.digiSerial{
 

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using Valnenix.Files;
 using Valnenix.System;
+using Valnenix.digiDevice;
 
 namespace Valnenix.digiSerial
 {
@@ -378,6 +379,18 @@ namespace Valnenix.digiSerial
         internal void FlashFileDirectory()
         {
             Send((byte)(Instructions.FlashFile.Directory));
+        }
+
+        internal void FlashFileStatus(int fileID, Status status)
+        {
+            byte[] data = { (byte)fileID, (byte)status };
+            Send((byte)(Instructions.FlashFile.Status), data);
+        }
+
+        internal void FlashFileType(int fileID, Types type)
+        {
+            byte[] data = { (byte)fileID, (byte)type };
+            Send((byte)(Instructions.FlashFile.Type), data);
         }
 
         internal void FlashFileEntry(int fileID)

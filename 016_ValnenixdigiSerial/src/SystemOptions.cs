@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using Valnenix.System;
+using Valnenix.digiDevice;
 
 namespace Valnenix.digiSerial{
 

@@ -1,5 +1,6 @@
 using Microsoft.VisualBasic;
 using Valnenix.System;
+using Valnenix.digiDevice;
 
 namespace Valnenix.digiSerial{
     
