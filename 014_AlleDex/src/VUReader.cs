@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using VelvoVex;
-using TachoDigital;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 namespace AlleDex
 {
     /// <summary>
@@ -336,10 +337,10 @@ namespace AlleDex
             MemoryStream ms = new MemoryStream(_vuImage.FileData);
             PackedAlignedReaderStream reader = new PackedAlignedReaderStream(ms);
             // Reads the buffered image back through the parser to list the sections it contains.
-            VU vu = VU.Read(reader, true);
+            VU vu = VU.Read(new ImageFlags(EImageType.VU, EGen.gen1, false), reader, true);
             vuo = null;
             OnStatusUpdate(VUEventArgs.StateFlag.Debug, "Sections found : ");
-            foreach (VuTrep vuTrep in vu.vuTreps)
+            foreach (VuTrep vuTrep in vu.VuTreps)
             {
                 OnStatusUpdate(VUEventArgs.StateFlag.Debug, vuTrep.GetType().FullName);
                 if (vuTrep is VuTrepOverview)
@@ -351,8 +352,8 @@ namespace AlleDex
             if (vuo != null)
             {
                 // Uses day-month-year order with a 24-hour clock.
-                OnStatusUpdate(VUEventArgs.StateFlag.Debug, "Oldest trace : " + vuo.vuDownloadablePeriod.minDownloadableTime.Time.ToString("dd-MM-yyyy HH:mm:ss"));
-                OnStatusUpdate(VUEventArgs.StateFlag.Debug, "Newest trace : " + vuo.vuDownloadablePeriod.maxDownloadableTime.Time.ToString("dd-MM-yyyy HH:mm:ss"));
+                OnStatusUpdate(VUEventArgs.StateFlag.Debug, "Oldest trace : " + vuo.VuDownloadablePeriod.MinDownloadableTime.Time?.ToString("dd-MM-yyyy HH:mm:ss"));
+                OnStatusUpdate(VUEventArgs.StateFlag.Debug, "Newest trace : " + vuo.VuDownloadablePeriod.MaxDownloadableTime.Time?.ToString("dd-MM-yyyy HH:mm:ss"));
 
             }
             return vuo;
