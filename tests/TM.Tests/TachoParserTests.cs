@@ -34,6 +34,14 @@ namespace TM.Tests
 
         static readonly DateTime Day = new DateTime(2020, 1, 6);
 
+        // VU records, Gen1 or Gen2 (card numbers with a generation byte, a VU generation in previous-vehicle info).
+        static byte[] Fcn(string no, bool gen2) { return Cat(B(1, 0x0D), Str(no, 16), gen2 ? B(2) : Z(0)); }   // driver card, Germany
+        static byte[] IwRecord(bool gen2) { return Cat(Name("MUSTER"), Name("HANS"), Fcn("DF00000012345600", gen2), U32(Day.AddYears(5)), U32(Day.AddHours(8)), Z(3), B(0),
+                                                       U32(Day.AddHours(17)), Z(3), Vri("XY99ZZZ"), U32(Day), gen2 ? B(2) : Z(0), B(0)); }
+        // A fault or event (with its similar-events count) in both slots with no card; Gen2 adds manufacturer data.
+        static byte[] EventFault(int type, bool isEvent, bool gen2) { return Cat(B(type, 1), U32(Day.AddHours(9)), U32(Day.AddHours(10)), Z(gen2 ? 76 : 72), isEvent ? B(1) : Z(0), gen2 ? Z(4) : Z(0)); }
+        static byte[] VuIdent(bool gen2) { return Cat(Name("ACME"), Name("STRASSE 1"), Str("PART", 16), Z(8), Str("0101", 4), U32(Day), U32(Day), Str("e1-84", gen2 ? 16 : 8), gen2 ? B(2, 0) : Z(0)); }
+
         // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
         // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer.
         static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay)
@@ -98,34 +106,58 @@ namespace TM.Tests
         }
 
         [Fact]
-        public void Gen1Vu_OverviewAndSpeed()
+        public void Gen1Vu_OverviewActivitiesEventsSpeedTechnical()
         {
             var overview = Cat(B(0x76, 0x01), Z(388), Str("WDB9634031L000001", 17), Vri("AB12CDE"), U32(Day), U32(Day), U32(Day), B(0x10),
                                U32(Day), B(1, 0x0D), Str("DF00000012345600", 16), Name("FIRMA"), B(0), B(0), Z(128));
+            var activity = Cat(B(0x76, 0x02), U32(Day), Z(3), U16(1), IwRecord(false), U16(1), U16(0x1800 | 60), B(0), U16(0), Z(128));
+            var events = Cat(B(0x76, 0x03), B(1), EventFault(0x31, false, false), B(1), EventFault(0x07, true, false), Z(9), B(0), B(0), Z(128));
             var speed = Cat(B(0x76, 0x04), U16(1), U32(Day), Speeds, Z(128));
+            var technical = Cat(B(0x76, 0x05), VuIdent(false), Z(20), B(0), Z(128));
             ImageFlags flags;
-            var vu = (G1.VU)Parse(Cat(overview, speed), out flags);
+            var vu = (G1.VU)Parse(Cat(overview, activity, events, speed, technical), out flags);
 
             Assert.Equal(EImageType.VU, flags.ImageType);
             Assert.Equal(EGen.gen1, flags.Generation);
             Assert.Equal("", vu.VuNotes);
             Assert.Equal("WDB9634031L000001", ((G1.VuTrepOverview)vu.VuTreps[0]).VehicleIdentificationNumber);
-            Assert.Equal(50, ((G1.VuTrepDetailedSpeed)vu.VuTreps[1]).VuDetailedSpeedData.VuDetailedSpeedBlocks[0].SpeedsPerSecond[59]);
+            var day = ((G1.VuTrepActivities)vu.VuTreps[1]).Single();
+            Assert.Equal(Day, day.DateOfDayDownloaded.Time);
+            Assert.Equal("DF00000012345600", day.GetIwRecords().Single().GetCardNumber());
+            Assert.Equal(ActivityTypeCode.Driving, day.VuActivityDailyData.ActivityChangeInfos.Single().Activity);
+            var ef = (G1.VuTrepEventsFaults)vu.VuTreps[2];
+            Assert.Equal(EventFaultTypeCode.VuInternalFault, ef.VuFaultData.VuFaultRecords.Single().FaultType);
+            Assert.Equal(1, ef.VuEventData.VuEventRecords.Single().SimilarEventsNumber);
+            Assert.Equal(50, ((G1.VuTrepDetailedSpeed)vu.VuTreps[3]).VuDetailedSpeedData.VuDetailedSpeedBlocks[0].SpeedsPerSecond[59]);
+            Assert.Equal("e1-84", ((G1.VuTrepTechnicalData)vu.VuTreps[4]).VuIdentification.VuApprovalNumber);
         }
 
         [Fact]
-        public void Gen2Vu_OverviewAndSpeed()
+        public void Gen2Vu_OverviewActivitiesEventsSpeedTechnical()
         {
             var overview = Cat(B(0x76, 0x21), Arr(0x04, 0), Arr(0x0F, 0), Arr(0x0A, 17, Str("WDB9634031L000001", 17)), Arr(0x0B, 0), Arr(0x03, 0),
                                Arr(0x13, 0), Arr(0x02, 0), Arr(0x14, 0), Arr(0x10, 0), Arr(0x11, 0), Arr(0x08, 0));
+            var activity = Cat(B(0x76, 0x22), Arr(0x06, 4, U32(Day)), Arr(0x05, 3, Z(3)), Arr(0x0D, 131, IwRecord(true)), Arr(0x01, 2, U16(0x1800 | 60)),
+                               Arr(0x1C, 0), Arr(0x16, 0), Arr(0x09, 0), Arr(0x08, 0));
+            var events = Cat(B(0x76, 0x23), Arr(0x18, 90, EventFault(0x31, false, true)), Arr(0x15, 91, EventFault(0x07, true, true)), Arr(0x1A, 9, Z(9)),
+                             Arr(0x1B, 0), Arr(0x1E, 0), Arr(0x08, 0));
             var speed = Cat(B(0x76, 0x24), Arr(0x12, 64, Cat(U32(Day), Speeds)), Arr(0x08, 0));
+            var technical = Cat(B(0x76, 0x25), Arr(0x19, 126, VuIdent(true)), Arr(0x20, 0), Arr(0x21, 0), Arr(0x0C, 0), Arr(0x0E, 0), Arr(0x17, 0), Arr(0x1F, 0), Arr(0x08, 0));
             ImageFlags flags;
-            var vu = (G2.VU)Parse(Cat(overview, speed), out flags);
+            var vu = (G2.VU)Parse(Cat(overview, activity, events, speed, technical), out flags);
 
             Assert.Equal(EGen.gen2, flags.Generation);
             Assert.Equal("", vu.VuNotes);
             Assert.Equal("WDB9634031L000001", ((G2.VuTrepOverview)vu.VuTreps[0]).VehicleIdentificationNumberRecordArray.Records.Single());
-            Assert.Equal(50, ((G2.VuTrepDetailedSpeed)vu.VuTreps[1]).VuDetailedSpeedBlockRecordArray.Records.Single().SpeedsPerSecond[0]);
+            var day = ((G2.VuTrepActivities)vu.VuTreps[1]).Single();
+            Assert.Equal(Day, day.DateOfDayDownloadedRecordArray.Records.Single().Time);
+            Assert.Equal("DF00000012345600", day.GetIwRecords().Single().GetCardNumber());
+            Assert.Equal(ActivityTypeCode.Driving, day.VuActivityDailyRecordArray.Records.Single().Activity);
+            var ef = (G2.VuTrepEventsFaults)vu.VuTreps[2];
+            Assert.Equal(EventFaultTypeCode.VuInternalFault, ef.VuFaultRecordArray.Records.Single().FaultType);
+            Assert.Equal(1, ef.VuEventRecordArray.Records.Single().SimilarEventsNumber);
+            Assert.Equal(50, ((G2.VuTrepDetailedSpeed)vu.VuTreps[3]).VuDetailedSpeedBlockRecordArray.Records.Single().SpeedsPerSecond[0]);
+            Assert.Equal("e1-84", ((G2.VuTrepTechnicalData)vu.VuTreps[4]).VuIdentificationRecordArray.Records.Single().VuApprovalNumber);
         }
 
         [Fact]
