@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using VelvoVex.Tools;
+using RTServerMessage = TM.Server.tmMessage;
 using VelvoVex.Postgresql.Tools;
 
 namespace VelvoVex.Postgresql

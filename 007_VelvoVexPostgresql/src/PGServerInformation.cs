@@ -4,6 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using VelvoVex.SQL;
 using VelvoVex.Tools;
+using RTServerMessage = TM.Server.tmMessage;
 using Microsoft.Win32;
 using System.Collections.Generic;
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using VelvoVex.Tools;
+using RTServerMessage = TM.Server.tmMessage;
 using VelvoVex;
 
 using System.Diagnostics;

@@ -1,4 +1,6 @@
 using System.IO;
+using ICSharpCode.SharpZipLib.Zip;
+using VelvoVex.Postgresql;
 using VelvoVex.Postgresql.Configuration;
 using Xunit;
 
@@ -50,6 +52,30 @@ namespace TM.Tests
 				Assert.Equal("trust", ((ClientConnection)hba.ClientConnetions[0]).Method.Trim());
 				Assert.Equal(IpTypes.IPv6, ((ClientConnection)hba.ClientConnetions[1]).IPType);
 				Assert.Equal("md5", ((ClientConnection)hba.ClientConnetions[1]).Method.Trim());
+			}
+			finally { Directory.Delete(dir, true); }
+		}
+
+		// PGInstaller's job: the server archive shipped for the required version is unpacked, folders kept.
+		[Fact]
+		public void ServerBinariesUnpackFromTheVersionArchive()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "tm-pgbin-" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				System.Version v = PGServerInformation.RequiredPostgreSQLVersion;
+				string zip = Path.Combine(dir, "pgbin-" + v.Major + "-" + v.Minor + "-" + v.Build + ".zip");
+				using (ZipOutputStream z = new ZipOutputStream(File.Create(zip)))
+				{
+					z.PutNextEntry(new ZipEntry("share/"));
+					z.PutNextEntry(new ZipEntry("bin/initdb.txt"));
+					byte[] b = System.Text.Encoding.ASCII.GetBytes("initdb");
+					z.Write(b, 0, b.Length);
+				}
+				new PGBinaries(dir).UnpackPgBinaries(Path.Combine(dir, "9.3"));
+				Assert.Equal("initdb", File.ReadAllText(Path.Combine(dir, "9.3", "bin", "initdb.txt")));
+				Assert.True(Directory.Exists(Path.Combine(dir, "9.3", "share")));
 			}
 			finally { Directory.Delete(dir, true); }
 		}
