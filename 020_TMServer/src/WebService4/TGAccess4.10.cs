@@ -569,9 +569,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectValnenixVUDeviceArrayOperationCompleted(object arg) {
-            if ((this.SelectValnenixVUDeviceArrayCompleted != null)) {
+            if ((this.xk != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectValnenixVUDeviceArrayCompleted(this, new SelectValnenixVUDeviceArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.xk(this, new SelectValnenixVUDeviceArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -628,9 +628,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnCheckTMClientVersionOperationCompleted(object arg) {
-            if ((this.CheckTMClientVersionCompleted != null)) {
+            if ((this.xl != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.CheckTMClientVersionCompleted(this, new CheckTMClientVersionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.xl(this, new CheckTMClientVersionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -703,9 +703,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnInsertAnonymousImageOperationCompleted(object arg) {
-            if ((this.InsertAnonymousImageCompleted != null)) {
+            if ((this.xm != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertAnonymousImageCompleted(this, new InsertAnonymousImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.xm(this, new InsertAnonymousImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -1,4 +1,6 @@
 namespace TM.Server.WebService4 {
+    using Zenvavia.Model;
+    using WMUserPermissionProfileItem = Zenvavia.Model.UserPermissionProfileItem;
     public partial class TGAccess4 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         /// <summary>
         /// The completion delegate is created once, on first use, and then reused for every later
@@ -27,12 +29,12 @@ namespace TM.Server.WebService4 {
         /// the call.
         /// </summary>
         private void OnInsertAmendMarketSectorOperationCompleted(object arg) {
-            if ((this.InsertAmendMarketSectorCompleted != null)) {
+            if ((this.xz != null)) {
                 // InvokeAsync always hands this callback an InvokeCompletedEventArgs, so the cast
                 // holds. Results, Error, Cancelled and UserState are copied through as they are,
                 // so one handler can tell overlapping calls apart by UserState.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertAmendMarketSectorCompleted(this, new InsertAmendMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.xz(this, new InsertAmendMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -102,9 +104,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorOperationCompleted(object arg) {
-            if ((this.SelectMarketSectorCompleted != null)) {
+            if ((this.ya != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectMarketSectorCompleted(this, new SelectMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ya(this, new SelectMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -162,9 +164,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorRecIdArrayOperationCompleted(object arg) {
-            if ((this.SelectMarketSectorRecIdArrayCompleted != null)) {
+            if ((this.yb != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectMarketSectorRecIdArrayCompleted(this, new SelectMarketSectorRecIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yb(this, new SelectMarketSectorRecIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -217,9 +219,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorArrayOperationCompleted(object arg) {
-            if ((this.SelectMarketSectorArrayCompleted != null)) {
+            if ((this.yc != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectMarketSectorArrayCompleted(this, new SelectMarketSectorArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yc(this, new SelectMarketSectorArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -271,9 +273,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorArrayCountOperationCompleted(object arg) {
-            if ((this.SelectMarketSectorArrayCountCompleted != null)) {
+            if ((this.yd != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectMarketSectorArrayCountCompleted(this, new SelectMarketSectorArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yd(this, new SelectMarketSectorArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -331,9 +333,9 @@ namespace TM.Server.WebService4 {
         /// InsertAmendCustomerContractCompleted.
         /// </summary>
         private void OnInsertAmendCustomerContractOperationCompleted(object arg) {
-            if ((this.InsertAmendCustomerContractCompleted != null)) {
+            if ((this.ye != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertAmendCustomerContractCompleted(this, new InsertAmendCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ye(this, new InsertAmendCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -380,9 +382,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractOperationCompleted(object arg) {
-            if ((this.SelectCustomerContractCompleted != null)) {
+            if ((this.yf != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCustomerContractCompleted(this, new SelectCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yf(this, new SelectCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -435,9 +437,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractRecIDArrayOperationCompleted(object arg) {
-            if ((this.SelectCustomerContractRecIDArrayCompleted != null)) {
+            if ((this.yg != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCustomerContractRecIDArrayCompleted(this, new SelectCustomerContractRecIDArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yg(this, new SelectCustomerContractRecIDArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -488,9 +490,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractArrayOperationCompleted(object arg) {
-            if ((this.SelectCustomerContractArrayCompleted != null)) {
+            if ((this.yh != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCustomerContractArrayCompleted(this, new SelectCustomerContractArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yh(this, new SelectCustomerContractArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -536,9 +538,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractArrayCountOperationCompleted(object arg) {
-            if ((this.SelectCustomerContractArrayCountCompleted != null)) {
+            if ((this.yi != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCustomerContractArrayCountCompleted(this, new SelectCustomerContractArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yi(this, new SelectCustomerContractArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -605,9 +607,9 @@ namespace TM.Server.WebService4 {
         /// any error are discarded.
         /// </summary>
         private void OnSelectUserPermisionProfileListOperationCompleted(object arg) {
-            if ((this.SelectUserPermisionProfileListCompleted != null)) {
+            if ((this.yj != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectUserPermisionProfileListCompleted(this, new SelectUserPermisionProfileListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.yj(this, new SelectUserPermisionProfileListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

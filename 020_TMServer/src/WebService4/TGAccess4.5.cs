@@ -6,6 +6,59 @@ namespace TM.Server.WebService4 {
     
     public partial class TGAccess4 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
+        // The backing fields of the events below, which no file declared.
+        private SelectValnenixVUDeviceArrayCompletedEventHandler xk;
+        
+        private CheckTMClientVersionCompletedEventHandler xl;
+        
+        private InsertAnonymousImageCompletedEventHandler xm;
+        
+        private InsertMemberFeedbackCompletedEventHandler xn;
+        
+        private SelectMemberFeedbackCompletedEventHandler xo;
+        
+        private InsertAmendSiteAreaCompletedEventHandler xp;
+        
+        private SelectSiteAreaCompletedEventHandler xq;
+        
+        private SelectSiteAreaRecIdArrayCompletedEventHandler xr;
+        
+        private SelectSiteAreaArrayCompletedEventHandler xs;
+        
+        private SelectSiteAreaArrayCountCompletedEventHandler xt;
+        
+        private InsertAmendSiteRegionCompletedEventHandler xu;
+        
+        private SelectSiteRegionCompletedEventHandler xv;
+        
+        private SelectSiteRegionRecIDArrayCompletedEventHandler xw;
+        
+        private SelectSiteRegionArrayCompletedEventHandler xx;
+        
+        private SelectSiteRegionArrayCountCompletedEventHandler xy;
+        
+        private InsertAmendMarketSectorCompletedEventHandler xz;
+        
+        private SelectMarketSectorCompletedEventHandler ya;
+        
+        private SelectMarketSectorRecIdArrayCompletedEventHandler yb;
+        
+        private SelectMarketSectorArrayCompletedEventHandler yc;
+        
+        private SelectMarketSectorArrayCountCompletedEventHandler yd;
+        
+        private InsertAmendCustomerContractCompletedEventHandler ye;
+        
+        private SelectCustomerContractCompletedEventHandler yf;
+        
+        private SelectCustomerContractRecIDArrayCompletedEventHandler yg;
+        
+        private SelectCustomerContractArrayCompletedEventHandler yh;
+        
+        private SelectCustomerContractArrayCountCompletedEventHandler yi;
+        
+        private SelectUserPermisionProfileListCompletedEventHandler yj;
+        
         /// <remarks/>
         public event SelectValnenixVUDeviceArrayCompletedEventHandler SelectValnenixVUDeviceArrayCompleted {
             // Subscribing appends the handler to the delegate stored in xk. A completion for this

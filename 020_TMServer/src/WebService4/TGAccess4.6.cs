@@ -36,9 +36,9 @@ namespace TM.Server.WebService4 {
         private void OnSelectMemberTypeLnkOperationCompleted(object arg) {
             // Handlers must be attached before the call finishes. A handler attached afterwards
             // does not see this result.
-            if ((this.us != null)) {
+            if ((this.SelectMemberTypeLnkCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.us(this, new SelectMemberTypeLnkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectMemberTypeLnkCompleted(this, new SelectMemberTypeLnkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -117,9 +117,9 @@ namespace TM.Server.WebService4 {
         /// outcome, a caller must attach a handler before starting the call.
         /// </summary>
         private void OnSelectMemberTypeLnkIdArrayOperationCompleted(object arg) {
-            if ((this.ut != null)) {
+            if ((this.SelectMemberTypeLnkIdArrayCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ut(this, new SelectMemberTypeLnkIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectMemberTypeLnkIdArrayCompleted(this, new SelectMemberTypeLnkIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -187,9 +187,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to uu, the results are discarded.
         /// </summary>
         private void OnSelectMemberTypeLnkArrayOperationCompleted(object arg) {
-            if ((this.uu != null)) {
+            if ((this.SelectMemberTypeLnkArrayCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.uu(this, new SelectMemberTypeLnkArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectMemberTypeLnkArrayCompleted(this, new SelectMemberTypeLnkArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -241,9 +241,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to uv, the count is dropped.
         /// </summary>
         private void OnSelectMemberTypeLnkArrayCountOperationCompleted(object arg) {
-            if ((this.uv != null)) {
+            if ((this.SelectMemberTypeLnkArrayCountCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.uv(this, new SelectMemberTypeLnkArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectMemberTypeLnkArrayCountCompleted(this, new SelectMemberTypeLnkArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -292,9 +292,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to uw, the saved login is lost to event-based callers.
         /// </summary>
         private void OnInsertAmendLoginOperationCompleted(object arg) {
-            if ((this.uw != null)) {
+            if ((this.InsertAmendLoginCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.uw(this, new InsertAmendLoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertAmendLoginCompleted(this, new InsertAmendLoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -344,9 +344,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to ux, the result is dropped.
         /// </summary>
         private void OnSelectLoginOperationCompleted(object arg) {
-            if ((this.ux != null)) {
+            if ((this.SelectLoginCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ux(this, new SelectLoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectLoginCompleted(this, new SelectLoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -405,9 +405,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to uy, the codes are dropped.
         /// </summary>
         private void OnSelectLoginCodeArrayOperationCompleted(object arg) {
-            if ((this.uy != null)) {
+            if ((this.SelectLoginCodeArrayCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.uy(this, new SelectLoginCodeArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectLoginCodeArrayCompleted(this, new SelectLoginCodeArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -466,9 +466,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to uz, the records are dropped.
         /// </summary>
         private void OnSelectLoginArrayOperationCompleted(object arg) {
-            if ((this.uz != null)) {
+            if ((this.SelectLoginArrayCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.uz(this, new SelectLoginArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectLoginArrayCompleted(this, new SelectLoginArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -521,9 +521,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to va, the count is dropped.
         /// </summary>
         private void OnSelectLoginArrayCountOperationCompleted(object arg) {
-            if ((this.va != null)) {
+            if ((this.SelectLoginArrayCountCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.va(this, new SelectLoginArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectLoginArrayCountCompleted(this, new SelectLoginArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -570,9 +570,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to vb, the saved record is dropped.
         /// </summary>
         private void OnInsertAmendSiteAccessOperationCompleted(object arg) {
-            if ((this.vb != null)) {
+            if ((this.InsertAmendSiteAccessCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.vb(this, new InsertAmendSiteAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InsertAmendSiteAccessCompleted(this, new InsertAmendSiteAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -632,9 +632,9 @@ namespace TM.Server.WebService4 {
         /// If no handler is attached to vc, the result is dropped.
         /// </summary>
         private void OnSelectSiteAccessOperationCompleted(object arg) {
-            if ((this.vc != null)) {
+            if ((this.SelectSiteAccessCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.vc(this, new SelectSiteAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SelectSiteAccessCompleted(this, new SelectSiteAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -12,7 +12,7 @@ namespace TM.Server.WebService4 {
             // The SOAP operation name comes from the string table rather than a literal, and it
             // has to match the name that the matching blocking and Begin forms pass; if only one
             // form changes, the forms diverge.
-            string methodName = TM.Server.Strings.Get(-907043021);
+            string methodName = q.bj(-907043021);
             // The array order is the wire order, with sid, hash, dtFrom, dtTo, dtMinLastUpdate,
             // limit and offset filling slots 0 to 6, so reordering these assignments sends values
             // to the wrong parameters.
@@ -51,7 +51,7 @@ namespace TM.Server.WebService4 {
         public WMVisitPeople SelectVisitPeople(ulong sid, string hash, int id) {
             // This has to be the same operation name used by BeginSelectVisitPeople and
             // SelectVisitPeopleAsync.
-            string methodName = TM.Server.Strings.Get(-907043036);
+            string methodName = q.bj(-907043036);
             object[] results;
             object[] parameters = new object[3];
             parameters[0] = sid;
@@ -67,7 +67,7 @@ namespace TM.Server.WebService4 {
 
         /// <remarks/>
         public System.IAsyncResult BeginSelectVisitPeople(ulong sid, string hash, int id, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907043036);
+            string methodName = q.bj(-907043036);
             object[] parameters = new object[3];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -100,7 +100,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectVisitPeopleOperationCompleted == null)) {
                 this.SelectVisitPeopleOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectVisitPeopleOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907043036);
+            string methodName = q.bj(-907043036);
             object[] parameters = new object[3];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -124,7 +124,7 @@ namespace TM.Server.WebService4 {
         public WMVisitPeople[] SelectVisitPeopleArray(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, System.DateTime dtMinLastUpdate, int limit, int offset) {
             // These seven parameters use the same order as SelectVisitArray: range, minimum
             // last-update time, then the paging limit and offset.
-            string methodName = TM.Server.Strings.Get(-907043044);
+            string methodName = q.bj(-907043044);
             object[] results;
             object[] parameters = new object[7];
             parameters[0] = sid;
@@ -148,7 +148,7 @@ namespace TM.Server.WebService4 {
         public System.IAsyncResult BeginSelectVisitPeopleArray(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, System.DateTime dtMinLastUpdate, int limit, int offset, System.AsyncCallback callback, object asyncState) {
             // This name must stay in step with SelectVisitPeopleArray and
             // SelectVisitPeopleArrayAsync.
-            string methodName = TM.Server.Strings.Get(-907043044);
+            string methodName = q.bj(-907043044);
             object[] parameters = new object[7];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -181,7 +181,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectVisitPeopleArrayOperationCompleted == null)) {
                 this.SelectVisitPeopleArrayOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectVisitPeopleArrayOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907043044);
+            string methodName = q.bj(-907043044);
             object[] parameters = new object[7];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -210,7 +210,7 @@ namespace TM.Server.WebService4 {
         public WMVisitLog[] SelectVisitLogArray(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, int lastLogId, int limit, int offset) {
             // The visit log takes lastLogId in slot 4 in place of a last-update time. The paging
             // values follow it in slots 5 and 6.
-            string methodName = TM.Server.Strings.Get(-907042945);
+            string methodName = q.bj(-907042945);
             object[] results;
             object[] parameters = new object[7];
             parameters[0] = sid;
@@ -231,7 +231,7 @@ namespace TM.Server.WebService4 {
         public System.IAsyncResult BeginSelectVisitLogArray(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, int lastLogId, int limit, int offset, System.AsyncCallback callback, object asyncState) {
             // This must be the same operation name as the blocking and event-based visit log
             // calls.
-            string methodName = TM.Server.Strings.Get(-907042945);
+            string methodName = q.bj(-907042945);
             object[] parameters = new object[7];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -262,7 +262,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectVisitLogArrayOperationCompleted == null)) {
                 this.SelectVisitLogArrayOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectVisitLogArrayOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042945);
+            string methodName = q.bj(-907042945);
             object[] parameters = new object[7];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -291,7 +291,7 @@ namespace TM.Server.WebService4 {
             // The count takes the same filters as SelectVisitArray but no limit or offset. Pass
             // the same dates so the count matches the pages, for example 230 rows at limit 50 give
             // 5 pages.
-            string methodName = TM.Server.Strings.Get(-907042987);
+            string methodName = q.bj(-907042987);
             object[] results;
             object[] parameters = new object[5];
             parameters[0] = sid;
@@ -307,7 +307,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginSelectVisitArrayCount(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, System.DateTime dtMinLastUpdate, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907042987);
+            string methodName = q.bj(-907042987);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -336,7 +336,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectVisitArrayCountOperationCompleted == null)) {
                 this.SelectVisitArrayCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectVisitArrayCountOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042987);
+            string methodName = q.bj(-907042987);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -361,7 +361,7 @@ namespace TM.Server.WebService4 {
         public int SelectVisitPeopleArrayCount(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, System.DateTime dtMinLastUpdate) {
             // This pairs with SelectVisitPeopleArray. Both must get the same dtFrom, dtTo and
             // dtMinLastUpdate for the paging to line up.
-            string methodName = TM.Server.Strings.Get(-907042895);
+            string methodName = q.bj(-907042895);
             object[] results;
             object[] parameters = new object[5];
             parameters[0] = sid;
@@ -376,7 +376,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginSelectVisitPeopleArrayCount(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, System.DateTime dtMinLastUpdate, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907042895);
+            string methodName = q.bj(-907042895);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -404,7 +404,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectVisitPeopleArrayCountOperationCompleted == null)) {
                 this.SelectVisitPeopleArrayCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectVisitPeopleArrayCountOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042895);
+            string methodName = q.bj(-907042895);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -429,7 +429,7 @@ namespace TM.Server.WebService4 {
         public int SelectVisitLogArrayCount(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, int lastLogId) {
             // This pairs with SelectVisitLogArray, and lastLogId must match the one used in the
             // paged query.
-            string methodName = TM.Server.Strings.Get(-907042921);
+            string methodName = q.bj(-907042921);
             object[] results;
             object[] parameters = new object[5];
             parameters[0] = sid;
@@ -444,7 +444,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginSelectVisitLogArrayCount(ulong sid, string hash, System.DateTime dtFrom, System.DateTime dtTo, int lastLogId, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907042921);
+            string methodName = q.bj(-907042921);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -472,7 +472,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectVisitLogArrayCountOperationCompleted == null)) {
                 this.SelectVisitLogArrayCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectVisitLogArrayCountOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042921);
+            string methodName = q.bj(-907042921);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -494,7 +494,7 @@ namespace TM.Server.WebService4 {
         public void UpdateEmployMap(ulong sid, string hash, int memCode, System.DateTime date, bool employed) {
             // The employed flag is sent together with the date, so the same call serves both
             // states, depending on the flag.
-            string methodName = TM.Server.Strings.Get(-907042832);
+            string methodName = q.bj(-907042832);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -507,7 +507,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginUpdateEmployMap(ulong sid, string hash, int memCode, System.DateTime date, bool employed, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907042832);
+            string methodName = q.bj(-907042832);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -534,7 +534,7 @@ namespace TM.Server.WebService4 {
             if ((this.UpdateEmployMapOperationCompleted == null)) {
                 this.UpdateEmployMapOperationCompleted = new System.Threading.SendOrPostCallback(this.OnUpdateEmployMapOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042832);
+            string methodName = q.bj(-907042832);
             object[] parameters = new object[5];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -558,7 +558,7 @@ namespace TM.Server.WebService4 {
         public WMRegistry SelectRegistry(ulong sid, string hash, string keyName, string serverName) {
             // keyName and serverName go in slots 2 and 3, in that order. Swapping them would send
             // each value under the other's name.
-            string methodName = TM.Server.Strings.Get(-907042838);
+            string methodName = q.bj(-907042838);
             object[] results;
             object[] parameters = new object[4];
             parameters[0] = sid;
@@ -572,7 +572,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginSelectRegistry(ulong sid, string hash, string keyName, string serverName, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907042838);
+            string methodName = q.bj(-907042838);
             object[] parameters = new object[4];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -598,7 +598,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectRegistryOperationCompleted == null)) {
                 this.SelectRegistryOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectRegistryOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042838);
+            string methodName = q.bj(-907042838);
             object[] parameters = new object[4];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -619,7 +619,7 @@ namespace TM.Server.WebService4 {
         public WMRegistry[] SelectRegistryList(ulong sid, string hash, WMRegistry[] keys) {
             // The keys array is sent whole in slot 2. A null or empty array is passed on as it
             // stands.
-            string methodName = TM.Server.Strings.Get(-907042851);
+            string methodName = q.bj(-907042851);
             object[] results;
             object[] parameters = new object[3];
             parameters[0] = sid;
@@ -633,7 +633,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginSelectRegistryList(ulong sid, string hash, WMRegistry[] keys, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907042851);
+            string methodName = q.bj(-907042851);
             object[] parameters = new object[3];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -658,7 +658,7 @@ namespace TM.Server.WebService4 {
             if ((this.SelectRegistryListOperationCompleted == null)) {
                 this.SelectRegistryListOperationCompleted = new System.Threading.SendOrPostCallback(this.OnSelectRegistryListOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907042851);
+            string methodName = q.bj(-907042851);
             object[] parameters = new object[3];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -678,7 +678,7 @@ namespace TM.Server.WebService4 {
         public void AddClientExceptions(string password, string compCode, int site, string sMessage, string sTraceBack, string sVersion, string sIP, string sExceptionType, string sLocation, int clientID, EExceptLevel level) {
             // Unlike the other calls, this one sends no sid and hash; a password and compCode are
             // sent instead, with 11 parameters in the order listed.
-            string methodName = TM.Server.Strings.Get(-907050553);
+            string methodName = q.bj(-907050553);
             object[] parameters = new object[11];
             parameters[0] = password;
             parameters[1] = compCode;
@@ -699,7 +699,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginAddClientExceptions(string password, string compCode, int site, string sMessage, string sTraceBack, string sVersion, string sIP, string sExceptionType, string sLocation, int clientID, EExceptLevel level, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907050553);
+            string methodName = q.bj(-907050553);
             object[] parameters = new object[11];
             parameters[0] = password;
             parameters[1] = compCode;
@@ -731,7 +731,7 @@ namespace TM.Server.WebService4 {
             if ((this.AddClientExceptionsOperationCompleted == null)) {
                 this.AddClientExceptionsOperationCompleted = new System.Threading.SendOrPostCallback(this.OnAddClientExceptionsOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907050553);
+            string methodName = q.bj(-907050553);
             object[] parameters = new object[11];
             parameters[0] = password;
             parameters[1] = compCode;
@@ -761,7 +761,7 @@ namespace TM.Server.WebService4 {
         public void InsertTGTachoPlan(ulong sid, string hash, int memCode, System.DateTime date, int plannerMemCode, string plannerComment) {
             // The six values follow the usual sid and hash. They are memCode, date, then the
             // planner's plannerMemCode and plannerComment.
-            string methodName = TM.Server.Strings.Get(-907043276);
+            string methodName = q.bj(-907043276);
             object[] parameters = new object[6];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -775,7 +775,7 @@ namespace TM.Server.WebService4 {
         
         /// <remarks/>
         public System.IAsyncResult BeginInsertTGTachoPlan(ulong sid, string hash, int memCode, System.DateTime date, int plannerMemCode, string plannerComment, System.AsyncCallback callback, object asyncState) {
-            string methodName = TM.Server.Strings.Get(-907043276);
+            string methodName = q.bj(-907043276);
             object[] parameters = new object[6];
             parameters[0] = sid;
             parameters[1] = hash;
@@ -802,7 +802,7 @@ namespace TM.Server.WebService4 {
             if ((this.InsertTGTachoPlanOperationCompleted == null)) {
                 this.InsertTGTachoPlanOperationCompleted = new System.Threading.SendOrPostCallback(this.OnInsertTGTachoPlanOperationCompleted);
             }
-            string methodName = TM.Server.Strings.Get(-907043276);
+            string methodName = q.bj(-907043276);
             object[] parameters = new object[6];
             parameters[0] = sid;
             parameters[1] = hash;

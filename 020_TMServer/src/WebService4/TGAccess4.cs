@@ -322,5 +322,7 @@ namespace TM.Server.WebService4 {
         public event GetClientIdCompletedEventHandler GetClientIdCompleted;
 
         public event CreateUserCompletedEventHandler CreateUserCompleted;
+
+        public event SelectUserPermisionItemListCompletedEventHandler SelectUserPermisionItemListCompleted;
     }
 }
