@@ -3,12 +3,11 @@ using System.ComponentModel;
 using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using TM.Server.Class;
-using T = VelvoVex.Tools.Common;
 using D = VelvoVex.Data;
 using System.Web.Services.Description;
 
 namespace TM.Server.WebService3 {
+using TM.Server.WebService4;
     public partial class TGAccess3 : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         /// <remarks/>
@@ -161,9 +160,9 @@ namespace TM.Server.WebService3 {
         /// handler should check Error and Cancelled before it reads the result.
         /// </summary>
         private void OnRegisterLoginOperationCompleted(object arg) {
-            if ((this.mf != null)) {
+            if ((this.registerLoginCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mf(this, new RegisterLoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.registerLoginCompletedHandler(this, new RegisterLoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -210,9 +209,9 @@ namespace TM.Server.WebService3 {
         private void OnRegisterLogin3OperationCompleted(object arg) {
             // The mg handler is read when each call completes, so a handler attached after the
             // call started still receives the result.
-            if ((this.mg != null)) {
+            if ((this.registerLogin3CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mg(this, new RegisterLogin3CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.registerLogin3CompletedHandler(this, new RegisterLogin3CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -255,9 +254,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnRegisterLogin2OperationCompleted(object arg) {
-            if ((this.mh != null)) {
+            if ((this.registerLogin2CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mh(this, new RegisterLogin2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.registerLogin2CompletedHandler(this, new RegisterLogin2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -301,11 +300,11 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSessionGNDNOperationCompleted(object arg) {
-            if ((this.mi != null)) {
+            if ((this.sessionGNDNCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // With no result to carry, the plain AsyncCompletedEventArgs is enough here. It
                 // holds only the error, the cancellation flag and the caller's state.
-                this.mi(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.sessionGNDNCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -357,9 +356,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendCardDriverOperationCompleted(object arg) {
-            if ((this.mj != null)) {
+            if ((this.insertAmendCardDriverCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mj(this, new InsertAmendCardDriverCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendCardDriverCompletedHandler(this, new InsertAmendCardDriverCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -407,9 +406,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardCompOperationCompleted(object arg) {
-            if ((this.mk != null)) {
+            if ((this.selectCardCompCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mk(this, new SelectCardCompCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardCompCompletedHandler(this, new SelectCardCompCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

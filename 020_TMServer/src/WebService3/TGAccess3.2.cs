@@ -1,4 +1,5 @@
 namespace TM.Server.WebService3 {
+using TM.Server.WebService4;
 using System;
 using System.Web.Services;
 using System.Web.Services.Protocols;

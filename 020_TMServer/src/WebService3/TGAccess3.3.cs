@@ -1,4 +1,5 @@
 namespace TM.Server.WebService3 {
+    using TM.Server.WebService4;
     
     
     public partial class TGAccess3 : System.Web.Services.Protocols.SoapHttpClientProtocol {

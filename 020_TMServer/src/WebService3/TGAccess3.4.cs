@@ -1,4 +1,5 @@
 namespace TM.Server.WebService3 {
+    using TM.Server.WebService4;
     using System.Web.Services;
     using System.ComponentModel;
     using System.Web.Services.Protocols;
@@ -34,7 +35,7 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertVUTGMOperationCompleted(object arg) {
-            if ((this.ml != null)) {
+            if ((this.insertVUTGMCompletedHandler != null)) {
                 // InvokeAsync always passes an InvokeCompletedEventArgs to this callback, so the
                 // cast cannot fail. A fault or cancellation arrives in Error or Cancelled rather
                 // than being thrown here.
@@ -42,7 +43,7 @@ namespace TM.Server.WebService3 {
                 // The result is delivered only when ml is not null. Otherwise the completion is
                 // dropped, including any server fault carried in Error, so a failed upload goes
                 // unnoticed.
-                this.ml(this, new InsertVUTGMCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertVUTGMCompletedHandler(this, new InsertVUTGMCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -128,11 +129,11 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertVUImageOperationCompleted(object arg) {
-            if ((this.mm != null)) {
+            if ((this.insertVUImageCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The completion is raised only when mm is not null. Otherwise the result and any
                 // Error are discarded without trace.
-                this.mm(this, new InsertVUImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertVUImageCompletedHandler(this, new InsertVUImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -206,9 +207,9 @@ namespace TM.Server.WebService3 {
         
         private void OnInsertCardTGMOperationCompleted(object arg) {
             // If mn is null the completion, including a failure in Error, is silently dropped.
-            if ((this.mn != null)) {
+            if ((this.insertCardTGMCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mn(this, new InsertCardTGMCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertCardTGMCompletedHandler(this, new InsertCardTGMCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -287,9 +288,9 @@ namespace TM.Server.WebService3 {
         private void OnInsertCardImageOperationCompleted(object arg) {
             // When mo is null, the outcome of the upload, including Error, is not reported
             // anywhere.
-            if ((this.mo != null)) {
+            if ((this.insertCardImageCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mo(this, new InsertCardImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertCardImageCompletedHandler(this, new InsertCardImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -339,11 +340,11 @@ namespace TM.Server.WebService3 {
         
         private void OnInsertEmployMapOperationCompleted(object arg) {
             // If mp is null, a failed insert is not reported.
-            if ((this.mp != null)) {
+            if ((this.insertEmployMapCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // This method has no return value, so plain AsyncCompletedEventArgs is used with
                 // no Results. A handler has to check Error to learn whether the insert failed.
-                this.mp(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertEmployMapCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -404,9 +405,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectEmployMapOperationCompleted(object arg) {
             // When mq is null, the fetched map and any Error are discarded.
-            if ((this.mq != null)) {
+            if ((this.selectEmployMapCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mq(this, new SelectEmployMapCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectEmployMapCompletedHandler(this, new SelectEmployMapCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -459,9 +460,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectCardImageOperationCompleted(object arg) {
             // If mr is null the image and any Error are lost.
-            if ((this.mr != null)) {
+            if ((this.selectCardImageCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mr(this, new SelectCardImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardImageCompletedHandler(this, new SelectCardImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -522,9 +523,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectCardCompArrayCountOperationCompleted(object arg) {
             // When ms is null the count and any Error are dropped.
-            if ((this.ms != null)) {
+            if ((this.selectCardCompArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ms(this, new SelectCardCompArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardCompArrayCountCompletedHandler(this, new SelectCardCompArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -593,9 +594,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectCardCompArrayOperationCompleted(object arg) {
             // If mt is null the page and any Error are discarded.
-            if ((this.mt != null)) {
+            if ((this.selectCardCompArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mt(this, new SelectCardCompArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardCompArrayCompletedHandler(this, new SelectCardCompArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -660,9 +661,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectCardCompListOperationCompleted(object arg) {
             // When mu is null the list and any Error are lost.
-            if ((this.mu != null)) {
+            if ((this.selectCardCompListCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mu(this, new SelectCardCompListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardCompListCompletedHandler(this, new SelectCardCompListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -1,4 +1,5 @@
 namespace TM.Server.WebService3 {
+    using TM.Server.WebService4;
     using System.Diagnostics;
     using System.Web.Services;
     using System.ComponentModel;
@@ -36,9 +37,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueArrayOperationCompleted(object arg) {
-            if ((this.SelectCardIssueArrayCompleted != null)) {
+            if ((this.mw != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCardIssueArrayCompleted(this, new SelectCardIssueArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.mw(this, new SelectCardIssueArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -95,9 +96,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueIdListOperationCompleted(object arg) {
-            if ((this.SelectCardIssueIdListCompleted != null)) {
+            if ((this.mx != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCardIssueIdListCompleted(this, new SelectCardIssueIdListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.mx(this, new SelectCardIssueIdListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -142,9 +143,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueOperationCompleted(object arg) {
-            if ((this.SelectCardIssueCompleted != null)) {
+            if ((this.my != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCardIssueCompleted(this, new SelectCardIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.my(this, new SelectCardIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -192,9 +193,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardArrayCountOperationCompleted(object arg) {
-            if ((this.SelectCardArrayCountCompleted != null)) {
+            if ((this.mz != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCardArrayCountCompleted(this, new SelectCardArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.mz(this, new SelectCardArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -248,9 +249,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardArrayOperationCompleted(object arg) {
-            if ((this.SelectCardArrayCompleted != null)) {
+            if ((this.na != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectCardArrayCompleted(this, new SelectCardArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.na(this, new SelectCardArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -298,9 +299,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleArrayCountOperationCompleted(object arg) {
-            if ((this.SelectVehicleArrayCountCompleted != null)) {
+            if ((this.nb != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectVehicleArrayCountCompleted(this, new SelectVehicleArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nb(this, new SelectVehicleArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -345,9 +346,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleOperationCompleted(object arg) {
-            if ((this.SelectVehicleCompleted != null)) {
+            if ((this.nc != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectVehicleCompleted(this, new SelectVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nc(this, new SelectVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -395,9 +396,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleCodeArrayOperationCompleted(object arg) {
-            if ((this.SelectVehicleCodeArrayCompleted != null)) {
+            if ((this.nd != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectVehicleCodeArrayCompleted(this, new SelectVehicleCodeArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nd(this, new SelectVehicleCodeArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -451,9 +452,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleArrayOperationCompleted(object arg) {
-            if ((this.SelectVehicleArrayCompleted != null)) {
+            if ((this.ne != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectVehicleArrayCompleted(this, new SelectVehicleArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ne(this, new SelectVehicleArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -498,9 +499,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendVehicleOperationCompleted(object arg) {
-            if ((this.InsertAmendVehicleCompleted != null)) {
+            if ((this.nf != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertAmendVehicleCompleted(this, new InsertAmendVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nf(this, new InsertAmendVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -545,9 +546,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendVehicle2OperationCompleted(object arg) {
-            if ((this.InsertAmendVehicle2Completed != null)) {
+            if ((this.ng != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertAmendVehicle2Completed(this, new InsertAmendVehicle2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ng(this, new InsertAmendVehicle2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -592,9 +593,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendAgencyOperationCompleted(object arg) {
-            if ((this.InsertAmendAgencyCompleted != null)) {
+            if ((this.nh != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.InsertAmendAgencyCompleted(this, new InsertAmendAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nh(this, new InsertAmendAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -639,9 +640,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectAgencyOperationCompleted(object arg) {
-            if ((this.SelectAgencyCompleted != null)) {
+            if ((this.ni != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectAgencyCompleted(this, new SelectAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ni(this, new SelectAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 
 namespace TM.Server.WebService3 {
+    using TM.Server.WebService4;
     using System;
     using System.Web.Services;
     using System.Web.Services.Protocols;

@@ -1,4 +1,5 @@
 namespace TM.Server.WebService3 {
+    using TM.Server.WebService4;
     using System.Web.Services;
     using System.ComponentModel;
     using System.Web.Services.Protocols;
@@ -13,9 +14,9 @@ namespace TM.Server.WebService3 {
         /// dropped silently, and any error only reaches callers through the event args.
         /// </summary>
         private void OnSelectInfringementListCountChartOperationCompleted(object arg) {
-            if ((this.SelectInfringementListCountChartCompleted != null)) {
+            if ((this.nu != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectInfringementListCountChartCompleted(this, new SelectInfringementListCountChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nu(this, new SelectInfringementListCountChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -88,11 +89,11 @@ namespace TM.Server.WebService3 {
         private void OnSelectInfringementListCountChartMlOperationCompleted(object arg) {
             // With no subscriber, the result and any error are dropped silently. A caller that
             // needs to see failures must subscribe before starting the call.
-            if ((this.SelectInfringementListCountChartMlCompleted != null)) {
+            if ((this.nv != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The result is not read here. The event args read it from Results, which rethrows
                 // the stored error if the call failed or was cancelled.
-                this.SelectInfringementListCountChartMlCompleted(this, new SelectInfringementListCountChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nv(this, new SelectInfringementListCountChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -162,9 +163,9 @@ namespace TM.Server.WebService3 {
         /// discarded.
         /// </summary>
         private void OnSelectInfringementListOperationCompleted(object arg) {
-            if ((this.SelectInfringementListCompleted != null)) {
+            if ((this.nw != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectInfringementListCompleted(this, new SelectInfringementListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nw(this, new SelectInfringementListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -220,9 +221,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListMlOperationCompleted(object arg) {
-            if ((this.SelectInfringementListMlCompleted != null)) {
+            if ((this.nx != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectInfringementListMlCompleted(this, new SelectInfringementListMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nx(this, new SelectInfringementListMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -277,9 +278,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListMl07OperationCompleted(object arg) {
-            if ((this.SelectInfringementListMl07Completed != null)) {
+            if ((this.ny != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectInfringementListMl07Completed(this, new SelectInfringementListMl07CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ny(this, new SelectInfringementListMl07CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -332,9 +333,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListChartOperationCompleted(object arg) {
-            if ((this.SelectInfringementListChartCompleted != null)) {
+            if ((this.nz != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectInfringementListChartCompleted(this, new SelectInfringementListChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.nz(this, new SelectInfringementListChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -387,9 +388,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListChartMlOperationCompleted(object arg) {
-            if ((this.SelectInfringementListChartMlCompleted != null)) {
+            if ((this.oa != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectInfringementListChartMlCompleted(this, new SelectInfringementListChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.oa(this, new SelectInfringementListChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -436,11 +437,11 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnDeleteChartDataOperationCompleted(object arg) {
-            if ((this.DeleteChartDataCompleted != null)) {
+            if ((this.ob != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Plain AsyncCompletedEventArgs is used because there is no return value. Handlers
                 // must check Error themselves, since nothing rethrows it for them.
-                this.DeleteChartDataCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ob(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -491,9 +492,9 @@ namespace TM.Server.WebService3 {
         /// Carries no result. With no subscriber, a failed move goes unnoticed.
         /// </summary>
         private void OnMoveChartDataOperationCompleted(object arg) {
-            if ((this.MoveChartDataCompleted != null)) {
+            if ((this.oc != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.MoveChartDataCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.oc(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -541,9 +542,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectChartImageOperationCompleted(object arg) {
-            if ((this.SelectChartImageCompleted != null)) {
+            if ((this.od != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectChartImageCompleted(this, new SelectChartImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.od(this, new SelectChartImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -590,9 +591,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectChartFlagsOperationCompleted(object arg) {
-            if ((this.SelectChartFlagsCompleted != null)) {
+            if ((this.oe != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectChartFlagsCompleted(this, new SelectChartFlagsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.oe(this, new SelectChartFlagsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -642,10 +643,10 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnUpdateChartFlagsOperationCompleted(object arg) {
-            if ((this.UpdateChartFlagsCompleted != null)) {
+            if ((this.of != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // A void operation, so only the error, cancellation and user state are reported.
-                this.UpdateChartFlagsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.of(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -692,9 +693,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectChartCFOperationCompleted(object arg) {
-            if ((this.SelectChartCFCompleted != null)) {
+            if ((this.og != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.SelectChartCFCompleted(this, new SelectChartCFCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.og(this, new SelectChartCFCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -741,6 +742,13 @@ namespace TM.Server.WebService3 {
                         hash,
                         atChartRecId,
                         cf}, this.UpdateChartCFOperationCompleted, userState);
+        }
+        
+        private void OnUpdateChartCFOperationCompleted(object arg) {
+            if ((this.oh != null)) {
+                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.oh(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
         }
     }
 }
