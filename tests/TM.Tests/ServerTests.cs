@@ -1,77 +1,26 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using System.Web.Services.Protocols;
 using TM.Server;
 using TM.Server.WebService4;
 using TM.Settings;
+using TM.Stubs;
 using Xunit;
 
 namespace TM.Tests
 {
-	/// <summary>A tiny SOAP responder on 127.0.0.1: answers each operation from a table, or with a fault.</summary>
-	public sealed class SoapResponder : IDisposable
-	{
-		readonly HttpListener listener = new HttpListener();
-		public readonly Dictionary<string, string> Answers = new Dictionary<string, string>();
-		public readonly List<string> Calls = new List<string>();
-		public readonly string Url;
-
-		public SoapResponder()
-		{
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			Url = "http://127.0.0.1:" + port;
-			listener.Prefixes.Add(Url + "/");
-			listener.Start();
-			new Thread(Serve) { IsBackground = true }.Start();
-		}
-
-		void Serve()
-		{
-			while (listener.IsListening)
-			{
-				HttpListenerContext c;
-				try { c = listener.GetContext(); } catch { return; }
-				string op = c.Request.Headers["SOAPAction"].Trim('"').Replace("http://tempuri.org/", "");
-				string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-				lock (Calls) Calls.Add(op + " " + body);
-				string answer;
-				Answers.TryGetValue(op, out answer);
-				string xml = answer != null && answer.StartsWith("FAULT:")
-					? "<soap:Fault><faultcode>soap:Server</faultcode><faultstring>" + answer.Substring(6) + "</faultstring></soap:Fault>"
-					: "<" + op + "Response xmlns=\"http://tempuri.org/\">" + (answer == null ? "" : "<" + op + "Result>" + answer + "</" + op + "Result>") + "</" + op + "Response>";
-				byte[] b = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + xml + "</soap:Body></soap:Envelope>");
-				c.Response.StatusCode = answer != null && answer.StartsWith("FAULT:") ? 500 : 200;
-				c.Response.ContentType = "text/xml; charset=utf-8";
-				c.Response.OutputStream.Write(b, 0, b.Length);
-				c.Response.Close();
-			}
-		}
-
-		public void Dispose() { listener.Close(); }
-	}
-
 	[Collection("TM.Settings statics")]
 	public class ServerTests : IDisposable
 	{
-		readonly SoapResponder server = new SoapResponder();
+		readonly TGServer server = new TGServer();
 
 		public ServerTests()
 		{
 			tmSettings.Tacho_WebService_URL = server.Url;
 			tmSettings.ClientID = 7;
-			tmCompany.CompanyCode = tmCompany.SoapUser = "ACME";
-			tmCompany.SoapPassword = "soap-password-16";
+			tmCompany.CompanyCode = TGServer.CompanyCode;
+			tmCompany.SoapUser = TGServer.SoapUser;
+			tmCompany.SoapPassword = TGServer.SoapPassword;
 			TMProxy.IctNoProxy = true;
-			server.Answers["GetWebServerTimeUTC"] = DateTime.UtcNow.ToString("s");
-			server.Answers["SessionRegisterDetail"] = wsEncryption.encrypt("123456", "soap-password-16");
 			ws.ResetSessions();
 		}
 
@@ -83,34 +32,78 @@ namespace TM.Tests
 			ulong sid = ws.Main.SessionId;
 			new TGAccess_S().SelectLogin(sid, "jo", "dom");
 
-			Assert.Equal(123456UL, sid);
-			Assert.Contains(server.Calls, c => c.StartsWith("SelectLogin ") && c.Contains("<sid>123456</sid>"));
+			Assert.NotEqual(0UL, sid);
+			Assert.Equal(new[] { "GetWebServerTimeUTC", "SessionRegisterDetail", "SessionUpdateDetail", "SelectLogin" }, server.Calls.ToArray());
 		}
 
 		[Fact]
 		public void FailedCallIsHandledByResettingTheSession()
 		{
-			server.Answers["SelectLogin"] = "FAULT:One or more errors were found";
-			Exception fault = Record.Exception(() => new TGAccess_S().SelectLogin(ws.Main.SessionId, "jo", "dom"));
+			ulong sid = ws.Main.SessionId;
+			Exception fault = Record.Exception(() => new TGAccess_S().SelectLogin(sid + 1, "jo", "dom"));
 			string message;
 			bool tryAgain;
 
 			Assert.IsAssignableFrom<SoapException>(fault);
 			Assert.True(ws.Main.HandleException(fault, true, out message, out tryAgain));
 			Assert.Equal("Automatically reconnected to server", message);
-			Assert.NotEqual(0UL, ws.Main.SessionId);
-			Assert.Equal(2, server.Calls.FindAll(c => c.StartsWith("SessionRegisterDetail ")).Count);
+			Assert.NotEqual(sid, ws.Main.SessionId);
+			Assert.Equal(2, server.Calls.FindAll(c => c == "SessionRegisterDetail").Count);
 		}
 
 		[Fact]
 		public void VersionChecksCompareTheServersVersionsWithTheApp()
 		{
 			VelvoVex.ClientSettings.AppVersion = new Version(2, 3);
-			server.Answers["GetMinimumTMClientVersion"] = "2.4.0";
-			server.Answers["GetRequiredTMClientVersion"] = "2.3";
+			server.MinimumVersion = "2.4.0";
+			server.RequiredVersion = "2.3";
 
 			Assert.True(WebServerInfo.IsOlderThanMinimumVersion());
 			Assert.False(WebServerInfo.IsOlderThanRequiredVersion());
+		}
+
+		[Fact]
+		public void AmendedRecordIsSelectedAgainByKeyListCountAndIdList()
+		{
+			var s = new TGAccess_S();
+			ulong sid = ws.Sync.SessionId;
+			TGVehicle kept = s.InsertAmendVehicle2(sid, new TGVehicle { veh_code = "AB12CDE", comp_code = TGServer.CompanyCode });
+
+			Assert.True(kept.veh_rtid > 0);
+			Assert.Equal(kept.veh_rtid, s.SelectVehicle(sid, "AB12CDE").veh_rtid);
+			Assert.Null(s.SelectVehicle(sid, "ZZ99ZZZ"));
+			Assert.Equal(1, s.SelectVehicleArrayCount(sid, wsData.NullDate, 0));
+			Assert.Equal(new[] { "AB12CDE" }, s.SelectVehicleCodeArray(sid, 0, 10));
+			Assert.Equal(0, s.SelectVehicleArray(sid, kept.last_update, 0, 0, 10).count);
+		}
+
+		[Fact]
+		public void SubscriptionIsUnpaidUntilTheServerSetsAMember()
+		{
+			var s = new TGAccess_S();
+			Assert.Equal("non_member", s.SelectSubscription(ws.Sync.SessionId, TGServer.CompanyCode, "TM", wsData.NullDate).membership_status);
+
+			server.SetMember(TGServer.CompanyCode);
+			Assert.Equal("live", s.SelectSubscription(ws.Sync.SessionId, TGServer.CompanyCode, "TM", wsData.NullDate).membership_status);
+		}
+
+		[Fact]
+		public void RemoteDownloadRequestIsPolledLockedAndItsApdusAnswered()
+		{
+			int requestId = server.QueueDownloadRequest(new TGRemoteDownloadRequest { compCode = TGServer.CompanyCode, vehCode = "AB12CDE" }, new byte[] { 0x00, 0xA4, 0x02, 0x0C });
+			var rd = new TGAccess4RemoteDownload();
+			TGRemoteDownloadCompanyCard card = rd.RegisterCompanyCardOnline(ws.RemoteD.SessionId, ws.RemoteD.Hash, new TGRemoteDownloadCompanyCard { compCode = TGServer.CompanyCode, iccSerialNumber = "1234" }).companyCard;
+			TGRemoteDownload polled = rd.PollNewDownloadRequest(ws.RemoteD.SessionId, ws.RemoteD.Hash, card, 1);
+
+			Assert.Equal(requestId, polled.request.recId);
+			Assert.True(rd.RequestLockOnRequest(ws.RemoteD.SessionId, ws.RemoteD.Hash, requestId, card.recId));
+			Assert.False(rd.RequestLockOnRequest(ws.RemoteD.SessionId, ws.RemoteD.Hash, requestId, card.recId));
+			TGRemoteDownloadAction apdu = rd.PollDownloadRequestAction(ws.RemoteD.SessionId, ws.RemoteD.Hash, requestId, 1);
+			Assert.Equal(new byte[] { 0x00, 0xA4, 0x02, 0x0C }, apdu.payload);
+			rd.SubmitDownloadRequestAction(ws.RemoteD.SessionId, ws.RemoteD.Hash, apdu, new TGRemoteDownloadAction { requestRecId = requestId, actionTo = TGRemoteDownloadActionTo.Server, payload = new byte[] { 0x90, 0x00 } });
+
+			Assert.Equal(TGRemoteDownloadStatus.Completed, rd.PollDownloadRequestAction(ws.RemoteD.SessionId, ws.RemoteD.Hash, requestId, 1).requestState);
+			Assert.Contains(server.Store.Records<TGRemoteDownloadAction>(), a => a.actionTo == TGRemoteDownloadActionTo.Server && a.payload.Length == 2);
 		}
 	}
 }
