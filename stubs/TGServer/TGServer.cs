@@ -66,6 +66,7 @@ namespace TM.Stubs
 					if (m.IsDefined(typeof(SoapDocumentMethodAttribute), false) && !operations.ContainsKey(m.Name))
 						operations[m.Name] = new Operation { Method = m };
 			Companies.Add(new Company { Code = CompanyCode, Name = "Acme Haulage", SoapUser = SoapUser, SoapPassword = SoapPassword });
+			Store.Keep(new WMCompany { comp_code = CompanyCode, name = Companies[0].Name });
 			Users.Add(new User { Login = UserLogin, Password = UserPassword, Domain = CompanyCode, CompanyCode = CompanyCode, FirstName = "Ada", Surname = "Admin", MemberCode = 1 });
 			Url = "http://127.0.0.1:" + port;
 			listener.Prefixes.Add(Url + "/");
@@ -194,6 +195,8 @@ namespace TM.Stubs
 				case "SelectSubscription":
 					// Unpaid: a company is no member unless a test's own SetMember call stored its subscription.
 					return Store.Answer(m, a) ?? new WMSubscription { comp_code = (string)a[1], membership_status = "non_member", service_code = (string)a[2], service_type = (string)a[2] };
+				case "SelectRegistry":
+					return Store.Answer(m, a) ?? new WMRegistry { keyName = (string)a[1], serverName = (string)a[2], regValue = "" };
 			}
 			object result;
 			return RemoteDownload(m.Name, a, out result) ? result : Store.Answer(m, a);

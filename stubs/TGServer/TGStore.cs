@@ -14,7 +14,8 @@ namespace TM.Stubs
 	/// sent (a zero id gets the next number, the last-update stamp is set); Select* with a record
 	/// return finds one by the call's key arguments, Select*Array/List a page of them, Select*Count
 	/// their number and the id-list calls their ids. A record's key is the members the single-record
-	/// Select of its type names (else its first member); arguments are matched to members by name.
+	/// Select of its type names (else its first member when that is a number: a record without either is
+	/// only added); arguments are matched to members by name.
 	/// </summary>
 	public class TGStore
 	{
@@ -64,7 +65,7 @@ namespace TM.Stubs
 				MemberInfo stamp = Stamp(t);
 				if (stamp != null)
 					Set(record, stamp, DateTime.Now);
-				int i = list.FindIndex(o => Keys(t).All(k => Text(Get(o, k)) == Text(Get(record, k))));
+				int i = Keys(t).Count == 0 ? -1 : list.FindIndex(o => Keys(t).All(k => Text(Get(o, k)) == Text(Get(record, k))));
 				if (i >= 0)
 					list[i] = record;
 				else
@@ -91,8 +92,9 @@ namespace TM.Stubs
 					return null;
 				if (rt.IsInstanceOfType(sent[0]))
 					return sent[0];
-				if (IsNumber(rt))
-					return Convert.ChangeType(Get(sent[0], Members(sent[0].GetType()).First(k => IsNumber(Type(k)))), rt);
+				MemberInfo id = Keys(sent[0].GetType()).FirstOrDefault(k => IsNumber(Type(k)));
+				if (IsNumber(rt) && id != null)
+					return Convert.ChangeType(Get(sent[0], id), rt);
 				return IsRecord(rt) ? Copy(sent[0], rt) : Empty(rt);
 			}
 			if (!n.StartsWith("Select"))
@@ -104,7 +106,10 @@ namespace TM.Stubs
 				Type t = single ? rt : elem ?? ListOf(n, null);
 				if (t == null)
 					return Empty(rt);
+				// A list of key records (WMLoginCode) with none of its own lists the records they are the key of (WMLogin).
 				Type from = elem != null && List(elem).Count == 0 ? ListOf(n, elem) ?? elem : t;
+				if (Members(t).Any(k => Member(from, k.Name) == null))
+					from = t;
 				List<object> all = Find(from, m.GetParameters(), a, single).Select(o => from == t ? o : Copy(o, t)).ToList();
 				List<object> page = single ? all : Page(all, m.GetParameters(), a);
 				if (single)
@@ -167,7 +172,7 @@ namespace TM.Stubs
 		List<MemberInfo> Keys(Type t)
 		{
 			List<MemberInfo> k;
-			return keys.TryGetValue(t, out k) && k.Count > 0 ? k : Members(t).Take(1).ToList();
+			return keys.TryGetValue(t, out k) && k.Count > 0 ? k : Members(t).Take(1).Where(f => IsNumber(Type(f))).ToList();
 		}
 
 		/// <summary>The record type of a count or id-list call: the list call whose name it starts with.</summary>
