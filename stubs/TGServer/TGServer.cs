@@ -102,9 +102,8 @@ namespace TM.Stubs
 			}
 			catch (Exception x)
 			{
-				if (x is TargetInvocationException) x = x.InnerException;
 				status = 500;
-				xml = "<soap:Fault><faultcode>soap:Server</faultcode><faultstring>" + SecurityElement(x.Message) + "</faultstring></soap:Fault>";
+				xml = "<soap:Fault><faultcode>soap:Server</faultcode><faultstring>" + System.Security.SecurityElement.Escape(x.Message) + "</faultstring></soap:Fault>";
 			}
 			byte[] b = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"><soap:Body>" + xml + "</soap:Body></soap:Envelope>");
 			try
@@ -116,8 +115,6 @@ namespace TM.Stubs
 			}
 			catch (Exception) { }
 		}
-
-		static string SecurityElement(string s) { return System.Security.SecurityElement.Escape(s); }
 
 		/// <summary>Reads the request with the proxy method's own parameters, answers, and writes the result as the proxy reads it.</summary>
 		string Invoke(HttpListenerRequest request)
@@ -174,7 +171,7 @@ namespace TM.Stubs
 				case "GetClientId":
 					return Interlocked.Increment(ref lastClientId);
 				case "UserLogin":
-					User u = Users.Find(us => us.Login == (string)a[0] && us.Password == (string)a[1] && ((string)a[3] == "" || a[3] == null || us.CompanyCode == (string)a[3]));
+					User u = Users.Find(us => us.Login == (string)a[0] && us.Password == (string)a[1] && (string.IsNullOrEmpty((string)a[3]) || us.CompanyCode == (string)a[3]));
 					return u == null
 						? new TMClientLoginResponse { Authorised = false, RejectCode = "login", RejectReason = "Unknown login or wrong password" }
 						: new TMClientLoginResponse { Authorised = true, Username = u.Login, Domain = u.Domain, FirstName = u.FirstName, Surname = u.Surname, MemberCode = u.MemberCode, CompanyCode = u.CompanyCode };
