@@ -2095,3 +2095,25 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'ict_proxy_server', ''),
 	('*', 'ict_proxy_user', ''),
 	('*', 'ict_proxy_password', '');
+
+-- ---------------------------------------------------------------------------------------------
+-- 019 TM.Objects (and its TM.Settings members in 025)
+-- ---------------------------------------------------------------------------------------------
+-- TM.Settings.ClientAccounting: the usage counters of a day and user, sent by 022's sync.
+CREATE TABLE client_accounting (
+	client_id integer NOT NULL,
+	user_lk_mem_code integer NOT NULL,
+	day date NOT NULL,
+	card_read integer NOT NULL DEFAULT 0,
+	vu_read integer NOT NULL DEFAULT 0,
+	chart_scanned integer NOT NULL DEFAULT 0,
+	chart_centre_field integer NOT NULL DEFAULT 0,
+	chart_analysed integer NOT NULL DEFAULT 0,
+	chart_audit integer NOT NULL DEFAULT 0,
+	chart_sent integer NOT NULL DEFAULT 0,
+	chart_delete_client integer NOT NULL DEFAULT 0,
+	chart_delete_server integer NOT NULL DEFAULT 0,
+	chart_reanalyse integer NOT NULL DEFAULT 0,
+	wtd_time integer NOT NULL DEFAULT 0,
+	PRIMARY KEY (client_id, user_lk_mem_code, day)
+);

@@ -57,11 +57,14 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
         // EF LINK_Certificate
         Link_Certificate = 0xC109
 	}
+	// The callers' other spellings (019, 023) stand as extra names of the same values, in the
+	// order under which the runtime's name lookup (ToString) still gives gen1, gen2 and Card.
 	public enum EGen
 	{
-		gen1, gen2
+		Gen1 = 0, G1 = 0, eGen1 = 0, gen1 = 0,
+		Gen2 = 1, gen2 = 1, eGen2 = 1
 	}
-	public enum EImageType { Card, VU }
+	public enum EImageType { CARD = 0, Card = 0, VU = 1, VEHICLE_UNIT = 1 }
 	#region Interfaces ICard, etc...
 	public interface ICard
 	{

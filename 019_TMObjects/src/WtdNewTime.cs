@@ -5,8 +5,6 @@ using VelvoVex;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
 using VelvoVex.Data;
-using VelvoVex.Conversions.Enums;
-using Zenvavia.Server;
 
 
 namespace TM.Objects

@@ -4,7 +4,6 @@ using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
 using VelvoVex.Data;
 
-using Zenvavia.Server;
 
 
 

@@ -185,7 +185,7 @@ namespace TM.Objects
 			if (!this.CheckDuplicateWorker)
 				return true;
 			
-			if( this.State == rrDataObjectState.Added)
+			if( this.State == rrDataObjectState.Write)
 			{
 				// Check for duplicates
 	            rrDbDataReader dr = null;

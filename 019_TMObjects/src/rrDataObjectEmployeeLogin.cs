@@ -50,7 +50,7 @@ namespace TM.Objects
 		/// </summary>
 		public override bool Validate()
 		{
-			if (this.State == rrDataObjectState.Added &&
+			if (this.State == rrDataObjectState.Write &&
 			    this.fPassword.ValueIsEmpty)
 			{
 				this.fPassword.Value = this.CreateNewPIN();

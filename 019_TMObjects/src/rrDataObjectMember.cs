@@ -284,7 +284,7 @@ namespace TM.Objects
 		public override bool DbCommit()
 		{
 			if( this.CheckUpdated && this.IsDirty)
-				if( this.State == rrDataObjectState.Modified)
+				if( this.State == rrDataObjectState.Update)
 					this.fUpdated.Value = true;
 			
 			return base.DbCommit();

@@ -128,7 +128,7 @@ namespace TM.Objects
         /// </summary>
         public override bool DbCommit()
         {
-            if (CheckUpdated && (IsDirty) && (State == rrDataObjectState._rrDBState_Modify))
+            if (CheckUpdated && (IsDirty) && (State == rrDataObjectState.Update))
             {
                 fUpdated.Value = true;
             }

@@ -3,7 +3,6 @@ using VelvoVex.SQL.Data;
 using VelvoVex.Data;
 using TM.Settings;
 using VelvoVex.SQL;
-using VelvoVex.Contorls;
 
 namespace TM.Objects
 {

@@ -239,7 +239,7 @@ namespace TM.Objects
         {
             if (CheckUpdated && IsDirty)
             {
-                if (State == rrDataObjectState.eEdit)
+                if (State == rrDataObjectState.Update)
                 {
                     fUpdated.Value = true;
                 }

@@ -205,7 +205,7 @@ namespace TM.Objects {
         /// them.
         /// </summary>
         public override bool DbCommit() {
-            if (this.CheckUpdated && this.IsDirty && this.State == rrDataObjectState.Existing) {
+            if (this.CheckUpdated && this.IsDirty && this.State == rrDataObjectState.Update) {
                 f_updated.Value = true;
             }
            return base.DbCommit();

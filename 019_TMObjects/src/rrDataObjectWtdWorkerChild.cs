@@ -498,7 +498,7 @@ namespace TM.Objects
         {
             // Only an existing record that has changed is flagged; a new record is never flagged
             // by this method.
-            if (CheckUpdated && base.IsDirty == true && this.State == rrDataObjectState.Updated)
+            if (CheckUpdated && base.IsDirty == true && this.State == rrDataObjectState.Update)
             {
                 // Records whose member is marked deleted are committed without the updated flag
                 // being set.

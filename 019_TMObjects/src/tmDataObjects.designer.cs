@@ -5,9 +5,7 @@ using VelvoVex;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.System;
 
-using Valnenix.System;
 using Zenvavia.Model;
 
 using TM.Settings;
@@ -134,7 +132,7 @@ namespace TM.Objects
         public override bool DbCommit()
         {
             if (CheckUpdated && IsDirty
-                && State == rrDataObjectState.DBUpdate)
+                && State == rrDataObjectState.Update)
             {
                 fUpdated.Value = true;
             }
@@ -263,7 +261,7 @@ namespace TM.Objects
         public override bool DbCommit()
         {
             if (CheckUpdated && IsDirty
-                && State == rrDataObjectState.DBUpdate)
+                && State == rrDataObjectState.Update)
             {
                 fUpdated.Value = true;
             }
@@ -400,7 +398,7 @@ namespace TM.Objects
         public override bool DbCommit()
         {
             if (CheckUpdated && IsDirty
-                && State == rrDataObjectState.DBUpdate)
+                && State == rrDataObjectState.Update)
             {
                 fUpdated.Value = true;
             }
@@ -533,7 +531,7 @@ namespace TM.Objects
         public override bool DbCommit()
         {
             if (CheckUpdated && IsDirty
-                && State == rrDataObjectState.DBUpdate)
+                && State == rrDataObjectState.Update)
             {
                 fUpdated.Value = true;
             }
@@ -711,7 +709,7 @@ namespace TM.Objects
         public override bool DbCommit()
         {
             if (CheckUpdated && IsDirty
-                && State == rrDataObjectState.DBUpdate)
+                && State == rrDataObjectState.Update)
             {
                 fUpdated.Value = true;
             }

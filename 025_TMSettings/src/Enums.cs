@@ -26,5 +26,21 @@ namespace TM.Settings
 		OnMembershipStop
 	}
 
+	/// <summary>
+	/// A worker's employment type: wtd_worker.employee_type holds its name (any case, e.g.
+	/// "agency"); None when the member is no worker.
+	/// </summary>
+	public enum EmploymentTypes
+	{
+		None,
+		Normal,
+		Casual,
+		Agency,
+		Contract,
+		Both,
+		TM_EMPLOYMENTTYPE_NONE = None,
+		AGNCY = Agency
+	}
+
 	public delegate void ExceptionEventHandler(EventArgs e, Exception x, string location);
 }

@@ -20,6 +20,33 @@ namespace TM.Settings
 		public static bool MembershipOnStop;
 		public static bool UpdateOptOut;
 		public static bool LoadedCompanyInfo;
+		// The company's working-time settings (wtdcompany): the letter of its workforce, the
+		// reference period and its fixed date, the default vehicle rule, and which days a new card's
+		// employment map marks employed ("all", "none" or "last_day").
+		public static string CompanyLetter = string.Empty;
+		public static object DefaultRp;
+		public static object DefaultRpFixedDate;
+		public static object DefaultVehicleRule;
+		public static string DefaultEmploymentMap = string.Empty;
+
+		public static string ServiceCountry
+		{
+			get { return tmSettings.ServiceCountry; }
+		}
+
+		/// <summary>The local key of the company's head-office site; the given default when it has none.</summary>
+		public static object CompanyDefaultSite(SqlConnection sqlCon, object defaultValue)
+		{
+			return tmSql.Value(sqlCon, "SELECT s.lk_site_no FROM site s JOIN company c ON c.comp_code = s.comp_code AND c.hq_site_no = s.site_no " +
+				"WHERE c.comp_code = @p0", CompanyCode) ?? defaultValue;
+		}
+
+		/// <summary>The company's top department (the root of its tree); the given default when it has none.</summary>
+		public static object CompanyDefaultDepartment(SqlConnection sqlCon, object defaultValue)
+		{
+			return tmSql.Value(sqlCon, "SELECT lk_id FROM wtd_departments WHERE online_code = @p0 AND comp_letter = @p1 AND lft = 1",
+				CompanyCode, CompanyLetter) ?? defaultValue;
+		}
 
 		public static string ServiceProductName
 		{

@@ -5,5 +5,8 @@ namespace TM.Settings
 	{
 		public static AppMode ApplicationMode = AppMode.None;
 		public static int UserMemCode = 0;
+		public static int UserLkMemCode;
+		public static int UserLkSiteNo;
+		public static tmAccessRights AccessRights = new tmAccessRights();
 	}
 }

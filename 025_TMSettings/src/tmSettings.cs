@@ -23,6 +23,8 @@ namespace TM.Settings
 		public static string WTD_WebService_URL = string.Empty;
 		public static string ServiceCode = string.Empty;
 		public static string ServiceCountry = string.Empty;
+		/// <summary>The service a new member is linked to (member_type_lnk.service_type).</summary>
+		public static string DefaultServiceType = "WTD";
 		public static string ServiceProductName = "Zenvavia.NET";
 		public static string SupportEmail = string.Empty;
 		public static string SupportTel = string.Empty;

@@ -9,6 +9,12 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory
 	/// </summary>
 	public static class ImageFactory
 	{
+		/// <summary>The form of the callers that hand the flags by ref (013, 019, 023).</summary>
+		public static IImage CreatePOCO(PackedAlignedReaderStream r, ref ImageFlags flags)
+		{
+			return CreatePOCO((PackedAlignedReader)r, out flags);
+		}
+
 		public static IImage CreatePOCO(PackedAlignedReader r, out ImageFlags flags)
 		{
 			long start = r.Position;

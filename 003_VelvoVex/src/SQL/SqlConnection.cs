@@ -1091,7 +1091,7 @@ namespace VelvoVex.SQL
         /// <param name="tablename"></param>
         /// <param name="whereList"></param>
         /// <returns>true, already exits as a child of pCode, false, no conflicts</returns>
-        public bool RecordExits(string tablename, sqlWhereCondition[] whereList)
+        public bool RecordExits(string tablename, params sqlWhereCondition[] whereList)
         {
             return this.RecordExits(tablename, whereList, string.Empty);
         }

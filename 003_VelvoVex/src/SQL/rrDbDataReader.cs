@@ -195,6 +195,10 @@ namespace VelvoVex.SQL
 
 		#endregion
 
+		// SqlFunc's null-tolerant reads, in the form 019's AnalogueImage calls them
+		public int? ReadNullInt(int i) { return SqlFunc.ReadNullInt(this, i); }
+		public DateTime? ReadNullDate(int i) { return SqlFunc.ReadNullDate(this, i); }
+		public decimal? ReadNullDecimal(int i) { return SqlFunc.ReadNullDecimal(this, i); }
 
     }
 }

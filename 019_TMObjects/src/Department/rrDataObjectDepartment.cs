@@ -384,7 +384,7 @@ namespace TM.Objects.Department
 		/// </summary>
 		private void SetParentReadOnly()
 		{
-			if (this.State != rrDataObjectState.Adding)
+			if (this.State != rrDataObjectState.Write)
 				this.f_LK_Parent.SetReadOnly(true);
 		}
 		#endregion
@@ -404,7 +404,7 @@ namespace TM.Objects.Department
 		{
 			// Deleted rows are not flagged as updated.
 			if (CheckUpdated && IsDirty 
-				&& State == rrDataObjectState.Editing 
+				&& State == rrDataObjectState.Update 
 				&& f_Deleted.ValueIsFalse)
 			{
 				f_Updated.Value = true;

@@ -145,7 +145,7 @@ namespace TM.Objects.Member
 		{
 			// Only edits of existing rows set updated. New rows keep the column default.
 			if (CheckUpdated && IsDirty 
-				&& State == rrDataObjectState.Editing)
+				&& State == rrDataObjectState.Update)
 			{
 				fUpdated.Value = true;
 			}

@@ -1232,7 +1232,7 @@ namespace TM.Objects.Tacho
             if (!this.gotLock)
             {
                 VelvoVex.Data.rrDataLock rrLock = new VelvoVex.Data.rrDataLock(this.sqlCon);
-                this.gotLock = rrLock.SetLock((int)this.lkRecId, "at_chart_img", VelvoVex.Data.LockTypes.Write, ref lockCode, ref lockMessage);
+                this.gotLock = rrLock.SetLock((int)this.lkRecId, "at_chart_img", VelvoVex.Data.LockTypes.Editing, out lockCode, out lockMessage);
             }
             return this.gotLock;
         }
@@ -1408,48 +1408,48 @@ namespace TM.Objects.Tacho
             strSql = "INSERT INTO at_chart_img (lk_mem_code, veh_code, comp_code, start_place, end_place, user_lk_site_no, driver_lk_site_no, agency_lk_site_no, lk_agency_id, lk_tg_customer_contract, start_duty_date, start_duty_time, end_duty_time, start_odometer, end_odometer, actual_distance, scanned, analysed, centre_field_populated, audited, submitted_zenvavia, submitted_fleetmaster, scanned_by, analysed_by, centre_field_populated_by, audited_by, submitted_zenvavia_by, submitted_fleetmaster_by, centre_point_x, centre_point_y, disk_angle, got_back, over_night, client_version, data_source, scanner_name, timezone, analysis_method, file_format, file_data) VALUES (:lkmemcode, :vehcode, :compcode, :startplace, :endplace, :userlksiteno, :driverlksite_no, :agencylksiteno, :lkagencyid, :lktgcustomercontract, :startdutydate, :startdutytime, :enddutytime, :startodometer, :endodometer, :actualdistance, :scanned, :analysed, :centrefieldpopulated, :audited, :submittedzenvavia, :submittedfleetmaster, :scannedby, :analysedby, :centrefieldpopulatedby, :auditedby, :submittedzenvaviaby, :submittedfleetmasterby, :centrepointx, :centrepointy, :diskangle, :gotback, :overnight, :clientversion, :datasource, :scannername, :tz, :analysismethod, :fileformat, :filedata)";
 
             ObjNpgsqlCommand.CommandText = strSql;
-            ObjNpgsqlCommand.Parameters.Add("lkmemcode", this.LkMemberCode);
-            ObjNpgsqlCommand.Parameters.Add("vehcode", this.VehicleCode);
-            ObjNpgsqlCommand.Parameters.Add("compcode", tmCompany.CompanyCode);
-            ObjNpgsqlCommand.Parameters.Add("startplace", this.startPlace);
-            ObjNpgsqlCommand.Parameters.Add("endplace", this.endPlace);
-            ObjNpgsqlCommand.Parameters.Add("userlksiteno", this.userLkSiteNo);
-            ObjNpgsqlCommand.Parameters.Add("driverlksite_no", this.driverLkSiteNo);
-            ObjNpgsqlCommand.Parameters.Add("agencylksiteno", this.agencyLkSiteNo);
-            ObjNpgsqlCommand.Parameters.Add("lkagencyid", this.lkAgencyId);
-            ObjNpgsqlCommand.Parameters.Add("lktgcustomercontract", this.lkCustomerContract);
-            ObjNpgsqlCommand.Parameters.Add("startdutydate", this.startDutyDate);
-            ObjNpgsqlCommand.Parameters.Add("startdutytime", this.startDutyTime);
-            ObjNpgsqlCommand.Parameters.Add("enddutytime", this.endDutyTime);
-            ObjNpgsqlCommand.Parameters.Add("startodometer", this.startOdometer);
-            ObjNpgsqlCommand.Parameters.Add("endodometer", this.endOdometer);
-            ObjNpgsqlCommand.Parameters.Add("actualdistance", this.actualDistance);
-            ObjNpgsqlCommand.Parameters.Add("scanned", this.scanned);
-            ObjNpgsqlCommand.Parameters.Add("analysed", this.analysed);
-            ObjNpgsqlCommand.Parameters.Add("centrefieldpopulated", this.centreFieldPopulated);
-            ObjNpgsqlCommand.Parameters.Add("audited", this.audited);
-            ObjNpgsqlCommand.Parameters.Add("submittedzenvavia", this.submittedZenvavia);
-            ObjNpgsqlCommand.Parameters.Add("submittedfleetmaster", this.SubmittedFleetmaster);
-            ObjNpgsqlCommand.Parameters.Add("scannedby", this.scannedBy);
-            ObjNpgsqlCommand.Parameters.Add("analysedby", this.analysedBy);
-            ObjNpgsqlCommand.Parameters.Add("centrefieldpopulatedby", this.centreFieldPopulatedBy);
-            ObjNpgsqlCommand.Parameters.Add("auditedby", this.auditedBy);
-            ObjNpgsqlCommand.Parameters.Add("submittedzenvaviaby", this.submittedZenvaviaBy);
-            ObjNpgsqlCommand.Parameters.Add("submittedfleetmasterby", this.submittedFleetmasterBy);
-            ObjNpgsqlCommand.Parameters.Add("centrepointx", this.centrePointX);
-            ObjNpgsqlCommand.Parameters.Add("centrepointy", this.centrePointY);
-            ObjNpgsqlCommand.Parameters.Add("diskangle", this.DiskAngle);
-            ObjNpgsqlCommand.Parameters.Add("gotback", this.GotBack);
-            ObjNpgsqlCommand.Parameters.Add("overnight", this.overNight);
-            ObjNpgsqlCommand.Parameters.Add("clientversion", this.clientVersion);
-            ObjNpgsqlCommand.Parameters.Add("datasource", this.dataSource.ToString());
-            ObjNpgsqlCommand.Parameters.Add("scannername", this.scannerName);
-            ObjNpgsqlCommand.Parameters.Add("tz", this.chartTimeZone);
-            ObjNpgsqlCommand.Parameters.Add("analysismethod", this.analysisMethod.ToString());
-            ObjNpgsqlCommand.Parameters.Add("fileformat", this.fileFormat);
+            ObjNpgsqlCommand.Parameters.AddWithValue("lkmemcode", this.LkMemberCode);
+            ObjNpgsqlCommand.Parameters.AddWithValue("vehcode", this.VehicleCode);
+            ObjNpgsqlCommand.Parameters.AddWithValue("compcode", tmCompany.CompanyCode);
+            ObjNpgsqlCommand.Parameters.AddWithValue("startplace", this.startPlace);
+            ObjNpgsqlCommand.Parameters.AddWithValue("endplace", this.endPlace);
+            ObjNpgsqlCommand.Parameters.AddWithValue("userlksiteno", this.userLkSiteNo);
+            ObjNpgsqlCommand.Parameters.AddWithValue("driverlksite_no", this.driverLkSiteNo);
+            ObjNpgsqlCommand.Parameters.AddWithValue("agencylksiteno", this.agencyLkSiteNo);
+            ObjNpgsqlCommand.Parameters.AddWithValue("lkagencyid", this.lkAgencyId);
+            ObjNpgsqlCommand.Parameters.AddWithValue("lktgcustomercontract", this.lkCustomerContract);
+            ObjNpgsqlCommand.Parameters.AddWithValue("startdutydate", this.startDutyDate);
+            ObjNpgsqlCommand.Parameters.AddWithValue("startdutytime", this.startDutyTime);
+            ObjNpgsqlCommand.Parameters.AddWithValue("enddutytime", this.endDutyTime);
+            ObjNpgsqlCommand.Parameters.AddWithValue("startodometer", this.startOdometer);
+            ObjNpgsqlCommand.Parameters.AddWithValue("endodometer", this.endOdometer);
+            ObjNpgsqlCommand.Parameters.AddWithValue("actualdistance", this.actualDistance);
+            ObjNpgsqlCommand.Parameters.AddWithValue("scanned", this.scanned);
+            ObjNpgsqlCommand.Parameters.AddWithValue("analysed", this.analysed);
+            ObjNpgsqlCommand.Parameters.AddWithValue("centrefieldpopulated", this.centreFieldPopulated);
+            ObjNpgsqlCommand.Parameters.AddWithValue("audited", this.audited);
+            ObjNpgsqlCommand.Parameters.AddWithValue("submittedzenvavia", this.submittedZenvavia);
+            ObjNpgsqlCommand.Parameters.AddWithValue("submittedfleetmaster", this.SubmittedFleetmaster);
+            ObjNpgsqlCommand.Parameters.AddWithValue("scannedby", this.scannedBy);
+            ObjNpgsqlCommand.Parameters.AddWithValue("analysedby", this.analysedBy);
+            ObjNpgsqlCommand.Parameters.AddWithValue("centrefieldpopulatedby", this.centreFieldPopulatedBy);
+            ObjNpgsqlCommand.Parameters.AddWithValue("auditedby", this.auditedBy);
+            ObjNpgsqlCommand.Parameters.AddWithValue("submittedzenvaviaby", this.submittedZenvaviaBy);
+            ObjNpgsqlCommand.Parameters.AddWithValue("submittedfleetmasterby", this.submittedFleetmasterBy);
+            ObjNpgsqlCommand.Parameters.AddWithValue("centrepointx", this.centrePointX);
+            ObjNpgsqlCommand.Parameters.AddWithValue("centrepointy", this.centrePointY);
+            ObjNpgsqlCommand.Parameters.AddWithValue("diskangle", this.DiskAngle);
+            ObjNpgsqlCommand.Parameters.AddWithValue("gotback", this.GotBack);
+            ObjNpgsqlCommand.Parameters.AddWithValue("overnight", this.overNight);
+            ObjNpgsqlCommand.Parameters.AddWithValue("clientversion", this.clientVersion);
+            ObjNpgsqlCommand.Parameters.AddWithValue("datasource", this.dataSource.ToString());
+            ObjNpgsqlCommand.Parameters.AddWithValue("scannername", this.scannerName);
+            ObjNpgsqlCommand.Parameters.AddWithValue("tz", this.chartTimeZone);
+            ObjNpgsqlCommand.Parameters.AddWithValue("analysismethod", this.analysisMethod.ToString());
+            ObjNpgsqlCommand.Parameters.AddWithValue("fileformat", this.fileFormat);
 
             uudata = this.encryptor.EncryptByteArray(this.fileData);
-            ObjNpgsqlCommand.Parameters.Add("filedata", NpgsqlTypes.NpgsqlDbType.Bytea);
+            ObjNpgsqlCommand.Parameters.AddWithValue("filedata", NpgsqlTypes.NpgsqlDbType.Bytea);
             // Index 39 is the 40th parameter, filedata, which is added as bytea so the encrypted
             // bytes go in as binary.
             ObjNpgsqlCommand.Parameters[39].Value = uudata;

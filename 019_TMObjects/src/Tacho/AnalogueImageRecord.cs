@@ -3,7 +3,7 @@ using VelvoVex.SQL;
 using VelvoVex;
 using TM.Server;
 using TM.Server.WebService4;
-using TM.Server.ws;
+using static TM.Server.ws;
 
 namespace TM.Objects.Tacho
 {

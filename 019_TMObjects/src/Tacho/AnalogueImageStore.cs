@@ -5,7 +5,7 @@ using VelvoVex.Zenvavia;
 using VelvoVex;
 using TM.Server;
 using TM.Server.WebService4;
-using TM.Server.ws;
+using static TM.Server.ws;
 
 namespace TM.Objects.Tacho
 {

@@ -6,20 +6,15 @@ using System.Data;
 
 using VelvoVex;
 using VelvoVex.Data;
-using VelvoVex.DataMonitor;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Settings;
-using VelvoVex.Settings.License;
 
 using VelvoVex.Zenvavia.TachoUtilities;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
-using VelvoVex.Zenvavia.TachoUtilities.TachoAnalog;
 
 using TM.Objects.Tacho;
-using TM.VDO.DownloadDevices;
 using TM.Settings;
 
 

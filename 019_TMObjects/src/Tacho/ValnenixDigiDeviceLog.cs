@@ -4,7 +4,6 @@ using System.Reflection;
 using VelvoVex;
 using VelvoVex.SQL;
 using VelvoVex.Data;
-using VelvoVex.Contorls;
 using TM.Server;
 using TM.Settings;
 using Valnenix.digiDevice;

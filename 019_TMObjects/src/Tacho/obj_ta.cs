@@ -3,15 +3,13 @@ using System.Data;
 using System.Windows.Forms;
 using VelvoVex;
 using VelvoVex.SQL;
-using VelvoVex.SQL.SqlConnecton;
 using VelvoVex.Data;
-using TM.Data;
-using VelvoVex.ClientSettings;
 using System.IO;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
-using Valnenix.System;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory;
+using CardActivityDailyRecord = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.CardActivityDailyRecord;
 
 
 #region TachoImages
@@ -307,7 +305,7 @@ namespace TM.Objects.Tacho
                 try
                 {
                     par.Position = 0;
-                    VU vu = VU.Read(flags, par);
+                    VU vu = VU.Read(flags, par, true);
                     foreach (VuTrep vutrep in vu.VuTreps)
                     {
                         // The type must match exactly, so subclasses are not taken. If there are
@@ -766,13 +764,13 @@ namespace TM.Objects.Tacho
             switch (dataSource)
             {
                 case TachoDataSources.card_reader:
-                    return TM.Server.WebService4.EDataSource.CardReader;
+                    return TM.Server.WebService4.EDataSource.card_reader;
                 case TachoDataSources.scanner:
-                    return TM.Server.WebService4.EDataSource.Scanner;
+                    return TM.Server.WebService4.EDataSource.scanner;
                 case TachoDataSources.file:
-                    return TM.Server.WebService4.EDataSource.File;
+                    return TM.Server.WebService4.EDataSource.file;
                 default:
-                    return TM.Server.WebService4.EDataSource.Unknown;
+                    return TM.Server.WebService4.EDataSource.unknown;
             }
 		}
 
@@ -781,13 +779,13 @@ namespace TM.Objects.Tacho
             switch (dataSource)
             {
                 case TachoDataSources.card_reader:
-                    return TM.Server.WebService4.EDataSource.CardReader;
+                    return TM.Server.WebService4.EDataSource.card_reader;
                 case TachoDataSources.scanner:
-                    return TM.Server.WebService4.EDataSource.Scanner;
+                    return TM.Server.WebService4.EDataSource.scanner;
                 case TachoDataSources.file:
-                    return TM.Server.WebService4.EDataSource.File;
+                    return TM.Server.WebService4.EDataSource.file;
                 default:
-                    return TM.Server.WebService4.EDataSource.Unknown;
+                    return TM.Server.WebService4.EDataSource.unknown;
             }
         }
 

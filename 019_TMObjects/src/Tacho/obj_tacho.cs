@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using VelvoVex;
 using VelvoVex.SQL;
-using VelvoVex.SQL.SqlConnecton;
 using VelvoVex.Data;
-using TM.Data;
 using VelvoVex.SQL.Data;
-using VelvoVex.ClientSettings;
 
 namespace TM.Objects.Tacho
 {
@@ -126,7 +123,7 @@ namespace TM.Objects.Tacho
         {
             // Only changed existing rows are flagged as updated. New rows and unchanged rows are
             // not flagged. Setting CheckUpdated to false skips the flag.
-            if ((CheckUpdated == true) && (IsDirty) && (State == rrDataObjectState.Existing))
+            if ((CheckUpdated == true) && (IsDirty) && (State == rrDataObjectState.Update))
             {
                 fUpdated.Value = true;
             }

@@ -139,7 +139,7 @@ namespace TM.Objects.Visitors
         {
             if (CheckUpdated && IsDirty)
             {
-                if ((State == rrDataObjectState.eEdit) && (f_Deleted.ValueIsFalse))
+                if ((State == rrDataObjectState.Update) && (f_Deleted.ValueIsFalse))
                 {
                     f_Updated.Value = true;
                 }

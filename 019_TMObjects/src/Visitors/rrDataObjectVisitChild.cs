@@ -140,7 +140,7 @@ namespace TM.Objects.Visitors
                 // Only records already in the database (os_Committed) that are dirty and not
                 // deleted get the updated flag, and it is set before the base commit so it is
                 // saved in the same write.
-                if (this.IsDirty && base.State == rrDataObjectState.os_Committed && this.f_Deleted.ValueIsFalse)
+                if (this.IsDirty && base.State == rrDataObjectState.Update && this.f_Deleted.ValueIsFalse)
                     this.f_Updated.Value = true;
             }
 

@@ -143,7 +143,7 @@ namespace TM.Objects.Visitors
         {
             if (this.CheckUpdated)
             {
-                if (this.IsDirty && base.State == rrDataObjectState.os_Committed && this.f_Deleted.ValueIsFalse)
+                if (this.IsDirty && base.State == rrDataObjectState.Update && this.f_Deleted.ValueIsFalse)
                     this.f_Updated.Value = true;
             }
 

@@ -5,12 +5,13 @@ using VelvoVex.SQL;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.Derived;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
+using CardActivityDailyRecord = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.CardActivityDailyRecord;
 using TM.Objects;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using TM.Objects.Tacho;
 
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 using TM.Settings;
 
 namespace TM.Objects.Tacho.EmployMap {
