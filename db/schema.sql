@@ -2117,3 +2117,6 @@ CREATE TABLE client_accounting (
 	wtd_time integer NOT NULL DEFAULT 0,
 	PRIMARY KEY (client_id, user_lk_mem_code, day)
 );
+-- TachoImage keys its rows by lk_rec_id (its insert reads the key back from lk_rec_id's sequence).
+CREATE SEQUENCE tg_card_img_lk_rec_id_seq OWNED BY tg_card_img.lk_rec_id;
+ALTER TABLE tg_card_img ALTER COLUMN lk_rec_id SET DEFAULT nextval('tg_card_img_lk_rec_id_seq');

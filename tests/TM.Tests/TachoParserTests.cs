@@ -19,32 +19,32 @@ namespace TM.Tests
     public class TachoParserTests
     {
         // --- byte helpers ---
-        static byte[] Cat(params byte[][] parts) { return parts.SelectMany(p => p).ToArray(); }
-        static byte[] Z(int n) { return new byte[n]; }
-        static byte[] B(params int[] v) { return v.Select(x => (byte)x).ToArray(); }
-        static byte[] U16(int v) { return B(v >> 8, v); }
-        static byte[] U32(DateTime t) { var s = (uint)(t - new DateTime(1970, 1, 1)).TotalSeconds; return B((int)(s >> 24), (int)(s >> 16), (int)(s >> 8), (int)s); }
-        static byte[] Str(string s, int n) { var b = new byte[n]; Encoding.ASCII.GetBytes(s).CopyTo(b, 0); return b; }
-        static byte[] Name(string s) { return Cat(B(1), Str(s, 35)); }
-        static byte[] Vri(string reg) { return Cat(B(0x0D), B(1), Str(reg, 13)); }           // Germany, code page 1
+        internal static byte[] Cat(params byte[][] parts) { return parts.SelectMany(p => p).ToArray(); }
+        internal static byte[] Z(int n) { return new byte[n]; }
+        internal static byte[] B(params int[] v) { return v.Select(x => (byte)x).ToArray(); }
+        internal static byte[] U16(int v) { return B(v >> 8, v); }
+        internal static byte[] U32(DateTime t) { var s = (uint)(t - new DateTime(1970, 1, 1)).TotalSeconds; return B((int)(s >> 24), (int)(s >> 16), (int)(s >> 8), (int)s); }
+        internal static byte[] Str(string s, int n) { var b = new byte[n]; Encoding.ASCII.GetBytes(s).CopyTo(b, 0); return b; }
+        internal static byte[] Name(string s) { return Cat(B(1), Str(s, 35)); }
+        internal static byte[] Vri(string reg) { return Cat(B(0x0D), B(1), Str(reg, 13)); }           // Germany, code page 1
         static byte[] File(int id, int appendix, byte[] data) { return Cat(U16(id), B(appendix), U16(data.Length), data); }
 
         static byte[] Arr(int type, int size, params byte[][] records) { return Cat(B(type), U16(size), U16(records.Length), Cat(records)); }   // Gen2 record array
-        static readonly byte[] Speeds = Enumerable.Repeat((byte)50, 60).ToArray();
+        internal static readonly byte[] Speeds = Enumerable.Repeat((byte)50, 60).ToArray();
 
-        static readonly DateTime Day = new DateTime(2020, 1, 6);
+        internal static readonly DateTime Day = new DateTime(2020, 1, 6);
 
         // VU records, Gen1 or Gen2 (card numbers with a generation byte, a VU generation in previous-vehicle info).
         static byte[] Fcn(string no, bool gen2) { return Cat(B(1, 0x0D), Str(no, 16), gen2 ? B(2) : Z(0)); }   // driver card, Germany
-        static byte[] IwRecord(bool gen2) { return Cat(Name("MUSTER"), Name("HANS"), Fcn("DF00000012345600", gen2), U32(Day.AddYears(5)), U32(Day.AddHours(8)), Z(3), B(0),
+        internal static byte[] IwRecord(bool gen2) { return Cat(Name("MUSTER"), Name("HANS"), Fcn("DF00000012345600", gen2), U32(Day.AddYears(5)), U32(Day.AddHours(8)), Z(3), B(0),
                                                        U32(Day.AddHours(17)), Z(3), Vri("XY99ZZZ"), U32(Day), gen2 ? B(2) : Z(0), B(0)); }
         // A fault or event (with its similar-events count) in both slots with no card; Gen2 adds manufacturer data.
-        static byte[] EventFault(int type, bool isEvent, bool gen2) { return Cat(B(type, 1), U32(Day.AddHours(9)), U32(Day.AddHours(10)), Z(gen2 ? 76 : 72), isEvent ? B(1) : Z(0), gen2 ? Z(4) : Z(0)); }
-        static byte[] VuIdent(bool gen2) { return Cat(Name("ACME"), Name("STRASSE 1"), Str("PART", 16), Z(8), Str("0101", 4), U32(Day), U32(Day), Str("e1-84", gen2 ? 16 : 8), gen2 ? B(2, 0) : Z(0)); }
+        internal static byte[] EventFault(int type, bool isEvent, bool gen2) { return Cat(B(type, 1), U32(Day.AddHours(9)), U32(Day.AddHours(10)), Z(gen2 ? 76 : 72), isEvent ? B(1) : Z(0), gen2 ? Z(4) : Z(0)); }
+        internal static byte[] VuIdent(bool gen2) { return Cat(Name("ACME"), Name("STRASSE 1"), Str("PART", 16), Z(8), Str("0101", 4), U32(Day), U32(Day), Str("e1-84", gen2 ? 16 : 8), gen2 ? B(2, 0) : Z(0)); }
 
         // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
         // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer.
-        static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay)
+        internal static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay)
         {
             int appendix = gen2 ? 2 : 0;
             var vehicle = new Func<DateTime, byte[]>(d => Cat(B(0, 0, 1), B(0, 0, 9), U32(d.AddHours(8)), U32(d.AddHours(17)), Vri("AB12CDE"), Z(2), gen2 ? Str("WDB9634031L000001", 17) : Z(0)));

@@ -386,7 +386,7 @@ namespace TM.Objects.Tacho
             sqlCon.ExecuteNoReturn(SQL_File_Data);
             // The new row's key is read right after the insert so that RemoveFromLocalDb can find
             // this row later.
-            this.lk_rec_id = sqlCon.GetLastAutoIncrement64("tg_card_img", "rec_id");
+            this.lk_rec_id = sqlCon.GetLastAutoIncrement64("tg_card_img", "lk_rec_id");
             diff = DateTime.Now.Subtract(TimeStart);
             Console.WriteLine("Time Execute SQL: " + diff.TotalMilliseconds.ToString());
 

@@ -376,9 +376,10 @@ namespace TM.Objects.Tacho {
             ImageFlags flags = this.Generation;
             if (flags.Generation == EGen.Gen1) {
                 foreach (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrep vuTrepItem in vehicleUnitDataG1.VuTreps) {
-                    if (vuTrepItem.GetType() == typeof(VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivity)) {
-                        currDateTime = ((VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivity)vuTrepItem).DateOfDayDownloaded.Time;
-                        retList.Add((DateTime)currDateTime);
+                    // The Gen1 reader hands each downloaded day on inside a VuTrepActivities.
+                    if (vuTrepItem is VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivities) {
+                        foreach (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivity day in (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivities)vuTrepItem)
+                            retList.Add((DateTime)day.DateOfDayDownloaded.Time);
                     }
                 }
             } else {

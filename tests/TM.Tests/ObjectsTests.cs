@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using TM.Objects.Tacho;
+using TM.Objects.Tacho.EmployMap;
+using VelvoVex;
+using VelvoVex.SQL;
+using Xunit;
+using T = TM.Tests.TachoParserTests;
+
+namespace TM.Tests
+{
+	/// <summary>
+	/// Part 019: tacho images stored in the local database (encrypted at rest) and read back, the
+	/// employment map of a driver card, analogue chart images; PostgreSQL with the project's schema.
+	/// </summary>
+	public class ObjectsTests
+	{
+		static byte[] StoredBytes(SqlConnection con, long recId, out bool encrypted)
+		{
+			rrDbDataReader dr = con.Query("SELECT file_data, encrypted FROM tg_card_img WHERE lk_rec_id = " + recId);
+			Assert.True(dr.Read());
+			byte[] data = (byte[])dr.GetValue(0);
+			encrypted = dr.GetBoolean(1);
+			dr.Close();
+			return data;
+		}
+
+		[Fact]
+		public void DriverCardImageIsStoredEncryptedReadBackAndParsed_AndGivesItsEmploymentMap()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				byte[] file = T.DriverCardFiles(false, T.Day);
+				DriverCardImage image = DriverCardImage.CreateFromImage(l.SqlCon, file, null, TachoDataSources.card_reader, "test reader");
+				Assert.Equal(T.Day, image.ReadFromSource);
+				Assert.True(image.SaveToLocalDb());
+				try
+				{
+					bool encrypted;
+					byte[] stored = StoredBytes(l.SqlCon, image.LkRecordId, out encrypted);
+					Assert.True(encrypted);
+					Assert.NotEqual(file, stored);
+					Assert.Equal(file, new Encryptor().DecryptByteArray(stored));
+
+					DriverCardImage back = new DriverCardImage(l.SqlCon, image.LkRecordId, 0, DateTime.Now, "esm", stored, true, 0, TachoTypes.driver,
+						"2.3.3", TachoDataSources.card_reader, 0, T.Day, "test reader", null, null, 0);
+					Assert.Equal("DF00000012345600", back.DriverCardData.Identification.CardIdentification.CardNumber.Val);
+
+					TM.Settings.tmCompany.DefaultEmploymentMap = "all";
+					CardEmployMap map = CardEmployMap.CreateFromCardImage(l.SqlCon, back);
+					Assert.True(map.IsEmployed(T.Day));
+					Assert.Equal(T.Day, map.FirstDay);
+				}
+				finally { l.SqlCon.ExecuteNoReturn("DELETE FROM tg_card_img WHERE lk_rec_id = " + image.LkRecordId); }
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
+		public void VehicleUnitImageIsStoredEncryptedReadBackAndParsed()
+		{
+			var overview = T.Cat(T.B(0x76, 0x01), T.Z(388), T.Str("WDB9634031L000001", 17), T.Vri("AB12CDE"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day), T.B(0x10),
+				T.U32(T.Day), T.B(1, 0x0D), T.Str("DF00000012345600", 16), T.Name("FIRMA"), T.B(0), T.B(0), T.Z(128));
+			var activity = T.Cat(T.B(0x76, 0x02), T.U32(T.Day), T.Z(3), T.U16(1), T.IwRecord(false), T.U16(1), T.U16(0x1800 | 60), T.B(0), T.U16(0), T.Z(128));
+			var technical = T.Cat(T.B(0x76, 0x05), T.VuIdent(false), T.Z(20), T.B(0), T.Z(128));
+			byte[] file = T.Cat(overview, activity, technical);
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				VehicleUnitImage image = VehicleUnitImage.CreateFromImage(l.SqlCon, file, TachoDataSources.Download, "test device", null);
+				Assert.Equal(T.Day, image.ReadFromSource);
+				Assert.True(image.SaveToLocalDb());
+				try
+				{
+					bool encrypted;
+					byte[] stored = StoredBytes(l.SqlCon, image.LkRecordId, out encrypted);
+					Assert.True(encrypted);
+					Assert.NotEqual(file, stored);
+
+					VehicleUnitImage back = new VehicleUnitImage(l.SqlCon, image.LkRecordId, 0, DateTime.Now, "esm", stored, true, image.SerialNo, TachoTypes.vehicle,
+						"2.3.3", TachoDataSources.Download, 0, T.Day, "test device", null, null, 0);
+					Assert.Equal(file, back.FileData);
+					VehicleUnitImage parsed = VehicleUnitImage.CreateFromImage(l.SqlCon, back.FileData, back.DataSource, back.DataSourceName, null);
+					Assert.Equal("WDB9634031L000001", parsed.G1TrepOverview.VehicleIdentificationNumber);
+				}
+				finally { l.SqlCon.ExecuteNoReturn("DELETE FROM tg_card_img WHERE lk_rec_id = " + image.LkRecordId); }
+			}
+			finally { l.SqlCon.Close(); }
+		}
+	}
+}
