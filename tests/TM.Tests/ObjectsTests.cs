@@ -88,5 +88,52 @@ namespace TM.Tests
 			}
 			finally { l.SqlCon.Close(); }
 		}
+
+		static AnalogueImage Scan(SqlConnection con, string user)
+		{
+			ClientSettings.UserName = user;
+			var ms = new System.IO.MemoryStream();
+			new System.Drawing.Bitmap(8, 8).Save(ms, System.Drawing.Imaging.ImageFormat.Tiff);
+			AnalogueImage chart = AnalogueImage.CreateFromScanner(con, false, ms.ToArray(), "tiff", "2.3.3", TachoDataSources.scanner, "test scanner");
+			Assert.True(chart.SaveToLocalDb());
+			return chart;
+		}
+
+		[Fact]
+		public void AnalogueChartIsStoredLockedAndListedByTheStoresFilter()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = new SoapResponder();     // the server gives the scanners' full names
+			TM.Settings.tmSettings.Tacho_WebService_URL = server.Url;
+			TM.Settings.tmCompany.CompanyCode = TM.Settings.tmCompany.SoapUser = "P019";
+			TM.Settings.tmCompany.SoapPassword = "soap-password-16";
+			TM.Settings.TMProxy.IctNoProxy = true;
+			server.Answers["GetWebServerTimeUTC"] = DateTime.UtcNow.ToString("s");
+			server.Answers["SessionRegister"] = server.Answers["SessionRegisterDetail"] = TM.Server.wsEncryption.encrypt("123456", "soap-password-16");
+			server.Answers["GetUserFullName"] = "Pat Scanner";
+			TM.Server.ws.ResetSessions();
+			try
+			{
+				AnalogueImage mine = Scan(l.SqlCon, "p019 scanner");
+				AnalogueImage other = Scan(l.SqlCon, "p019 other");
+				Assert.True(mine.GetLock());
+				Assert.False(AnalogueImage.CreateFromDatabase(l.SqlCon, mine.LkRecordId).GetLock());
+
+				ClientSettings.UserName = "p019 scanner";
+				var mineOnly = new AnalogueImageStore(l.SqlCon, 1, 50, AnalogueImageStoreFilter.ScannedByUser);
+				Assert.Equal(new[] { mine.LkRecordId }, mineOnly.Cast<AnalogueImageRecord>().Select(r => r.LkRecordId));
+				Assert.Equal("Pat Scanner", mineOnly.Cast<AnalogueImageRecord>().Single().ScannedByName);
+				var all = new AnalogueImageStore(l.SqlCon, 1, 50, AnalogueImageStoreFilter.All);
+				Assert.Equal(new[] { mine.LkRecordId, other.LkRecordId }, all.Cast<AnalogueImageRecord>().Select(r => r.LkRecordId));
+				mine.ReleaseLock();
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P019'");
+				TM.Settings.tmCompany.CompanyCode = string.Empty;
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
 	}
 }
