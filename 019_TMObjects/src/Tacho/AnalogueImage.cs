@@ -1232,7 +1232,7 @@ namespace TM.Objects.Tacho
             if (!this.gotLock)
             {
                 VelvoVex.Data.rrDataLock rrLock = new VelvoVex.Data.rrDataLock(this.sqlCon);
-                this.gotLock = rrLock.SetLock((int)this.lkRecId, "at_chart_img", VelvoVex.Data.LockTypes.Write, ref lockCode, ref lockMessage);
+                this.gotLock = rrLock.SetLock((int)this.lkRecId, "at_chart_img", VelvoVex.Data.LockTypes.Editing, out lockCode, out lockMessage);
             }
             return this.gotLock;
         }

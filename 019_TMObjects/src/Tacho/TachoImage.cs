@@ -6,20 +6,15 @@ using System.Data;
 
 using VelvoVex;
 using VelvoVex.Data;
-using VelvoVex.DataMonitor;
 using VelvoVex.SQL;
 using VelvoVex.SQL.Data;
-using VelvoVex.Settings;
-using VelvoVex.Settings.License;
 
 using VelvoVex.Zenvavia.TachoUtilities;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
-using VelvoVex.Zenvavia.TachoUtilities.TachoAnalog;
 
 using TM.Objects.Tacho;
-using TM.VDO.DownloadDevices;
 using TM.Settings;
 
 
@@ -391,7 +386,7 @@ namespace TM.Objects.Tacho
             sqlCon.ExecuteNoReturn(SQL_File_Data);
             // The new row's key is read right after the insert so that RemoveFromLocalDb can find
             // this row later.
-            this.lk_rec_id = sqlCon.GetLastAutoIncrement64("tg_card_img", "rec_id");
+            this.lk_rec_id = sqlCon.GetLastAutoIncrement64("tg_card_img", "lk_rec_id");
             diff = DateTime.Now.Subtract(TimeStart);
             Console.WriteLine("Time Execute SQL: " + diff.TotalMilliseconds.ToString());
 

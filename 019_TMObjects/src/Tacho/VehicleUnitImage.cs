@@ -5,12 +5,11 @@ using System.Collections.Generic;
 using VelvoVex;
 using VelvoVex.Data;
 using VelvoVex.SQL;
-using VelvoVex.Contorls;
-using TM.Libary;
 using TM.Settings;
 using System.Windows.Forms;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
 using TM.Objects.Tacho;
@@ -377,9 +376,10 @@ namespace TM.Objects.Tacho {
             ImageFlags flags = this.Generation;
             if (flags.Generation == EGen.Gen1) {
                 foreach (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrep vuTrepItem in vehicleUnitDataG1.VuTreps) {
-                    if (vuTrepItem.GetType() == typeof(VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivity)) {
-                        currDateTime = ((VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivity)vuTrepItem).DateOfDayDownloaded.Time;
-                        retList.Add((DateTime)currDateTime);
+                    // The Gen1 reader hands each downloaded day on inside a VuTrepActivities.
+                    if (vuTrepItem is VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivities) {
+                        foreach (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivity day in (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.VuTrepActivities)vuTrepItem)
+                            retList.Add((DateTime)day.DateOfDayDownloaded.Time);
                     }
                 }
             } else {
