@@ -168,6 +168,9 @@ namespace TM.Stubs
 						sessions[++lastSession] = comp;
 						return wsEncryption.encrypt(lastSession.ToString(), comp.SoapPassword);
 					}
+				case "GetUserFullName":
+					User held = Users.Find(us => us.Login == (string)a[1]);
+					return held == null ? "" : held.FirstName + " " + held.Surname;
 				case "GetClientId":
 					return Interlocked.Increment(ref lastClientId);
 				case "UserLogin":

@@ -103,14 +103,13 @@ namespace TM.Tests
 		public void AnalogueChartIsStoredLockedAndListedByTheStoresFilter()
 		{
 			Linkage l = DatabaseTests.Connect();
-			var server = new SoapResponder();     // the server gives the scanners' full names
+			var server = new TM.Stubs.TGServer();     // the server gives the scanners' full names
+			server.Companies.Add(new TM.Stubs.TGServer.Company { Code = "P019", SoapUser = "P019", SoapPassword = TM.Stubs.TGServer.SoapPassword });
+			server.Users.Add(new TM.Stubs.TGServer.User { Login = "p019 scanner", CompanyCode = "P019", FirstName = "Pat", Surname = "Scanner" });
 			TM.Settings.tmSettings.Tacho_WebService_URL = server.Url;
 			TM.Settings.tmCompany.CompanyCode = TM.Settings.tmCompany.SoapUser = "P019";
-			TM.Settings.tmCompany.SoapPassword = "soap-password-16";
+			TM.Settings.tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
 			TM.Settings.TMProxy.IctNoProxy = true;
-			server.Answers["GetWebServerTimeUTC"] = DateTime.UtcNow.ToString("s");
-			server.Answers["SessionRegister"] = server.Answers["SessionRegisterDetail"] = TM.Server.wsEncryption.encrypt("123456", "soap-password-16");
-			server.Answers["GetUserFullName"] = "Pat Scanner";
 			TM.Server.ws.ResetSessions();
 			try
 			{
