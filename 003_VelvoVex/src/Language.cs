@@ -312,6 +312,22 @@ namespace VelvoVex
 
 		#region "Text Get"
 
+		/// <summary>A text that is its own token.</summary>
+		public static string GetText(string englishText)
+		{
+			return GetText(englishText, englishText);
+		}
+
+		public static string GetText(int token, string englishText)
+		{
+			return GetText(token.ToString(), englishText);
+		}
+
+		public static string GetText(int token, string englishText, string var1)
+		{
+			return GetText(token.ToString(), englishText, var1);
+		}
+
 		public static string GetText(string token, string englishText)
 		{
 			return GetText(token, englishText, new string[]{});

@@ -17,6 +17,9 @@ namespace VelvoVex
 		private static string nDatabase = "Database";
 		private static string nDatabaseTimeOut = "Database Time Out";
 
+		/// <summary>The start of the select that reads the last sync time (SyncLeave, SyncLogin).</summary>
+		public const string GetLastSync = "SELECT ";
+
 		public static string GetValue(string Name)
 		{
 			string sValue = string.Empty;

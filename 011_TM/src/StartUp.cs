@@ -551,7 +551,7 @@ namespace TM
 			if (interval > 0)
 			{
 				// Set up the Scheduler for Synchroniser
-				this.scheduler = new Scheduler(L, SyncState);
+				this.scheduler = new Scheduler(SyncState);
 				this.scheduler.Start();
 			}
 		}
@@ -579,7 +579,7 @@ namespace TM
 			if (!tmSettings.IsClientSetup(this.L))
 			{
 				// The Client needs to be setup, so get the details from the use and request setup from the web service...
-				new frmSetupLogin(this.L, ref host, ref companyName, ref password);
+				new frmSetupLogin(this.L, out host, out companyName, out password);
 
 				// A null host means the setup dialog was cancelled.
 				if (host != null)
@@ -950,7 +950,7 @@ namespace TM
 				if (SilentStartup)
 				{
 					Synchroniser sync = new Synchroniser(this.L.SqlCon, SyncState);
-					ok = sync.RunSynchroniser(true);
+					ok = sync.RunSynchroniser(RunBy.Manually, null, true);
 					sync.Close();
 				}
 				else

@@ -185,7 +185,7 @@ namespace TM
 			{
 				// Refreshes the subscription status first, then reads the on-stop state again.
 				// Only OnStopStates.None counts as cleared.
-				SyncCompany sc = new SyncCompany(L.SqlCon,L.SqlCon,tmCompany.CompanyCode,null);
+				SyncCompany sc = new SyncCompany(L.SqlCon,L.SqlCon);
 				sc.RefreshSubscriptionStatus();
 				if (tmSettings.CheckCompanyOnStop()==OnStopStates.None)
 				{

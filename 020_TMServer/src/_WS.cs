@@ -12,6 +12,8 @@ namespace TM.Server {
     /// A mono-session (Main, Sync or RemoteD) used to access remote web services.
     /// </summary>
     public class WebSessionMono {
+        /// <summary>The status of the active records in the Select*Array calls.</summary>
+        public readonly string STATUS_ACTIVE = "active";
         /// <summary>
         /// Salt appended when generating the session hash codes.
         /// </summary>

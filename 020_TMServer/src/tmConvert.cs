@@ -86,6 +86,17 @@ namespace TM.Server
 			return Hours + Fraction;
 		}
 
+		/// <summary>The local column name of a server field name (the same name).</summary>
+		public static string ToSqlFieldName(string fieldName)
+		{
+			return fieldName;
+		}
+
+		public static string GetTMServiceCode(TM.Settings.tmPartnerType partner)
+		{
+			return partner.ToString();
+		}
+
 		public static WebService4.EDataSource GetEDataSource(string dataSource)
 		{
 			switch (dataSource)

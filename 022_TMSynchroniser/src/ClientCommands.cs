@@ -248,7 +248,7 @@ namespace TM.Synchroniser
                 result.result += System.Environment.NewLine;
                 result.result += ut.ErrorLog;
 
-                tmMessage.LogInfo("processTGSpecialReindexDb_5", this.GetType(), "processTGSpecialReindexDb_5", "Success");
+                tmMessage.LogInfo("processTGSpecialReindexDb_5", this.GetType().FullName, "processTGSpecialReindexDb_5", "Success");
             }
             catch (Exception exp)
             {
@@ -276,7 +276,7 @@ namespace TM.Synchroniser
                 result.result += System.Environment.NewLine;
                 result.result += ut.ErrorLog;
 
-                tmMessage.LogInfo("processTGSpecialReindexDb_2", this.GetType(), "processTGSpecialReindexDb_2", "Success");
+                tmMessage.LogInfo("processTGSpecialReindexDb_2", this.GetType().FullName, "processTGSpecialReindexDb_2", "Success");
             }
             catch (Exception exp)
             {
@@ -304,7 +304,7 @@ namespace TM.Synchroniser
                 result.result += System.Environment.NewLine;
                 result.result += ut.ErrorLog;
 
-                tmMessage.LogInfo("processTGSpecialReindexDb_3", this.GetType(), "processTGSpecialReindexDb_3", "Success");
+                tmMessage.LogInfo("processTGSpecialReindexDb_3", this.GetType().FullName, "processTGSpecialReindexDb_3", "Success");
             }
             catch (Exception exp)
             {
@@ -333,7 +333,7 @@ namespace TM.Synchroniser
                 result.result += System.Environment.NewLine;
                 result.result += ut.ErrorLog;
 
-                tmMessage.LogInfo("tmSync_Reindex_9", this.GetType(), "tmSync_Reindex_8", "tmSync_Reindex_7");
+                tmMessage.LogInfo("tmSync_Reindex_9", this.GetType().FullName, "tmSync_Reindex_8", "tmSync_Reindex_7");
             }
             catch (Exception exp)
             {

@@ -1,6 +1,6 @@
 using System;
 using TM.Objects;
-using TM.Server.ws;
+using static TM.Server.ws;
 using VelvoVex;
 using TM.Server;
 using TM.Settings;
@@ -17,14 +17,15 @@ namespace TM.Synchroniser {
     /// total is written back on every call.
     /// </summary>
     public class SynchroniserLog {
+        static WebSessionMono Sync { get { return ws.Sync; } }
 
         int syncLogId = 0;
         SqlConnection sqlConnection = null;
         Exception errorException = null;
         bool alreadyRunning = false;
         bool silentMode = false;
-        RunBy runBy = RunBy.Manual;
-        SyncTypes syncType = SyncTypes.Manual;
+        RunBy runBy = RunBy.Manually;
+        SyncTypes syncType = SyncTypes.All;
         string errorLocation = String.Empty;
         string errorMessage = String.Empty;
         TGClientSyncLog serverSyncLog = null;

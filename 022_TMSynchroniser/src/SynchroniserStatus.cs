@@ -33,6 +33,7 @@ namespace TM.Synchroniser
 		/// SyncInterval is the time between synchronisations by the scheduler.
 		/// </summary>
 		private int m_SyncInterval;
+		private bool m_VehicleUpToDate;
 		private int m_SyncFailWarning;
 		private int m_SyncFailDeny;
 		private int m_DBSyncInterval;
@@ -339,6 +340,11 @@ namespace TM.Synchroniser
 		internal void SyncHasFinished()
 		{
 			OnSyncFinished();
+		}
+
+		public void SetVehicleUpToDate(bool set)
+		{
+			this.m_VehicleUpToDate = set;
 		}
 
 		public void SetOnline(bool set)
@@ -818,11 +824,11 @@ namespace TM.Synchroniser
 						VelvoVex.Language.GetText("Sync_Transfer_to_BAAdmin",
 							"There are items waiting to be transferred. Do you want to synchronise now?"),
 						tmSettings.ServiceProductName,
-						Buttons.rrButtonYesNo);
+						Buttons.YesNo);
 
 					// The time is recorded after the prompt, whatever the answer.
 					m_SyncRunErrorMessageDate = System.DateTime.Now;
-					if (result == rrDialogResult.rrYes)
+					if (result == rrDialogResult.Yes)
 					{
 						CommonFunctions.SetCursorToWait();
 						Synchroniser sync = new Synchroniser(m_dbCon, this);

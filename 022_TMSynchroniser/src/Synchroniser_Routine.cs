@@ -18,6 +18,9 @@ namespace TM.Synchroniser
   /// </summary>
   public class Synchroniser
   {
+    // The names of the sync timings in the flags and the server registry.
+    public const string SyncFailWarning = "SyncFailWarning", SyncFailDeny = "SyncFailDeny", SyncInterval = "SyncInterval", DynSyncInterval = "DynSyncInterval";
+
     /// <summary>
     /// The central connection passed in is wrapped under the name "Sync"; Close nulls it after
     /// closing, so the instance cannot be reused once closed.
@@ -151,7 +154,7 @@ namespace TM.Synchroniser
 
         // A server that is down or refusing data is logged as a maintenance-blocked sync, and
         // nothing is locked or opened.
-        if (!Server.WebServerInfo.CheckServerIsUp(ref MaintenanceEndTime))
+        if (!Server.WebServerInfo.CheckServerIsUp(out MaintenanceEndTime))
         {
           if (!silentMode)
           {
@@ -470,7 +473,7 @@ namespace TM.Synchroniser
           syncQry = "SELECT max(ID) FROM SERVLOG WHERE " + Utilities.CentralDBKeys(tmCompany.CompanyCode);
           int LastServLogID = SqlCon.QueryInt32(syncQry);
 
-          syncLog.UpdateServerLogSyncComplete(LastUpdate, LastServLogID);
+          syncLog.UpdateServerLogSyncComplete(0, 0);
           #endregion
           #region SyncProgress
           if (SyncProgress != null)

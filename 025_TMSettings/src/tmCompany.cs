@@ -9,7 +9,7 @@ namespace TM.Settings
 	/// The company the program works for: read from the local company and company_flags tables.
 	/// Its membership state is the subscription gate (tmSettings.CheckCompanyOnStop).
 	/// </summary>
-	public class tmCompany
+	public partial class tmCompany
 	{
 		public static string CompanyCode = string.Empty;
 		public static string CompanyName = string.Empty;

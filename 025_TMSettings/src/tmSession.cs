@@ -1,7 +1,7 @@
 namespace TM.Settings
 {
 	/// <summary>The signed-in user and the mode the program runs in.</summary>
-	public class tmSession
+	public partial class tmSession
 	{
 		public static AppMode ApplicationMode = AppMode.None;
 		public static int UserMemCode = 0;

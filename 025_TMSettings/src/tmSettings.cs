@@ -8,7 +8,7 @@ namespace TM.Settings
 	/// The program's settings: read from the local flags table (user "*") by LoadFlags, and set
 	/// by tmCompany.Load for the company's service details.
 	/// </summary>
-	public class tmSettings
+	public partial class tmSettings
 	{
 		public const string FlagClientId = "client_id";
 		public const string FlagMultiCompany = "multi_company";

@@ -907,6 +907,15 @@ namespace VelvoVex.SQL
             return val;
         }
 
+        public DateTime QueryDateTime(string sql)
+        {
+            DateTime val = DateTime.MinValue;
+            rrDbDataReader dr = Query(sql);
+            if (dr.Read() && dr.IsDBNull(0) == false) { val = Convert.ToDateTime(dr[0]); }
+            dr.Close();
+            return val;
+        }
+
         public string QueryString(string sql)
         {
             string val = string.Empty;

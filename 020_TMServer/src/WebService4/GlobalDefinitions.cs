@@ -301,6 +301,11 @@ namespace TM.Server.WebService4
         public DateTime lastUsed;
     }
     
+    public partial class TGStory
+    {
+        public string rcode;              // the country code of the story line
+    }
+
     [XmlType(Namespace = "http://tempuri.org/")]
     public class TgAgencyLog
     {
@@ -309,5 +314,7 @@ namespace TM.Server.WebService4
         public int site;
         public bool agencyUnknown;
         public bool siteUnknown;
+        public int customerContract;
+        public bool customerContractUnknown;
     }
 }

@@ -41,7 +41,7 @@ namespace TM.Synchroniser.Insert
 
 				if(lnSiteNo == 0)
 				{
-					sError.SetError(VelvoVex.Language.GetText(TM.Server.Message.Sync.SiteNoNotFound, @"LTG_SITES record not found, cannot create site access attached to this site
+					sError.SetError(VelvoVex.Language.GetText(Message.Sync.SiteNoNotFound, @"LTG_SITES record not found, cannot create site access attached to this site
 					No access details Saved just now"));
 					return false;
 				}

@@ -5,7 +5,7 @@ using TM.Server.WebService4;
 using TM.Settings;
 using VelvoVex.Data;
 using TM.Server;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex;
 
 namespace TM.Synchroniser.Insert
@@ -53,7 +53,7 @@ namespace TM.Synchroniser.Insert
                     // values are not applied, so local edits win here.
                     if (oSiteArea.fUpdated.ValueIsTrue) //if we want to replace a record _with Updated=true flag, which
                     {                                   // is stupid because we are to clear this flag first
-                        Log.LogEvent("UPDATED data when expected inserted!");
+                        ClientSettings.Log.LogEvent("UPDATED data when expected inserted!");
                         oSiteArea.DbCommit();
                         return true;
                     }

@@ -4,7 +4,7 @@ using TM.Objects;
 using TM.Server.WebService4;
 using VelvoVex.Data;
 using TM.Server;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex;
 
 namespace TM.Synchroniser.Insert
@@ -49,7 +49,7 @@ namespace TM.Synchroniser.Insert
                     // skipped, so local edits are kept.
                     if (oSiteRegion.fUpdated.ValueIsTrue) //if we want to replace a record _with Updated=true flag, which
                     {                                     // is stupid because we are to clear this flag first
-                        Log.LogEvent("UPDATED data when expected inserted!");
+                        ClientSettings.Log.LogEvent("UPDATED data when expected inserted!");
                         oSiteRegion.DbCommit();
                         return true;
                     }

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using VelvoVex.SQL;
 using Zenvavia.Model;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using TM.Server.WebService4;
 using TM.Settings;
 using TM.Synchroniser;
 using TM.Objects;
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 using VelvoVex;
 
 namespace TM.Synchroniser.Insert
@@ -56,7 +56,7 @@ namespace TM.Synchroniser.Insert
             string sql;
             try
             {
-                Log.LogEvent("Inserting Card: " + tg_card_comp.cardNo);
+                ClientSettings.Log.LogEvent("Inserting Card: " + tg_card_comp.cardNo);
                 Card card_comm = Card.Load(sqlCon, tg_card_comp.cardNo);
                 // Only for a card new to this database whose member is known: the member may
                 // already hold a card under another number.
@@ -104,7 +104,7 @@ namespace TM.Synchroniser.Insert
             int? memCode = null;
             try
             {
-                Log.LogEvent("Inserting CardComp: " + tg_card_comp.cardNo);
+                ClientSettings.Log.LogEvent("Inserting CardComp: " + tg_card_comp.cardNo);
                 // A member code of zero or less means the card has no member, so memCode stays
                 // null.
                 if (tg_card_comp.memCode > 0)
@@ -163,12 +163,12 @@ namespace TM.Synchroniser.Insert
             sError = new SyncError("Synchroniser.InsertCardIssue.InsertCardIssue");
             try
             {
-                Log.LogEvent("Inserting CardIssue: " + tgCardIssue.cardNo + " with RRID=" + tgCardIssue.rrid);
+                ClientSettings.Log.LogEvent("Inserting CardIssue: " + tgCardIssue.cardNo + " with RRID=" + tgCardIssue.rrid);
                 // A card issue needs its card locally; a missing card is fetched from the server
                 // and inserted first.
                 if (!sqlTrans.RecordExits("fLkCardsNo", "fCardNo", "'" + SqlQuote(tgCardIssue.cardNo) + "'"))
                 {
-                    Log.LogEvent("CardIssue check - adding card...");
+                    ClientSettings.Log.LogEvent("CardIssue check - adding card...");
                     TGCardComp tg_card_comp = new TGAccess_S().SelectCardComp(ws.Sync.SessionId, tgCardIssue.cardNo);
                     if (!this.InsertCard(tg_card_comp, sqlCon, sqlTrans, out sError))
                     {

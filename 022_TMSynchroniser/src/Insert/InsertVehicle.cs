@@ -4,7 +4,7 @@ using TM.Server.WebService4;
 using TM.Objects;
 using Zenvavia.Model;
 using VelvoVex.SQL;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using TM.Server;
 using VelvoVex;
 using TM.Settings;
@@ -42,7 +42,7 @@ namespace TM.Synchroniser.Insert
                 // A locally updated vehicle is only logged; unlike site areas, the server values
                 // still overwrite it.
                 if (veh.Updated)
-                    Log.LogEvent("UPDATED data when expected inserted!");
+                    ClientSettings.Log.LogEvent("UPDATED data when expected inserted!");
 
                 veh.VehRTID = tgVehicle.veh_rtid;
                 veh.RegNation = tgVehicle.reg_nation;

@@ -4,7 +4,7 @@ using TM.Server.WebService4;
 using TM.Server;
 using TM.Objects.Visitors;
 using VelvoVex.SQL;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex.Data;
 using TM.Settings;
 
@@ -25,7 +25,7 @@ namespace TM.Synchroniser.Insert
             sError = new SyncError("Synchroniser.InsertVisitors.InsertCompany");
             try
             {
-                Log.LogEvent("Inserting company: " + visit.comp_id);
+                ClientSettings.Log.LogEvent("Inserting company: " + visit.comp_id);
                 rrDataObjectVisitCompany oVisitCompany;
                 // The company id is compared unquoted, while visit, visitor and log ids below are
                 // quoted as strings.
@@ -78,7 +78,7 @@ namespace TM.Synchroniser.Insert
             sError = new SyncError("Synchroniser.InsertVisitors.InsertVisit");
             try
             {
-                Log.LogEvent("Inserting visit: " + visit.visit_id);
+                ClientSettings.Log.LogEvent("Inserting visit: " + visit.visit_id);
                 rrDataObjectVisit oVisit;
                 if (sqlTrans.RecordExits("f_LkVisitsId", "f_ID", "'" + visit.visit_id.ToString().Replace("'", "''") + "'"))
                 {
@@ -137,7 +137,7 @@ namespace TM.Synchroniser.Insert
             sError = new SyncError("Synchroniser.InsertVisitors.InsertVisitor");
             try
             {
-                Log.LogEvent("Inserting visitor: " + visitor.id);
+                ClientSettings.Log.LogEvent("Inserting visitor: " + visitor.id);
                 rrDataObjectVisitor oVisitor;
                 if (sqlTrans.RecordExits("f_LkPeopleId", "f_ID", "'" + visitor.id.ToString().Replace("'", "''") + "'"))
                 {
@@ -196,7 +196,7 @@ namespace TM.Synchroniser.Insert
             sError = new SyncError("Synchroniser.InsertVisitors.InsertVisitorLog");
             try
             {
-                Log.LogEvent("Inserting visitorLog: " + visitLog.id);
+                ClientSettings.Log.LogEvent("Inserting visitorLog: " + visitLog.id);
                 rrDataObjectVisitorLog oVisitorLog;
                 if (sqlTrans.RecordExits("f_LkVisitorsId", "f_ID", "'" + visitLog.id.ToString().Replace("'", "''") + "'"))
                 {

@@ -1,5 +1,5 @@
 using VelvoVex;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex.SQL;
 using System;
 using Zenvavia.Model;
@@ -7,7 +7,7 @@ using TM.Objects;
 using TM.Server;
 using TM.Server.WebService4;
 using TM.Settings;
-using TM.Server.ws;
+using static TM.Server.ws;
 
 namespace TM.Synchroniser.Insert
 {
@@ -28,7 +28,7 @@ namespace TM.Synchroniser.Insert
                 // Lowered before the lookup so domains differing only in case match the same row;
                 // a null domain throws and is reported.
                 wmWorkerOpts.domain = wmWorkerOpts.domain.ToLower();
-                Log.LogEvent("Inserting Worker: " + wmWorkerOpts.user);
+                ClientSettings.Log.LogEvent("Inserting Worker: " + wmWorkerOpts.user);
                 WorkerOpts workerOpts = WorkerOpts.Load(sqlCon, wmWorkerOpts.user, wmWorkerOpts.domain);
                 if (workerOpts.LocalNew)
                 {

@@ -4,7 +4,7 @@ using VelvoVex.SQL;
 using TM.Server.WebService4;
 
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 using Zenvavia.Model;
 
 namespace TM.Synchroniser.Insert

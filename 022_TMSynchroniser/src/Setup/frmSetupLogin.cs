@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.OleDb;
 using Microsoft.Win32;
 using VelvoVex.Controls.MessageBox;
-using TM.Server.ws;
+using static TM.Server.ws;
 using Zenvavia.Model;
 using TM.Settings;
 using TM.Server;
@@ -433,10 +433,10 @@ namespace TM.Synchroniser.Setup {
 				txtCode.Select();
 				return;
 			}
-			// CheckServerIsUp fills serverTime by ref, and the down message is built from it; when
+			// CheckServerIsUp fills serverTime, and the down message is built from it; when
 			// the server is down no login is attempted.
 			DateTime serverTime = DateTime.MinValue;
-			if(!TM.Server.WebServerInfo.CheckServerIsUp(ref serverTime)) {
+			if(!TM.Server.WebServerInfo.CheckServerIsUp(out serverTime)) {
 				rrMessageBox.Show(TM.Server.WebServerInfo.GetServerDownMessage(serverTime));
 				return;
 			}
@@ -461,7 +461,7 @@ namespace TM.Synchroniser.Setup {
 				// HandleException may ask for a retry through tryLoginAgain; the retry calls this
 				// handler again recursively, repeating the server check and login, so each retry
 				// adds a stack frame.
-				if(TM.Server.WebServerInfo.HandleException(ex, string.Empty, false, ref sMsg, ref tryLoginAgain)) {
+				if(TM.Server.WebServerInfo.HandleException(ex, string.Empty, false, out sMsg, out tryLoginAgain)) {
 					if(tryLoginAgain) {
 						btLogin_Click(sender, e);
 					} else {
@@ -565,15 +565,15 @@ namespace TM.Synchroniser.Setup {
 			Close();
 		}
 		private void btRunSetup_Click(object sender, System.EventArgs e) {
-			tmWebsite.OpenWebPage(tmWebsite.WebPage.SynchroniserDownload);
+			tmWebsite.OpenWebPage(tmWebsite.WebPage.Download);
 		}
 
 		private void lnkCreateLogin_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e) {
-			tmWebsite.OpenWebPage(tmWebsite.WebPage.LoginCreate);
+			tmWebsite.OpenWebPage(tmWebsite.WebPage.SignUp);
 		}
 		#endregion
 		private void mnuLanguageOptions_Click(object sender, System.EventArgs e) {
-			LanguageOptionsForm frm = new LanguageOptionsForm();
+			frmLanguageOptions frm = new frmLanguageOptions();
 			frm.StartPosition = FormStartPosition.CenterScreen;
 			frm.ShowDialog();
 			// Texts are reapplied only when the language options form reports a change.

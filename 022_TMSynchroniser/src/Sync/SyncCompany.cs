@@ -263,7 +263,7 @@ namespace TM.Synchroniser.Sync
                     lastUpdate = qReader.GetDateTime(0);
                 }
                 qReader.Close();
-                newinfo = webServices.SelectSubscription(ws.Sync.SessionId, Settings.tmCompany.CompanyCode, Settings.tmConvert.GetTMServiceCode(tmPartnerType.RTD), lastUpdate);
+                newinfo = webServices.SelectSubscription(ws.Sync.SessionId, Settings.tmCompany.CompanyCode, tmConvert.GetTMServiceCode(tmPartnerType.RTD), lastUpdate);
 
                 // A reply with an empty membership status or service code is treated as "nothing
                 // new". The local record and the skin are then left unchanged, and the step still

@@ -4,11 +4,10 @@ using VelvoVex.SQL;
 using VelvoVex.Data;
 using TM.Objects;
 using TM.Settings;
-using TM.Server.ws;
+using static TM.Server.ws;
 using TM.Server.WebService4;
 using TM.Server;
 using TM.Synchroniser.Insert;
-using TM.Synchroniser.Utilities;
 
 namespace TM.Synchroniser.Sync
 {

@@ -5,7 +5,7 @@ using VelvoVex.SQL;
 using VelvoVex.Data;
 using TM.Objects;
 using TM.Objects.Department;
-using TM.Server.ws;
+using static TM.Server.ws;
 using TM.Server.WebService4;
 using TM.Settings;
 using TM.Server;

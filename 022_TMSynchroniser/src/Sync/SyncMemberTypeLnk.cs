@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 using TM.Server.WebService4;
 using VelvoVex;
 using VelvoVex.Data;
@@ -10,7 +10,6 @@ using VelvoVex.SQL;
 using VelvoVex.Tools;
 using TM.Objects;
 using TM.Synchroniser.Insert;
-using TM.Synchroniser.Update;
 using TM.Settings;
 
 namespace TM.Synchroniser.Sync

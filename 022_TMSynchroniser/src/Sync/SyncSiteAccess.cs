@@ -9,7 +9,6 @@ using VelvoVex.SQL;
 using TM.Settings;
 using TM.Objects;
 using TM.Synchroniser.Insert;
-using ServerSync = TM.Server.ws.Sync;
 
 namespace TM.Synchroniser.Sync
 {
@@ -17,6 +16,7 @@ namespace TM.Synchroniser.Sync
     [Obsolete]
     public class SyncSiteAccess
     {
+        static WebSessionMono ServerSync { get { return ws.Sync; } }
         /// <summary>SQL connection to read server_sync</summary>
         private SqlConnection connection;
         /// <summary>Synchronisation Log</summary>

@@ -5,7 +5,6 @@ using System.Data;
 using TM.Server;
 using WebService4 = TM.Server.WebService4;
 using Language = VelvoVex.Language;
-using log = VelvoVex.ClientSettings.Log;
 
 namespace TM.Synchroniser.Sync
 {
@@ -143,7 +142,7 @@ namespace TM.Synchroniser.Sync
                     return Synchronise(sqlTrans);
                 else
                 {
-                    mLog.LogError(1785, errMsg, Err);
+                    mLog.LogError("1785", errMsg, Err);
                     return false;
                 }
 
@@ -225,7 +224,7 @@ namespace TM.Synchroniser.Sync
                         if (insert.Insert(mSqlCon, syncTrans, vehicle, out SyncError e))
                         {
                             verified++;
-                            log.LogEvent("Vehicle #" + verified.ToString() + ": " + vehicle.veh_code);
+                            VelvoVex.ClientSettings.Log.LogEvent("Vehicle #" + verified.ToString() + ": " + vehicle.veh_code);
                             if (mProgress != null)
                                 mProgress.CurrentMinorAction++;
 
@@ -241,7 +240,7 @@ namespace TM.Synchroniser.Sync
                 }
 
                 // audit records to log to indicate that the synchronisation phase finished
-                log.LogEvent("Synchronised Vehicle Member Records. Number of records inserted/updated: " + verified.ToString() + ".");
+                VelvoVex.ClientSettings.Log.LogEvent("Synchronised Vehicle Member Records. Number of records inserted/updated: " + verified.ToString() + ".");
 
                 if (mProgress != null)
                     mProgress.CurrentMinorAction++;
@@ -255,7 +254,7 @@ namespace TM.Synchroniser.Sync
                     return synchroniseUpdatesFromRemote(syncTrans, lastUpdate);
                 else
                 {
-                    mLog.LogError(1786, errMsg, err);
+                    mLog.LogError("1786", errMsg, err);
                     return false;
                 }
 
@@ -330,8 +329,8 @@ namespace TM.Synchroniser.Sync
                     string comp = dataRow["comp_srv"].ToString();
 
                     VelvoVex.Data.rrDbFilterCollection filter = new VelvoVex.Data.rrDbFilterCollection(mSqlCon);
-                    filter.Add("veh_code", code, VelvoVex.Data.rrDbFilter.rrDbOperator.rrDbOpEqual);
-                    filter.Add("comp_srv", comp, VelvoVex.Data.rrDbFilter.rrDbOperator.rrDbOpEqual);
+                    filter.Add("veh_code", code, "tg_vehicle");
+                    filter.Add("comp_srv", comp, "tg_vehicle");
                     // The record is locked before it is read and sent, so another edit cannot
                     // change it between upload and local commit.
                     lockVehicle = new TM.Objects.rrDataObjectVehicle(mSqlCon, syncTrans, filter, false);
@@ -444,7 +443,7 @@ namespace TM.Synchroniser.Sync
             }
 
             // audit records to log to indicate that the synchronisation phase finished
-            log.LogEvent("Synchronised Vehicle Records. Number of records removed from Server: " + recordNo.ToString());
+            VelvoVex.ClientSettings.Log.LogEvent("Synchronised Vehicle Records. Number of records removed from Server: " + recordNo.ToString());
             if (mProgress != null)
                 mProgress.CurrentMinorAction++;
 
@@ -637,7 +636,7 @@ namespace TM.Synchroniser.Sync
                 }
 
                 // audit records to log to indicate that the synchronisation phase finished
-                log.LogEvent("Synchronised Vehicle Removal. Number of records deleted: " + recordNo.ToString());
+                VelvoVex.ClientSettings.Log.LogEvent("Synchronised Vehicle Removal. Number of records deleted: " + recordNo.ToString());
 
                 if (mProgress != null)
                 {

@@ -9,7 +9,6 @@ using TM.Objects;
 
 using TM.Synchroniser;
 using TM.Server.WebService4;
-using wsSync = TM.Server.ws.Sync;
 
 namespace TM.Synchroniser.Sync
 {
@@ -18,6 +17,7 @@ namespace TM.Synchroniser.Sync
 	/// </summary>
 	public class SyncWtdNewTimes
 	{
+		static WebSessionMono wsSync { get { return ws.Sync; } }
         private SqlConnection sqlCon;
         private SynchroniserLog synclog;
         private TGAccess_S p_server;

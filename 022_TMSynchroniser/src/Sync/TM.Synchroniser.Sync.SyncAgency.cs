@@ -12,7 +12,7 @@ using TM.Objects;
 using TM.Synchroniser.Insert;
 using TM.Synchroniser.Sync;
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 
 namespace TM.Synchroniser.Sync
 {

@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 using TM.Objects.Tacho;
@@ -14,7 +14,6 @@ using TM.Server;
 using TM.Server.WebService4;
 using TM.Settings;
 using TM.Synchroniser.Insert;
-using TM.Synchroniser.SyncGUI;
 using Language = VelvoVex.Language;
 
 namespace TM.Synchroniser.Sync.Tacho
@@ -226,7 +225,7 @@ namespace TM.Synchroniser.Sync.Tacho
                         SyncError syncError;
 
                         if (insertCard.InsertCard(item, sqlCon, sqlTrans, out syncError))
-                            Log.LogEvent(l.aw(218161934) + skipCount.ToString() + l.aw(218162154) + item.cardNo);
+                            VelvoVex.ClientSettings.Log.LogEvent(l.aw(218161934) + skipCount.ToString() + l.aw(218162154) + item.cardNo);
                         else
                         {
                             syncLog.LogError(syncError);
@@ -241,7 +240,7 @@ namespace TM.Synchroniser.Sync.Tacho
                     }
                 }
 
-                Log.LogEvent(l.aw(218108388) + skipCount.ToString() + l.aw(218162170));
+                VelvoVex.ClientSettings.Log.LogEvent(l.aw(218108388) + skipCount.ToString() + l.aw(218162170));
 
                 if (progress != null)
                 {
