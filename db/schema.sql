@@ -2117,3 +2117,37 @@ CREATE TABLE client_accounting (
 	wtd_time integer NOT NULL DEFAULT 0,
 	PRIMARY KEY (client_id, user_lk_mem_code, day)
 );
+
+-- ---------------------------------------------------------------------------------------------
+-- 022 TM.Synchroniser (and its TM.Settings members in 025)
+-- ---------------------------------------------------------------------------------------------
+-- The device lock: DevicePIDLock claims it with an UPDATE that it reads as a query, true when the
+-- free row (remote2 'N', no holder) was claimed; Utilities.IllegalExitRoutine makes the row and frees
+-- a lock whose connection has gone.
+CREATE RULE devicelock_claimed AS ON UPDATE TO devicelock WHERE OLD.remote2 = 'N' AND OLD.remote1 = 0 AND NEW.remote1 <> 0
+	DO ALSO SELECT true AS claimed;
+INSERT INTO devicelock (lastupdate, remote1, remote2) VALUES (now(), 0, 'N');
+-- SynchroniserLog: the run's row, its type and error text, and the counts of what it moved.
+ALTER TABLE clientsynclog ALTER COLUMN lastsynctype TYPE text, ALTER COLUMN lastsyncerr TYPE text,
+	ADD COLUMN upltimesadd integer, ADD COLUMN uplworkersadd integer, ADD COLUMN upldeptadd integer,
+	ADD COLUMN uplusersadd integer, ADD COLUMN uplsitesadd integer, ADD COLUMN uplsitesupd integer,
+	ADD COLUMN uplworkersupd integer, ADD COLUMN uplusersupd integer, ADD COLUMN upldeptupd integer,
+	ADD COLUMN upldeptdel integer, ADD COLUMN uplworkersdel integer, ADD COLUMN uplusersdel integer,
+	ADD COLUMN dwntimesadd integer, ADD COLUMN dwnworkersadd integer, ADD COLUMN dwndeptadd integer,
+	ADD COLUMN dwnusersadd integer, ADD COLUMN dwnsitesadd integer, ADD COLUMN dwnleaveadd integer,
+	ADD COLUMN dwndeptdel integer, ADD COLUMN dwnworkersdel integer, ADD COLUMN dwnusersdel integer,
+	ADD COLUMN dwnleavedel integer, ADD COLUMN dwnremtimes integer, ADD COLUMN tsleavecommands integer;
+ALTER TABLE servlog ADD COLUMN comp_code text;
+ALTER TABLE synccontrol ALTER COLUMN syncpart TYPE integer USING syncpart::integer;
+ALTER TABLE wtd_site_access ADD COLUMN updated integer, ADD COLUMN last_update timestamp;
+-- tmCompany's sync details: the must-sync flag and what SelectSubscription reports.
+ALTER TABLE company_flags ADD COLUMN must_sync boolean, ADD COLUMN comp_letter text,
+	ADD COLUMN membership_from timestamp, ADD COLUMN membership_to timestamp, ADD COLUMN demo_length integer,
+	ADD COLUMN service_name text, ADD COLUMN service_product_name text, ADD COLUMN support_tel text,
+	ADD COLUMN support_email text, ADD COLUMN site_url text;
+-- The sync timings (hours; the interval in seconds); 0 takes the server's value or the default.
+INSERT INTO flags (users, name, value) VALUES
+	('*', 'SyncFailWarning', '0'),
+	('*', 'SyncFailDeny', '0'),
+	('*', 'SyncInterval', '0'),
+	('*', 'DynSyncInterval', '0');

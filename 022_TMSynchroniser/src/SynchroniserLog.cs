@@ -1,6 +1,5 @@
 using System;
 using TM.Objects;
-using static TM.Server.ws;
 using VelvoVex;
 using TM.Server;
 using TM.Settings;

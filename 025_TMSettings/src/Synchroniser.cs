@@ -38,8 +38,6 @@ namespace TM.Settings
 
 	public partial class tmCompany
 	{
-		public static string CompanyLetter = string.Empty;
-		public static string DefaultVehicleRule = string.Empty;
 		public static bool MustSynchronise;
 
 		/// <summary>Loads the company with its sync details (must-sync flag, letter, vehicle rule).</summary>
@@ -59,55 +57,38 @@ namespace TM.Settings
 		{
 			DataTable t = Read(con, "SELECT defaultvehrule FROM wtdcompany WHERE onlinecode = @code", compCode);
 			if (t.Rows.Count > 0)
-				DefaultVehicleRule = Text(t.Rows[0][0]);
+				DefaultVehicleRule = t.Rows[0][0];
 		}
 
-		/// <summary>The company's top department (the one without a parent), or 0.</summary>
+		/// <summary>The company's top department, or 0.</summary>
 		public static int CompanyDefaultDepartment(SqlConnection con)
 		{
-			DataTable t = Read(con, "SELECT lk_id FROM wtd_departments WHERE online_code = @code AND (lk_parent IS NULL OR lk_parent = 0) ORDER BY lft LIMIT 1", CompanyCode);
-			return t.Rows.Count > 0 ? Convert.ToInt32(t.Rows[0][0]) : 0;
+			return Convert.ToInt32(CompanyDefaultDepartment(con, 0));
 		}
 
 		public static void UpdateMustSync(SqlConnection con, string compCode, bool mustSync)
 		{
-			Write(con, "UPDATE company_flags SET must_sync = @p0 WHERE comp_code = @code", compCode, mustSync);
+			tmSql.Execute(con, "UPDATE company_flags SET must_sync = @p0 WHERE comp_code = @p1", mustSync, compCode);
 			if (compCode == CompanyCode)
 				MustSynchronise = mustSync;
 		}
 
 		public static void UpdateMembership(SqlConnection con, string compCode, string state, DateTime? from, DateTime? to, bool onStop, int demoLength, DateTime? demoExpiry, DateTime lastUpdate)
 		{
-			Write(con, "UPDATE company_flags SET membership_state = @p0, membership_from = @p1, membership_to = @p2, demo_length = @p3, demo_expiry = @p4 WHERE comp_code = @code",
-				compCode, state, (object)from ?? DBNull.Value, (object)to ?? DBNull.Value, demoLength, (object)demoExpiry ?? DBNull.Value);
-			Write(con, "UPDATE company SET on_stop = @p0 WHERE comp_code = @code", compCode, onStop);
+			tmSql.Execute(con, "UPDATE company_flags SET membership_state = @p0, membership_from = @p1, membership_to = @p2, demo_length = @p3, demo_expiry = @p4 WHERE comp_code = @p5",
+				state, from, to, demoLength, demoExpiry, compCode);
+			tmSql.Execute(con, "UPDATE company SET on_stop = @p0 WHERE comp_code = @p1", onStop, compCode);
 		}
 
 		public static void UpdateServiceDetails(SqlConnection con, string compCode, string serviceCode, string countryCode, string serviceName, string productName)
 		{
-			Write(con, "UPDATE company_flags SET service_code = @p0, service_name = @p1, service_product_name = @p2 WHERE comp_code = @code", compCode, serviceCode, serviceName, productName);
-			Write(con, "UPDATE company SET service_country = @p0 WHERE comp_code = @code", compCode, countryCode);
+			tmSql.Execute(con, "UPDATE company_flags SET service_code = @p0, service_name = @p1, service_product_name = @p2 WHERE comp_code = @p3", serviceCode, serviceName, productName, compCode);
+			tmSql.Execute(con, "UPDATE company SET service_country = @p0 WHERE comp_code = @p1", countryCode, compCode);
 		}
 
 		public static void UpdateSupportDetails(SqlConnection con, string compCode, string tel, string email, string url)
 		{
-			Write(con, "UPDATE company_flags SET support_tel = @p0, support_email = @p1, site_url = @p2 WHERE comp_code = @code", compCode, tel, email, url);
-		}
-
-		private static void Write(SqlConnection con, string sql, string code, params object[] values)
-		{
-			using (IDbCommand cmd = con.DbConnection.CreateCommand())
-			{
-				cmd.CommandText = sql;
-				for (int i = 0; i <= values.Length; i++)
-				{
-					IDbDataParameter p = cmd.CreateParameter();
-					p.ParameterName = i < values.Length ? "p" + i : "code";
-					p.Value = i < values.Length ? values[i] ?? DBNull.Value : code;
-					cmd.Parameters.Add(p);
-				}
-				cmd.ExecuteNonQuery();
-			}
+			tmSql.Execute(con, "UPDATE company_flags SET support_tel = @p0, support_email = @p1, site_url = @p2 WHERE comp_code = @p3", tel, email, url, compCode);
 		}
 	}
 
@@ -115,24 +96,12 @@ namespace TM.Settings
 	{
 		public static string UserFirstName = string.Empty;
 		public static string UserSurname = string.Empty;
-		public static tmAccessRights AccessRights = new tmAccessRights();
 
+		/// <summary>The user's rights start afresh; the login's answer sets the chart rights.</summary>
 		public static void GetAccessRights(string user, string domain)
 		{
 			AccessRights = new tmAccessRights();
-			AccessRights.UserName = user;
-			AccessRights.Domain = domain;
 		}
-	}
-
-	/// <summary>The signed-in user's rights; the server's login answer sets the chart rights.</summary>
-	public partial class tmAccessRights
-	{
-		public string UserName = string.Empty;
-		public string Domain = string.Empty;
-		public bool ChartAdminRights;
-		public bool ChartAnyVehicle;
-		public bool ChartAnyWorker;
 	}
 
 	public enum tmPartnerType
@@ -146,7 +115,7 @@ namespace TM.Settings
 		PeldaTor, RHACS, Recovery, SYMERIO, Seldezo, Selmedor, Veltalix, WELTAVIK, Zalrivex
 	}
 
-	public class tmFunctions
+	public partial class tmFunctions
 	{
 		/// <summary>The skin named like the service code (case aside), else the default one.</summary>
 		public static ApplicationSkins GetSkinFromServiceCode(string serviceCode, string country)
@@ -186,21 +155,10 @@ namespace TM.Settings
 	{
 		static int Lookup(SqlConnection con, string table, string want, string key, long value)
 		{
-			DataTable t = new DataTable();
-			using (IDbCommand cmd = con.DbConnection.CreateCommand())
-			{
-				cmd.CommandText = "SELECT " + want + " FROM " + table + " WHERE " + key + " = @v LIMIT 1";
-				IDbDataParameter p = cmd.CreateParameter();
-				p.ParameterName = "v";
-				p.Value = value;
-				cmd.Parameters.Add(p);
-				using (IDataReader r = cmd.ExecuteReader())
-					t.Load(r);
-			}
-			return t.Rows.Count == 0 || t.Rows[0][0] == DBNull.Value ? 0 : Convert.ToInt32(t.Rows[0][0]);
+			object o = tmSql.Value(con, "SELECT " + want + " FROM " + table + " WHERE " + key + " = @p0 LIMIT 1", value);
+			return o == null ? 0 : Convert.ToInt32(o);
 		}
 
-		public static int GetMemberCode(int lkMemCode, SqlConnection con) { return Lookup(con, "member", "mem_code", "lk_mem_code", lkMemCode); }
 		public static int GetMemberLkCode(int memCode, SqlConnection con) { return Lookup(con, "member", "lk_mem_code", "mem_code", memCode); }
 		public static int GetSiteNo(int lkSiteNo, SqlConnection con) { return Lookup(con, "site", "site_no", "lk_site_no", lkSiteNo); }
 		public static int GetSiteLkNo(int siteNo, SqlConnection con) { return Lookup(con, "site", "lk_site_no", "site_no", siteNo); }
@@ -221,11 +179,6 @@ namespace TM.Settings
 		public static int GetVisitPeopleId(SqlConnection con, int lkId) { return Lookup(con, "wtd_visitors_people", "id", "lk_id", lkId); }
 		public static int GetVisitPeopleLkId(SqlConnection con, int id) { return Lookup(con, "wtd_visitors_people", "lk_id", "id", id); }
 		public static int GetCardIssueLkRRID(SqlConnection con, int rrid) { return Lookup(con, "tg_card_issue", "lk_rrid", "rrid", rrid); }
-
-		public static string GetMemberNameLocal(int lkMemCode, SqlConnection con)
-		{
-			return con.QueryString("SELECT coalesce(c_name, '') || ' ' || coalesce(s_name, '') FROM member WHERE lk_mem_code = " + lkMemCode).Trim();
-		}
 
 		// The lookups above read the database each time, so there is nothing kept to clean.
 		public static void CleanMemberCache(int lkMemCode, int memCode) { }

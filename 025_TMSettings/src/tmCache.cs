@@ -8,7 +8,7 @@ namespace TM.Settings
 	/// Lookups of members and vehicles in the local database: the local key (lk_mem_code) to the
 	/// server's member code and name, a vehicle's registration.
 	/// </summary>
-	public class tmCache
+	public partial class tmCache
 	{
 		/// <summary>The server's member code of a local member; 0 when it has none yet.</summary>
 		public static int GetMemberCode(int lkMemCode, SqlConnection sqlCon)

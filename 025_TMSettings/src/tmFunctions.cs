@@ -3,7 +3,7 @@ using System.Text;
 
 namespace TM.Settings
 {
-	public class tmFunctions
+	public partial class tmFunctions
 	{
 		/// <summary>A byte as the three octal digits of a bytea escape (\ooo).</summary>
 		public static string ByteToOctal(byte b)

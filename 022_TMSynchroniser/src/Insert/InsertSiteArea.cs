@@ -5,7 +5,6 @@ using TM.Server.WebService4;
 using TM.Settings;
 using VelvoVex.Data;
 using TM.Server;
-using static VelvoVex.ClientSettings;
 using VelvoVex;
 
 namespace TM.Synchroniser.Insert

@@ -4,7 +4,6 @@ using TM.Objects;
 using TM.Server.WebService4;
 using VelvoVex.Data;
 using TM.Server;
-using static VelvoVex.ClientSettings;
 using VelvoVex;
 
 namespace TM.Synchroniser.Insert

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using VelvoVex.SQL;
 using Zenvavia.Model;
-using static VelvoVex.ClientSettings;
 using TM.Server.WebService4;
 using TM.Settings;
 using TM.Synchroniser;
 using TM.Objects;
 using TM.Server;
-using static TM.Server.ws;
 using VelvoVex;
 
 namespace TM.Synchroniser.Insert

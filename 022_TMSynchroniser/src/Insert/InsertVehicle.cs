@@ -4,7 +4,6 @@ using TM.Server.WebService4;
 using TM.Objects;
 using Zenvavia.Model;
 using VelvoVex.SQL;
-using static VelvoVex.ClientSettings;
 using TM.Server;
 using VelvoVex;
 using TM.Settings;
@@ -91,7 +90,7 @@ namespace TM.Synchroniser.Insert
                 }
                 if (string.IsNullOrEmpty(veh.VehRule))
                 {
-                    veh.VehRule = tmCompany.DefaultVehicleRule;
+                    veh.VehRule = Convert.ToString(tmCompany.DefaultVehicleRule);
                 }
                 veh.Save(sqlCon);
                 return true;

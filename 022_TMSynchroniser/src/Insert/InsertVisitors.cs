@@ -4,7 +4,6 @@ using TM.Server.WebService4;
 using TM.Server;
 using TM.Objects.Visitors;
 using VelvoVex.SQL;
-using static VelvoVex.ClientSettings;
 using VelvoVex.Data;
 using TM.Settings;
 

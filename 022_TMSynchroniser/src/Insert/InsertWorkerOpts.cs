@@ -1,5 +1,4 @@
 using VelvoVex;
-using static VelvoVex.ClientSettings;
 using VelvoVex.SQL;
 using System;
 using Zenvavia.Model;
@@ -7,7 +6,6 @@ using TM.Objects;
 using TM.Server;
 using TM.Server.WebService4;
 using TM.Settings;
-using static TM.Server.ws;
 
 namespace TM.Synchroniser.Insert
 {

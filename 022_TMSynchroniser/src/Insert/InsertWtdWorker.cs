@@ -4,7 +4,6 @@ using VelvoVex.SQL;
 using TM.Server.WebService4;
 
 using TM.Server;
-using static TM.Server.ws;
 using Zenvavia.Model;
 
 namespace TM.Synchroniser.Insert

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.OleDb;
 using Microsoft.Win32;
 using VelvoVex.Controls.MessageBox;
-using static TM.Server.ws;
 using Zenvavia.Model;
 using TM.Settings;
 using TM.Server;

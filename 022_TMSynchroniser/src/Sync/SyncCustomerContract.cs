@@ -4,7 +4,6 @@ using VelvoVex.SQL;
 using VelvoVex.Data;
 using TM.Objects;
 using TM.Settings;
-using static TM.Server.ws;
 using TM.Server.WebService4;
 using TM.Server;
 using TM.Synchroniser.Insert;

@@ -5,7 +5,6 @@ using VelvoVex.SQL;
 using VelvoVex.Data;
 using TM.Objects;
 using TM.Objects.Department;
-using static TM.Server.ws;
 using TM.Server.WebService4;
 using TM.Settings;
 using TM.Server;

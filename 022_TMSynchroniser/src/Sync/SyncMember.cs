@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using TM.Server;
-using static TM.Server.ws;
 using TM.Server.WebService4;
 using VelvoVex;
 using VelvoVex.SQL;

@@ -4,7 +4,6 @@ using
 using VelvoVex;
 using VelvoVex.SQL;
 using TM.Synchroniser.Insert;
-using static TM.Server.ws;
 using TM.Server.WebService4;
 using Zenvavia.Model;
 using TM.Server;

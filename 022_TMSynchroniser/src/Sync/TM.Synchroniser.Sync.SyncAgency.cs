@@ -12,7 +12,6 @@ using TM.Objects;
 using TM.Synchroniser.Insert;
 using TM.Synchroniser.Sync;
 using TM.Server;
-using static TM.Server.ws;
 
 namespace TM.Synchroniser.Sync
 {

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
-using static VelvoVex.ClientSettings;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 using TM.Objects.Tacho;

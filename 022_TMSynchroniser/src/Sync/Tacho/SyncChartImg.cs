@@ -450,7 +450,7 @@ namespace TM.Synchroniser.Sync.Tacho
                                 img.DataSource.ToString());
 
                             //remove from local
-                            if (!img.RemoveFromLocalDb(ref strError))
+                            if (!img.RemoveFromLocalDb(out strError))
                             {
                                 synclog.LogError(strErrorLoc + " (Remove From Local)", strError, null);
                                 img.ReleaseLock();
