@@ -2121,11 +2121,7 @@ CREATE TABLE client_accounting (
 -- ---------------------------------------------------------------------------------------------
 -- 022 TM.Synchroniser (and its TM.Settings members in 025)
 -- ---------------------------------------------------------------------------------------------
--- The device lock: DevicePIDLock claims it with an UPDATE that it reads as a query, true when the
--- free row (remote2 'N', no holder) was claimed; Utilities.IllegalExitRoutine makes the row and frees
--- a lock whose connection has gone.
-CREATE RULE devicelock_claimed AS ON UPDATE TO devicelock WHERE OLD.remote2 = 'N' AND OLD.remote1 = 0 AND NEW.remote1 <> 0
-	DO ALSO SELECT true AS claimed;
+-- The device lock that DevicePIDLock claims (Utilities.IllegalExitRoutine also makes it).
 INSERT INTO devicelock (lastupdate, remote1, remote2) VALUES (now(), 0, 'N');
 -- SynchroniserLog: the run's row, its type and error text, and the counts of what it moved.
 ALTER TABLE clientsynclog ALTER COLUMN lastsynctype TYPE text, ALTER COLUMN lastsyncerr TYPE text,
@@ -2140,6 +2136,8 @@ ALTER TABLE clientsynclog ALTER COLUMN lastsynctype TYPE text, ALTER COLUMN last
 ALTER TABLE servlog ADD COLUMN comp_code text;
 ALTER TABLE synccontrol ALTER COLUMN syncpart TYPE integer USING syncpart::integer;
 ALTER TABLE wtd_site_access ADD COLUMN updated integer, ADD COLUMN last_update timestamp;
+-- 012 Site, as InsertSite saves the sites the server sends: ServerUpdate is a boolean.
+ALTER TABLE site ALTER COLUMN serverupdate TYPE boolean USING serverupdate <> 0;
 -- tmCompany's sync details: the must-sync flag and what SelectSubscription reports.
 ALTER TABLE company_flags ADD COLUMN must_sync boolean, ADD COLUMN comp_letter text,
 	ADD COLUMN membership_from timestamp, ADD COLUMN membership_to timestamp, ADD COLUMN demo_length integer,

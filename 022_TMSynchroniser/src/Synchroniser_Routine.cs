@@ -846,7 +846,8 @@ namespace TM.Synchroniser
 
         long pid = SqlTrans.ConnectionPID;
         qry = "UPDATE devicelock SET remote1 = " + pid.ToString() + ", lastupdate= now() WHERE remote2 =\'N\'";
-        STOP = SqlCon.QueryBoolean(qry);
+        int claimed;
+        STOP = SqlCon.ExecuteNoReturn(qry, out claimed) && claimed > 0;
 
         // Running reflects whether this instance holds the lock.
         Sync_Running = STOP;
