@@ -834,7 +834,7 @@ namespace TM.Synchroniser
 
     /// <summary>
     /// Claims the device lock by writing this transaction's connection PID into devicelock.remote1,
-    /// but only on rows where remote2 is 'N'. Returns false when the query reports no claim, which
+    /// but only on rows where remote2 is 'N'. Returns false when the update claims no row, which
     /// means another sync holds the lock.
     /// </summary>
     bool DevicePIDLock()
