@@ -292,9 +292,8 @@ namespace TM.Admin.Forms
 
 						dr["CreatedDate"] = client.created.ToString();
 
-						// The server name comes from lastSession, looked up the same way as the
-						// company ID.
-						dr["Server"] = this.GetMemberName((int)client.lastSession);
+						// The client's last session with the server, shown as LastSynch is.
+						dr["Server"] = this.GetTime(client.lastSession);
 						dr["CompanyID"] = this.GetMemberName((int)client.memCode); 
 						dr["Version"] = client.clientVersion;                      
 						dr["LastSynch"] = this.GetTime(client.lastSync);                         

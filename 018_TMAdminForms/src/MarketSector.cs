@@ -5,7 +5,6 @@ using VelvoVex.Controls.Forms;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 
-using VelvoVex.Controls.ComboBoxCtrl;
 
 using VelvoVex;
 using VelvoVex.Controls;

@@ -7,7 +7,6 @@ using VelvoVex.Controls.Forms;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 
-using VelvoVex.Controls.ComboBoxCtrl;
 using VelvoVex.Controls.TextCtrl;
 using VelvoVex.Controls;
 using TM.Objects;

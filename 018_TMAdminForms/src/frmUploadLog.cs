@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using VelvoVex.SQL;
 using VelvoVex;
 using VelvoVex.Controls;
-using VelvoVex.Controls.ComboBoxCtrl;
 using VelvoVex.Controls.Button;
 using VelvoVex.Controls.DataGridCtrl;
 using TM.Server;

@@ -221,8 +221,8 @@ namespace TM.Admin.Forms.Department
 		{
 			string errorMessage = null;
 
-			if ((dept.State == rrDataObjectState.Loaded)&&
-				(dept.CanDeleteDepartment(ref errorMessage)))
+			if ((dept.State == rrDataObjectState.Update)&&
+				(dept.CanDeleteDepartment(out errorMessage)))
 			{
 				btnDelete.Visible = true;
 			}
@@ -236,9 +236,9 @@ namespace TM.Admin.Forms.Department
 		{
 			string errorMessage = null;
 
-			if (VelvoVex.Controls.MessageBox.rrMessageBox.Show(VelvoVex.Language.GetText("Are you sure you wish to delete this {0}?", "Department"), VelvoVex.Language.GetText("Delete {0}", "Department"), VelvoVex.Controls.MessageBox.Buttons.yesNo)==VelvoVex.Controls.MessageBox.rrDialogResult.yes)
+			if (VelvoVex.Controls.MessageBox.rrMessageBox.Show(VelvoVex.Language.GetText("Are you sure you wish to delete this {0}?", "Department"), VelvoVex.Language.GetText("Delete {0}", "Department"), VelvoVex.Controls.MessageBox.Buttons.YesNo)==VelvoVex.Controls.MessageBox.rrDialogResult.Yes)
 			{
-                if (dept.CanDeleteDepartment(ref errorMessage))
+                if (dept.CanDeleteDepartment(out errorMessage))
 				{
 					dept.f_Deleted.Value = true;
 					btnOk.PerformClick();

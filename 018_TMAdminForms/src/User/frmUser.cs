@@ -9,7 +9,7 @@ using TM.Synchroniser;
 using VelvoVex;
 using VelvoVex.Data;
 using VelvoVex.SQL;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 using VelvoVex.Controls;
 using VelvoVex.Controls.Forms;
 using VelvoVex.Controls.LookupCtrl;
@@ -27,7 +27,7 @@ using WMMemberTypeLnk = TM.Server.WebService4.WMMemberTypeLnk;
 using WTDSiteAccess = TM.Server.WebService4.WTDSiteAccess;
 
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 
 using VelvoVex.Controls.MessageBox;
 
@@ -151,7 +151,7 @@ namespace TM.Admin.Forms.User
 
 			// if this is a new record we do not want it to wait for 
 			// items to changed before we do the first check.
-			if (DataUser.State == rrDataObjectState.New)
+			if (DataUser.State == rrDataObjectState.Write)
 			{
 				// A new record is checked at once instead of waiting for a field to change.
 				DataUser.CheckUpdated = false;
@@ -188,7 +188,7 @@ namespace TM.Admin.Forms.User
 		{
 			// Once the record is no longer new, the password field follows _readOnly and change
 			// checks are turned back on.
-			if (DataUser.State != rrDataObjectState.New)
+			if (DataUser.State != rrDataObjectState.Write)
 			{
 				DataUser.Login.fPassword.SetReadOnly(_readOnly);
 
@@ -202,8 +202,8 @@ namespace TM.Admin.Forms.User
 
 			// The site lists stay editable only for a new record, or a normal record this form
 			// holds the lock on.
-			if ((DataUser.State == rrDataObjectState.New) ||
-				((DataUser.GotLock) && (DataUser.State == rrDataObjectState.Normal)))
+			if ((DataUser.State == rrDataObjectState.Write) ||
+				((DataUser.GotLock) && (DataUser.State == rrDataObjectState.Update)))
 			{
 				SetDefaultButtons(false);
 			}
@@ -263,7 +263,7 @@ namespace TM.Admin.Forms.User
 
 			// Existing users stop here: only a new record is created through the online service,
 			// so edits never call CreateUser.
-			if (DataUser.State != rrDataObjectState.New)
+			if (DataUser.State != rrDataObjectState.Write)
 			{
 				_IgnoreSecurityCheck = false;
 				return;
@@ -584,7 +584,7 @@ namespace TM.Admin.Forms.User
 		{
 			string errorMessage = null;
 			// Archiving is offered only for a saved record that CanDeleteUser allows.
-			if ((DataUser.State == rrDataObjectState.Normal)&&(DataUser.CanDeleteUser(ref errorMessage)))
+			if ((DataUser.State == rrDataObjectState.Update)&&(DataUser.CanDeleteUser(out errorMessage)))
 			{
 				btnDelete.Enabled = true;
 			}
@@ -605,7 +605,7 @@ namespace TM.Admin.Forms.User
 			if (result == rrDialogResult.Yes)
 			{
 				// check if a user is able to be deleted
-				if (DataUser.CanDeleteUser(ref errorMessage))
+				if (DataUser.CanDeleteUser(out errorMessage))
 				{
 					// archive the user
 					DataUser.fDeleted.Value = true;

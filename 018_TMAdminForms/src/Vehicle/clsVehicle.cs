@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using VelvoVex;
 using VelvoVex.SQL;
-using VelvoVex.SQL.Providers;
-using VelvoVex.SQL.Providers.Access;
 using VelvoVex.Controls;
 using VelvoVex.Controls.Forms;
 using VelvoVex.Controls.Forms.Search;

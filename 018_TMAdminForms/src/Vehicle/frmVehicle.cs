@@ -851,7 +851,7 @@ namespace TM.Admin.Forms.Vehicle
 
 			// Registration nation and number cannot be changed once the record exists, since the
 			// vehicle code is derived from the number only while the record is new.
-			if (mobjVehicle.State == VelvoVex.Data.rrDataObjectState.IN_EXISTANCE)
+			if (mobjVehicle.State == VelvoVex.Data.rrDataObjectState.Update)
 			{
 				Vehicle.fRegNation.SetReadOnly(true);
 				Vehicle.fRegNo.SetReadOnly(true);
@@ -894,7 +894,7 @@ namespace TM.Admin.Forms.Vehicle
 			// registration number.
 			mobjVehicle.fVehicleCode.SetReadOnly(true);
 
-			if (mobjVehicle.State == VelvoVex.Data.rrDataObjectState.NEW)
+			if (mobjVehicle.State == VelvoVex.Data.rrDataObjectState.Write)
 			{
 				mobjVehicle.fRegNo.ValueChanged += new EventHandler(Object_RegNoChanged);
 			}
@@ -906,7 +906,7 @@ namespace TM.Admin.Forms.Vehicle
 		{
 			// The handler is only attached for new records, but the state can change after saving,
 			// so it checks again before touching the code.
-			if (mobjVehicle.State != VelvoVex.Data.rrDataObjectState.NEW)
+			if (mobjVehicle.State != VelvoVex.Data.rrDataObjectState.Write)
 				return;
 
 			string sFilteredText = mobjVehicle.fRegNo.Value.ToString();

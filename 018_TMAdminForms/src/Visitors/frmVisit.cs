@@ -9,16 +9,10 @@ using VelvoVex.Controls;
 using VelvoVex.Controls.Forms;
 using VelvoVex.Data;
 using VelvoVex.Controls.DateTimeCtrl;
-using VelvoVex.Controls.DbControl;
-using VelvoVex.Controls.Events;
-using VelvoVex.Controls.NumberCtrl;
 using VelvoVex.Controls.TextCtrl;
 using VelvoVex.Controls.MessageBox;
 
 using TM.Objects;
-using TM.Objects.Drm;
-using TM.Objects.Enviro;
-using TM.Objects.Vehicle;
 using TM.Settings;
 using TM.Objects.Visitors;
 
@@ -313,7 +307,7 @@ namespace TM.Admin.Forms.Visitors
             string strMsg = null;
             // Only a visit already valid, not a new one, that passes CanDeleteVisit gets an
             // enabled Delete button.
-            if (((rrDataObject)Visit).State == rrDataObjectState.Valid && Visit.CanDeleteVisit(ref strMsg))
+            if (((rrDataObject)Visit).State == rrDataObjectState.Update && Visit.CanDeleteVisit(out strMsg))
             {
                 btnDelete.Enabled = true;
             }
@@ -334,7 +328,7 @@ namespace TM.Admin.Forms.Visitors
             {
                 // Checked again at click time because the visit may have changed since the form
                 // was loaded.
-                if (Visit.CanDeleteVisit(ref strDeleteMsg))
+                if (Visit.CanDeleteVisit(out strDeleteMsg))
                 {
                     ((rrDataObjectVisitCompany)Visit).f_Deleted.Value = true;
                     // Deletion is a flag saved through the normal OK path, so the record is kept

@@ -125,7 +125,7 @@ namespace TM.Admin.Forms.Worker
             this.grdWorkers.PreferredRowHeight = 17;
             this.grdWorkers.ReadOnly = true;
             this.grdWorkers.RowHeadersVisible = false;
-            this.grdWorkers.RowOpenClick = VelvoVex.Controls.DataGridCtrl.RowOpenClicks.RowDoubleClicked;
+            this.grdWorkers.RowOpenClick = VelvoVex.Controls.DataGridCtrl.RowOpenClicks.Double;
             this.grdWorkers.Size = new System.Drawing.Size(610, 269);
             this.grdWorkers.TabIndex = 13;
             this.grdWorkers.TabStop = false;
