@@ -64,7 +64,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 		Gen1 = 0, G1 = 0, eGen1 = 0, gen1 = 0,
 		Gen2 = 1, gen2 = 1, eGen2 = 1
 	}
-	public enum EImageType { CARD = 0, Card = 0, VU = 1, VEHICLE_UNIT = 1 }
+	public enum EImageType { CARD = 0, Card = 0, eCardDownload = 0, VU = 1, VEHICLE_UNIT = 1, eDriverCompanyLocks = 2 }
 	#region Interfaces ICard, etc...
 	public interface ICard
 	{

@@ -318,6 +318,35 @@ namespace VelvoVex
 			return GetText(englishText, englishText);
 		}
 
+		/// <summary>A text that is its own token.</summary>
+		public static string T(string englishText)
+		{
+			return GetText(englishText);
+		}
+
+		/// <summary>A text of a class, by its key; the key stands for it when the language has none.</summary>
+		public static string GetText(Type owner, string key)
+		{
+			return GetText(key);
+		}
+
+		/// <summary>The text number of a text module; "module.number" stands for it when the language has none.</summary>
+		public static string GetText(string module, int number)
+		{
+			return GetText(module + "." + number);
+		}
+
+		public static string GetText(string module, int number, string var1)
+		{
+			return GetText(module + "." + number, module + "." + number, var1);
+		}
+
+		/// <summary>A token and default text given as numbers; the number stands for the text.</summary>
+		public static string GetText(uint token, uint englishText)
+		{
+			return GetText(token.ToString(), englishText.ToString());
+		}
+
 		public static string GetText(int token, string englishText)
 		{
 			return GetText(token.ToString(), englishText);

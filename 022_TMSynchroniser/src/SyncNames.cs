@@ -227,7 +227,7 @@ namespace TM.Synchroniser.Sync
 namespace TM.Server
 {
     /// <summary>Language ids of the card image steps.</summary>
-    public static class LID
+    public static partial class LID
     {
         public const string ProgSyncCards = "22501";
         public const string ProgSyncCardsAnon = "22502";

@@ -8,6 +8,7 @@ namespace TM.Settings
 	/// </summary>
 	public class tmAccessRights
 	{
+		public UserTypes UserType;
 		public bool IsAdministrator;
 		public bool IsWorker;
 		public bool ChartAdminRights;

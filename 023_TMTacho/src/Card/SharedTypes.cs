@@ -154,7 +154,12 @@ namespace TM.Tacho.Card
             CompanyCardReady,
             CompanyCardAuthenticating,
             Failed,
-            NotListening
+            NotListening,
+            NoCardInserted,
+            CardInterrogation,
+            ReadFilesError,
+            DeviceNotConnected,
+            Processing
         }
 
         public delegate void CardReaderStatusDelegte(CardReaderStatus status);

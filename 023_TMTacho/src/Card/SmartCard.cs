@@ -37,8 +37,8 @@ namespace TM.Tacho.Card
         private int cardSelected = (int)SCARD_SCOPE.SCARD_SCOPE_USER;
         private IntPtr hReaderContext = IntPtr.Zero;
         private string sReader = string.Empty;
-        private uint dwShareMode = (uint)SCARD_SHARE.SCARD_SHARE_EXCLUSIVE;
-        protected uint defaultProtocol = (uint)SCARD_PROTOCOL.SCARD_PROTOCOL_ANY;
+        private uint dwShareMode = (uint)SHARE.Exclusive;
+        protected uint defaultProtocol = (uint)PROTOCOL.T0orT1;
         private static char[] trimZeros = new char[] { '0' };
 
         //Location of card
@@ -273,7 +273,7 @@ namespace TM.Tacho.Card
         /// <returns>The ATR bytes</returns>
         public byte[] GetATR()
         {
-            return this.GetAttribute((uint)AttribId.SCARD_ATTR_ATR_STRING);
+            return this.GetAttribute((uint)SmartCardAttributeID.SCARD_ATTR_ATR_STRING);
         }
 
         /// <summary>

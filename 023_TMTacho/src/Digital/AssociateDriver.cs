@@ -2,7 +2,6 @@ namespace TM.Tacho.Digital
 {
 	using System;
 	using System.Windows.Forms;
-	using CommonStrings.Tacho;
 	using VelvoVex;
 	using VelvoVex.Controls.MessageBox;
 	using VelvoVex.Data;
@@ -82,8 +81,8 @@ namespace TM.Tacho.Digital
 			if (tmSession.AccessRights.IsWorker)
 			{
                 rrDialogResult res = rrMessageBox.Show(Language.GetText(LID.AssociateDriver, 1),
-                                            Language.GetText(LID.AssociateWorker, 2), Buttons.ofYesNo);
-                if (res == rrDialogResult.IsYes)
+                                            Language.GetText(LID.AssociateWorker, 2), Buttons.YesNo);
+                if (res == rrDialogResult.Yes)
                 {
                     newDriver = AddSelectedDriver((long)tmSession.UserLkMemCode);
                 }
@@ -583,7 +582,7 @@ namespace TM.Tacho.Digital
                 // All three flags are needed. The worker form can close without saving, or it can
                 // save and then roll back, and in either case there is no new member code to link.
                 bool hasDriverBeenWritten = emp.WrittenToDb
-                                            && (emp.State == rrDataObjectState.Saved)
+                                            && (emp.State == rrDataObjectState.Update)
                                             && !emp.HasRolledBack;
 
                 Console.WriteLine(@"DRIVER DATA OBJECT SAVE STATE : " + hasDriverBeenWritten);

@@ -10,6 +10,7 @@ using VelvoVex;
 using VelvoVex.Controls.MessageBox;
 using VelvoVex.SQL;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1.Derived;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;

@@ -6,7 +6,6 @@ namespace TM.Tacho.Digital
    using System.Drawing;
    using System.Windows.Forms;
    using TM.Settings;
-   using TM.Security;
    using TM.Synchroniser;
 
    public partial class VUReaderForm : Form

@@ -15,6 +15,8 @@ namespace TM.Tacho.Driver
 	using TM.Objects;
 	using TM.Tacho.Story;
 	using VelvoVex.Data;
+	using Activity = TM.Tacho.Story.Activity;
+	using CardActivityDailyRecord = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.CardActivityDailyRecord;
 
 	/// <summary>
 	/// Description of TM_Tacho_DriverHoursCalculator.

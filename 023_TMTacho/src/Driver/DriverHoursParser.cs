@@ -917,6 +917,27 @@ namespace TM.Tacho.Driver
 			public StoryBase SecondActivity;
 			public StoryBase EndMarker;
 		}
+		/// <summary>The states of the marker-swap scan.</summary>
+		private enum an
+		{
+			Idle,
+			AfterActivity,
+			AfterFirstMarker,
+			AfterSecondMarker
+		}
+		/// <summary>
+		/// A duty marker: bg true ends duty, false begins it, at time bf.
+		/// </summary>
+		private sealed class m
+		{
+			public bool bg;
+			public DateTime bf;
+			public m(bool bg, DateTime bf)
+			{
+				this.bg = bg;
+				this.bf = bf;
+			}
+		}
 		private struct SwapPair
 		{
 			public StoryBase First;

@@ -181,7 +181,7 @@ namespace TM.Tacho.Driver
 			// The file holds a 4 byte time value; Time.Value throws if the parsed time has no
 			// value.
 			return TimeReal.Read(
-				new PackedAlignedReaderStream(new MemoryStream(retData)), TimeReal.ETimeLength.Four
+				new PackedAlignedReaderStream(new MemoryStream(retData)), TimeReal.ETimeLength.DateTime
 				).Time.Value;
 		}
 

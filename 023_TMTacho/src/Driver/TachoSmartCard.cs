@@ -7,6 +7,7 @@ using VelvoVex.Zenvavia.TachoUtilities;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
+using TM.Tacho.Card;
 
 namespace TM.Tacho.Driver
 {
@@ -118,7 +119,7 @@ namespace TM.Tacho.Driver
             GetData(0, 0, 65, out retData);
 
 			CardIdentification i = CardIdentification.Read(
-				new PackedAlignedReaderStream(new MemoryStream(retData)), EquipmentTypeCode.Driver);
+				new PackedAlignedReaderStream(new MemoryStream(retData)), EquipmentTypeCode.DriverCard);
 
 			TimeSpan ts = DateTime.Now.Subtract(dt);
 			Console.WriteLine("GetCardIdentification: " + ts.TotalMilliseconds.ToString());

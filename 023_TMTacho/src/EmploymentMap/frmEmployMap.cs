@@ -6,12 +6,9 @@ namespace TM.Tacho.EmploymentMap
 	using System.Windows.Forms;
 
 	using VelvoVex;
-	using VelvoVex.Contorls.UI;
 	using TM.Objects.Calendar;
-	using TM.Objects.Settings;
 	using TM.Objects.Tacho.EmployMap;
 	using TM.Settings;
-	using TM.Settings.Functions;
 
 	public class frmEmployMap : Form
 	{

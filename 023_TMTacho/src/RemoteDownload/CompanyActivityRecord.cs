@@ -118,12 +118,12 @@ namespace TM.Tacho.RemoteDownload {
 
 		/// <summary>
 		/// Fields are read in a fixed order with no length prefix, so this order must match the
-		/// record layout exactly. Each time takes two bytes and each string is fixed width, so the
+		/// record layout exactly. Each time takes four bytes and each string is fixed width, so the
 		/// reader always advances by a set amount.
 		/// </summary>
 		public void Read(PackedAlignedReaderStream packedReader) {
 			SetActivityType(packedReader.ReadByte());
-			SetTime(TimeReal.Read(packedReader, TimeReal.ETimeLength.TwoBytes));
+			SetTime(TimeReal.Read(packedReader, TimeReal.ETimeLength.DateTime));
 			SetCardType(packedReader.ReadByte());
 			SetCardIssueMemberState(packedReader.ReadByte());
 			// The card number takes a fixed 16 bytes and the registration 14, with 0 passed to
@@ -131,8 +131,8 @@ namespace TM.Tacho.RemoteDownload {
 			SetCard(packedReader.ReadString(16, 0));
 			SetRegNation(packedReader.ReadByte());
 			SetVehicleReg(packedReader.ReadString(14, 0));
-			SetPeriodBegin(TimeReal.Read(packedReader, TimeReal.ETimeLength.TwoBytes));
-			SetPeriodEnd(TimeReal.Read(packedReader, TimeReal.ETimeLength.TwoBytes));
+			SetPeriodBegin(TimeReal.Read(packedReader, TimeReal.ETimeLength.DateTime));
+			SetPeriodEnd(TimeReal.Read(packedReader, TimeReal.ETimeLength.DateTime));
 		}
 
 		public override String ToString() {

@@ -536,7 +536,7 @@ namespace TM.Tacho.RemoteDownload
 				this.WriteLine(string.Empty);
 				this.WriteLine("SendError() exception");
 				this.WriteLine(ex.Message);
-				TM.Server.ws.RemoteD.HandleException(ex, true, ref errorText, ref retry);
+				TM.Server.ws.RemoteD.HandleException(ex, true, out errorText, out retry);
 				
 				// A retry calls this method again with the same arguments. Further retries happen
 				// only while HandleException keeps setting retry. Without a retry the error is

@@ -15,7 +15,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
-using TM.Tacho.MassDownload;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared;
 
@@ -473,7 +472,7 @@ namespace TM.Tacho.RemoteDownload
                 AddLog( x);
                 bool retry = false;
                 String msg = String.Empty;
-                TM.Server.ws.RemoteD.HandleException( x, true, ref msg, ref retry);
+                TM.Server.ws.RemoteD.HandleException( x, true, out msg, out retry);
                 AddLog( msg);
                 s = Language.GetText( "RemoteDownload.CompanyCardRegistrationFailed", "Company card registration failed.");
                 AddLog( s);
@@ -516,7 +515,7 @@ namespace TM.Tacho.RemoteDownload
             catch (Exception x)
             {
                 AddLog( x);
-                TM.Server.ws.RemoteD.HandleException( x, true, ref debugMsg, ref debugBadConnection);
+                TM.Server.ws.RemoteD.HandleException( x, true, out debugMsg, out debugBadConnection);
                 AddLog( debugMsg);
                 if (debugBadConnection)
                 {
@@ -596,7 +595,7 @@ namespace TM.Tacho.RemoteDownload
                 AddLog( x);
                 bool debug = false;
                 String msg = String.Empty;
-                TM.Server.ws.RemoteD.HandleException( x, true, ref msg, ref debug);
+                TM.Server.ws.RemoteD.HandleException( x, true, out msg, out debug);
                 AddLog( msg);
                 SendLog();
                 AddLog( "Restarting communication thread after abort and delay...");
@@ -915,7 +914,7 @@ namespace TM.Tacho.RemoteDownload
                 AddLog( x.Message);
                 bool debug = false;
                 String msg = String.Empty;
-                TM.Server.ws.RemoteD.HandleException( x, true, ref msg, ref debug);
+                TM.Server.ws.RemoteD.HandleException( x, true, out msg, out debug);
                 if (debug)
                 {
                     // Web Service may have moved.
@@ -932,7 +931,7 @@ namespace TM.Tacho.RemoteDownload
                 AddLog( x.Message);
                 String msg = String.Empty;
                 bool debug = false;
-                TM.Server.ws.RemoteD.HandleException( x, true, ref msg, ref debug);
+                TM.Server.ws.RemoteD.HandleException( x, true, out msg, out debug);
                 if (debug)
                 {
                     // Web Service may have moved.
@@ -970,7 +969,7 @@ namespace TM.Tacho.RemoteDownload
                 AddLog( x.Message);
                 string msgLocal = String.Empty;
                 bool debug = false;
-                TM.Server.ws.RemoteD.HandleException( x, true, ref msgLocal, ref debug);
+                TM.Server.ws.RemoteD.HandleException( x, true, out msgLocal, out debug);
 
                 if (debug)
                 {
@@ -1025,7 +1024,7 @@ namespace TM.Tacho.RemoteDownload
 
                 string msg = String.Empty;
                 bool debug = false;
-                TM.Server.ws.RemoteD.HandleException( x, true, ref msg, ref debug);
+                TM.Server.ws.RemoteD.HandleException( x, true, out msg, out debug);
 
                 if (debug)
                 {

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
-using VelvoVex.Zenvavia.Objects;
 
-using VelvoVex.FoBRD;
 using TM.Tacho;
 using TM.Tacho.Driver;
-using VelvoVex.Zenvavia.TachoUtilities.TachoReader;
 
 namespace TM.Tacho.Story
 {

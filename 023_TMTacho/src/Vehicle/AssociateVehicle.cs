@@ -57,8 +57,8 @@ namespace TM.Tacho.Vehicle
             {
                 VelvoVex.Data.rrDbFilterCollection filter = new rrDbFilterCollection(m_Sql);
 
-                filter.Add(rrSchema.VehicleCode, vehicleCode, rrDbFilterType.Equal);
-                filter.Add(rrSchema.CompanyCode, tmCompany.CompanyCode, rrDbFilterType.Equal);
+                filter.Add(rrSchema.VehicleCode, vehicleCode, rrSchema.VehicleTable);
+                filter.Add(rrSchema.CompanyCode, tmCompany.CompanyCode, rrSchema.VehicleTable);
 
                 vehicle = new rrDataObjectVehicle(m_Sql, conn2, filter, false);
             }
@@ -103,7 +103,7 @@ namespace TM.Tacho.Vehicle
 
             formVehicle.ShowDialog();
 
-            bool success = vehicle.WrittenToDb && vehicle.State == rrDataObjectState.Committed && !vehicle.HasRolledBack;
+            bool success = vehicle.WrittenToDb && vehicle.State == rrDataObjectState.Update && !vehicle.HasRolledBack;
             System.Console.WriteLine("New vehicle created: " + success.ToString());
 
             //If the vehicle has saved correctly
@@ -183,8 +183,8 @@ namespace TM.Tacho.Vehicle
             {
                 VelvoVex.Data.rrDbFilterCollection filter = new rrDbFilterCollection(m_Sql);
 
-                filter.Add(rrSchema.VehicleCode, vehicleCode, rrDbFilterType.Equal);
-                filter.Add(rrSchema.CompanyCode, tmCompany.CompanyCode, rrDbFilterType.Equal);
+                filter.Add(rrSchema.VehicleCode, vehicleCode, rrSchema.VehicleTable);
+                filter.Add(rrSchema.CompanyCode, tmCompany.CompanyCode, rrSchema.VehicleTable);
 
                 vehicle = new rrDataObjectVehicle(m_Sql, conn2, filter, false);
             }
@@ -230,7 +230,7 @@ namespace TM.Tacho.Vehicle
             formVehicle.ShowDialog();
 
 
-            bool success = vehicle.WrittenToDb && vehicle.State == rrDataObjectState.Committed && !vehicle.HasRolledBack;
+            bool success = vehicle.WrittenToDb && vehicle.State == rrDataObjectState.Update && !vehicle.HasRolledBack;
             System.Console.WriteLine("New vehicle created: " + success.ToString());
 
             //If the vehicle has saved correctly

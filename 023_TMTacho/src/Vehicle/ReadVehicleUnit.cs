@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using VelvoVex;
 using VelvoVex.SQL;
 using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory;
 using TM.Objects.Tacho;
 using TM.Server;
 using Gen1 = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1;

@@ -3,11 +3,8 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Xml.Schema;
 
-using VelvoVex.FoBRD;
 
 using TM;
-using VelvoVex.Zenvavia.Objects;
-using VelvoVex.Zenvavia.TachoUtilities.TachoReader;
 
 namespace TM.Tacho.Vehicle
 {

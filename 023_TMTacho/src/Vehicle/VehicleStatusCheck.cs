@@ -8,7 +8,6 @@ using VelvoVex.Data;
 using VelvoVex.SQL;
 using TM.Objects;
 using TM.Settings;
-using DbComparer=VelvoVex.SQL.DbComparer;
 using SqlFunc=VelvoVex.SQL.SqlFunc;
 
 
@@ -225,8 +224,8 @@ namespace TM.Tacho.Vehicle
                 return;
 
             rrDbFilterCollection filters = new rrDbFilterCollection(this.sqlCon);
-            filters.Add(rrDataObjectVehicle.cfVehCode, vehCode, DbComparer.Equal);
-            filters.Add(rrDataObjectVehicle.cfLkCompany, TM.Settings.tmCompany.CompanyCode, DbComparer.Equal);
+            filters.Add("veh_code", vehCode, "tg_vehicle");
+            filters.Add("comp_code", TM.Settings.tmCompany.CompanyCode, "tg_vehicle");
             rrDataObjectVehicle vehicle = new rrDataObjectVehicle(this.sqlCon, filters,false);
             // The vehicle record is opened for editing; if another user holds the lock, nothing is
             // changed and the dialog still closes.

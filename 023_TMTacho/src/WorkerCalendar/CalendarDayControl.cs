@@ -6,7 +6,7 @@ namespace TM.Tacho.WorkerCalendar
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using TM.Server.WebService4;
-    using TM.Server.ws;
+    using static TM.Server.ws;
     using TM.Settings;
     using VelvoVex;
 
@@ -789,7 +789,7 @@ namespace TM.Tacho.WorkerCalendar
             catch (Exception ex)
             {
                 bool userCancelledLogin = false;
-                Main.HandleException(ex, false, ref usrStr, ref userCancelledLogin);
+                Main.HandleException(ex, false, out usrStr, out userCancelledLogin);
                 // When HandleException reports the login cancel flag, the whole delete is retried.
                 // Nothing limits how many times this repeats.
                 if (userCancelledLogin) { this.DeleteLeave(); return; }
@@ -834,7 +834,7 @@ namespace TM.Tacho.WorkerCalendar
             {
                 bool userCancelledLogin = false;
                 string usrStr = default(string);
-                Main.HandleException(ex, false, ref usrStr, ref userCancelledLogin);
+                Main.HandleException(ex, false, out usrStr, out userCancelledLogin);
 
                 if (userCancelledLogin)
                 {
@@ -941,7 +941,7 @@ namespace TM.Tacho.WorkerCalendar
             catch (Exception ex)
             {
                 bool userCancelledLogin = false;
-                TM.Server.ws.Main.HandleException(ex, false, ref usrStr, ref userCancelledLogin);
+                TM.Server.ws.Main.HandleException(ex, false, out usrStr, out userCancelledLogin);
                 if (userCancelledLogin) { this.SetEmployment(trans); return; }
 
                 TM.Server.tmMessage.LogError(ex, "Unemploying employee...");
@@ -1014,7 +1014,7 @@ namespace TM.Tacho.WorkerCalendar
                 // The plan time is the calendar date converted with ToLocalTime. RemovePlan later
                 // sends this same value back.
                 x.t = this.calendarDate.ToLocalTime();
-                x.state = EPlanState.ePlanStatePlanned;
+                x.state = EPlanState.Planned;
                 x.plannerMemCode = TM.Settings.tmSession.UserMemCode;
                 x.plannerComment = String.Empty;
 
@@ -1031,7 +1031,7 @@ namespace TM.Tacho.WorkerCalendar
             catch (Exception ex)
             {
                 bool userCancelledLogin = false;
-                TM.Server.ws.Main.HandleException(ex, false, ref usrStr, ref userCancelledLogin);
+                TM.Server.ws.Main.HandleException(ex, false, out usrStr, out userCancelledLogin);
                 if (userCancelledLogin) { this.AddPlan(); return; }
 
                 TM.Server.tmMessage.LogError(ex, "Inserting plan...");
@@ -1059,7 +1059,7 @@ namespace TM.Tacho.WorkerCalendar
             catch (Exception ex)
             {
                 bool userCancelledLogin = false;
-                TM.Server.ws.Main.HandleException(ex, false, ref usrStr, ref userCancelledLogin);
+                TM.Server.ws.Main.HandleException(ex, false, out usrStr, out userCancelledLogin);
                 if (userCancelledLogin) { this.RemovePlan(); return; }
 
                 TM.Server.tmMessage.LogError(ex, "Removing plan...");

@@ -525,7 +525,7 @@ namespace TM.Tacho.WorkerCalendar
                 // When the handler claims the error, z asks for a retry and the method calls
                 // itself again. Otherwise w holds the text to show before the form closes. Either
                 // way, nothing else runs after that.
-                if (TM.Server.ws.Main.HandleException(err, msg, false, ref w, ref z))
+                if (TM.Server.ws.Main.HandleException(err, msg, false, out w, out z))
                 {
                     // server could not retreive it, try again
                     if (z) refresh(); 

@@ -1135,7 +1135,7 @@ namespace TM.Tacho.WorkerCalendar
 
         // If HandleException reports that it dealt with the error, the ordinary error box below is
         // skipped.
-        if( TM.Server.ws.Main.HandleException( err, exceptionResult, false, ref handledMessage, ref workerPropagation ) )
+        if( TM.Server.ws.Main.HandleException( err, exceptionResult, false, out handledMessage, out workerPropagation ) )
         {
           if( workerPropagation )
           {

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using VelvoVex.Zenvavia.Errors;
-using VelvoVex.Enviroment;
 using TM.Tacho.Driver;
 
 using TM.Tacho;

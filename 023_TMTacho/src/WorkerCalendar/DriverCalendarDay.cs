@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using VelvoVex.Zenvavia.Errors;
 using TM.Tacho.Driver;
 
 namespace TM.Tacho.WorkerCalendar

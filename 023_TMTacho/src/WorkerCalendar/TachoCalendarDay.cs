@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using VelvoVex;
 using TM.Server;
-using TM.Server.ws;
+using static TM.Server.ws;
 using TM.Settings;
 using TM.Tacho.Story;
 using TM.Server.WebService4;
@@ -1276,7 +1276,7 @@ namespace TM.Tacho.WorkerCalendar
 				// When HandleException asks for a retry, the whole method runs again recursively;
 				// there is no retry limit in this method.
 				bool blRetry = false;
-				Main.HandleException(e, false, ref saError, ref blRetry);
+				Main.HandleException(e, false, out saError, out blRetry);
 
 				// Check if the operation needs to be retried.
 				if (blRetry == true)
@@ -1336,7 +1336,7 @@ namespace TM.Tacho.WorkerCalendar
 				bool blRetry = false;
 				// Retry recursion runs inside the try, so the finally block resets the cursor once
 				// per level; the outer level resets it last.
-				Main.HandleException(e, false, ref saError, ref blRetry);
+				Main.HandleException(e, false, out saError, out blRetry);
 				if (blRetry == true)
 				{
 					ApplyLeave(LvType);
@@ -1483,7 +1483,7 @@ namespace TM.Tacho.WorkerCalendar
 				bool blRetry = false;
 				// A retry reruns the whole call, including the early return check, with the same
 				// target state.
-				Main.HandleException (e, false, ref saError, ref blRetry);
+				Main.HandleException (e, false, out saError, out blRetry);
 				if (blRetry == true)
 				{
 					SetDayMap(mapped);
@@ -1599,7 +1599,7 @@ namespace TM.Tacho.WorkerCalendar
 			{
 				// Support retrying if communications are lost.
 				bool blRetry = false;
-				Main.HandleException(e, false, ref saError, ref blRetry);
+				Main.HandleException(e, false, out saError, out blRetry);
 				if (blRetry == true)
 				{
 					DownloadPlan();
@@ -1646,7 +1646,7 @@ namespace TM.Tacho.WorkerCalendar
 
 				// Support retrying if communications are lost.
 				bool blRetry = false;
-				Main.HandleException(e, false, ref saError, ref blRetry);
+				Main.HandleException(e, false, out saError, out blRetry);
 				if (blRetry == true)
 				{
 					DeletePlan();

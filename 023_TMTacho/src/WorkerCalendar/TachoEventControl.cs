@@ -409,7 +409,7 @@ namespace TM.Tacho.WorkerCalendar
 				case Story.StoryRecordTypes.Activity:
 					if ( this.tevent.C0 == "D" )
 					{
-						return  tmCache.GetRegNo(this.tevent.C7, this.link);
+						return  tmCache.GetRegNo(this.tevent.C7, this.link.SqlCon);
 					}
 					return String.Empty;	
 				case Story.StoryRecordTypes.PlaceDaily:

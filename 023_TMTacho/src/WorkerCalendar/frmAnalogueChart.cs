@@ -7,7 +7,7 @@ using VelvoVex;
 using VelvoVex.Controls.MessageBox;
 using TM.Objects.Tacho;
 using TM.Server.WebService4;
-using TM.Server.ws;
+using static TM.Server.ws;
 using TM.Settings;
 
 namespace TM.Tacho.WorkerCalendar
@@ -913,7 +913,7 @@ namespace TM.Tacho.WorkerCalendar
 			}
 			catch(System.Exception err)
 			{
-				if (Main.HandleException(err, false, ref sError, ref bLogin))
+				if (Main.HandleException(err, false, out sError, out bLogin))
 				{
 					if(bLogin)
 					{
@@ -1399,10 +1399,10 @@ namespace TM.Tacho.WorkerCalendar
 					// never drawn itself.
 					switch(prev.activity)
 					{
-						case EChartActivity.eActivityWork:
-						case EChartActivity.eActivityRest:
-						case EChartActivity.eActivityDrive:
-						case EChartActivity.eActivityAvailable:
+						case EChartActivity.Work:
+						case EChartActivity.Rest:
+						case EChartActivity.Driving:
+						case EChartActivity.Available:
 							Pen pen = GetPenFromActivity(prev.activity);
 							// Arc lengths use the raw times while the starting angle uses local
 							// time, so only the first entry is converted; the two must stay in
@@ -1440,10 +1440,10 @@ namespace TM.Tacho.WorkerCalendar
 		{
 			switch(iType)
 			{
-				case EChartActivity.eActivityDrive: return mDrivePen;
-				case EChartActivity.eActivityRest: return mRestPen;
-				case EChartActivity.eActivityWork: return mWorkPen;
-				case EChartActivity.eActivityAvailable: return mAvailablePen;
+				case EChartActivity.Driving: return mDrivePen;
+				case EChartActivity.Rest: return mRestPen;
+				case EChartActivity.Work: return mWorkPen;
+				case EChartActivity.Available: return mAvailablePen;
 				default: return Pens.Gray;
 			}
 		}
@@ -1481,7 +1481,7 @@ namespace TM.Tacho.WorkerCalendar
 				}
 				catch(System.Exception err)
 				{
-					Main.HandleException(err, false, ref sError, ref bLogin);
+					Main.HandleException(err, false, out sError, out bLogin);
 					if(bLogin)
 					{
 						// After a fresh login the whole handler runs again, so the confirmation is
@@ -1550,7 +1550,7 @@ namespace TM.Tacho.WorkerCalendar
 				}
 				catch(System.Exception err)
 				{
-					Main.HandleException(err, false, ref message, ref bLogin);
+					Main.HandleException(err, false, out message, out bLogin);
 					if(bLogin)
 					{
 						btnAnalyse_Click(sender, e);
