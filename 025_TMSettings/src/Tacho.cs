@@ -106,12 +106,12 @@ namespace TM.Settings
 	{
 		public static RTComboBoxItem[] SiteList(SqlConnection con, bool addAll)
 		{
-			return List(con, "SELECT lk_site_no, name FROM site WHERE comp_code = @p0 ORDER BY name", addAll);
+			return SiteList(con, false, addAll, string.Empty);
 		}
 
 		public static RTComboBoxItem[] DepartmentList(SqlConnection con, bool addAll)
 		{
-			return List(con, "SELECT lk_id, dept FROM wtd_departments WHERE online_code = @p0 ORDER BY lft", addAll);
+			return DepartmentList(con, false, addAll, string.Empty);
 		}
 
 		/// <summary>The working-time events a user may enter, by the codes the story rows store.</summary>
@@ -125,16 +125,6 @@ namespace TM.Settings
 				new RTComboBoxItem("poa", Language.GetText("wtd.event.poa", "Period of availability")),
 				new RTComboBoxItem("end-duty", Language.GetText("wtd.event.endduty", "End duty"))
 			};
-		}
-
-		private static RTComboBoxItem[] List(SqlConnection con, string sql, bool addAll)
-		{
-			List<RTComboBoxItem> items = new List<RTComboBoxItem>();
-			if (addAll)
-				items.Add(new RTComboBoxItem(string.Empty, string.Empty));
-			foreach (System.Data.DataRow r in tmSql.Read(con, sql, tmCompany.CompanyCode).Rows)
-				items.Add(new RTComboBoxItem(r[0].ToString(), r[1].ToString()));
-			return items.ToArray();
 		}
 	}
 

@@ -447,9 +447,9 @@ namespace TM.Tacho.Digital
         private int AddSelectedDriver()
         {
             int driver = 0;
-            // frmSelectWorker returns the chosen member code through ref. If nothing is picked,
+            // frmSelectWorker returns the chosen member code through out. If nothing is picked,
             // driver stays 0, and the overload below then returns 0 without touching the database.
-            new frmSelectWorker(this.m_sqlCon, ref driver);
+            new frmSelectWorker(this.m_sqlCon, out driver);
             
             return AddSelectedDriver((long)driver);
         }

@@ -1523,9 +1523,9 @@ namespace TM.Tacho.WorkerCalendar
 
       try
       {
-        // The dialog returns its choice through the ref argument. If it returns 0 or less, nothing
+        // The dialog returns its choice through the out argument. If it returns 0 or less, nothing
         // was picked and the current worker stays.
-        new TM.Admin.Forms.Worker.frmSelectWorker( this.mLink.SqlCon, ref currentSelMemCode );
+        new TM.Admin.Forms.Worker.frmSelectWorker( this.mLink.SqlCon, out currentSelMemCode );
 
         if( currentSelMemCode > 0 )
         {

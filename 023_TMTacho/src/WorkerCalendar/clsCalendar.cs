@@ -7,7 +7,6 @@ using TM.Settings;
 using TM.Server;
 using System.Data.SqlClient;
 using TM.Tacho;
-using TM.Admin.Forms.Common;
 using TM.Admin.Forms.Company;
 using TM.Admin.Forms.Worker;
 using System.Net;
