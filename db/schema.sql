@@ -2152,3 +2152,13 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'SyncFailDeny', '0'),
 	('*', 'SyncInterval', '0'),
 	('*', 'DynSyncInterval', '0');
+
+-- ---------------------------------------------------------------------------------------------
+-- part 023 (TM.Tacho)
+-- ---------------------------------------------------------------------------------------------
+-- A card issue is keyed by lk_rrid, which its data object reads back from the column's sequence
+-- (DriverCardIssueManager adds the issue of a card read for its driver).
+CREATE SEQUENCE tg_card_issue_lk_rrid_seq OWNED BY tg_card_issue.lk_rrid;
+ALTER TABLE tg_card_issue ALTER COLUMN lk_rrid SET DEFAULT nextval('tg_card_issue_lk_rrid_seq');
+-- AssociateVehicle finds a vehicle by the registration it replaced.
+ALTER TABLE tg_vehicle ADD COLUMN IF NOT EXISTS replacement_reg_no text;
