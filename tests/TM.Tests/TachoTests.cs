@@ -83,6 +83,59 @@ namespace TM.Tests
 			return o;
 		}
 
+
+		/// <summary>A Gen1 card whose activity days each hold the given changes (activity, minute).</summary>
+		internal static byte[] CardWithDays(DateTime first, params (int activity, int minute)[][] days)
+		{
+			byte[] records = new byte[0];
+			int prev = 0;
+			for (int i = 0; i < days.Length; i++)
+			{
+				byte[] changes = T.Cat(days[i].Select(c => T.U16(c.activity << 11 | c.minute)).ToArray());
+				int len = 12 + changes.Length;
+				records = T.Cat(records, T.U16(prev), T.U16(len), T.U32(first.AddDays(i)), T.B(0, i + 1), T.U16(0), changes);
+				prev = len;
+			}
+			int newest = records.Length - prev;
+			return T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)),
+				F(0x0501, 0, T.Cat(T.B(1), T.Z(2), T.B(1), T.B(1), T.U16(records.Length), T.U16(2), T.Z(1))),
+				F(0x0520, 0, T.Cat(T.B(0x0D), T.Str(CardNo + "00", 16), T.Name("KBA"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day.AddYears(5)),
+									 T.Name("MUSTER"), T.Name("HANS"), T.B(0x19, 0x80, 0x05, 0x17), T.Str("de", 2))),
+				F(0x0504, 0, T.Cat(T.U16(0), T.U16(newest), records)));
+		}
+
+		[Fact]
+		public void DriverHoursOnAParsedCardGiveTheInfringementsTheEngineRaisesForItsDays()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				// Day 1: 8h driving from midnight, then rest; day 2: 13h driving, then rest.
+				byte[] file = CardWithDays(T.Day, new[] { (3, 0), (0, 480) }, new[] { (3, 0), (0, 780) });
+				var calc = new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(file));
+
+				// The engine fed the same days directly, under the calculator's rule (GB domestic).
+				var hours = new telvavel.dh.dh_07.DriverHours(T.Day);
+				var raised = new System.Collections.Generic.List<telvavel.dh.dh.Message>();
+				DateTime t = T.Day;
+				int id = 1;
+				foreach (var (drive, minutes) in new[] { (telvavel.dh.dh.EDrive.working, 480), (telvavel.dh.dh.EDrive.no, 960), (telvavel.dh.dh.EDrive.working, 780), (telvavel.dh.dh.EDrive.no, 660) })
+				{
+					hours.dtCurrentTime = t;
+					hours.activity(drive, minutes, telvavel.dh.dh.ECrew.single, id++, telvavel.dh.dh.ERuleType.restricted, false, "", 0);
+					raised.AddRange(hours.getAlarms().Cast<telvavel.dh.dh.Message>());
+					t = t.AddMinutes(minutes);
+				}
+				hours.endRun();
+				raised.AddRange(hours.getAlarms().Cast<telvavel.dh.dh.Message>());
+
+				Assert.NotEmpty(raised);
+				Assert.All(raised, m => Assert.Equal(T.Day.AddDays(1), m.t.Date));
+				Assert.Equal(raised.Select(m => m.t.Date + " " + m.message), calc.AlarmList.Values.Cast<telvavel.dh.dh.Message>().Select(m => m.t.Date + " " + m.message));
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
 		[Fact]
 		public void DriverCardReadThroughTheReaderGivesItsFileImage_StoredForItsDriver()
 		{

@@ -727,11 +727,12 @@ namespace TM.Tacho.Driver
 			if(byActivity.OnDuty == 0)
 				return EDrive.no;
 			
+			// The codes FormatActivityFrom writes: the card's activity names in lower case.
 			switch(byActivity.ActivityCode)
 			{
-				case "CE":
+				case "driving":
 					return EDrive.working;
-				case "PS":
+				case "rest":
 					return EDrive.no;
 				default:
 					if(byActivity.OnDuty == 0)
