@@ -101,7 +101,7 @@ namespace TM.Tests
 				F(0x0501, 0, T.Cat(T.B(1), T.Z(2), T.B(1), T.B(1), T.U16(records.Length), T.U16(2), T.Z(1))),
 				F(0x0520, 0, T.Cat(T.B(0x0D), T.Str(CardNo + "00", 16), T.Name("KBA"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day.AddYears(5)),
 									 T.Name("MUSTER"), T.Name("HANS"), T.B(0x19, 0x80, 0x05, 0x17), T.Str("de", 2))),
-				F(0x0504, 0, T.Cat(T.U16(0), T.U16(newest), records)));
+				F(0x0504, 0, T.Cat(T.U16(0), T.U16(newest), records)), F(0x0505, 0, T.Z(2 + 31 * 2)), F(0x0506, 0, T.Z(1)));
 		}
 
 		[Fact]
@@ -134,6 +134,82 @@ namespace TM.Tests
 				Assert.Equal(raised.Select(m => m.t.Date + " " + m.message), calc.AlarmList.Values.Cast<telvavel.dh.dh.Message>().Select(m => m.t.Date + " " + m.message));
 			}
 			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
+		public void EmploymentMapOfAStoredCardShowsItsActivityDaysFromTheLocalDatabase()
+		{
+			Linkage l = Driver();
+			try
+			{
+				byte[] file = CardWithDays(T.Day, new[] { (3, 0), (0, 480) }, new[] { (2, 60), (0, 600) });
+				var image = TM.Objects.Tacho.DriverCardImage.CreateFromImage(l.SqlCon, file, null, TM.Objects.Tacho.TachoDataSources.card_reader, "test reader");
+				Assert.True(image.SaveToLocalDb());
+				Assert.True(TM.Objects.Tacho.EmployMap.CardEmployMap.CreateFromCardImage(l.SqlCon, image).SaveToLocalDb(image.LkRecordId));
+
+				var map = TM.Objects.Tacho.EmployMap.CardEmployMap.CreateFromDatabase(l.SqlCon, LkMem, (int)image.LkRecordId);
+				using (var form = new TM.Tacho.EmploymentMap.frmCardEmployMap(l.SqlCon, map))
+				{
+					var calendar = form.Controls.OfType<TM.Tacho.EmploymentMap.EmployMapCalendar>().Single();
+					var shown = calendar.DayControlList.Values.Cast<TM.Tacho.EmploymentMap.EmployMapCalendarDay>()
+						.Where(d => d.MapDay != null && d.MapDay.TachoData).Select(d => d.DayDate);
+					Assert.Equal(new[] { T.Day, T.Day.AddDays(1) }, shown);
+				}
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM tg_card_employ_map WHERE lk_img_rec_id IN (SELECT lk_rec_id FROM tg_card_img WHERE comp_code = 'P023')");
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
+		/// <summary>Shows a status check and lists its visible warning panels (what is due), then closes it.</summary>
+		static string[] Due(Action check)
+		{
+			string[] due = null;
+			var timer = new Timer { Interval = 100 };
+			timer.Tick += (o, e) =>
+			{
+				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x is DriverStatusCheck || x is TM.Tacho.Vehicle.VehicleStatusCheck);
+				if (f == null) return;
+				due = f.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Where(x => x.FieldType == typeof(RTPanel) && ((RTPanel)x.GetValue(f)).Visible).Select(x => x.Name).OrderBy(x => x).ToArray();
+				f.Close();
+			};
+			timer.Start();
+			check();
+			timer.Stop();
+			return due;
+		}
+
+		[Fact]
+		public void StatusChecksListWhatIsDueForADriverAndAVehicle()
+		{
+			Linkage l = Driver();
+			tmAccessRights rights = tmSession.AccessRights;
+			try
+			{
+				// The driver left yesterday, is known under another first name and works at a site the user may not see.
+				l.SqlCon.ExecuteNoReturn("UPDATE member SET c_name = 'JOHN', finish_date = now() - interval '1 day' WHERE lk_mem_code = 92301");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO lkvehsit (lk_company, lk_site, lk_veh, date_left, comment) VALUES ('P023', 92301, 'V923', now() - interval '1 day', '')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO vehicle (veh_code, veh_reg, veh_make, veh_model) VALUES ('V923', 'AB12CDE', 'MAN', 'TGX')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO stdsite (lk_company, lk_site, site_name) VALUES ('P023', 92301, 'Depot')");
+				tmSession.AccessRights = new tmAccessRights { LimitedSiteAccess = true, SiteAccess = new[] { 1 } };
+
+				var driver = TM.Objects.Tacho.DriverIdentification.Create(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(Gen1CardFile()));
+				Assert.Equal(new[] { "FinishPanel", "NameMatchPanel", "SitePanel" }, Due(() => DriverStatusCheck.PerformCheck(l.SqlCon, driver)));
+				Assert.Equal(new[] { "rtTsPanel1", "rtTsPanel2" }, Due(() => TM.Tacho.Vehicle.VehicleStatusCheck.PerformCheck(l.SqlCon, "V923")));
+			}
+			finally
+			{
+				tmSession.AccessRights = rights;
+				foreach (string t in new[] { "lkvehsit WHERE lk_veh", "vehicle WHERE veh_code" })
+					l.SqlCon.ExecuteNoReturn("DELETE FROM " + t + " = 'V923'");
+				l.SqlCon.ExecuteNoReturn("DELETE FROM stdsite WHERE lk_company = 'P023'");
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
 		}
 
 		[Fact]
