@@ -15,6 +15,8 @@ namespace TM.Tacho.Driver
 	using TM.Objects;
 	using TM.Tacho.Story;
 	using VelvoVex.Data;
+	using Activity = TM.Tacho.Story.Activity;
+	using CardActivityDailyRecord = VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.CardActivityDailyRecord;
 
 	/// <summary>
 	/// Description of TM_Tacho_DriverHoursCalculator.
@@ -725,11 +727,12 @@ namespace TM.Tacho.Driver
 			if(byActivity.OnDuty == 0)
 				return EDrive.no;
 			
+			// The codes FormatActivityFrom writes: the card's activity names in lower case.
 			switch(byActivity.ActivityCode)
 			{
-				case "CE":
+				case "driving":
 					return EDrive.working;
-				case "PS":
+				case "rest":
 					return EDrive.no;
 				default:
 					if(byActivity.OnDuty == 0)

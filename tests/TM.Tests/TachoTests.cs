@@ -1,0 +1,259 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TM.Settings;
+using TM.Tacho.Digital;
+using VelvoVex;
+using VelvoVex.SQL;
+using Xunit;
+using T = TM.Tests.TachoParserTests;
+
+namespace TM.Tests
+{
+	/// <summary>
+	/// Part 023: a driver card read through the card reader (the stand-in reader of stubs/WinSCard),
+	/// driver hours on a parsed card, the worker calendar and employment map, the status checks,
+	/// remote download through the server stand-in; PostgreSQL with the project's schema.
+	/// </summary>
+	public class TachoTests
+	{
+		const int LkMem = 92301;
+		const string CardNo = "DF000000123456";
+
+		static byte[] F(int id, int appendix, byte[] data) { return T.Cat(T.U16(id), T.B(appendix), T.U16(data.Length), data); }
+		static byte[] Signed(int id, byte[] data) { return T.Cat(F(id, 0, data), F(id, 1, Enumerable.Repeat((byte)id, 128).ToArray())); }
+
+		/// <summary>
+		/// A Gen1 driver card download with the files a card reader reads, in its order: one event and
+		/// fault per type, 14 bytes of activity (one day of driving), 2 vehicles, no places.
+		/// </summary>
+		internal static byte[] Gen1CardFile()
+		{
+			var vehicle = new Func<DateTime, byte[]>(d => T.Cat(T.B(0, 0, 1), T.B(0, 0, 9), T.U32(d.AddHours(8)), T.U32(d.AddHours(17)), T.Vri("AB12CDE"), T.Z(2)));
+			var activity = T.Cat(T.U16(0), T.U16(14), T.U32(T.Day), T.Z(2), T.U16(120), T.U16(0x1800 | 60));
+			var evt = T.Cat(T.B(0x05), T.U32(T.Day.AddHours(9)), T.U32(T.Day.AddHours(10)), T.Vri("AB12CDE"));
+			return T.Cat(
+				F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)),
+				Signed(0x0501, T.Cat(T.B(1), T.Z(2), T.B(1), T.B(1), T.U16(14), T.U16(2), T.Z(1))),
+				F(0xC100, 0, T.Z(194)), F(0xC108, 0, T.Z(194)),
+				Signed(0x0520, T.Cat(T.B(0x0D), T.Str(CardNo + "00", 16), T.Name("KBA"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day.AddYears(5)),
+									 T.Name("MUSTER"), T.Name("HANS"), T.B(0x19, 0x80, 0x05, 0x17), T.Str("de", 2))),
+				Signed(0x0521, T.Cat(T.Name("LRA"), T.B(0x0D), T.Str("B072RRE2I55", 16))),
+				Signed(0x0502, T.Cat(evt, T.Z(24 * 5))),
+				Signed(0x0503, T.Z(48)),
+				Signed(0x0504, T.Cat(T.U16(0), T.U16(0), activity)),
+				Signed(0x0505, T.Cat(T.U16(1), vehicle(T.Day), vehicle(T.Day.AddDays(4)))),
+				Signed(0x0506, T.Z(1)),
+				Signed(0x0507, T.Z(19)),
+				Signed(0x0508, T.Z(46)),
+				Signed(0x0522, T.Z(280)));
+		}
+
+		/// <summary>The company, a site, a department and the card's driver (a contract worker) with the card.</summary>
+		internal static Linkage Driver()
+		{
+			Linkage l = DatabaseTests.Connect();
+			tmCompany.CompanyCode = "P023";
+			Cleanup(l);
+			l.SqlCon.ExecuteNoReturn("INSERT INTO site (lk_site_no, site_no, name, comp_code) VALUES (92301, 92301, 'Depot', 'P023')");
+			l.SqlCon.ExecuteNoReturn("INSERT INTO wtd_departments (lk_id, dept, online_code, lft) VALUES (92301, 'Drivers', 'P023', 1)");
+			l.SqlCon.ExecuteNoReturn("INSERT INTO member (lk_mem_code, mem_code, c_name, s_name, dob, lk_site_no, comp_code) VALUES (92301, 92301, 'HANS', 'MUSTER', '1980-05-17', 92301, 'P023')");
+			l.SqlCon.ExecuteNoReturn("INSERT INTO wtd_worker (lk_mem_code, employee_type, wtd_dept, assessment_pass, prohibited) VALUES (92301, 'Contract', 92301, false, false)");
+			l.SqlCon.ExecuteNoReturn("INSERT INTO tg_card (card_no, ctype) VALUES ('" + CardNo + "', 'd')");
+			l.SqlCon.ExecuteNoReturn("INSERT INTO tg_card_comp (card_no, comp_code, lk_mem_code) VALUES ('" + CardNo + "', 'P023', 92301)");
+			return l;
+		}
+
+		static void Cleanup(Linkage l)
+		{
+			foreach (string sql in new[] {
+				"DELETE FROM tg_card_img WHERE comp_code = 'P023'", "DELETE FROM tg_card_issue WHERE card_no = '" + CardNo + "'",
+				"DELETE FROM tg_card_comp WHERE card_no = '" + CardNo + "'", "DELETE FROM tg_card WHERE card_no = '" + CardNo + "'",
+				"DELETE FROM wtd_worker WHERE lk_mem_code = 92301", "DELETE FROM member WHERE lk_mem_code = 92301",
+				"DELETE FROM wtd_departments WHERE lk_id = 92301", "DELETE FROM site WHERE lk_site_no = 92301" })
+				l.SqlCon.ExecuteNoReturn(sql);
+		}
+
+		static object Value(Linkage l, string sql)
+		{
+			rrDbDataReader dr = l.SqlCon.Query(sql);
+			object o = dr.Read() ? dr.GetValue(0) : null;
+			dr.Close();
+			return o;
+		}
+
+
+		/// <summary>A Gen1 card whose activity days each hold the given changes (activity, minute).</summary>
+		internal static byte[] CardWithDays(DateTime first, params (int activity, int minute)[][] days)
+		{
+			byte[] records = new byte[0];
+			int prev = 0;
+			for (int i = 0; i < days.Length; i++)
+			{
+				byte[] changes = T.Cat(days[i].Select(c => T.U16(c.activity << 11 | c.minute)).ToArray());
+				int len = 12 + changes.Length;
+				records = T.Cat(records, T.U16(prev), T.U16(len), T.U32(first.AddDays(i)), T.B(0, i + 1), T.U16(0), changes);
+				prev = len;
+			}
+			int newest = records.Length - prev;
+			return T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)),
+				F(0x0501, 0, T.Cat(T.B(1), T.Z(2), T.B(1), T.B(1), T.U16(records.Length), T.U16(2), T.Z(1))),
+				F(0x0520, 0, T.Cat(T.B(0x0D), T.Str(CardNo + "00", 16), T.Name("KBA"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day.AddYears(5)),
+									 T.Name("MUSTER"), T.Name("HANS"), T.B(0x19, 0x80, 0x05, 0x17), T.Str("de", 2))),
+				F(0x0504, 0, T.Cat(T.U16(0), T.U16(newest), records)), F(0x0505, 0, T.Z(2 + 31 * 2)), F(0x0506, 0, T.Z(1)));
+		}
+
+		[Fact]
+		public void DriverHoursOnAParsedCardGiveTheInfringementsTheEngineRaisesForItsDays()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				// Day 1: 8h driving from midnight, then rest; day 2: 13h driving, then rest.
+				byte[] file = CardWithDays(T.Day, new[] { (3, 0), (0, 480) }, new[] { (3, 0), (0, 780) });
+				var calc = new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(file));
+
+				// The engine fed the same days directly, under the calculator's rule (GB domestic).
+				var hours = new telvavel.dh.dh_07.DriverHours(T.Day);
+				var raised = new System.Collections.Generic.List<telvavel.dh.dh.Message>();
+				DateTime t = T.Day;
+				int id = 1;
+				foreach (var (drive, minutes) in new[] { (telvavel.dh.dh.EDrive.working, 480), (telvavel.dh.dh.EDrive.no, 960), (telvavel.dh.dh.EDrive.working, 780), (telvavel.dh.dh.EDrive.no, 660) })
+				{
+					hours.dtCurrentTime = t;
+					hours.activity(drive, minutes, telvavel.dh.dh.ECrew.single, id++, telvavel.dh.dh.ERuleType.restricted, false, "", 0);
+					raised.AddRange(hours.getAlarms().Cast<telvavel.dh.dh.Message>());
+					t = t.AddMinutes(minutes);
+				}
+				hours.endRun();
+				raised.AddRange(hours.getAlarms().Cast<telvavel.dh.dh.Message>());
+
+				Assert.NotEmpty(raised);
+				Assert.All(raised, m => Assert.Equal(T.Day.AddDays(1), m.t.Date));
+				Assert.Equal(raised.Select(m => m.t.Date + " " + m.message), calc.AlarmList.Values.Cast<telvavel.dh.dh.Message>().Select(m => m.t.Date + " " + m.message));
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
+		public void EmploymentMapOfAStoredCardShowsItsActivityDaysFromTheLocalDatabase()
+		{
+			Linkage l = Driver();
+			try
+			{
+				byte[] file = CardWithDays(T.Day, new[] { (3, 0), (0, 480) }, new[] { (2, 60), (0, 600) });
+				var image = TM.Objects.Tacho.DriverCardImage.CreateFromImage(l.SqlCon, file, null, TM.Objects.Tacho.TachoDataSources.card_reader, "test reader");
+				Assert.True(image.SaveToLocalDb());
+				Assert.True(TM.Objects.Tacho.EmployMap.CardEmployMap.CreateFromCardImage(l.SqlCon, image).SaveToLocalDb(image.LkRecordId));
+
+				var map = TM.Objects.Tacho.EmployMap.CardEmployMap.CreateFromDatabase(l.SqlCon, LkMem, (int)image.LkRecordId);
+				using (var form = new TM.Tacho.EmploymentMap.frmCardEmployMap(l.SqlCon, map))
+				{
+					var calendar = form.Controls.OfType<TM.Tacho.EmploymentMap.EmployMapCalendar>().Single();
+					var shown = calendar.DayControlList.Values.Cast<TM.Tacho.EmploymentMap.EmployMapCalendarDay>()
+						.Where(d => d.MapDay != null && d.MapDay.TachoData).Select(d => d.DayDate);
+					Assert.Equal(new[] { T.Day, T.Day.AddDays(1) }, shown);
+				}
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM tg_card_employ_map WHERE lk_img_rec_id IN (SELECT lk_rec_id FROM tg_card_img WHERE comp_code = 'P023')");
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
+		/// <summary>Shows a status check and lists its visible warning panels (what is due), then closes it.</summary>
+		static string[] Due(Action check)
+		{
+			string[] due = null;
+			var timer = new Timer { Interval = 100 };
+			timer.Tick += (o, e) =>
+			{
+				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x is DriverStatusCheck || x is TM.Tacho.Vehicle.VehicleStatusCheck);
+				if (f == null) return;
+				due = f.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Where(x => x.FieldType == typeof(RTPanel) && ((RTPanel)x.GetValue(f)).Visible).Select(x => x.Name).OrderBy(x => x).ToArray();
+				f.Close();
+			};
+			timer.Start();
+			check();
+			timer.Stop();
+			return due;
+		}
+
+		[Fact]
+		public void StatusChecksListWhatIsDueForADriverAndAVehicle()
+		{
+			Linkage l = Driver();
+			tmAccessRights rights = tmSession.AccessRights;
+			try
+			{
+				// The driver left yesterday, is known under another first name and works at a site the user may not see.
+				l.SqlCon.ExecuteNoReturn("UPDATE member SET c_name = 'JOHN', finish_date = now() - interval '1 day' WHERE lk_mem_code = 92301");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO lkvehsit (lk_company, lk_site, lk_veh, date_left, comment) VALUES ('P023', 92301, 'V923', now() - interval '1 day', '')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO vehicle (veh_code, veh_reg, veh_make, veh_model) VALUES ('V923', 'AB12CDE', 'MAN', 'TGX')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO stdsite (lk_company, lk_site, site_name) VALUES ('P023', 92301, 'Depot')");
+				tmSession.AccessRights = new tmAccessRights { LimitedSiteAccess = true, SiteAccess = new[] { 1 } };
+
+				var driver = TM.Objects.Tacho.DriverIdentification.Create(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(Gen1CardFile()));
+				Assert.Equal(new[] { "FinishPanel", "NameMatchPanel", "SitePanel" }, Due(() => DriverStatusCheck.PerformCheck(l.SqlCon, driver)));
+				Assert.Equal(new[] { "rtTsPanel1", "rtTsPanel2" }, Due(() => TM.Tacho.Vehicle.VehicleStatusCheck.PerformCheck(l.SqlCon, "V923")));
+			}
+			finally
+			{
+				tmSession.AccessRights = rights;
+				foreach (string t in new[] { "lkvehsit WHERE lk_veh", "vehicle WHERE veh_code" })
+					l.SqlCon.ExecuteNoReturn("DELETE FROM " + t + " = 'V923'");
+				l.SqlCon.ExecuteNoReturn("DELETE FROM stdsite WHERE lk_company = 'P023'");
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
+		[Fact]
+		public void DriverCardReadThroughTheReaderGivesItsFileImage_StoredForItsDriver()
+		{
+			Linkage l = Driver();
+			string folder = Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			byte[] file = Gen1CardFile();
+			File.WriteAllBytes(Path.Combine(folder, "card.ddd"), file);
+			Environment.SetEnvironmentVariable("TM_CARD_READER", folder);
+			tmCompany.MembershipState = "live";
+			try
+			{
+				CardReaderForm.LoadReader(l, new TM.Synchroniser.SynchroniserStatus(l, false), null);
+				Form form = Application.OpenForms.OfType<CardReaderForm>().Single();
+				object recId = null;
+				for (DateTime end = DateTime.Now.AddSeconds(60); recId == null && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+				{
+					Application.DoEvents();
+					recId = Value(l, "SELECT lk_rec_id FROM tg_card_img WHERE comp_code = 'P023'");
+				}
+				form.Close();
+				Assert.NotNull(recId);
+
+				rrDbDataReader dr = l.SqlCon.Query("SELECT file_data, lk_rrid, data_source FROM tg_card_img WHERE lk_rec_id = " + recId);
+				Assert.True(dr.Read());
+				byte[] stored = (byte[])dr.GetValue(0);
+				int lkRrid = dr.GetInt32(1);
+				string source = dr.GetString(2);
+				dr.Close();
+				Assert.Equal(file, new Encryptor().DecryptByteArray(stored));
+				Assert.Equal("card_reader", source);
+				Assert.Equal(lkRrid, Convert.ToInt32(Value(l, "SELECT lk_rrid FROM tg_card_issue WHERE card_no = '" + CardNo + "'")));
+				Assert.Equal(lkRrid, Convert.ToInt32(Value(l, "SELECT card_current_lk_rrid FROM wtd_worker WHERE lk_mem_code = " + LkMem)));
+			}
+			finally
+			{
+				tmCompany.MembershipState = string.Empty;
+				Environment.SetEnvironmentVariable("TM_CARD_READER", null);
+				Directory.Delete(folder, true);
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+	}
+}
