@@ -11,6 +11,7 @@ using TM.Objects.Tacho;
 using Valnenix.digiDevice;
 using Valnenix.System;
 using Valnenix.Files;
+using DateRange = Valnenix.digiDevice.VUDownloadOptions.DateRange;
 
 namespace Zenvavia.VUTools
 {
@@ -411,10 +412,10 @@ namespace Zenvavia.VUTools
                 // When the device reports a DownloadControl block, the options are kept in the
                 // device configuration and read by property name. Otherwise they come from the
                 // older VUDownloadOptions.Custom fields and the extended options.
-                DownloadControl control = this.listener.Valnenix.jm<DownloadControl>("DownloadControl");
+                DownloadControl control = this.listener.Valnenix.GetDeviceConfigProperty<DownloadControl>("DownloadControl");
                 if (control != null)
                 {
-                    StandardDownloadProfile profile = this.listener.Valnenix.jm<StandardDownloadProfile>("StandardDownloadProfile");
+                    StandardDownloadProfile profile = this.listener.Valnenix.GetDeviceConfigProperty<StandardDownloadProfile>("StandardDownloadProfile");
                     this.standardCheckBox.Checked = (bool)control.Standard;
                     this.trep01CheckBox.Checked = true;
                     this.trep02CheckBox.Checked = profile.Trep02 != TrepNone;
@@ -516,7 +517,7 @@ namespace Zenvavia.VUTools
                     this.trep03CheckBox.Checked = (bool)custom.TREP03;
                     this.trep04CheckBox.Checked = (bool)custom.TREP04;
                     this.trep05CheckBox.Checked = (bool)custom.TREP05;
-                    ExtendedOptions options = this.listener.Valnenix.jm<ExtendedOptions>("ExtendedOptions");
+                    ExtendedOptions options = this.listener.Valnenix.GetDeviceConfigProperty<ExtendedOptions>("ExtendedOptions");
                     // Bit 0 of the extended options holds the driver card setting and bit 1 the
                     // special setting; SaveOptions writes the same two bits, so the two methods
                     // must agree on this layout.
@@ -740,14 +741,14 @@ namespace Zenvavia.VUTools
                 this.listener.Pause();
                 // This must use the same branch test as UpdateOptions so the options are written
                 // back to the same storage they were read from.
-                DownloadControl control = this.listener.Valnenix.jm<DownloadControl>("DownloadControl");
+                DownloadControl control = this.listener.Valnenix.GetDeviceConfigProperty<DownloadControl>("DownloadControl");
                 if (control != null)
                 {
                     StandardDownloadProfile profile = null;
                     control.Standard = (Bit)this.standardCheckBox.Checked;
                     control.DriverCard = (Bit)this.driverCardCheckBox.Checked;
                     control.Special = (Bit)this.specialCheckBox.Checked;
-                    profile = this.GetDevice().jm<StandardDownloadProfile>("StandardDownloadProfile");
+                    profile = this.GetDevice().GetDeviceConfigProperty<StandardDownloadProfile>("StandardDownloadProfile");
                     // The range is taken from deviceConfiguration, and the pickers are always
                     // written into it, even when the date range radio is not selected.
                     DateRange range = this.GetConfigValue<DateRange>("DownloadDateRange");
@@ -858,7 +859,7 @@ namespace Zenvavia.VUTools
                         this.listener.Valnenix.DigiDevice.VUDownloadOptions.DownloadDateRange.Start = (TimeReal)this.startDatePicker.Value;
                         this.listener.Valnenix.DigiDevice.VUDownloadOptions.DownloadDateRange.End = (TimeReal)this.endDatePicker.Value;
                     }
-                    ExtendedOptions options = this.GetDevice().jm<ExtendedOptions>("ExtendedOptions");
+                    ExtendedOptions options = this.GetDevice().GetDeviceConfigProperty<ExtendedOptions>("ExtendedOptions");
                     if (this.driverCardCheckBox.Checked)
                     {
                         options |= ExtendedOptions.DriverCard;

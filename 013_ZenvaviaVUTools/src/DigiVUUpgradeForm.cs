@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using VelvoVex;
-using VelvoVex.Contorls;
 using System.IO;
 
 namespace Zenvavia.VUTools

@@ -5,7 +5,6 @@ using System.Management;
 using System.Security.Cryptography;
 
 using Valnenix.System;
-using Valnenix.System.Devices;
 
 #endregion
 

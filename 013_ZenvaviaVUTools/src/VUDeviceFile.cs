@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Zenvavia.VUTools;
-using RealityCode.Valnenix.FilingSystem;
+using VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Factory;
 using TM.Settings;
 using System.Linq;
 using TM.Objects.Tacho;

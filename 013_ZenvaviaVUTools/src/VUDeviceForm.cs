@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TM.Objects;
-using TM.Objects.Driver;
-using TM.Objects.Vehicle;
 using TM.Objects.Tacho;
 using TM.Tacho;
 using TM.Server;
@@ -19,8 +17,6 @@ using VelvoVex.Zenvavia.TachoUtilities.TachoDigital;
 
 namespace Zenvavia.VUTools
 {
-    public delegate void VUToolListenerDelegte();
-
     public class VUDeviceForm : Form
     {
         SqlConnection SqlCon;

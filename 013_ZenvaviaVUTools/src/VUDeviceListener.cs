@@ -8,17 +8,14 @@ using Microsoft.Win32;
 
 /* SETTINGS    */
 using VelvoVex;
-using VelvoVex.Export;
 
 /* OBJECTS     */
 using TM.Objects;
 
 /* TACHO       */
-using VelvoVex.TachoDigital;
 
 /* VALNENIX    */
 using Valnenix.System;
-using Valnenix.Images;
 using Valnenix.Files;
 using Valnenix.digiDevice;
 

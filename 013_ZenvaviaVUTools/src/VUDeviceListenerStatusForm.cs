@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Zenvavia.VUTools.VU;
-using Valnenix.System.Devices;
 using TM.Server;
 using TM.Settings;
 using VelvoVex;
@@ -140,13 +138,13 @@ namespace Zenvavia.VUTools
 		{
 			if (vuListener.IsRunning)
 			{
-				picStarted.Image = Zenvavia.Properties.Resources.tick;
+				picStarted.Image = Properties.Resources.tick;
 				btnStart.Enabled = false;
 				btnStop.Enabled = true;
 			}
 			else
 			{
-				picStarted.Image = Zenvavia.Properties.Resources.cross;
+				picStarted.Image = Properties.Resources.cross;
 				btnStart.Enabled = true;
 				btnStop.Enabled = false;
 			}
@@ -161,21 +159,21 @@ namespace Zenvavia.VUTools
 			// Connection status
 			if (vuListener.ListenValnenix)
 			{
-				picListening.Image = Zenvavia.Properties.Resources.tick;
+				picListening.Image = Properties.Resources.tick;
 			}
 			else
 			{
-				picListening.Image = Zenvavia.Properties.Resources.cross;
+				picListening.Image = Properties.Resources.cross;
 			}
 
 			// Communication established
 			if (vuListener.Valnenix != null && vuListener.Valnenix.DeviceConnnected)
 			{
-				picConnected.Image = Zenvavia.Properties.Resources.tick;
+				picConnected.Image = Properties.Resources.tick;
 			}
 			else
 			{
-				picConnected.Image = Zenvavia.Properties.Resources.cross;
+				picConnected.Image = Properties.Resources.cross;
 			}
 
 			// Valnenix service : display warning

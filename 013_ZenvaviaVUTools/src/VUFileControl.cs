@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TM.Tacho.Files;
-using Zenvavia.VUTools.VU;
 
 #endregion
 
@@ -63,12 +61,12 @@ namespace Zenvavia.VUTools
             switch (vuFile.FileType)
             {
                 case VUDeviceFileType.DriverCard:
-                    picTachoImage.Image = Zenvavia.Properties.Resources.TachoCard;
+                    picTachoImage.Image = Properties.Resources.TachoCard;
                     break;
 
                 case VUDeviceFileType.VehicleUnit:
                 case VUDeviceFileType.VDOSpecial:
-                    picTachoImage.Image = Zenvavia.Properties.Resources.DigiVu;
+                    picTachoImage.Image = Properties.Resources.DigiVu;
                     break;
 
                 // Unknown leaves the current picture unchanged, so a reused control keeps the
@@ -151,7 +149,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.InZenvavia || vuFile.Archived)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -159,7 +157,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.DriverCard)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -167,7 +165,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.Overview)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -175,7 +173,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.Activities > 0)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -183,7 +181,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.EventsFaults)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -191,7 +189,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.Speed)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -199,7 +197,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.Technical)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 
@@ -207,7 +205,7 @@ namespace Zenvavia.VUTools
 			if (vuFile.VDOAdditional)
 			{
 				rect.Location = new Point(x, y);
-				g.DrawImage(Zenvavia.Properties.Resources.tick, rect);
+				g.DrawImage(Properties.Resources.tick, rect);
 			}
 			x += 40;
 

@@ -15,6 +15,8 @@ namespace Zenvavia.VUTools
     public class ValnenixFile : VUDeviceBaseFile
     {
         DirectoryListItem directoryItem;
+        bool blnHasTachographVersion1, blnHasCompanyCard, blnHasCompanyLockedCard, blnVDOSpecialPresent;
+        int intVehicleLife;
 
         /// <summary>
         /// Constructor
@@ -31,8 +33,8 @@ namespace Zenvavia.VUTools
             {
                 case Valnenix.Files.Types.DriversCard:
 
-                    strFileName = TM.Settings.tmFunctions.CleanName(directoryItem.Name);
-                    eFileType = VUDeviceFileType.DriverCard;
+                    _vehicleNumber = TM.Settings.tmFunctions.CleanName(directoryItem.Name);
+                    _fileType = VUDeviceFileType.DriverCard;
 
                     // Driver card files are always flagged as version 1. For vehicle units the
                     // flag comes from the contents string.
@@ -42,21 +44,21 @@ namespace Zenvavia.VUTools
 
                 case Valnenix.Files.Types.VehicleUnit:
 
-                    strFileName = TM.Settings.tmFunctions.VehicleRegNoFilter(directoryItem.Name);
-                    eFileType = VUDeviceFileType.VehicleUnit;
+                    _vehicleNumber = TM.Settings.tmFunctions.VehicleRegNoFilter(directoryItem.Name);
+                    _fileType = VUDeviceFileType.VehicleUnit;
                     
                     ParseContents();
                     break;
 
                 default:
-                    eFileType = VUDeviceFileType.Unknown;
+                    _fileType = VUDeviceFileType.Unknown;
                     throw new NotImplementedException();
             }
 
-            LastActivityDate = directoryItem.DownloadDate;
+            SetDownloadDate((DateTime)directoryItem.DownloadDate);
             // removeInvalidCharacters returns its input unchanged, so the cleaned or filtered name
             // is kept as it is.
-            strFileName = removeInvalidCharacters(strFileName);
+            _vehicleNumber = removeInvalidCharacters(_vehicleNumber);
 
         }
         /// <summary>
@@ -114,8 +116,8 @@ namespace Zenvavia.VUTools
             if (directoryItem.Contents.Contains("X@00731898"))
             {
                 // This marker overrides the VehicleUnit type set in the constructor.
-                blnVDOSpecial = true;
-                eFileType = VUDeviceFileType.VDOSpecial;
+                _vdoAddtional = true;
+                _fileType = VUDeviceFileType.VDOSpecial;
             }
                 
         }
@@ -141,7 +143,7 @@ namespace Zenvavia.VUTools
         /// <summary>
         /// The date of the last activity of the file
         /// </summary>
-        public override DateTime LastActivity { get { return directoryItem.DownloadDate; } }
+        public override DateTime LastActivity { get { return (DateTime)directoryItem.DownloadDate; } }
 
         /// <summary>
         /// Indicates whether or not the file has been archived

@@ -47,7 +47,17 @@ namespace Valnenix.digiDevice
 		iTrack = 13,
 		digifob = 15,
 		digidleex = 18,
-		digivu2 = 19
+		digivu2 = 19,
+		// The names part 013 uses: the digiVU read terminal, digiVU2 and digiFob Pro, a debug
+		// device (no number in the first commit: an unused one) and an unknown device.
+		digiVU = digivu,
+		CardReader = digivu,
+		digiVU2 = digivu2,
+		DigiVU2 = digivu2,
+		digiFobPro = digifobpro,
+		Fob = digifobpro,
+		Debug = 255,
+		Unknown = Unsupported
 	}
 
 	/// <summary>Enumeration of the possible equipment types</summary>
@@ -178,7 +188,10 @@ namespace Valnenix.digiDevice
 		InstantUpload					= 0x10,
 		SuppressAnalysis				= 0x20,
 		RequireConnection				= 0x40,
-		DisableCompanyCard				= 0x80
+		DisableCompanyCard				= 0x80,
+		// The names part 013 uses (bit 0 the driver card download, bit 1 the VDO special file)
+		DriverCard						= DownloadTREP06,
+		VDOSpecial						= DownloadVDOAdditional
 	}
 
 	[Flags]

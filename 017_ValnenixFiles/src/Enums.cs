@@ -69,6 +69,14 @@ namespace Valnenix.Files
         Archived = 16,
         RemoteArchived = 32,
         Analysed = 128,
+        // The names part 013 uses: a new (primary) file has no flag; an archived one may also be
+        // kept elsewhere already, or locked against being overwritten (an unused flag, 64).
+        New = 0,
+        Primary = New,
+        Overwrite = New,
+        Archive = Archived,
+        AlreadyExists = RemoteArchived,
+        ArchiveAndLock = Archived | 64,
     }
 
     /// <summary>
@@ -97,5 +105,9 @@ namespace Valnenix.Files
         Calibrations = 5,
         Database_Update = 6,
         Controller_Activities = 7,
+        // The names part 013 uses
+        DriversCard = DriverCard,
+        VUFileDriver = DriverCard,
+        VUFileActivity = VehicleUnit,
     }
 }

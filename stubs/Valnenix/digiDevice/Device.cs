@@ -206,7 +206,7 @@ namespace Valnenix.digiDevice
 
         public byte[] DownloadFile(DirectoryListItem item) { return File.ReadAllBytes(StoredFile(item.FileID)); }
 
-        public void DeleteFile(byte fileID)
+        public void DeleteFile(int fileID)
         {
             string file = StoredFile(fileID);
             statuses.Remove(Path.GetFileName(file));
