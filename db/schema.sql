@@ -2152,3 +2152,18 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'SyncFailDeny', '0'),
 	('*', 'SyncInterval', '0'),
 	('*', 'DynSyncInterval', '0');
+
+-- ---------------------------------------------------------------------------------------------
+-- part 013 (Zenvavia.VUTools)
+-- ---------------------------------------------------------------------------------------------
+-- DigitalFileImport moves a driver's and a vehicle's last-download dates forward after an import.
+CREATE TABLE tbldriver (
+	lkmembercode integer PRIMARY KEY,
+	dtlastdrivercarddownload timestamp
+);
+CREATE TABLE tblvehicle (
+	lkvehcode text NOT NULL,
+	lkcompanycode text NOT NULL,
+	dtlastvehicleunitdownload timestamp,
+	PRIMARY KEY (lkvehcode, lkcompanycode)
+);
