@@ -2163,6 +2163,7 @@ ALTER TABLE tg_card_issue ALTER COLUMN lk_rrid SET DEFAULT nextval('tg_card_issu
 -- AssociateVehicle finds a vehicle by the registration it replaced.
 ALTER TABLE tg_vehicle ADD COLUMN IF NOT EXISTS replacement_reg_no text;
 
+-- ---------------------------------------------------------------------------------------------
 -- part 013 (Zenvavia.VUTools)
 -- ---------------------------------------------------------------------------------------------
 -- DigitalFileImport moves a driver's and a vehicle's last-download dates forward after an import.
