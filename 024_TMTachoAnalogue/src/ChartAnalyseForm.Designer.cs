@@ -7,12 +7,10 @@ using VelvoVex.SQL;
 using VelvoVex.Controls;
 using TM.Objects;
 using TM.Objects.Tacho;
-using TM.Objects.Tacho.Images;
 using DTI.ImageMan.Twain;
 using VelvoVex.Controls.LookupCtrl;
 
-using TM.Server.ws;
-using TM.SettingCodes;
+using static TM.Server.ws;
 
 
 namespace TM.Tacho.Analogue

@@ -9,13 +9,11 @@ using VelvoVex.SQL;
 using VelvoVex.Controls;
 using TM.Objects;
 using TM.Objects.Tacho;
-using TM.Server.ws;
+using static TM.Server.ws;
 using VelvoVex.Controls.LookupCtrl;
-using TM.Objects.Tacho.Images;
 using DTI.ImageMan.Twain;
 
 using TM.Settings;
-using TM.SettingCodes;
 
 
 namespace TM.Tacho.Analogue

@@ -9,15 +9,8 @@ using System.Drawing.Drawing2D;
 using TM.Objects;                           
 using TM.Objects.Tacho;
 using Link=VelvoVex.Linkage;                      
-using TM.Utilities;
 using TM.Settings;
 using TM.Server;
-using TM.Server.tm;
-using TM.Settings.Components;
-using TM.Settings.Components.Chart;
-using TM.Admin;
-using TM.Images;
-using TM.Images.Tacho;
 using VelvoVex.Controls.MessageBox;
 
 using DTI.ImageMan;

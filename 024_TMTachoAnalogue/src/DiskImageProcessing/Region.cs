@@ -2,9 +2,7 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using TM.Objects;
 using System.Drawing.Drawing2D;
-using Rt = VelvoVex.Contorls;
-using VelvoVex.Contorls.Model;
-using ZenvaVia.Model;
+using Zenvavia.Model;
 
 namespace TM.Tacho.Analogue.DiskImageProcessing
 {
