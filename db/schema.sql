@@ -2152,3 +2152,25 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'SyncFailDeny', '0'),
 	('*', 'SyncInterval', '0'),
 	('*', 'DynSyncInterval', '0');
+
+-- ---------------------------------------------------------------------------------------------
+-- part 024 (TM.Tacho.Analogue, and its TM.Settings members in 025)
+-- ---------------------------------------------------------------------------------------------
+-- ScanSettingsList: the scan settings of each scanner model that is certified for charts.
+CREATE TABLE scan_settings (
+	scanner_name text PRIMARY KEY,
+	has_feeder boolean NOT NULL DEFAULT true,
+	scan_duplex boolean NOT NULL DEFAULT false,
+	brightness integer NOT NULL DEFAULT 0,
+	contrast integer NOT NULL DEFAULT 0,
+	threshold integer NOT NULL DEFAULT 128,
+	auto_bright boolean NOT NULL DEFAULT false,
+	overscan boolean NOT NULL DEFAULT false,
+	set_area boolean NOT NULL DEFAULT false,
+	area_top double precision NOT NULL DEFAULT 0,
+	area_left double precision NOT NULL DEFAULT 0,
+	area_bottom double precision NOT NULL DEFAULT 0,
+	area_right double precision NOT NULL DEFAULT 0,
+	version text,
+	settings_date timestamp
+);

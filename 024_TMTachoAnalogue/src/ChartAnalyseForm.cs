@@ -1178,7 +1178,7 @@ namespace TM.Tacho.Analogue
                 addMemberForm.ShowDialog();
                 // A driver counts as created only if the record was written, left in read-only
                 // state and not rolled back. Closing the dialog any other way returns 0.
-                bool newDriverCreated = emp.WrittenToDb && emp.State == VelvoVex.Data.rrDataObjectState.READ_ONLY && !emp.HasRolledBack;
+                bool newDriverCreated = emp.WrittenToDb && emp.State == VelvoVex.Data.rrDataObjectState.Read && !emp.HasRolledBack;
                 System.Console.WriteLine("Has created a new driver: " + newDriverCreated.ToString());
                 if (newDriverCreated)
                 {
@@ -1208,7 +1208,7 @@ namespace TM.Tacho.Analogue
             int driver = 0;
             try
             {
-                new TM.Admin.Forms.Worker.frmSelectWorker(this.L.SqlCon, true, ref driver);
+                new TM.Admin.Forms.Worker.frmSelectWorker(this.L.SqlCon, true, out driver);
                 return driver;
             }
             catch (Exception exc)
@@ -1240,7 +1240,7 @@ namespace TM.Tacho.Analogue
                 newVehicleForm.ShowDialog();
                 // This uses the same creation test as for drivers. Anything else returns an empty
                 // code.
-                bool newVehicleCreated = v.WrittenToDb && v.State == VelvoVex.Data.rrDataObjectState.READ_ONLY && !v.HasRolledBack;
+                bool newVehicleCreated = v.WrittenToDb && v.State == VelvoVex.Data.rrDataObjectState.Read && !v.HasRolledBack;
                 System.Console.WriteLine("Has created a new vehicle: " + newVehicleCreated.ToString());
                 if (newVehicleCreated)
                 {

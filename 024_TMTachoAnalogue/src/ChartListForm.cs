@@ -493,7 +493,7 @@ namespace TM.Tacho.Analogue
                         }
                         else
                         {
-                            rrMessageBox.Show(Language.GetText("ta.ana.ftlist.loaded", "Loaded % chart images from file!", new object[] { num.ToString() }));
+                            rrMessageBox.Show(Language.GetText("ta.ana.ftlist.loaded", "Loaded % chart images from file!", new string[] { num.ToString() }));
                         }
                     }
                 }
@@ -501,7 +501,7 @@ namespace TM.Tacho.Analogue
             catch (Exception exception)
             {
                 tmMessage.LogError(exception, "frmTachoList.LoadFile");
-                rrErrorBox.Show(Language.GetText("ta.ana.ftlist.errload", "There was an error loading the file(s): %", new object[] { exception.Message }), Language.GetText("ta.ana.ftlist.loadfile", "Load File"), exception, new int?(tmSettings.ClientID));
+                rrErrorBox.Show(Language.GetText("ta.ana.ftlist.errload", "There was an error loading the file(s): %", new string[] { exception.Message }), Language.GetText("ta.ana.ftlist.loadfile", "Load File"), exception, new int?(tmSettings.ClientID));
             }
             finally
             {
@@ -656,7 +656,7 @@ namespace TM.Tacho.Analogue
         {
             if (!tmFunctions.IsTimeZoneDaylightSavingsOn())
             {
-                rrMessageBox.Show(Language.GetText("chart.wintz.notdaylight", "Your current windows time zone is not currently set to adjust for daylight saving.") + "\r\n\r\n" + Language.GetText("chart.wintz.notdaylight.pleaseadjust", "Please adjust your date and time settings to ensure % can interpret chart times corectly.", new object[] { tmSettings.ServiceProductName }));
+                rrMessageBox.Show(Language.GetText("chart.wintz.notdaylight", "Your current windows time zone is not currently set to adjust for daylight saving.") + "\r\n\r\n" + Language.GetText("chart.wintz.notdaylight.pleaseadjust", "Please adjust your date and time settings to ensure % can interpret chart times corectly.", new string[] { tmSettings.ServiceProductName }));
                 tmMessage.LogInfo("Windows TimeZone is not set to adjust for daylight saving", "standard-timezone=" + TimeZone.CurrentTimeZone.StandardName, "", "TachoList.OnLoad()");
             }
         }
@@ -682,7 +682,7 @@ namespace TM.Tacho.Analogue
         /// </summary>
         private void displayListStatus()
         {
-            this.pageCountLabel.Text = Language.GetText("page%of%", "Page % of %", new object[] { this.imgStore.PageCurrent.ToString(), this.imgStore.TotalPages.ToString() });
+            this.pageCountLabel.Text = Language.GetText("page%of%", "Page % of %", new string[] { this.imgStore.PageCurrent.ToString(), this.imgStore.TotalPages.ToString() });
             int num = 0;
             int num2 = 0;
             if (this.imgStore.TotalCharts > 0)
@@ -695,7 +695,7 @@ namespace TM.Tacho.Analogue
                 num = (num2 - this.imgStore.PageLimit) + 1;
                 num2 = Math.Min(this.imgStore.TotalCharts, num2);
             }
-            this.chartCountLabel.Text = Language.GetText("showing%-%of%", "Showing % - % of %", new object[] { num.ToString(), num2.ToString(), this.imgStore.TotalCharts.ToString() });
+            this.chartCountLabel.Text = Language.GetText("showing%-%of%", "Showing % - % of %", new string[] { num.ToString(), num2.ToString(), this.imgStore.TotalCharts.ToString() });
             this.chartsPerPageText.Text = this.imgStore.PageLimit.ToString();
             // First and previous share the same rule, and so do next and last.
             this.pageFirstButton.Enabled = this.imgStore.PageCurrent > 1;
@@ -1094,7 +1094,7 @@ namespace TM.Tacho.Analogue
             catch (Exception exception)
             {
                 tmMessage.LogError(exception, "frmTachoList.DropFile");
-                rrErrorBox.Show(Language.GetText("ta.ana.ftlist.errload", "There was an error loading the file(s): %", new object[] { exception.Message }), Language.GetText("ta.ana.ftlist.loadfile", "Load File"), exception, new int?(tmSettings.ClientID));
+                rrErrorBox.Show(Language.GetText("ta.ana.ftlist.errload", "There was an error loading the file(s): %", new string[] { exception.Message }), Language.GetText("ta.ana.ftlist.loadfile", "Load File"), exception, new int?(tmSettings.ClientID));
             }
             finally
             {
@@ -1290,7 +1290,7 @@ namespace TM.Tacho.Analogue
                         num = man.Images.SaveImageCollection(this.L);
                         Thread.Sleep(600);
                         this.tStatus.HideProgress();
-                        this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new object[] { num.ToString() });
+                        this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new string[] { num.ToString() });
                         // The chart/charts word is added separately so that 1 reads "chart".
                         this.tStatus.Status = this.tStatus.Status + " ";
                         if (num == 1)
@@ -1418,7 +1418,7 @@ namespace TM.Tacho.Analogue
                     num = this.scanTwainDotNet.Images.SaveImageCollection(this.L);
                     Thread.Sleep(600);
                     this.tStatus.HideProgress();
-                    this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new object[] { num.ToString() });
+                    this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new string[] { num.ToString() });
                     this.tStatus.Status = this.tStatus.Status + " ";
                     if (num == 1)
                     {
@@ -1519,7 +1519,7 @@ namespace TM.Tacho.Analogue
             this.lblInfo.Text = this.lblInfo.Text + Environment.NewLine;
             // The abbreviation key has to match the header codes MK, AN, CP, AU, ST and GB drawn
             // in DrawHeader.
-            this.lblInfo.Text = this.lblInfo.Text + Language.GetText("ta.ana.frmtlist.abbr", "MK = Marked, AN = Analysed, CP = Centre field populated, AU = Audited, ST = Send to %, GB = Got back", new object[] { tmSettings.ServiceProductName });
+            this.lblInfo.Text = this.lblInfo.Text + Language.GetText("ta.ana.frmtlist.abbr", "MK = Marked, AN = Analysed, CP = Centre field populated, AU = Audited, ST = Send to %, GB = Got back", new string[] { tmSettings.ServiceProductName });
         }
 
         /// <summary>
@@ -1780,7 +1780,7 @@ namespace TM.Tacho.Analogue
             this.toolStripLabel1.Name = "toolStripLabel1";
             this.toolStripLabel1.Size = new System.Drawing.Size(0x24, 0x16);
             this.toolStripLabel1.Text = "Filter:";
-            this.filterComboBox.Items.AddRange(new object[] { "All", "My Scanned Charts" });
+            this.filterComboBox.Items.AddRange(new string[] { "All", "My Scanned Charts" });
             this.filterComboBox.Name = "filterComboBox";
             this.filterComboBox.Size = new System.Drawing.Size(0x79, 0x19);
             this.filterComboBox.TextChanged += new EventHandler(this.filterComboBox_TextChanged);

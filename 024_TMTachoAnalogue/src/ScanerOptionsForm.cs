@@ -861,7 +861,7 @@ namespace TM.Tacho.Analogue
 		/// </summary>
 		private string findKnownScanner()
 		{
-			foreach(ScanSettings ss in sSettingsList.SettingsList)
+			foreach(TM.Settings.ScanSettings ss in sSettingsList.SettingsList)
 			{
 				foreach(string s in scannerList)
 				{

@@ -641,7 +641,7 @@ namespace TM.Tacho.Analogue
                 // Counts as created only if the record was written, now exists in the database and
                 // was not rolled back; closing the vehicle form without saving gives an empty
                 // string.
-                bool hasCreatedNewVehicle = ((newVeh.WrittenToDb == true) && (newVeh.State == VelvoVex.Data.rrDataObjectState.Existing) && (newVeh.HasRolledBack == false));
+                bool hasCreatedNewVehicle = ((newVeh.WrittenToDb == true) && (newVeh.State == VelvoVex.Data.rrDataObjectState.Update) && (newVeh.HasRolledBack == false));
                 Console.WriteLine("Has created a new vehicle: " + hasCreatedNewVehicle.ToString());
 
                 if (hasCreatedNewVehicle == true)

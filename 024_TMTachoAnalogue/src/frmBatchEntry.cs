@@ -770,7 +770,7 @@ namespace TM.Tacho.Analogue
             try
             {
                 // Create a new data object employee
-                rrDataObjectEmployee driverDataObject = new rrDataObjectEmployee(L.SqlCon);
+                rrDataObjectEmployee driverDataObject = new rrDataObjectEmployee(L.SqlCon, null);
                 driverDataObject.DisplayNewAutoIncrement = false;
 
                 // Set defaults
@@ -788,7 +788,7 @@ namespace TM.Tacho.Analogue
 
                 // Success needs all three: the record was written, it was not rolled back, and its
                 // state is DefinedNotWrittenToDb. Anything else returns 0.
-                bool newDriverCreated = (driverDataObject.WrittenToDb && !driverDataObject.HasRolledBack && driverDataObject.State == rrDataObjectState.DefinedNotWrittenToDb);
+                bool newDriverCreated = (driverDataObject.WrittenToDb && !driverDataObject.HasRolledBack && driverDataObject.State == rrDataObjectState.Write);
 
                 Console.WriteLine("Has created a new driver: " + newDriverCreated.ToString());
 
@@ -831,7 +831,7 @@ namespace TM.Tacho.Analogue
             {
                 // The selection comes back through the ref argument. It stays 0 when the user
                 // picks nothing.
-                new TM.Admin.Forms.Worker.frmSelectWorker(L.SqlCon, true, ref lkMemberCode);
+                new TM.Admin.Forms.Worker.frmSelectWorker(L.SqlCon, true, out lkMemberCode);
                 return lkMemberCode;
             }
             catch (Exception ex)
@@ -863,7 +863,7 @@ namespace TM.Tacho.Analogue
             try
             {
                 // Create a new data object vehicle
-                rrDataObjectVehicle vehicleDataObject = new rrDataObjectVehicle(L.SqlCon);
+                rrDataObjectVehicle vehicleDataObject = new rrDataObjectVehicle(L.SqlCon, null);
                 vehicleDataObject.DisplayNewAutoIncrement = false;
 
                 // New Vehicle
@@ -874,7 +874,7 @@ namespace TM.Tacho.Analogue
                 vehicleForm.StartPosition = FormStartPosition.CenterScreen;
                 vehicleForm.ShowDialog();
 
-                bool newVehicleCreated = (vehicleDataObject.WrittenToDb && !vehicleDataObject.HasRolledBack && vehicleDataObject.State == rrDataObjectState.DefinedNotWrittenToDb);
+                bool newVehicleCreated = (vehicleDataObject.WrittenToDb && !vehicleDataObject.HasRolledBack && vehicleDataObject.State == rrDataObjectState.Write);
 
                 Console.WriteLine("Has created a new vehicle: " + newVehicleCreated.ToString());
 

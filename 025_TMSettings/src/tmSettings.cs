@@ -35,7 +35,7 @@ namespace TM.Settings
 		public static Version ServerLatestAppVersion;
 		public static Version ServerAppVersionRecommended;
 		public static Version ServerAppVersionRequired;
-		public static ScannerSettings ScannerSource = new ScannerSettings();
+		public static ScannerSource ScannerSource = new ScannerSource();
 
 		/// <summary>Raised with errors that the TM parts report; 020's tmMessage sends them on.</summary>
 		public static event ExceptionEventHandler ExceptionFired;
@@ -109,12 +109,12 @@ namespace TM.Settings
 	}
 
 	/// <summary>The scanner the analogue-chart scanning uses, as the session details report it.</summary>
-	public class ScannerSettings
+	public partial class ScannerSource
 	{
 		public string ScannerName = string.Empty;
 		public int ThresholdOffset;
 		public string DriverVersion = string.Empty;
 		public string TwainProtocol = string.Empty;
-		public string ScannerAPI = string.Empty;
+		public ScannerAPIOptions ScannerAPI;
 	}
 }

@@ -114,6 +114,12 @@ namespace TwainDotNet
                 throw new ArgumentException("No TWAIN source named " + sourceName);
         }
 
+        /// <summary>The source selection dialog: the folder feeder is the one source.</summary>
+        public void SelectSource()
+        {
+            SelectSource(FolderFeeder.SourceName);
+        }
+
         public void OpenSession() { dataSource = new DataSource(); }
 
         public void CloseSession() { dataSource = null; }
