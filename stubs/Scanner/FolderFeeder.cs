@@ -47,7 +47,12 @@ namespace TwainDotNet
             Image image;
             using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(file)))
             using (Image read = Image.FromStream(ms))
-                image = new Bitmap(read);
+            {
+                Bitmap page = new Bitmap(read);
+                if (read.HorizontalResolution > 0 && read.VerticalResolution > 0)
+                    page.SetResolution(read.HorizontalResolution, read.VerticalResolution);
+                image = page;
+            }
             string done = Path.Combine(Folder, "scanned");
             Directory.CreateDirectory(done);
             string target = Path.Combine(done, Path.GetFileName(file));

@@ -171,12 +171,23 @@ namespace TM.Objects.Tacho
                 Console.WriteLine(" - Save as TIFF");
 				if (tifEncoderInfo != null)
 				{
-					bmTiffPage1.Save ( memStream, tifEncoderInfo, tifEncoderParametersPage1 );
-					if ( bmTiffPage2 != null )
+					try
 					{
-						bmTiffPage1.SaveAdd ( bmTiffPage2, tifEncoderParametersPage2 );
+						bmTiffPage1.Save ( memStream, tifEncoderInfo, tifEncoderParametersPage1 );
+						if ( bmTiffPage2 != null )
+						{
+							bmTiffPage1.SaveAdd ( bmTiffPage2, tifEncoderParametersPage2 );
+						}
+						bmTiffPage1.SaveAdd ( tifEncoderParametersFlush );
 					}
-                    bmTiffPage1.SaveAdd ( tifEncoderParametersFlush );
+					catch (NotImplementedException)
+					{
+						// Mono's GDI+ (libgdiplus) writes neither 1bpp nor multi-page TIFF: the front
+						// page is kept as a plain TIFF of the same black and white pixels.
+						memStream = new MemoryStream();
+						using (Bitmap plain = new Bitmap(bmTiffPage1))
+							plain.Save(memStream, ImageFormat.Tiff);
+					}
 				}
                 Console.WriteLine(" - tidy");
 				bmTiffPage1.Dispose ();

@@ -157,10 +157,10 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
 
 		internal TachoDiskAnalyzerProperties()
 			{
-			// Symbol bitmaps are loaded from the application's startup folder.
-			string installPath = System.Windows.Forms.Application.StartupPath;
-			if ( ! installPath.EndsWith("\\") )
-				installPath += "\\";		// wherever the analysis assemblies are
+			// Symbol bitmaps are loaded from the folder of the analysis assembly.
+			string installPath = System.IO.Path.GetDirectoryName(typeof(TachoDiskAnalyzerProperties).Assembly.Location);
+			if ( ! installPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()) )
+				installPath += System.IO.Path.DirectorySeparatorChar;		// wherever the analysis assemblies are
 			// Sizes appear to be in inches, like the other measurements in this class; timing
 			// marks have no bitmap file.
 			timingMark = new BitmapImageItem( 0.0225, 0.0125 );

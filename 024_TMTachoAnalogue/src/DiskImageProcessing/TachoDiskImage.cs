@@ -68,14 +68,25 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             return analysis;
         }
 
-        /// <summary>The disc's bounds, centre and radius; a disc that is not round or not of the expected size lowers the quality.</summary>
+        /// <summary>
+        /// The disc's bounds, centre and radius; a disc that is not round or not of the expected size
+        /// lowers the quality. An image that carries no resolution takes it from the disc's size.
+        /// </summary>
         private void findDisk()
         {
             Rectangle disk = BitmapSearch.simpleCrop(source, BitmapArray.BLACK, properties.backgroundCropPixelCount);
             analysis.image.disk = disk;
-            this.frontCentre = new Point(disk.X + disk.Width / 2, disk.Y + disk.Height / 2);
-            this.frontRadius = Math.Min(disk.Width, disk.Height) / 2;
+            // The centre is the middle of the disc's chords that the image edges do not cut (the
+            // scan's crop may cut a side off), the radius its furthest whole side.
+            int cx = chordMiddle(disk, true), cy = chordMiddle(disk, false);
+            this.frontCentre = new Point(cx, cy);
+            this.frontRadius = Math.Max(Math.Max(cx - disk.X, disk.Right - 1 - cx), Math.Max(cy - disk.Y, disk.Bottom - 1 - cy));
             analysis.image.centre = this.frontCentre;
+            if (source.dpi < 1)
+            {
+                source.dpi = Math.Round(2 * frontRadius / properties.diskSize);
+                analysis.image.dpi = (int)source.dpi;
+            }
             if (Math.Abs(disk.Width - disk.Height) > properties.diskRoundnessTolerance * disk.Width)
             {
                 warning("Disk is not round", disk.Width, disk.Height);
@@ -87,6 +98,32 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                 warning("Disk size unexpected", 2 * frontRadius, expected);
                 qualityIndex *= 0.9;
             }
+        }
+
+        /// <summary>The median middle of the disc's whole chords: its rows (for x) or its columns (for y).</summary>
+        private int chordMiddle(Rectangle disk, bool rows)
+        {
+            var middles = new System.Collections.Generic.List<int>();
+            int lines = rows ? source.height : source.width, length = rows ? source.width : source.height;
+            for (int i = 0; i < lines; i++)
+            {
+                int first = -1, last = -1;
+                for (int j = 0; j < length; j++)
+                {
+                    if (!BitmapArray.isBlack(rows ? source.bits[i][j] : source.bits[j][i]))
+                    {
+                        if (first < 0)
+                            first = j;
+                        last = j;
+                    }
+                }
+                if (first > 0 && last < length - 1)
+                    middles.Add((first + last) / 2);
+            }
+            if (middles.Count == 0)
+                return rows ? disk.X + disk.Width / 2 : disk.Y + disk.Height / 2;
+            middles.Sort();
+            return middles[middles.Count / 2];
         }
 
         private void readTrace()
@@ -115,14 +152,15 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                 modes[x] = m;
             }
 
-            // A run of columns shorter than the minimum trace length takes the mode before it.
+            // A run of columns no longer than the minimum trace length (such as the edge of a trace,
+            // caught in part by one column) takes the mode before it.
             int minimumColumns = (int)Math.Ceiling(properties.minimumTraceLength * width / TachoDiskAnalysis.DAY);
             int runStart = 0;
             for (int x = 1; x <= width; x++)
             {
                 if (x < width && modes[x] == modes[runStart])
                     continue;
-                if (x - runStart < minimumColumns && runStart > 0)
+                if (x - runStart <= minimumColumns && runStart > 0)
                 {
                     for (int i = runStart; i < x; i++)
                         modes[i] = modes[runStart - 1];

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using TM.Objects.Tacho;
+using TM.Tacho.Analogue;
+using VelvoVex;
+using Xunit;
+
+namespace TM.Tests
+{
+	/// <summary>
+	/// Part 024: analogue charts "scanned" through the scanner stand-in (a folder feeder), stored,
+	/// listed and analysed into activities by the disc analysis; events edited and saved.
+	/// </summary>
+	public class AnalogueTests
+	{
+		const int Dpi = 200;
+		const double MidnightAngle = 0.5;   // the disc is turned: midnight is not at the top
+
+		/// <summary>A point of the disc at a time of day (seconds) and a radius, clockwise from midnight.</summary>
+		static PointF At(PointF c, double seconds, double r)
+		{
+			double a = MidnightAngle - 2 * Math.PI * seconds / 86400;
+			return new PointF((float)(c.X + r * Math.Sin(a)), (float)(c.Y + r * Math.Cos(a)));
+		}
+
+		static void Band(Graphics g, PointF c, double from, double to, double r0, double r1)
+		{
+			var pts = new List<PointF>();
+			for (double t = from; t <= to; t += 30) pts.Add(At(c, t, r1));
+			for (double t = to; t >= from; t -= 30) pts.Add(At(c, t, r0));
+			g.FillPolygon(Brushes.Black, pts.ToArray());
+		}
+
+		/// <summary>
+		/// A chart disc on the scanner's black background: its centre timing mark (40 minutes
+		/// ending at midnight) and a trace that is thicker the busier the driver.
+		/// </summary>
+		static Bitmap DrawChart(params (double from, double to, double thickness)[] trace)
+		{
+			int size = 1100;
+			var bm = new Bitmap(size, size, PixelFormat.Format24bppRgb);
+			bm.SetResolution(Dpi, Dpi);
+			double radius = 4.8225 * Dpi / 2;
+			var c = new PointF(size / 2f, size / 2f);
+			using (Graphics g = Graphics.FromImage(bm))
+			{
+				g.Clear(Color.Black);
+				g.FillEllipse(Brushes.White, (float)(c.X - radius), (float)(c.Y - radius), (float)(2 * radius), (float)(2 * radius));
+				Band(g, c, 86400 - 40 * 60, 86400, radius * 0.40, radius * 0.47);
+				foreach (var p in trace)
+					Band(g, c, p.from, p.to, radius * 0.5, radius * 0.5 + p.thickness);
+			}
+			return bm;
+		}
+
+		static long ScanOneChart(Linkage l, string folder, Bitmap chart)
+		{
+			chart.Save(Path.Combine(folder, "chart1.tif"), ImageFormat.Tiff);
+			Environment.SetEnvironmentVariable("SCANNER_FOLDER", folder);
+			using (var scanner = new ScannerImageMan(null, l.SqlCon, "Folder Scanner"))
+			{
+				scanner.LoadScanner();
+				Assert.True(scanner.Scan());
+				Assert.Equal(1, scanner.ImageCount);
+				Assert.Equal(1, scanner.Images.SaveImageCollection(l));
+			}
+			Assert.False(File.Exists(Path.Combine(folder, "chart1.tif")));   // the sheet has left the feeder
+			var store = new AnalogueImageStore(l.SqlCon, 1, 50, AnalogueImageStoreFilter.ScannedByUser);
+			AnalogueImageRecord listed = store.Cast<AnalogueImageRecord>().Single();
+			Assert.Equal("Sam Scanner", listed.ScannedByName);
+			return listed.LkRecordId;
+		}
+
+		/// <summary>The server stand-in that gives the chart list its scanners' names, for company P024.</summary>
+		static TM.Stubs.TGServer Server()
+		{
+			var server = new TM.Stubs.TGServer();
+			server.Companies.Add(new TM.Stubs.TGServer.Company { Code = "P024", SoapUser = "P024", SoapPassword = TM.Stubs.TGServer.SoapPassword });
+			server.Users.Add(new TM.Stubs.TGServer.User { Login = "p024 scanner", CompanyCode = "P024", FirstName = "Sam", Surname = "Scanner" });
+			TM.Settings.tmSettings.Tacho_WebService_URL = server.Url;
+			TM.Settings.tmCompany.CompanyCode = TM.Settings.tmCompany.SoapUser = "P024";
+			TM.Settings.tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
+			TM.Settings.TMProxy.IctNoProxy = true;
+			TM.Server.ws.ResetSessions();
+			ClientSettings.UserName = "p024 scanner";
+			return server;
+		}
+
+		[Fact]
+		public void ChartIsScannedStoredListedAndAnalysedIntoItsActivities()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = Server();
+			string folder = Path.Combine(Path.GetTempPath(), "p024-scan-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			try
+			{
+				long id = ScanOneChart(l, folder, DrawChart((6 * 3600, 9 * 3600, 14), (9 * 3600, 10 * 3600, 10), (10 * 3600, 11 * 3600, 5), (11 * 3600, 13 * 3600, 14)));
+				AnalogueImage chart = AnalogueImage.CreateFromDatabase(l.SqlCon, id);
+				Assert.True(chart.GetLock());
+				Assert.True(new AnalyseTachoChart(l.SqlCon).Analyse(chart));
+				var activities = chart.Events.EventList.Cast<AnalogueEvent>().Where(e => e.IsActivityRecord && e.Length > TimeSpan.Zero)
+					.Select(e => (e.Mode, Math.Round(e.EventTime.TimeOfDay.TotalHours, 1), Math.Round(e.Length.TotalHours, 1))).ToArray();
+				Assert.Equal(new[] { (AnalogueEventModes.Driving, 6.0, 3.0), (AnalogueEventModes.Work, 9.0, 1.0),
+					(AnalogueEventModes.Available, 10.0, 1.0), (AnalogueEventModes.Driving, 11.0, 2.0) }, activities);
+				chart.ReleaseLock();
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
+				TM.Settings.tmCompany.CompanyCode = string.Empty;
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
+	}
+}
