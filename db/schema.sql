@@ -2154,6 +2154,31 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'DynSyncInterval', '0');
 
 -- ---------------------------------------------------------------------------------------------
+-- part 023 (TM.Tacho)
+-- ---------------------------------------------------------------------------------------------
+-- A card issue is keyed by lk_rrid, which its data object reads back from the column's sequence
+-- (DriverCardIssueManager adds the issue of a card read for its driver).
+CREATE SEQUENCE tg_card_issue_lk_rrid_seq OWNED BY tg_card_issue.lk_rrid;
+ALTER TABLE tg_card_issue ALTER COLUMN lk_rrid SET DEFAULT nextval('tg_card_issue_lk_rrid_seq');
+-- AssociateVehicle finds a vehicle by the registration it replaced.
+ALTER TABLE tg_vehicle ADD COLUMN IF NOT EXISTS replacement_reg_no text;
+
+-- ---------------------------------------------------------------------------------------------
+-- part 013 (Zenvavia.VUTools)
+-- ---------------------------------------------------------------------------------------------
+-- DigitalFileImport moves a driver's and a vehicle's last-download dates forward after an import.
+CREATE TABLE tbldriver (
+	lkmembercode integer PRIMARY KEY,
+	dtlastdrivercarddownload timestamp
+);
+CREATE TABLE tblvehicle (
+	lkvehcode text NOT NULL,
+	lkcompanycode text NOT NULL,
+	dtlastvehicleunitdownload timestamp,
+	PRIMARY KEY (lkvehcode, lkcompanycode)
+);
+
+-- ---------------------------------------------------------------------------------------------
 -- part 024 (TM.Tacho.Analogue, and its TM.Settings members in 025)
 -- ---------------------------------------------------------------------------------------------
 -- ScanSettingsList: the scan settings of each scanner model that is certified for charts.

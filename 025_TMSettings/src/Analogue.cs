@@ -7,13 +7,9 @@ using VelvoVex.SQL;
 
 namespace TM.Settings
 {
-	/// <summary>The colours of the tachograph activities: strong for the chart traces, light for the event rows.</summary>
-	public partial class tmColours
+	/// <summary>The light colours of the activities, for the chart's event rows.</summary>
+	public static partial class tmColours
 	{
-		public static Color ActivityWork = Color.Blue;
-		public static Color ActivityRest = Color.Green;
-		public static Color ActivityDrive = Color.Red;
-		public static Color ActivityAvailable = Color.Orange;
 		public static Color ActivityLightNull = Color.WhiteSmoke;
 		public static Color ActivityLightWork = Color.LightBlue;
 		public static Color ActivityLightRest = Color.LightGreen;
@@ -30,15 +26,6 @@ namespace TM.Settings
 	/// <summary>Lookups of a member's and a vehicle's details in the local database.</summary>
 	public partial class tmFunctions
 	{
-		/// <summary>True, after telling the user, when the company's membership lets it only read.</summary>
-		public static bool CheckMembershipReadOnly()
-		{
-			if (!tmCompany.MembershipReadOnly)
-				return false;
-			System.Windows.Forms.MessageBox.Show(Language.GetText("glob.membership.readonly", "Your membership has lapsed: this is not available."), tmSettings.ServiceProductName);
-			return true;
-		}
-
 		/// <summary>Whether this machine's time zone adjusts for daylight saving (chart times depend on it).</summary>
 		public static bool IsTimeZoneDaylightSavingsOn()
 		{
@@ -54,13 +41,6 @@ namespace TM.Settings
 		{
 			object o = tmSql.Value(sqlCon, "SELECT lk_site_no FROM member WHERE lk_mem_code = @p0", lkMemCode);
 			return o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o);
-		}
-
-		public static EmploymentTypes GetMemberEmploymentType(int lkMemCode, SqlConnection sqlCon)
-		{
-			object o = tmSql.Value(sqlCon, "SELECT employee_type FROM wtd_worker WHERE lk_mem_code = @p0", lkMemCode);
-			EmploymentTypes type;
-			return o != null && Enum.TryParse(o.ToString(), true, out type) ? type : EmploymentTypes.None;
 		}
 
 		/// <summary>The member's default agency (local key); 0 when none.</summary>
