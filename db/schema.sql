@@ -2152,3 +2152,57 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'SyncFailDeny', '0'),
 	('*', 'SyncInterval', '0'),
 	('*', 'DynSyncInterval', '0');
+
+-- ---------------------------------------------------------------------------------------------
+-- part 018 (TM.Admin.Forms: the admin add/edit screens)
+-- ---------------------------------------------------------------------------------------------
+-- tmCompany.GetWtdCompanyInfo (TMCompanyForm, the vehicle's default rule) finds the company's
+-- working-time settings by its code.
+ALTER TABLE wtdcompany ALTER COLUMN onlinecode TYPE text;
+-- The data objects of the screens write each row by its key: a serial column, or (read here
+-- too) the table's primary key.
+CREATE OR REPLACE FUNCTION sys_get_table_fields_info(tname text, uname text, uschema text, ulang text, dschema text, dlang text)
+RETURNS TABLE (fieldname text, tablename text, type text, allow_null boolean, allow_nothing boolean,
+	auto_increment boolean, decimal_places smallint, db_data_type text, app_data_type text, data_length smallint,
+	isunique boolean, schema text, language text, username text, lookup text, derived boolean,
+	default_control text, searchable boolean, sequence integer, friendlyname text, label text, tooltip text,
+	help_reference text, default_value text, description text, column_width smallint, access_level text,
+	input_mask text) AS $$
+	SELECT c.column_name::text, c.table_name::text,
+		CASE WHEN c.column_default LIKE 'nextval%' OR EXISTS (SELECT 1 FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid
+			AND a.attnum = ANY (i.indkey) WHERE i.indisprimary AND i.indrelid = ('public.' || c.table_name)::regclass
+			AND a.attname = c.column_name) THEN 'PK' ELSE 'None' END,
+		c.is_nullable = 'YES', true, COALESCE(c.column_default LIKE 'nextval%', false), COALESCE(c.numeric_scale, 0)::smallint,
+		c.data_type::text,
+		CASE c.data_type WHEN 'integer' THEN 'System.Int32' WHEN 'bigint' THEN 'System.Int64'
+			WHEN 'smallint' THEN 'System.Int16' WHEN 'boolean' THEN 'System.Boolean'
+			WHEN 'double precision' THEN 'System.Double' WHEN 'numeric' THEN 'System.Decimal'
+			WHEN 'bytea' THEN 'System.Byte[]' WHEN 'timestamp without time zone' THEN 'System.DateTime'
+			ELSE 'System.String' END,
+		COALESCE(c.character_maximum_length, 0)::smallint, false, uschema, ulang, uname, '', false, '', true,
+		c.ordinal_position::integer, c.column_name::text, c.column_name::text, '', '', '', c.column_name::text,
+		100::smallint, 'W', ''
+	FROM information_schema.columns c
+	WHERE c.table_schema = 'public' AND c.table_name = lower(tname) ORDER BY c.ordinal_position
+$$ LANGUAGE sql STABLE;
+-- The data objects flag a changed row for the sync with updated = true.
+ALTER TABLE tg_vehicle ALTER COLUMN updated TYPE boolean USING updated <> 0;
+ALTER TABLE site ALTER COLUMN updated TYPE boolean USING updated <> 0;
+ALTER TABLE member ALTER COLUMN updated TYPE boolean USING updated <> 0;
+ALTER TABLE member_type_lnk ALTER COLUMN updated TYPE boolean USING updated <> 0;
+ALTER TABLE wtd_worker ALTER COLUMN updated TYPE boolean USING updated <> 0;
+-- frmVehicle makes a new vehicle's code from its registration, cut to the code's length (the
+-- 13 characters of a tachograph's registration).
+ALTER TABLE tg_vehicle ALTER COLUMN veh_code TYPE varchar(13), ADD PRIMARY KEY (veh_code);
+CREATE SEQUENCE site_lk_site_no_seq OWNED BY site.lk_site_no;
+ALTER TABLE site ALTER COLUMN lk_site_no SET DEFAULT nextval('site_lk_site_no_seq');
+-- Workers (019 rrDataObjectEmployee) and office users (rrDataObjectUser) are members kept in
+-- tables of their own, found with every member (the duplicate-worker check reads member and
+-- member_type_lnk); their keys come from one numbering, odd for workers and even for users.
+CREATE SEQUENCE member_worker_lk_mem_code_seq START 1 INCREMENT 2;
+CREATE SEQUENCE member_user_lk_mem_code_seq START 2 INCREMENT 2;
+CREATE TABLE member_worker (lk_mem_code integer DEFAULT nextval('member_worker_lk_mem_code_seq')) INHERITS (member);
+CREATE TABLE member_user (lk_mem_code integer DEFAULT nextval('member_user_lk_mem_code_seq')) INHERITS (member);
+CREATE TABLE member_type_lnk_worker () INHERITS (member_type_lnk);
+CREATE TABLE member_type_lnk_user () INHERITS (member_type_lnk);
+ALTER TABLE wtd_worker ADD PRIMARY KEY (lk_mem_code);
