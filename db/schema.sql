@@ -2160,7 +2160,7 @@ INSERT INTO flags (users, name, value) VALUES
 -- working-time settings by its code.
 ALTER TABLE wtdcompany ALTER COLUMN onlinecode TYPE text;
 -- The data objects of the screens write each row by its key: a serial column, or (read here
--- too) the table's primary key.
+-- too) the table's primary key; a column's text default is the default of a new row's field.
 CREATE OR REPLACE FUNCTION sys_get_table_fields_info(tname text, uname text, uschema text, ulang text, dschema text, dlang text)
 RETURNS TABLE (fieldname text, tablename text, type text, allow_null boolean, allow_nothing boolean,
 	auto_increment boolean, decimal_places smallint, db_data_type text, app_data_type text, data_length smallint,
@@ -2180,7 +2180,8 @@ RETURNS TABLE (fieldname text, tablename text, type text, allow_null boolean, al
 			WHEN 'bytea' THEN 'System.Byte[]' WHEN 'timestamp without time zone' THEN 'System.DateTime'
 			ELSE 'System.String' END,
 		COALESCE(c.character_maximum_length, 0)::smallint, false, uschema, ulang, uname, '', false, '', true,
-		c.ordinal_position::integer, c.column_name::text, c.column_name::text, '', '', '', c.column_name::text,
+		c.ordinal_position::integer, c.column_name::text, c.column_name::text, '', '',
+		COALESCE(substring(c.column_default from '^''(.*)''::'), ''), c.column_name::text,
 		100::smallint, 'W', ''
 	FROM information_schema.columns c
 	WHERE c.table_schema = 'public' AND c.table_name = lower(tname) ORDER BY c.ordinal_position
@@ -2203,6 +2204,12 @@ CREATE SEQUENCE member_worker_lk_mem_code_seq START 1 INCREMENT 2;
 CREATE SEQUENCE member_user_lk_mem_code_seq START 2 INCREMENT 2;
 CREATE TABLE member_worker (lk_mem_code integer DEFAULT nextval('member_worker_lk_mem_code_seq')) INHERITS (member);
 CREATE TABLE member_user (lk_mem_code integer DEFAULT nextval('member_user_lk_mem_code_seq')) INHERITS (member);
-CREATE TABLE member_type_lnk_worker () INHERITS (member_type_lnk);
-CREATE TABLE member_type_lnk_user () INHERITS (member_type_lnk);
+ALTER TABLE member_type_lnk ADD COLUMN service_type text;
+CREATE SEQUENCE member_type_lnk_worker_lk_lnk_id_seq START 1 INCREMENT 2;
+CREATE SEQUENCE member_type_lnk_user_lk_lnk_id_seq START 2 INCREMENT 2;
+CREATE TABLE member_type_lnk_worker (lk_lnk_id integer DEFAULT nextval('member_type_lnk_worker_lk_lnk_id_seq'),
+	type_code text DEFAULT 'WORKER') INHERITS (member_type_lnk);
+CREATE TABLE member_type_lnk_user (lk_lnk_id integer DEFAULT nextval('member_type_lnk_user_lk_lnk_id_seq')) INHERITS (member_type_lnk);
 ALTER TABLE wtd_worker ADD PRIMARY KEY (lk_mem_code);
+-- frmWorker's duplicate-worker warning lists the similar workers of the company.
+ALTER TABLE tmmembercompany ADD COLUMN IF NOT EXISTS companycode text;

@@ -38,7 +38,7 @@ namespace TM.Objects
         protected override rrDbFilterCollection ConstructDbFilters()
         {
             rrDbFilterCollection filters = new rrDbFilterCollection(this.SqlCon);
-            filters.Add("lk_mem_code", parentObject.Fields["lk_mem_code"].Value, dbtbName);
+            filters.Add("lk_mem_code", parentObject.Fields["lk_mem_code"].Value, DbTableName);
             return filters;
         }
 

@@ -55,9 +55,13 @@ namespace TM.Settings
 
 		public static void GetWtdCompanyInfo(SqlConnection con, string compCode)
 		{
-			DataTable t = Read(con, "SELECT defaultvehrule FROM wtdcompany WHERE onlinecode = @code", compCode);
+			DataTable t = Read(con, "SELECT defaultvehrule, referenceperiod, referenceperioddate FROM wtdcompany WHERE onlinecode = @code", compCode);
 			if (t.Rows.Count > 0)
+			{
 				DefaultVehicleRule = t.Rows[0][0];
+				DefaultRp = t.Rows[0][1];
+				DefaultRpFixedDate = t.Rows[0][2];
+			}
 		}
 
 		/// <summary>The company's top department, or 0.</summary>

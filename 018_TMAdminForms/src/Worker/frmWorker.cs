@@ -1858,9 +1858,8 @@ namespace TM.Admin.Forms.Worker
 			reader.Close();
 			LogString += Environment.NewLine;
 			LogString += VelvoVex.Language.GetText("DLGmsg_DuplicateWorkerSaveAnyway", "Are you sure you want to save this new worker?");
-			// The answer only changes e.Cancel. When the user picks No, e.Cancel keeps the value
-			// it had when the event was raised.
-			if (rrMessageBox.Show(LogString, VelvoVex.Language.GetText("DLG_WorkerCheckCautionMessageTitle", "Caution"), Buttons.YesNo) == rrDialogResult.Yes)
+			// The new worker is saved only when the user answers Yes; No cancels the save.
+			if (rrMessageBox.Show(LogString, VelvoVex.Language.GetText("DLG_WorkerCheckCautionMessageTitle", "Caution"), Buttons.YesNo) != rrDialogResult.Yes)
 			{
 				e.Cancel = true;
 			}
