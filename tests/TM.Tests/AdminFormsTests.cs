@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using TM.Admin.Forms.Site;
 using TM.Admin.Forms.Vehicle;
 using TM.Admin.Forms.Worker;
 using VelvoVex.Controls.MessageBox;
@@ -24,7 +25,7 @@ namespace TM.Tests
 		static SqlConnection CompanyOf(string membershipState)
 		{
 			SqlConnection con = LocalDb.Connect();
-			con.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'ADM'; DELETE FROM company_flags WHERE comp_code = 'ADM'; DELETE FROM wtdcompany WHERE onlinecode = 'ADM'; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'; DELETE FROM member WHERE comp_code = 'ADM'");
+			con.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'ADM'; DELETE FROM company_flags WHERE comp_code = 'ADM'; DELETE FROM wtdcompany WHERE onlinecode = 'ADM'; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'; DELETE FROM member WHERE comp_code = 'ADM'; DELETE FROM site WHERE comp_code = 'ADM'");
 			con.ExecuteNoReturn("INSERT INTO company (comp_code, name, service_country, on_stop) VALUES ('ADM', 'Admin Haulage', 'GB', false)");
 			con.ExecuteNoReturn("INSERT INTO company_flags (comp_code, membership_state, company_setup) VALUES ('ADM', '" + membershipState + "', true)");
 			con.ExecuteNoReturn("INSERT INTO wtdcompany (onlinecode, defaultvehrule, referenceperiod) VALUES ('ADM', 'EU', '182')");
@@ -96,6 +97,18 @@ namespace TM.Tests
 			((rrDataObjectVehicle)fv.DataObject).fDescription.Value = "Rigid";
 			Ok(fv);
 			Assert.Equal("Rigid", new rrDataObjectVehicle(con, Key(con, "tg_vehicle", "veh_code", "AB12CDE"), true).fDescription.Value.ToString());
+
+			SiteForm fs = new SiteForm(con, null, null, false);
+			fs.Show();
+			((rrDataObjectSite)fs.DataObject).fName.Value = "Depot";
+			Ok(fs);
+			object site = ((rrDataObjectSite)fs.DataObject).fLkSiteNo.Value;
+			fs = new SiteForm(con, null, Key(con, "site", "lk_site_no", site), false);
+			fs.Show();
+			((rrDataObjectSite)fs.DataObject).fTown.Value = "Leeds";
+			Ok(fs);
+			rrDataObjectSite found = new rrDataObjectSite(con, Key(con, "site", "lk_site_no", site), true);
+			Assert.Equal("Depot Leeds " + Company, found.fName.Value + " " + found.fTown.Value + " " + found.fCompanyCode.Value);
 
 			frmWorker fw = NewWorker(con);
 			Ok(fw);
