@@ -22,12 +22,12 @@ namespace TM.Tests
 		const string Company = "ADM";
 
 		// A company of the given membership state, loaded as the program loads it.
-		static SqlConnection CompanyOf(string membershipState)
+		static SqlConnection CompanyOf(string membershipState, string demoExpiry = "NULL")
 		{
 			SqlConnection con = LocalDb.Connect();
 			con.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'ADM'; DELETE FROM company_flags WHERE comp_code = 'ADM'; DELETE FROM wtdcompany WHERE onlinecode = 'ADM'; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'; DELETE FROM member WHERE comp_code = 'ADM'; DELETE FROM site WHERE comp_code = 'ADM'");
 			con.ExecuteNoReturn("INSERT INTO company (comp_code, name, service_country, on_stop) VALUES ('ADM', 'Admin Haulage', 'GB', false)");
-			con.ExecuteNoReturn("INSERT INTO company_flags (comp_code, membership_state, company_setup) VALUES ('ADM', '" + membershipState + "', true)");
+			con.ExecuteNoReturn("INSERT INTO company_flags (comp_code, membership_state, demo_expiry, company_setup) VALUES ('ADM', '" + membershipState + "', " + demoExpiry + ", true)");
 			con.ExecuteNoReturn("INSERT INTO wtdcompany (onlinecode, defaultvehrule, referenceperiod) VALUES ('ADM', 'EU', '182')");
 			// The worker types the server allows: here a plain worker of the default service.
 			con.ExecuteNoReturn("DELETE FROM worker_types; INSERT INTO worker_types VALUES (false, false, false, false, false, 'WTD', false, true, false)");
@@ -125,7 +125,24 @@ namespace TM.Tests
 			Ok(fw);
 			Assert.Contains("Caution", answered);
 			Assert.Equal(rrDataObjectState.Write, fw.DataObject.State);
+			answering.Stop();
 			Assert.Equal(1L, con.QueryAsDataTable("SELECT count(*) FROM member WHERE comp_code = 'ADM' AND s_name = 'Smyth'").Rows[0][0]);
+		}
+
+		[Fact]
+		public void ScreensAreReadOnlyOnceTheDemoMembershipHasLapsed()
+		{
+			SqlConnection con = CompanyOf("demo", "now() - interval '1 day'");
+			con.ExecuteNoReturn("INSERT INTO tg_vehicle (comp_code, veh_code, reg_no) VALUES ('ADM', 'AB12CDE', 'AB12CDE')");
+			answering.Start();
+			frmVehicle fv = new frmVehicle(con, null, Key(con, "tg_vehicle", "veh_code", "AB12CDE"), false);
+			fv.Show();
+			Assert.True(((rrDataObjectVehicle)fv.DataObject).fDescription.ReadOnly);
+			Assert.True(((VelvoVex.Controls.rrControl)fv.Controls.Find("txtDescription", true)[0]).ReadOnly);
+			fv.Close();
+			frmWorker fw = NewWorker(con);
+			Assert.True(((rrDataObjectEmployee)fw.DataObject).fSurname.ReadOnly);
+			answering.Stop();
 		}
 	}
 }
