@@ -7,6 +7,7 @@ using System.Drawing;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 using VelvoVex.Controls.MessageBox;
+using VelvoVex.Controls.DataGridCtrl;
 
 namespace TM.Admin.Forms
 {
