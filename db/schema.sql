@@ -2213,3 +2213,13 @@ CREATE TABLE member_type_lnk_user (lk_lnk_id integer DEFAULT nextval('member_typ
 ALTER TABLE wtd_worker ADD PRIMARY KEY (lk_mem_code);
 -- frmWorker's duplicate-worker warning lists the similar workers of the company.
 ALTER TABLE tmmembercompany ADD COLUMN IF NOT EXISTS companycode text;
+-- Visits (019 rrDataObjectVisit*, 018 frmVisit): the visiting companies, their people, the visits
+-- and their log; lk_id is the local key, id the server's.
+CREATE TABLE wtd_visitors_comps (lk_id serial, id integer, online_code text, comp_letter text, comp_name text,
+	updated boolean, deleted boolean);
+CREATE TABLE wtd_visitors_people (lk_id serial, id integer, online_code text, comp_letter text, lk_comps_id integer,
+	name text, updated boolean, deleted boolean, last_update timestamp);
+CREATE TABLE wtd_visitors (lk_id serial, id integer, online_code text, comp_letter text, created timestamp,
+	lk_comps_id integer, visit_date timestamp, updated boolean, deleted boolean);
+CREATE TABLE wtd_visitors_log (lk_id serial, id integer, online_code text, comp_letter text, lk_comps_id integer,
+	lk_people_id integer, at_date_time timestamp, descript text);
