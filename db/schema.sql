@@ -2152,3 +2152,29 @@ INSERT INTO flags (users, name, value) VALUES
 	('*', 'SyncFailDeny', '0'),
 	('*', 'SyncInterval', '0'),
 	('*', 'DynSyncInterval', '0');
+
+-- ---------------------------------------------------------------------------------------------
+-- part 021 (TM.SignIn)
+-- ---------------------------------------------------------------------------------------------
+-- frmViewAll: the company's drivers signed in and out, and the company with its licence.
+CREATE TABLE t_drivers (
+	company text,
+	surname text,
+	christian_names text,
+	work_place text,
+	lock_status text,
+	signed_in text,
+	vehicle_vrn text
+);
+ALTER TABLE system_company_data ADD COLUMN company_active text;
+-- frmSelectEmployee's worker search reads the codes as numbers and the flags as booleans.
+ALTER TABLE tp_tach_member4 ALTER COLUMN membercode TYPE integer USING membercode::integer,
+	ALTER COLUMN lk_membercode TYPE integer USING lk_membercode::integer,
+	ALTER COLUMN mob_wrkr TYPE boolean USING mob_wrkr::boolean,
+	ALTER COLUMN out_of_off TYPE boolean USING out_of_off::boolean,
+	ADD COLUMN company_code text, ADD COLUMN preferred_name text;
+ALTER TABLE tp_ass_mem_act ADD COLUMN mas_date_time timestamp;
+-- EmployeeSignIn: the out-of-office overrides and the open planner rows of a member's local code
+-- (a number in its SQL).
+ALTER TABLE wtd_override ALTER COLUMN lk_member_gid TYPE integer USING lk_member_gid::integer;
+ALTER TABLE wtd_planner ALTER COLUMN lk_member_gid TYPE integer USING lk_member_gid::integer;

@@ -363,6 +363,23 @@ namespace VelvoVex
 			return GetText(token, englishText, new string[]{ var1, var2, var3, var4, var5, var6 });
 		}
 
+		/// <summary>A text known by its number only: with no dictionary entry, the number is the text.</summary>
+		public static string GetText(int token, int text)
+		{
+			return GetText(token.ToString(), text.ToString());
+		}
+
+		public static string GetText(int token, int text, string var1)
+		{
+			return GetText(token.ToString(), text.ToString(), var1);
+		}
+
+		/// <summary>The dictionary groups that a token may be given as.</summary>
+		public static class Layer
+		{
+			public const string Tacho = "Tacho";
+		}
+
 //This method does most of the work.  it receives a string and 
 //replaces all the defined variables the method expects in the argument
 //list and what is explained in the text

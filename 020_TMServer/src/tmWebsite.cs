@@ -42,7 +42,9 @@ namespace TM.Server {
             SiteRegionList,
             SiteRegionAdd,
             PasswordReset,
-            SignUp
+            SignUp,
+            WebPage,
+            _SignInUpdates
         };
 
         private static string PageName(WebPage backSite) {

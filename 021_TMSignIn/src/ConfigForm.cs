@@ -290,7 +290,7 @@ public class ConfigForm : FormSignInBase{
 	private void CheckServerStatus() {
 		
 		if(!this.SyncState.Offline) {
-			WebService4.ServerStatus r = WebServerInfo.GetServerStatus();
+			TM.Server.WebService4.ServerStatus r = WebServerInfo.GetServerStatus();
 			
 			bool visible = false;
 

@@ -9,7 +9,7 @@ using VelvoVex.Controls;
 using VelvoVex.Controls.TextCtrl;
 using VelvoVex.Controls.MessageBox;
 using VelvoVex.SQL;
-using VelvoVex.ClientSettings;
+using static VelvoVex.ClientSettings;
 
 namespace TM.SignIn
 {

@@ -22,8 +22,8 @@ namespace TM.SignIn
         private Font fnt_std = new Font("Arial", 12);
         private Font fnt_title = new Font("Arial", 14, FontStyle.Bold);
         private Font fnt_headings = new Font("Arial", 20, FontStyle.Bold);
-        private Brush brs = new SolidBrush(TM.Settings.DisplaySettings.TextColour);
-        private Pen pn = new Pen(TM.Settings.DisplaySettings.TextColour, 1);
+        private Brush brs = new SolidBrush(DisplaySettings.TextColour);
+        private Pen pn = new Pen(DisplaySettings.TextColour, 1);
 
         /// <summary>
         /// page counts PrintPage calls within one print run. The three max*row fields hold how many

@@ -12,7 +12,6 @@ using TM.Synchroniser;
 
 using TM.Server;
 
-using Valnenix.digiDevice.Tacho;
 
 namespace TM.SignIn
 {
@@ -36,6 +35,10 @@ namespace TM.SignIn
 		private System.Windows.Forms.Label lblVersionNo;
 
 		private System.Windows.Forms.Panel pVersion;
+
+		private VelvoVex.Controls.Button.rrButton button1;
+		private VelvoVex.Controls.Button.rrButton btnViewAll;
+		private VelvoVex.Controls.Button.rrButton btnRental;
 
 		/// <summary>
 		/// Required designer variable.
@@ -62,6 +65,9 @@ namespace TM.SignIn
 
 			// Set SyncState
 			SyncStatus = syncstate;
+
+			// the sign-ins made from this menu start their background sync with these
+			SignInSync.Setup(link, syncstate);
 
 			// Form Designer Variables
 			InitializeComponent();
@@ -148,6 +154,9 @@ namespace TM.SignIn
 			this.pVersion = new System.Windows.Forms.Panel();
 			this.lblVersion = new System.Windows.Forms.Label();
 			this.lblVersionNo = new System.Windows.Forms.Label();
+			this.button1 = new VelvoVex.Controls.Button.rrButton();
+			this.btnViewAll = new VelvoVex.Controls.Button.rrButton();
+			this.btnRental = new VelvoVex.Controls.Button.rrButton();
 			this.pVersion.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -231,11 +240,71 @@ namespace TM.SignIn
 			this.lblVersionNo.Text = "Sync Version";
 			this.lblVersionNo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
+			// button1
+			// 
+			this.button1.BackColor = DisplaySettings.ButtonColour;
+			this.button1.ButtonColour = System.Drawing.SystemColors.Control;
+			this.button1.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.button1.FlatAppearance.BorderSize = 0;
+			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.button1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+			this.button1.ForeColor = DisplaySettings.ButtonTextColour;
+			this.button1.Location = new System.Drawing.Point(20, 232);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(160, 96);
+			this.button1.StGeorge = false;
+			this.button1.TabIndex = 17;
+			this.button1.Text = "Workers";
+			this.button1.UseDefaultScheme = false;
+			this.button1.UseVisualStyleBackColor = false;
+			this.button1.Click += new System.EventHandler(this.button1_Click);
+			// 
+			// btnViewAll
+			// 
+			this.btnViewAll.BackColor = DisplaySettings.ButtonColour;
+			this.btnViewAll.ButtonColour = System.Drawing.SystemColors.Control;
+			this.btnViewAll.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.btnViewAll.FlatAppearance.BorderSize = 0;
+			this.btnViewAll.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnViewAll.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+			this.btnViewAll.ForeColor = DisplaySettings.ButtonTextColour;
+			this.btnViewAll.Location = new System.Drawing.Point(204, 232);
+			this.btnViewAll.Name = "btnViewAll";
+			this.btnViewAll.Size = new System.Drawing.Size(160, 96);
+			this.btnViewAll.StGeorge = false;
+			this.btnViewAll.TabIndex = 18;
+			this.btnViewAll.Text = "View All";
+			this.btnViewAll.UseDefaultScheme = false;
+			this.btnViewAll.UseVisualStyleBackColor = false;
+			this.btnViewAll.Click += new System.EventHandler(this.btnViewAll_Click);
+			// 
+			// btnRental
+			// 
+			this.btnRental.BackColor = DisplaySettings.ButtonColour;
+			this.btnRental.ButtonColour = System.Drawing.SystemColors.Control;
+			this.btnRental.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.btnRental.FlatAppearance.BorderSize = 0;
+			this.btnRental.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnRental.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+			this.btnRental.ForeColor = DisplaySettings.ButtonTextColour;
+			this.btnRental.Location = new System.Drawing.Point(388, 232);
+			this.btnRental.Name = "btnRental";
+			this.btnRental.Size = new System.Drawing.Size(160, 96);
+			this.btnRental.StGeorge = false;
+			this.btnRental.TabIndex = 19;
+			this.btnRental.Text = "Visitors";
+			this.btnRental.UseDefaultScheme = false;
+			this.btnRental.UseVisualStyleBackColor = false;
+			this.btnRental.Click += new System.EventHandler(this.btnRental_Click);
+			// 
 			// frmMenu
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
 			this.BackColor = System.Drawing.SystemColors.ControlLightLight;
 			this.ClientSize = new System.Drawing.Size(568, 471);
+			this.Controls.Add(this.button1);
+			this.Controls.Add(this.btnViewAll);
+			this.Controls.Add(this.btnRental);
 			this.Controls.Add(this.pVersion);
 			this.Controls.Add(this.lblServerLoadShedding);
 			this.Controls.Add(this.lblAppOutOfDate);

@@ -29,6 +29,8 @@ namespace TM.Settings
 		public static string SupportEmail = string.Empty;
 		public static string SupportTel = string.Empty;
 		public static string SiteUrl = string.Empty;
+		/// <summary>The company's own web address that the sign-in menus show; empty when it has none.</summary>
+		public static string WebURL = string.Empty;
 		public static string CardReaderName = string.Empty;
 		public static bool SoapLogOn = RegistrySettings.GetBoolean("SoapLog");
 		public static EventLogger SoapLog = new EventLogger(SoapLogOn, "soap");

@@ -1,7 +1,7 @@
 namespace TM.SignIn.Visitors
 {
 
-    using VelvoVex.ClientSettings;
+    using static VelvoVex.ClientSettings;
     using VelvoVex.Controls.MessageBox;
     using VelvoVex.SQL;
     using System;

@@ -6,8 +6,6 @@ using VelvoVex;
 using VelvoVex.Controls.Button;
 using VelvoVex.Controls.TextCtrl;
 using TM.Settings;
-using Valnenix.System.Settings;
-using TachoUtilities.Settings;
 using Linkage = VelvoVex.Linkage;
 
 

@@ -8,7 +8,6 @@ using VelvoVex;
 using VelvoVex.Controls.Button;
 using VelvoVex.Controls.TextCtrl;
 
-using CommonControls;
 using TM.Settings;
 
 namespace TM.SignIn.Visitors

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VelvoVex;
-using VelvoVex.Logging;
 using TM.Objects;
 using TM.Settings;
 

@@ -176,14 +176,14 @@ namespace TM.SignIn.Worker
 
         private void _btnAtDepot_Click(object sender, System.EventArgs e)
         {
-            _outOfOffice = true;
+            _outOfOffice = false;
             _cancel = false;
             this.Close();
         }
 
         private void _btnOutOfOffice_Click(object sender, System.EventArgs e)
         {
-            _outOfOffice = false;
+            _outOfOffice = true;
             _cancel = false;
             this.Close();
         }
