@@ -402,6 +402,8 @@ namespace VelvoVex
 		public static class Layer
 		{
 			public const string Tacho = "Tacho";
+			public const string Driver = "Driver";
+			public const string Worker = "Worker";
 		}
 
 //This method does most of the work.  it receives a string and 

@@ -43,6 +43,11 @@ namespace Zenvavia.VUTools
 		VehicleUnit,
 		VDOSpecial,
 		Unknown,
+		// the VU's memory images and the names the sign-in kiosk (021) uses
+		VU_RAM,
+		VU_SRAM,
+		DriverCardFile = DriverCard,
+		VehicleDataFile = VehicleUnit,
 	}
 	#endregion
 }

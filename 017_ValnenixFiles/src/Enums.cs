@@ -77,6 +77,8 @@ namespace Valnenix.Files
         Archive = Archived,
         AlreadyExists = RemoteArchived,
         ArchiveAndLock = Archived | 64,
+        // the name part 021 gives a file not yet taken from the device
+        Incoming = New,
     }
 
     /// <summary>
@@ -109,5 +111,8 @@ namespace Valnenix.Files
         DriversCard = DriverCard,
         VUFileDriver = DriverCard,
         VUFileActivity = VehicleUnit,
+        // The names part 021 uses
+        Driver_Card_File = DriverCard,
+        Vehicle_Unit_File = VehicleUnit,
     }
 }

@@ -44,7 +44,8 @@ namespace TM.Server {
             PasswordReset,
             SignUp,
             WebPage,
-            _SignInUpdates
+            _SignInUpdates,
+            SoftwareVersions
         };
 
         private static string PageName(WebPage backSite) {

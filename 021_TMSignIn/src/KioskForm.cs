@@ -1335,7 +1335,7 @@ namespace TM.SignIn
 				byte[] readbloc = new byte[0];
 				try
 				{
-					tachocard.ReadFiles(tachocard.GetCardHeaderFileList(), ref readbloc);
+					tachocard.ReadFiles(tachocard.GetCardHeaderFileList(), out readbloc);
 				}
 				catch (Exception)
 				{
@@ -1736,14 +1736,14 @@ namespace TM.SignIn
 				// below gets both parts. An empty Gen2 read adds nothing.
 				try
 				{
-					fileBytes.AddRange(_runningCard.ReadCard(ref readTime, true));
+					fileBytes.AddRange(_runningCard.ReadCard(out readTime, true));
 
 					VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2.DriverCardApplicationIdentification lapplicationIDg2 = _runningCard.GetApplicationIdentificationG2();
 
 					_runningCard.GetDriverCardFileListG2(lapplicationIDg2);
 
 					byte[] lbytes = new byte[0];
-					lbytes = _runningCard.ReadCard(ref readTime, true);
+					lbytes = _runningCard.ReadCard(out readTime, true);
 					if (lbytes.Length > 0)
 						fileBytes.AddRange(lbytes);
 				}

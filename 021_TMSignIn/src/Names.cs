@@ -37,6 +37,62 @@ namespace TM.SignIn
         public const string exit = "Exit";
     }
 
+    /// <summary>
+    /// The kiosk's language tokens and texts. Each is named as itself: with no dictionary entry the
+    /// name stands for the text.
+    /// </summary>
+    public static class LanguagePhrases
+    {
+        public const string SignInAutoRunSignInOnly = "SignInAutoRunSignInOnly";
+        public const string SignInAutoRunSignInOnlyMessage = "SignInAutoRunSignInOnlyMessage";
+        public const string SignInClientIdLabel = "SignInClientIdLabel";
+        public const string SignInClientIdNoLabel = "SignInClientIdNoLabel";
+        public const string SignInDialogCloseSyncPendingCaption = "SignInDialogCloseSyncPendingCaption";
+        public const string SignInDialogCloseSyncPendingText = "SignInDialogCloseSyncPendingText";
+        public const string SignInHintBarInformative = "SignInHintBarInformative";
+        public const string SignInHintBarWarning = "SignInHintBarWarning";
+        public const string SignInMenuDownload = "SignInMenuDownload";
+        public const string SignInMenuDownloadOnly = "SignInMenuDownloadOnly";
+        public const string SignInMenuJustClose = "SignInMenuJustClose";
+        public const string SignInMenuSync = "SignInMenuSync";
+        public const string SignInMenuView = "SignInMenuView";
+        public const string SignInMenuViewOnly = "SignInMenuViewOnly";
+        public const string SignInReaderAttemptExceptionMessage = "SignInReaderAttemptExceptionMessage";
+        public const string SignInReaderStatusBadCardData = "SignInReaderStatusBadCardData";
+        public const string SignInReaderStatusBadCardDataLabel = "SignInReaderStatusBadCardDataLabel";
+        public const string SignInReaderStatusBusy = "SignInReaderStatusBusy";
+        public const string SignInReaderStatusBusyLabel = "SignInReaderStatusBusyLabel";
+        public const string SignInReaderStatusCardError = "SignInReaderStatusCardError";
+        public const string SignInReaderStatusCardErrorMessage = "SignInReaderStatusCardErrorMessage";
+        public const string SignInReaderStatusCardUnknown = "SignInReaderStatusCardUnknown";
+        public const string SignInReaderStatusCardUnknownMessage = "SignInReaderStatusCardUnknownMessage";
+        public const string SignInReaderStatusConnectCard = "SignInReaderStatusConnectCard";
+        public const string SignInReaderStatusConnectCardMessage = "SignInReaderStatusConnectCardMessage";
+        public const string SignInReaderStatusDefineListG1 = "SignInReaderStatusDefineListG1";
+        public const string SignInReaderStatusDefineListG1Message = "SignInReaderStatusDefineListG1Message";
+        public const string SignInReaderStatusGettingFiles = "SignInReaderStatusGettingFiles";
+        public const string SignInReaderStatusGettingFilesMessage = "SignInReaderStatusGettingFilesMessage";
+        public const string SignInReaderStatusGotBaseData = "SignInReaderStatusGotBaseData";
+        public const string SignInReaderStatusGotBaseDataMessage = "SignInReaderStatusGotBaseDataMessage";
+        public const string SignInReaderStatusIdle = "SignInReaderStatusIdle";
+        public const string SignInReaderStatusIdleMessage = "SignInReaderStatusIdleMessage";
+        public const string SignInReaderStatusLabel = "SignInReaderStatusLabel";
+        public const string SignInReaderStatusNoCard = "SignInReaderStatusNoCard";
+        public const string SignInReaderStatusNoCardLabel = "SignInReaderStatusNoCardLabel";
+        public const string SignInReaderStatusNoContext = "SignInReaderStatusNoContext";
+        public const string SignInReaderStatusNoContextMessage = "SignInReaderStatusNoContextMessage";
+        public const string SignInReaderStatusNotConnected = "SignInReaderStatusNotConnected";
+        public const string SignInReaderStatusNotConnectedLabel = "SignInReaderStatusNotConnectedLabel";
+        public const string SignInReaderStatusNotTachoCard = "SignInReaderStatusNotTachoCard";
+        public const string SignInReaderStatusNotTachoCardMessage = "SignInReaderStatusNotTachoCardMessage";
+        public const string SignInReaderStatusReadCardIdent = "SignInReaderStatusReadCardIdent";
+        public const string SignInReaderStatusReadCardIdentMessage = "SignInReaderStatusReadCardIdentMessage";
+        public const string SignInReaderStatusReadFiles = "SignInReaderStatusReadFiles";
+        public const string SignInReaderStatusReadFilesMessage = "SignInReaderStatusReadFilesMessage";
+        public const string SignInReaderStatusReadyMessage = "SignInReaderStatusReadyMessage";
+        public const string SignInVersionLabel = "SignInVersionLabel";
+    }
+
     /// <summary>Local table and column names of the site search.</summary>
     public static class CF
     {

@@ -51,7 +51,13 @@ namespace TM.Tacho
         /// </summary>
         VehicleUnit = 0x7,
 
-        MotionSensor = 0x8
-        
+        MotionSensor = 0x8,
+
+        // the names the sign-in kiosk (021) reads a card's type by: a driver card is the digital
+        // card it reads; 0x05 is a code the annex leaves unused, 0xFF no card type at all
+        Digital = DriverCard,
+        Unknown = Reserved,
+        GB_Digital = 0x05,
+        NON_Tacho = 0xFF
     }
 }
