@@ -42,7 +42,10 @@ namespace TM.Server {
             SiteRegionList,
             SiteRegionAdd,
             PasswordReset,
-            SignUp
+            SignUp,
+            WebPage,
+            _SignInUpdates,
+            SoftwareVersions
         };
 
         private static string PageName(WebPage backSite) {
