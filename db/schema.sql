@@ -2199,3 +2199,14 @@ CREATE TABLE scan_settings (
 	version text,
 	settings_date timestamp
 );
+-- AnalogueImage (019) saves and reads a chart's progress as dates and its disc's centre and
+-- angle as numbers, which the analysis (AnalyseTachoChart) and the chart editor set.
+ALTER TABLE at_chart_img ALTER COLUMN analysed TYPE timestamp USING NULL,
+	ALTER COLUMN audited TYPE timestamp USING NULL,
+	ALTER COLUMN centre_field_populated TYPE timestamp USING NULL,
+	ALTER COLUMN submitted_zenvavia TYPE timestamp USING NULL,
+	ALTER COLUMN submitted_fleetmaster TYPE timestamp USING NULL,
+	ALTER COLUMN centre_point_x TYPE integer USING centre_point_x::integer,
+	ALTER COLUMN centre_point_y TYPE integer USING centre_point_y::integer,
+	ALTER COLUMN disk_angle TYPE numeric USING disk_angle::numeric,
+	ALTER COLUMN lk_tg_customer_contract TYPE integer USING lk_tg_customer_contract::integer;

@@ -118,5 +118,63 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+	
+		/// <summary>Answers the dialog that opens next: the controls named get their values, then OK.</summary>
+		static System.Windows.Forms.Timer Answer(Action<System.Windows.Forms.Form> fill)
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				var form = System.Windows.Forms.Application.OpenForms.OfType<frmEventEdit>().FirstOrDefault();
+				if (form == null || !form.Visible) return;
+				timer.Stop();
+				fill(form);
+				((System.Windows.Forms.Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+			};
+			timer.Start();
+			return timer;
+		}
+
+		[Fact]
+		public void EventEditedOnAChartIsSavedAndReadBack()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = Server();
+			try
+			{
+				var ms = new MemoryStream();
+				new Bitmap(8, 8).Save(ms, ImageFormat.Tiff);
+				AnalogueImage chart = AnalogueImage.CreateFromScanner(l.SqlCon, false, ms.ToArray(), "tiff", "2.3.3", TachoDataSources.scanner, "Folder Scanner");
+				chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 8, 0, 0), AnalogueEventModes.Work, ActivityStates.DriverSingle);
+				Assert.True(chart.SaveToLocalDb());
+
+				chart = AnalogueImage.CreateFromDatabase(l.SqlCon, chart.LkRecordId);
+				Assert.True(chart.GetLock());
+				var list = new TachoChartEventList();
+				list.SetLinkage(l);
+				list.SetAnaloguImage(chart);
+				var row = list.Controls.OfType<System.Windows.Forms.Panel>().First().Controls.OfType<TachoChartEvent>().Single(r => r.analogueEvent.Mode == AnalogueEventModes.Work);
+				list.setCurrentTachoControl(row);
+				using (Answer(form =>
+				{
+					((System.Windows.Forms.RadioButton)form.Controls.Find("radDriving", true).Single()).Checked = true;
+					((VelvoVex.Controls.DateTimeCtrl.rrTime)form.Controls.Find("rrEventTime", true).Single()).Value = new DateTime(1900, 1, 1, 8, 30, 0);
+				}))
+					list.EditEvent();
+				Assert.True(chart.SaveToLocalDb());
+				chart.ReleaseLock();
+
+				var back = AnalogueImage.CreateFromDatabase(l.SqlCon, chart.LkRecordId).Events.EventList.Cast<AnalogueEvent>()
+					.Where(e => e.IsActivityRecord).Select(e => (e.Mode, e.EventTime.TimeOfDay));
+				Assert.Equal((AnalogueEventModes.Driving, new TimeSpan(8, 30, 0)), back.First());   // then the rest that ends it
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
+				TM.Settings.tmCompany.CompanyCode = string.Empty;
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
 	}
 }
