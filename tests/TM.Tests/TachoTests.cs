@@ -255,5 +255,58 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+
+		[Fact]
+		public void RemoteDownloadRequestIsRelayedToTheCompanyCardAndItsAnswersReachTheServer()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = new TM.Stubs.TGServer();
+			string folder = Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			// A company card (type 4 in its application identification).
+			File.WriteAllBytes(Path.Combine(folder, "company.ddd"), T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)), Signed(0x0501, T.Cat(T.B(4), T.Z(4)))));
+			Environment.SetEnvironmentVariable("TM_CARD_READER", folder);
+			tmSettings.Tacho_WebService_URL = server.Url;
+			tmCompany.CompanyCode = TM.Stubs.TGServer.CompanyCode;
+			tmCompany.SoapUser = TM.Stubs.TGServer.SoapUser;
+			tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
+			tmCompany.MembershipState = "live";
+			TMProxy.IctNoProxy = true;
+			TM.Server.ws.ResetSessions();
+			try
+			{
+				int request = server.QueueDownloadRequest(new TM.Server.TGRemoteDownloadRequest { compCode = TM.Stubs.TGServer.CompanyCode, vehCode = "AB12CDE" },
+					T.B(0x00, 0xA4, 0x04, 0x0C, 0x06, 0xFF, 0x54, 0x41, 0x43, 0x48, 0x4F), T.B(0x00, 0xA4, 0x02, 0x0C, 0x02, 0x05, 0x01), T.B(0x00, 0xB0, 0x00, 0x00, 0x01));
+				TM.Tacho.RemoteDownload.RemoteDownloadForm.LoadReader(l, new TM.Synchroniser.SynchroniserStatus(l, false), null);
+				Form form = Application.OpenForms.OfType<TM.Tacho.RemoteDownload.RemoteDownloadForm>().Single();
+				Func<TM.Server.TGRemoteDownloadStatus> status = () => { lock (server.Store) return server.Store.Records<TM.Server.TGRemoteDownloadRequest>().Single(r => r.recId == request).status; };
+				for (DateTime end = DateTime.Now.AddSeconds(60); status() != TM.Server.TGRemoteDownloadStatus.Completed && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+
+				// The card is taken out: the client's polling thread ends.
+				var thread = (System.Threading.Thread)form.GetType().GetField("workerThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				File.Delete(Path.Combine(folder, "company.ddd"));
+				for (DateTime end = DateTime.Now.AddSeconds(30); thread != null && thread.IsAlive && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+				form.Close();
+				Assert.False(thread.IsAlive);
+
+				Assert.Equal(TM.Server.TGRemoteDownloadStatus.Completed, status());
+				string[] answers;
+				lock (server.Store)
+					answers = server.Store.Records<TM.Server.TGRemoteDownloadAction>().Where(a => a.requestRecId == request && a.actionTo == TM.Server.TGRemoteDownloadActionTo.Server)
+						.Select(a => BitConverter.ToString(a.payload)).ToArray();
+				// The card's ATR after its reset, then its answer to each APDU.
+				Assert.Equal(new[] { "3B-80-80-01-01", "90-00", "90-00", "04-90-00" }, answers);
+			}
+			finally
+			{
+				tmCompany.MembershipState = string.Empty;
+				Environment.SetEnvironmentVariable("TM_CARD_READER", null);
+				Directory.Delete(folder, true);
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
 	}
 }

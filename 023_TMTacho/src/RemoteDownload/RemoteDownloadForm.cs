@@ -568,8 +568,12 @@ namespace TM.Tacho.RemoteDownload
                 ResetServerAddress();
                 while (true)
                 {
+                    // With the card gone the thread ends (the finally below restarts it only while running).
                     if (companyCard == null)
+                    {
+                        running = false;
                         break;
+                    }
                     cardPolls++;
                     AddLog( String.Format( "Poll server for new dowload requests... company card polls {0}", cardPolls));
                     if (TMProxy.WebServiceTimeOutSecs < CompanyCardPollPeriodSecs)
