@@ -137,6 +137,21 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void WorkAndAvailabilityOnACardAreNotDriving()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				// 13h of work, then 2h of availability, each day: no driving limit is broken.
+				var day = new[] { (2, 0), (1, 780), (0, 900) };
+				var calc = new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(CardWithDays(T.Day, day, day)));
+				Assert.True(calc.GotActivities);
+				Assert.Empty(calc.AlarmList);
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
 		public void EmploymentMapOfAStoredCardShowsItsActivityDaysFromTheLocalDatabase()
 		{
 			Linkage l = Driver();
