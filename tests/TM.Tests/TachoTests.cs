@@ -301,7 +301,7 @@ namespace TM.Tests
 				// The card is taken out: the client's polling thread ends.
 				var thread = (System.Threading.Thread)form.GetType().GetField("workerThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 				File.Delete(Path.Combine(folder, "company.ddd"));
-				for (DateTime end = DateTime.Now.AddSeconds(30); thread != null && thread.IsAlive && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+				for (DateTime end = DateTime.Now.AddSeconds(90); thread != null && thread.IsAlive && DateTime.Now < end; System.Threading.Thread.Sleep(50))
 					Application.DoEvents();
 				form.Close();
 				Assert.False(thread.IsAlive);

@@ -642,10 +642,9 @@ namespace TM.Tacho.Card
             fileBuffer[2] = p2;
 
             // The header stores the length as a page count and a remainder. P3 is the number of
-            // whole 256-byte pages before the last, partly filled page. For example, length 600
-            // gives P3 = (600 + 255) / 256 - 1 = 2 and a remainder of 600 - 512 = 88. Length 100
-            // gives P3 = 0 and a remainder of 100.
-            int P3 = (length + 256 - 1) / 256 - 1;
+            // whole 256-byte pages. For example, length 600 gives P3 = 2 and a remainder of
+            // 600 - 512 = 88; length 256 gives P3 = 1 and a remainder of 0.
+            int P3 = length / 256;
             int karkas = length - P3 * 256;
 
             fileBuffer[3] = (byte)P3;
