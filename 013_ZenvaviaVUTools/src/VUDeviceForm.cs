@@ -460,15 +460,14 @@ namespace Zenvavia.VUTools
                 //in archive and create a unique filename
                 string SearchFile = NewFile;
                 int Number = 0;
-                // This finds the first free name by inserting a counter before ".ddd". For
-                // example, name.ddd becomes name_1.ddd, then name_2.ddd. If the constructed name
-                // has no ".ddd", Replace changes nothing, the loop never ends while that file
-                // exists, so the suffix must stay ".ddd".
+                // This finds the first free name by inserting a counter before the ".v1b" that
+                // ConstructFileName ends with. For example, name.v1b becomes name_1.v1b, then
+                // name_2.v1b.
                 while (System.IO.File.Exists(SearchFile))
                 {
                     Number++;
                     SearchFile = NewFile;
-                    SearchFile = SearchFile.Replace(".ddd", "_" + Number.ToString() + ".ddd");
+                    SearchFile = SearchFile.Replace(".v1b", "_" + Number.ToString() + ".v1b");
                 }
                 
                 // The copy happens before the caller removes or deletes the device file, so an

@@ -72,7 +72,9 @@ namespace TM.Tests
 			{
 				Directory.CreateDirectory("/KEY/OUT");
 				Directory.CreateDirectory("/KEY/IN");
+				// Two downloads of one card with the same last activity day: the same archive name.
 				File.WriteAllBytes("/KEY/IN/C_20200106_0900_MUSTER.DDD", T.DriverCardFiles(false, T.Day));
+				File.WriteAllBytes("/KEY/IN/C_20200110_0900_MUSTER.DDD", T.DriverCardFiles(false, T.Day.AddDays(4)));
 				tmSettings.SetVUDevice(l.SqlCon, true, true, archive);
 
 				// The program starts the listener before its screens use it.
@@ -84,12 +86,14 @@ namespace TM.Tests
 					main.Show();
 					VUDeviceForm.LoadDigiForm(l, listener, main);
 					VUDeviceForm form = main.MdiChildren.OfType<VUDeviceForm>().Single();
-					VUFileControl row = All(form).OfType<VUFileControl>().Single();
-					Upload(row);
+					VUFileControl[] rows = All(form).OfType<VUFileControl>().ToArray();
+					Assert.Equal(2, rows.Length);
+					foreach (VUFileControl row in rows)
+						Upload(row);
 					form.Close();
 				}
-				Assert.Equal(1, ImportedCards(l.SqlCon, VUDeviceType.VDODownloadKey.ToString()));
-				Assert.Equal(new[] { "DC_20200106_HANS MUSTER.v1b" }, Directory.GetFiles(archive).Select(Path.GetFileName));
+				Assert.Equal(2, ImportedCards(l.SqlCon, VUDeviceType.VDODownloadKey.ToString()));
+				Assert.Equal(new[] { "DC_20200106_HANS MUSTER.v1b", "DC_20200106_HANS MUSTER_1.v1b" }, Directory.GetFiles(archive).Select(Path.GetFileName).OrderBy(n => n));
 				Assert.Empty(Directory.GetFiles("/KEY/IN"));
 			}
 			finally
