@@ -142,5 +142,15 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+
+		// A key's file is imported with the creation date its download name gives (C_yyyyMMdd_HHmm…).
+		[Fact]
+		public void ImportTakesTheCreationDateFromADownloadName()
+		{
+			DigitalFileImport import = new DigitalFileImport(null);
+			Assert.Equal(new DateTime(2015, 3, 12, 14, 30, 0), import.GetDateFromFileName("/KEY/IN/C_20150312_1430_MUSTER.DDD"));
+			Assert.Null(import.GetDateFromFileName("/KEY/IN/V_20150312_1430_AB12CDE.DDD"));
+			Assert.Null(import.GetDateFromFileName("/KEY/IN/C_20151312_1430_MUSTER.DDD"));
+		}
 	}
 }
