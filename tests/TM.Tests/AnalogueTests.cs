@@ -119,6 +119,36 @@ namespace TM.Tests
 			}
 		}
 	
+		[Fact]
+		public void ScanWithAnEmptyFeederStoresNothing()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = Server();
+			string folder = Path.Combine(Path.GetTempPath(), "p024-empty-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			Environment.SetEnvironmentVariable("SCANNER_FOLDER", folder);
+			try
+			{
+				var messages = new List<string>();
+				using (var scanner = new ScannerImageMan(null, l.SqlCon, "Folder Scanner"))
+				{
+					scanner.ScannerProgressEvent += messages.Add;
+					scanner.LoadScanner();
+					Assert.False(scanner.Scan());
+					Assert.Equal(0, scanner.ImageCount);
+				}
+				Assert.Contains("Please load feeder", messages);
+				Assert.Empty(new AnalogueImageStore(l.SqlCon, 1, 50, AnalogueImageStoreFilter.ScannedByUser).Cast<AnalogueImageRecord>());
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				TM.Settings.tmCompany.CompanyCode = string.Empty;
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
+
 		/// <summary>Answers the dialog that opens next: the controls named get their values, then OK.</summary>
 		static System.Windows.Forms.Timer Answer(Action<System.Windows.Forms.Form> fill)
 		{
