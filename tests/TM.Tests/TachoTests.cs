@@ -83,6 +83,150 @@ namespace TM.Tests
 			return o;
 		}
 
+
+		/// <summary>A Gen1 card whose activity days each hold the given changes (activity, minute).</summary>
+		internal static byte[] CardWithDays(DateTime first, params (int activity, int minute)[][] days)
+		{
+			byte[] records = new byte[0];
+			int prev = 0;
+			for (int i = 0; i < days.Length; i++)
+			{
+				byte[] changes = T.Cat(days[i].Select(c => T.U16(c.activity << 11 | c.minute)).ToArray());
+				int len = 12 + changes.Length;
+				records = T.Cat(records, T.U16(prev), T.U16(len), T.U32(first.AddDays(i)), T.B(0, i + 1), T.U16(0), changes);
+				prev = len;
+			}
+			int newest = records.Length - prev;
+			return T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)),
+				F(0x0501, 0, T.Cat(T.B(1), T.Z(2), T.B(1), T.B(1), T.U16(records.Length), T.U16(2), T.Z(1))),
+				F(0x0520, 0, T.Cat(T.B(0x0D), T.Str(CardNo + "00", 16), T.Name("KBA"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day.AddYears(5)),
+									 T.Name("MUSTER"), T.Name("HANS"), T.B(0x19, 0x80, 0x05, 0x17), T.Str("de", 2))),
+				F(0x0504, 0, T.Cat(T.U16(0), T.U16(newest), records)), F(0x0505, 0, T.Z(2 + 31 * 2)), F(0x0506, 0, T.Z(1)));
+		}
+
+		[Fact]
+		public void DriverHoursOnAParsedCardGiveTheInfringementsTheEngineRaisesForItsDays()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				// Day 1: 8h driving from midnight, then rest; day 2: 13h driving, then rest.
+				byte[] file = CardWithDays(T.Day, new[] { (3, 0), (0, 480) }, new[] { (3, 0), (0, 780) });
+				var calc = new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(file));
+
+				// The engine fed the same days directly, under the calculator's rule (GB domestic).
+				var hours = new telvavel.dh.dh_07.DriverHours(T.Day);
+				var raised = new System.Collections.Generic.List<telvavel.dh.dh.Message>();
+				DateTime t = T.Day;
+				int id = 1;
+				foreach (var (drive, minutes) in new[] { (telvavel.dh.dh.EDrive.working, 480), (telvavel.dh.dh.EDrive.no, 960), (telvavel.dh.dh.EDrive.working, 780), (telvavel.dh.dh.EDrive.no, 660) })
+				{
+					hours.dtCurrentTime = t;
+					hours.activity(drive, minutes, telvavel.dh.dh.ECrew.single, id++, telvavel.dh.dh.ERuleType.restricted, false, "", 0);
+					raised.AddRange(hours.getAlarms().Cast<telvavel.dh.dh.Message>());
+					t = t.AddMinutes(minutes);
+				}
+				hours.endRun();
+				raised.AddRange(hours.getAlarms().Cast<telvavel.dh.dh.Message>());
+
+				Assert.NotEmpty(raised);
+				Assert.All(raised, m => Assert.Equal(T.Day.AddDays(1), m.t.Date));
+				Assert.Equal(raised.Select(m => m.t.Date + " " + m.message), calc.AlarmList.Values.Cast<telvavel.dh.dh.Message>().Select(m => m.t.Date + " " + m.message));
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
+		public void WorkAndAvailabilityOnACardAreNotDriving()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				// 13h of work, then 2h of availability, each day: no driving limit is broken.
+				var day = new[] { (2, 0), (1, 780), (0, 900) };
+				var calc = new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(CardWithDays(T.Day, day, day)));
+				Assert.True(calc.GotActivities);
+				Assert.Empty(calc.AlarmList);
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
+		public void EmploymentMapOfAStoredCardShowsItsActivityDaysFromTheLocalDatabase()
+		{
+			Linkage l = Driver();
+			try
+			{
+				byte[] file = CardWithDays(T.Day, new[] { (3, 0), (0, 480) }, new[] { (2, 60), (0, 600) });
+				var image = TM.Objects.Tacho.DriverCardImage.CreateFromImage(l.SqlCon, file, null, TM.Objects.Tacho.TachoDataSources.card_reader, "test reader");
+				Assert.True(image.SaveToLocalDb());
+				Assert.True(TM.Objects.Tacho.EmployMap.CardEmployMap.CreateFromCardImage(l.SqlCon, image).SaveToLocalDb(image.LkRecordId));
+
+				var map = TM.Objects.Tacho.EmployMap.CardEmployMap.CreateFromDatabase(l.SqlCon, LkMem, (int)image.LkRecordId);
+				using (var form = new TM.Tacho.EmploymentMap.frmCardEmployMap(l.SqlCon, map))
+				{
+					var calendar = form.Controls.OfType<TM.Tacho.EmploymentMap.EmployMapCalendar>().Single();
+					var shown = calendar.DayControlList.Values.Cast<TM.Tacho.EmploymentMap.EmployMapCalendarDay>()
+						.Where(d => d.MapDay != null && d.MapDay.TachoData).Select(d => d.DayDate);
+					Assert.Equal(new[] { T.Day, T.Day.AddDays(1) }, shown);
+				}
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM tg_card_employ_map WHERE lk_img_rec_id IN (SELECT lk_rec_id FROM tg_card_img WHERE comp_code = 'P023')");
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
+		/// <summary>Shows a status check and lists its visible warning panels (what is due), then closes it.</summary>
+		static string[] Due(Action check)
+		{
+			string[] due = null;
+			var timer = new Timer { Interval = 100 };
+			timer.Tick += (o, e) =>
+			{
+				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x is DriverStatusCheck || x is TM.Tacho.Vehicle.VehicleStatusCheck);
+				if (f == null) return;
+				due = f.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Where(x => x.FieldType == typeof(RTPanel) && ((RTPanel)x.GetValue(f)).Visible).Select(x => x.Name).OrderBy(x => x).ToArray();
+				f.Close();
+			};
+			timer.Start();
+			check();
+			timer.Stop();
+			return due;
+		}
+
+		[Fact]
+		public void StatusChecksListWhatIsDueForADriverAndAVehicle()
+		{
+			Linkage l = Driver();
+			tmAccessRights rights = tmSession.AccessRights;
+			try
+			{
+				// The driver left yesterday, is known under another first name and works at a site the user may not see.
+				l.SqlCon.ExecuteNoReturn("UPDATE member SET c_name = 'JOHN', finish_date = now() - interval '1 day' WHERE lk_mem_code = 92301");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO lkvehsit (lk_company, lk_site, lk_veh, date_left, comment) VALUES ('P023', 92301, 'V923', now() - interval '1 day', '')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO vehicle (veh_code, veh_reg, veh_make, veh_model) VALUES ('V923', 'AB12CDE', 'MAN', 'TGX')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO stdsite (lk_company, lk_site, site_name) VALUES ('P023', 92301, 'Depot')");
+				tmSession.AccessRights = new tmAccessRights { LimitedSiteAccess = true, SiteAccess = new[] { 1 } };
+
+				var driver = TM.Objects.Tacho.DriverIdentification.Create(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(Gen1CardFile()));
+				Assert.Equal(new[] { "FinishPanel", "NameMatchPanel", "SitePanel" }, Due(() => DriverStatusCheck.PerformCheck(l.SqlCon, driver)));
+				Assert.Equal(new[] { "rtTsPanel1", "rtTsPanel2" }, Due(() => TM.Tacho.Vehicle.VehicleStatusCheck.PerformCheck(l.SqlCon, "V923")));
+			}
+			finally
+			{
+				tmSession.AccessRights = rights;
+				foreach (string t in new[] { "lkvehsit WHERE lk_veh", "vehicle WHERE veh_code" })
+					l.SqlCon.ExecuteNoReturn("DELETE FROM " + t + " = 'V923'");
+				l.SqlCon.ExecuteNoReturn("DELETE FROM stdsite WHERE lk_company = 'P023'");
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
 		[Fact]
 		public void DriverCardReadThroughTheReaderGivesItsFileImage_StoredForItsDriver()
 		{
@@ -123,6 +267,59 @@ namespace TM.Tests
 				Environment.SetEnvironmentVariable("TM_CARD_READER", null);
 				Directory.Delete(folder, true);
 				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
+		[Fact]
+		public void RemoteDownloadRequestIsRelayedToTheCompanyCardAndItsAnswersReachTheServer()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = new TM.Stubs.TGServer();
+			string folder = Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			// A company card (type 4 in its application identification).
+			File.WriteAllBytes(Path.Combine(folder, "company.ddd"), T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)), Signed(0x0501, T.Cat(T.B(4), T.Z(4)))));
+			Environment.SetEnvironmentVariable("TM_CARD_READER", folder);
+			tmSettings.Tacho_WebService_URL = server.Url;
+			tmCompany.CompanyCode = TM.Stubs.TGServer.CompanyCode;
+			tmCompany.SoapUser = TM.Stubs.TGServer.SoapUser;
+			tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
+			tmCompany.MembershipState = "live";
+			TMProxy.IctNoProxy = true;
+			TM.Server.ws.ResetSessions();
+			try
+			{
+				int request = server.QueueDownloadRequest(new TM.Server.TGRemoteDownloadRequest { compCode = TM.Stubs.TGServer.CompanyCode, vehCode = "AB12CDE" },
+					T.B(0x00, 0xA4, 0x04, 0x0C, 0x06, 0xFF, 0x54, 0x41, 0x43, 0x48, 0x4F), T.B(0x00, 0xA4, 0x02, 0x0C, 0x02, 0x05, 0x01), T.B(0x00, 0xB0, 0x00, 0x00, 0x01));
+				TM.Tacho.RemoteDownload.RemoteDownloadForm.LoadReader(l, new TM.Synchroniser.SynchroniserStatus(l, false), null);
+				Form form = Application.OpenForms.OfType<TM.Tacho.RemoteDownload.RemoteDownloadForm>().Single();
+				Func<TM.Server.TGRemoteDownloadStatus> status = () => { lock (server.Store) return server.Store.Records<TM.Server.TGRemoteDownloadRequest>().Single(r => r.recId == request).status; };
+				for (DateTime end = DateTime.Now.AddSeconds(60); status() != TM.Server.TGRemoteDownloadStatus.Completed && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+
+				// The card is taken out: the client's polling thread ends.
+				var thread = (System.Threading.Thread)form.GetType().GetField("workerThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+				File.Delete(Path.Combine(folder, "company.ddd"));
+				for (DateTime end = DateTime.Now.AddSeconds(30); thread != null && thread.IsAlive && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+				form.Close();
+				Assert.False(thread.IsAlive);
+
+				Assert.Equal(TM.Server.TGRemoteDownloadStatus.Completed, status());
+				string[] answers;
+				lock (server.Store)
+					answers = server.Store.Records<TM.Server.TGRemoteDownloadAction>().Where(a => a.requestRecId == request && a.actionTo == TM.Server.TGRemoteDownloadActionTo.Server)
+						.Select(a => BitConverter.ToString(a.payload)).ToArray();
+				// The card's ATR after its reset, then its answer to each APDU.
+				Assert.Equal(new[] { "3B-80-80-01-01", "90-00", "90-00", "04-90-00" }, answers);
+			}
+			finally
+			{
+				tmCompany.MembershipState = string.Empty;
+				Environment.SetEnvironmentVariable("TM_CARD_READER", null);
+				Directory.Delete(folder, true);
+				server.Dispose();
 				l.SqlCon.Close();
 			}
 		}
