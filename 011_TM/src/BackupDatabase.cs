@@ -3,9 +3,9 @@ using System.IO;
 using System.Diagnostics;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using Postgresql.Setup;
-using Postgresql.Setup.Configuration;
-using RR.Controls.MessageBox;
+using VelvoVex.Postgresql;
+using VelvoVex.Postgresql.Configuration;
+using VelvoVex.Controls.MessageBox;
 
 namespace TM
 {
@@ -66,14 +66,14 @@ namespace TM
 					(Application.StartupPath, "tm-local-bak-" + DateTime.Now.ToString("yyyyMMddHHmmss") +  ".bak");
 				string tmpFile = Path.Combine(Application.StartupPath, "tmp.bak");
 
-				pgService pg = new pgService();
+				PGService pg = new PGService();
 						
 				// The dump goes to a fixed tmp.bak first and only the encrypted copy keeps the
 				// timestamped name. A second backup running at the same time would share that
 				// temporary file.
 				backup(tmpFile);
 				
-				RR.FileEncryptor.FileEncryption encrypt = new RR.FileEncryptor.FileEncryption();
+				VelvoVex.FileEncryptor.FileEncryption encrypt = new VelvoVex.FileEncryptor.FileEncryption();
 				encrypt.Encrypt(tmpFile, bakFile);
 					                
 				// Reached only if encryption did not throw, so on an error the unencrypted tmp.bak
@@ -93,7 +93,7 @@ namespace TM
 
 		private bool setPostgresqlAccessMethod(string method)
 		{
-			string pg_DataPath = Postgresql.Setup.pgSystemPath.GetPgData();
+			string pg_DataPath = PGSystemPath.GetPgData();
 			ClientAuthenticationFile authFile = new ClientAuthenticationFile(pg_DataPath);
 			foreach(ClientConnection c in authFile.ClientConnetions)
 			{

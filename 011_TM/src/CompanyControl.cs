@@ -15,7 +15,7 @@ namespace TM
 		/// <summary>
 		/// L must be set before getCompanyInfo runs, because its SqlCon runs both queries.
 		/// </summary>
-		RR.Linkage L;
+		VelvoVex.Linkage L;
 		string compCode;
 		string compName;
 		string serviceCode;
@@ -23,7 +23,7 @@ namespace TM
 		string memState;
 		DateTime expiryDate;
 		
-		private RR.Controls.Button.rrButton btnRemove;
+		private VelvoVex.Controls.Button.rrButton btnRemove;
 		private System.Windows.Forms.Label lblCompany;
 		private System.Windows.Forms.Label lblMessage;
 		private System.Windows.Forms.Label lblState;
@@ -48,7 +48,7 @@ namespace TM
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.btnRemove = new RR.Controls.Button.rrButton();
+			this.btnRemove = new VelvoVex.Controls.Button.rrButton();
 			this.lblCompany = new System.Windows.Forms.Label();
 			this.lblMessage = new System.Windows.Forms.Label();
 			this.lblState = new System.Windows.Forms.Label();
@@ -153,7 +153,7 @@ namespace TM
 		{
 			string sql = "SELECT name FROM company ";
 			sql += "WHERE comp_code = '" + sqlQuote(compCode) + "'";
-			RR.SQL.rrDbDataReader dr = L.SqlCon.Query(sql);
+			VelvoVex.SQL.rrDbDataReader dr = L.SqlCon.Query(sql);
 			
 			if(dr.Read())
 			{
@@ -184,7 +184,7 @@ namespace TM
 			if(memState == "demo")
 			{
 				lblState.Text += " - ";
-				lblState.Text += RR.Language.GetText("mulicomp.expires%", "Expires %", expiryDate.ToShortDateString());
+				lblState.Text += VelvoVex.Language.GetText("mulicomp.expires%", "Expires %", expiryDate.ToShortDateString());
 			}
 		}
 		
@@ -193,15 +193,15 @@ namespace TM
 		    switch(memState)
 		    {
 		        case "demo":
-		            return RR.Language.GetText("state.demo", "Demo");
+		            return VelvoVex.Language.GetText("state.demo", "Demo");
 		        case "demo_reset_on_next_login":
-		            return RR.Language.GetText("state.demoreset", "Demo reset on next login");
+		            return VelvoVex.Language.GetText("state.demoreset", "Demo reset on next login");
 		        case "live":
-		            return RR.Language.GetText("state.live", "Live");
+		            return VelvoVex.Language.GetText("state.live", "Live");
 		        case "live_foc":
-		            return RR.Language.GetText("state.livefoc", "Live FOC");
+		            return VelvoVex.Language.GetText("state.livefoc", "Live FOC");
 		        case "cancelled":
-		            return RR.Language.GetText("state.cancelled", "Cancelled");
+		            return VelvoVex.Language.GetText("state.cancelled", "Cancelled");
 		        // An unknown state is shown as its raw code. A null memState shows as an empty
 		        // label.
 		        default:
@@ -277,8 +277,8 @@ namespace TM
 		
 		private void setLanguageText()
 		{
-			this.btnRemove.Text = RR.Language.GetText("btn.remove", "Remove");
-			this.lblMessage.Text = RR.Language.GetText("compctl.click", "Click to log in as this company.");
+			this.btnRemove.Text = VelvoVex.Language.GetText("btn.remove", "Remove");
+			this.lblMessage.Text = VelvoVex.Language.GetText("compctl.click", "Click to log in as this company.");
 		}
 		
 		/// <summary>

@@ -2,11 +2,13 @@ using System;
 using System.IO;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using RR.SQL;
-using RR.Tools.SqlScript;
-using RR.Controls.MessageBox;
-using Postgresql.Setup;
-using Postgresql.Setup.Tools;
+using VelvoVex.SQL;
+using VelvoVex.Tools.SqlScript;
+using VelvoVex.Controls.MessageBox;
+using VelvoVex.Postgresql;
+using VelvoVex.Postgresql.Tools;
+using VelvoVex.Tools;
+using EventLog = VelvoVex.Postgresql.PGLog;
 using TM.Server;
 
 namespace TM
@@ -19,7 +21,7 @@ namespace TM
         private const string pgUser = "postgres";
         /// <summary>
         /// These values are never used as plain text. Each one is decoded with Base8StringToByte
-        /// and passed through RR.Encryptor.Decrypt before use.
+        /// and passed through VelvoVex.Encryptor.Decrypt before use.
         /// </summary>
         private const string pgPassword = "PG_PASSWORD_PLACEHOLDER";
         private const string pgPasswordOld = "PG_PASSWORD_OLD_PLACEHOLDER";
@@ -50,12 +52,14 @@ namespace TM
 		
 		private bool checkPostgresql()
 		{
-			pgStatus pgCheck = new pgStatus();
 			// When the configured server is not one this machine should host, local PostgreSQL
 			// setup is skipped entirely.
-			if(!pgCheck.ShouldPostgresExist(RR.ClientSettings.Server)) return true;
+			if(!PGServerInformation.ShouldPostgresExist(VelvoVex.ClientSettings.Server)) return true;
+			PGServerInformation pgCheck;
+			// Without a Windows service manager (Mono) there is no service to set up: the server this machine runs is used as it is.
+			try { pgCheck = new PGServerInformation(); } catch (NotImplementedException) { return true; }
 			
-			if(pgCheck.IsSetupQuick())
+			if(pgCheck.QuickSetupFlag)
 			{
 				return true;
 			}
@@ -67,8 +71,8 @@ namespace TM
 					return false;
 
 				UpdateMessage updDlg = new UpdateMessage();
-				updDlg.Label1 = RR.Language.GetText("init-local-db", "Initialising Local Database.");
-				updDlg.Label2 = RR.Language.GetText("plese-wait", "Please wait...");
+				updDlg.Label1 = VelvoVex.Language.GetText("init-local-db", "Initialising Local Database.");
+				updDlg.Label2 = VelvoVex.Language.GetText("plese-wait", "Please wait...");
 				try
 				{
 					updDlg.Show();
@@ -76,13 +80,13 @@ namespace TM
 					
 					string pgDirectory = GetPostgresqlDirectory();
 					
-					pgSetup instPg = new pgSetup(pgDirectory);
+					PGSetup instPg = new PGSetup(pgDirectory);
 					instPg.RunSetup();
 					
 					// Allows 10 seconds for the newly set up server to start before checking
 					// again. A slower start is reported as failure.
 					System.Threading.Thread.Sleep(10000);
-					if(pgCheck.IsSetupQuick())
+					if(pgCheck.QuickSetupFlag)
 					{
 						return true;
 					}
@@ -96,8 +100,8 @@ namespace TM
 					string caption = "Zenvavia Initial Setup";
 	                string msg = "An error occurecd while trying to setup postgresql";
 					msg += "\r\n\r\n";
-					msg += RR.Language.GetText("err.pls_contact_support", "Please contact support either at % or by calling % ", TM.Settings.tmSettings.SupportEmail, TM.Settings.tmSettings.SupportTel);				
-					RR.Controls.MessageBox.rrErrorBox.Show(msg, caption, ex);
+					msg += VelvoVex.Language.GetText("err.pls_contact_support", "Please contact support either at % or by calling % ", TM.Settings.tmSettings.SupportEmail, TM.Settings.tmSettings.SupportTel);				
+					VelvoVex.Controls.MessageBox.rrErrorBox.Show(msg, caption, ex, TM.Settings.tmSettings.ClientID);
 					tmError.Log(ex, caption + " - Postgresql");
 					return false;
 				}
@@ -176,8 +180,8 @@ namespace TM
 			UpdateMessage updDlg = null;
 			try 
 			{				
-				string server = RR.ClientSettings.Server;				
-				string database = RR.ClientSettings.Database;
+				string server = VelvoVex.ClientSettings.Server;				
+				string database = VelvoVex.ClientSettings.Database;
 								
 				bool databaseExists = false;
 				bool tablesExist = false;
@@ -186,8 +190,8 @@ namespace TM
 				
 				string scriptFile = Path.Combine(Application.StartupPath, "db");
 				scriptFile = Path.Combine(scriptFile, DbFileName);
-				RR.Encryptor encrypt = new RR.Encryptor();
-				byte[] pass = RR.CommonFunctions.Base8StringToByte(pgPassword);
+				VelvoVex.Encryptor encrypt = new VelvoVex.Encryptor();
+				byte[] pass = VelvoVex.CommonFunctions.Base8StringToByte(pgPassword);
 				SqlConnection PgCon;
 				
 				EventLog.LogEvent("Check if Database exists");
@@ -198,20 +202,20 @@ namespace TM
 					// password. If both fail, the user is asked to connect through frmConnect.
 					try
 					{
-						PgCon.Connect(pgUser, encrypt.Decrypt(pass), server, tmpDatabase, "30");	
+						PgCon.Connect(pgUser, encrypt.Decrypt(pass), server, tmpDatabase, 30);	
 					}
 					catch(Exception ex)
 					{
 						EventLog.LogEvent("Failed to connect to database.");
 						EventLog.LogEvent(ex.Message);
-						pass = RR.CommonFunctions.Base8StringToByte(pgPasswordOld);
-						PgCon.Connect(pgUser, encrypt.Decrypt(pass), server, tmpDatabase, "0");	
+						pass = VelvoVex.CommonFunctions.Base8StringToByte(pgPasswordOld);
+						PgCon.Connect(pgUser, encrypt.Decrypt(pass), server, tmpDatabase, 0);	
 					}
 				}
 				catch
 				{
 					bool isOk;
-					pass = RR.CommonFunctions.Base8StringToByte(pgPassword);
+					pass = VelvoVex.CommonFunctions.Base8StringToByte(pgPassword);
 					// frmConnect fills PgCon by reference. isOk being false means the user gave
 					// up, and setup stops.
 					frmConnect conform = new frmConnect(pgUser, encrypt.Decrypt(pass), tmpDatabase, server, ref PgCon, out isOk);
@@ -227,7 +231,7 @@ namespace TM
 					// Reconnects to the target database itself, because pg_tables only lists
 					// tables of the current database. pass still holds whichever postgres password
 					// last reached this step.
-					PgCon.Connect(pgUser, encrypt.Decrypt(pass), server, database, "0");	
+					PgCon.Connect(pgUser, encrypt.Decrypt(pass), server, database, 0);	
 					tablesExist = checkDatabaseHasTables(PgCon);
 				}
 				PgCon.Close();
@@ -253,11 +257,11 @@ namespace TM
 				if(!Directory.Exists(logFileDir)) Directory.CreateDirectory(logFileDir);
 				string logFile = Path.Combine(logFileDir, logFileName);
 				// Later setup events go to a new timestamped log file under Log.
-				EventLog.StartNewLogFile(logFile);
+				EventLog.StartNewLogFile("tm-setup-database", logFileDir);
 				EventLog.LogEvent("Continue setting up database...");
 				updDlg = new UpdateMessage();
-				updDlg.Label1 = RR.Language.GetText("create-local-db", "Creating Local Database.");
-				updDlg.Label2 = RR.Language.GetText("please-wait", "Please wait...");
+				updDlg.Label1 = VelvoVex.Language.GetText("create-local-db", "Creating Local Database.");
+				updDlg.Label2 = VelvoVex.Language.GetText("please-wait", "Please wait...");
 				updDlg.Show();
 				Application.DoEvents();
 				
@@ -267,14 +271,14 @@ namespace TM
 				{
 					EventLog.LogEvent("Create rr_dba User");
 					DatabaseAdministration databaseAdministration = new DatabaseAdministration(server, pgUser, encrypt.Decrypt(pass), true);
-					pass = RR.CommonFunctions.Base8StringToByte(rrDbaPassword);
+					pass = VelvoVex.CommonFunctions.Base8StringToByte(rrDbaPassword);
 					databaseAdministration.CreateUser(rrDbaUser, encrypt.Decrypt(pass), true, true);
-					databaseAdministration.Close();
+					databaseAdministration.Disconnect();
 				}
 				
 				if(!databaseExists || !userExists2)
 				{
-					pass = RR.CommonFunctions.Base8StringToByte(rrDbaPassword);
+					pass = VelvoVex.CommonFunctions.Base8StringToByte(rrDbaPassword);
                     DatabaseAdministration databaseAdministration = new DatabaseAdministration(server, rrDbaUser, encrypt.Decrypt(pass), true);
 					if(!databaseExists)
 					{
@@ -284,10 +288,10 @@ namespace TM
 					if(!userExists2)
 					{
 						EventLog.LogEvent("Create rt_web user");
-						pass = RR.CommonFunctions.Base8StringToByte(rtWebPassword);
+						pass = VelvoVex.CommonFunctions.Base8StringToByte(rtWebPassword);
 						databaseAdministration.CreateUser(rtWebUser, encrypt.Decrypt(pass), false, false);
 					}
-					databaseAdministration.Close();
+					databaseAdministration.Disconnect();
 				}
 				
 				// Tables are considered present if the public schema has at least one of them. A
@@ -296,15 +300,15 @@ namespace TM
 				{
 					EventLog.LogEvent("Run Database Setup Script");
 					EventLog.LogEvent(scriptFile);
-					pass = RR.CommonFunctions.Base8StringToByte(rrDbaPassword);
-					RR.Tools.SqlScript.Executor scriptRunner = new RR.Tools.SqlScript.Executor(database, server, rrDbaUser, encrypt.Decrypt(pass));
+					pass = VelvoVex.CommonFunctions.Base8StringToByte(rrDbaPassword);
+					VelvoVex.Tools.SqlScript.Executor scriptRunner = new VelvoVex.Tools.SqlScript.Executor(database, server, rrDbaUser, encrypt.Decrypt(pass));
 					scriptRunner.RunScript(scriptFile);
 					scriptRunner.Close();
 				}
 				
-				pass = RR.CommonFunctions.Base8StringToByte(rrDbaPassword);
+				pass = VelvoVex.CommonFunctions.Base8StringToByte(rrDbaPassword);
 				PgCon = new SqlConnection(false);
-				PgCon.Connect(rrDbaUser, encrypt.Decrypt(pass), RR.ClientSettings.Server, database, "0");
+				PgCon.Connect(rrDbaUser, encrypt.Decrypt(pass), VelvoVex.ClientSettings.Server, database, 0);
 
 				EventLog.LogEvent("Run Database Upgrade Script");
 				DatabaseUpgrader du = new DatabaseUpgrader(PgCon);
@@ -351,8 +355,8 @@ namespace TM
 				string caption = "Zenvavia Initial Setup";
                 string msg = "An error occurecd while trying to setup local database";
 				msg += "\r\n\r\n";
-				msg += RR.Language.GetText("err.pls_contact_support", "Please contact support either at % or by calling % ", TM.Settings.tmSettings.SupportEmail, TM.Settings.tmSettings.SupportTel);
-				RR.Controls.MessageBox.rrErrorBox.Show(msg, caption, ex);
+				msg += VelvoVex.Language.GetText("err.pls_contact_support", "Please contact support either at % or by calling % ", TM.Settings.tmSettings.SupportEmail, TM.Settings.tmSettings.SupportTel);
+				VelvoVex.Controls.MessageBox.rrErrorBox.Show(msg, caption, ex, TM.Settings.tmSettings.ClientID);
 				tmError.Log(ex, caption + " - Database");
 				return false;
 			}

@@ -3,7 +3,7 @@ using System.IO;
 using System.Collections;
 using System.Windows.Forms;
 
-using RR;
+using VelvoVex;
 using Settings = TM.Settings;
 
 namespace TM
@@ -13,16 +13,16 @@ namespace TM
 		const string DbUser = "rr_dba";
 		const string DbPassword = "<DB_PASSWORD_BASE8>";
 
-		RR.EventLogger UpgradeLog;
+		VelvoVex.EventLogger UpgradeLog;
 
-		RR.SQL.SqlConnection sqlCon;
+		VelvoVex.SQL.SqlConnection sqlCon;
 
 		private Exception error = null;
 
-		public DatabaseUpgrader(RR.SQL.SqlConnection sqlCon)
+		public DatabaseUpgrader(VelvoVex.SQL.SqlConnection sqlCon)
 		{
 			this.sqlCon = sqlCon;
-			UpgradeLog = new RR.EventLogger(true, "tm-db-updrade");
+			UpgradeLog = new VelvoVex.EventLogger(true, "tm-db-updrade");
 			UpgradeLog.LogEvent("---------------------------------------");
 			UpgradeLog.LogEvent("rt_web_local Database Upgrade");
 			UpgradeLog.LogEvent("---------------------------------------");
@@ -106,8 +106,8 @@ namespace TM
 				// The executor connects as the DBA account rather than through the caller's
 				// connection, so scripts run with that account's rights.
 				Byte[] bString = CommonFunctions.Base8StringToByte(DbPassword);
-				RR.Tools.SqlScript.Executor hp 
-					= new RR.Tools.SqlScript.Executor(ClientSettings.Database, ClientSettings.Server, DbUser, enc.Decrypt(bString));
+				VelvoVex.Tools.SqlScript.Executor hp 
+					= new VelvoVex.Tools.SqlScript.Executor(ClientSettings.Database, ClientSettings.Server, DbUser, enc.Decrypt(bString));
 			
 				// Versions are compared as plain strings, so each part must stay zero-padded to a
 				// fixed width ("00.003.010" sorts after "00.003.009"); the list must also stay in
@@ -170,7 +170,7 @@ namespace TM
 			try
 			{
 				SqlQry = "SELECT value FROM flags WHERE name = 'db_structure_version'";
-				RR.SQL.rrDbDataReader rdr = sqlCon.Query(SqlQry);
+				VelvoVex.SQL.rrDbDataReader rdr = sqlCon.Query(SqlQry);
 
 				if (rdr.Read())
 					curVer = rdr.GetString(0);

@@ -1,7 +1,7 @@
 using System;
 using System.ServiceProcess;
 
-using RR;
+using VelvoVex;
 
 namespace TM
 {

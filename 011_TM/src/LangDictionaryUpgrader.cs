@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using RR;
-using RR.SQL;
+using VelvoVex;
+using VelvoVex.SQL;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
@@ -16,7 +16,7 @@ namespace TM
     /// </summary>
     public class LangDictionaryUpgrader
     {
-        RR.EventLogger  UpgradeLog;
+        VelvoVex.EventLogger  UpgradeLog;
         Exception       error = null;
 
         Linkage                 L;
@@ -25,7 +25,7 @@ namespace TM
         {
             L = link;
             
-            UpgradeLog = new RR.EventLogger(true, "tm-lang-updrade");
+            UpgradeLog = new VelvoVex.EventLogger(true, "tm-lang-updrade");
             UpgradeLog.LogEvent("---------------------------------------");
             UpgradeLog.LogEvent("Local Language Dictionary Upgrade");
             UpgradeLog.LogEvent("---------------------------------------");
@@ -48,7 +48,7 @@ namespace TM
             MemoryStream                        MS = null;
             string                              StartupPath;
             ArrayList                           TargetVersions;
-            RR.Tools.Language.LangLoader        LL;
+            VelvoVex.Tools.Language.LangLoader        LL;
             
             try
             {
@@ -83,7 +83,7 @@ namespace TM
                 UpgradeLog.LogEvent("Current Version: " + CurrentVersion);
 
                 // Load the translation loader
-                LL = new RR.Tools.Language.LangLoader(L.SqlCon);
+                LL = new VelvoVex.Tools.Language.LangLoader(L.SqlCon);
                 
                 // Go through each upgrade
                 foreach (string TargetVersion in TargetVersions)
@@ -111,8 +111,8 @@ namespace TM
                         }
 
                         // Decrypt data
-                        RR.FileEncryptor.FileEncryption     FE;
-                        FE = new RR.FileEncryptor.FileEncryption();
+                        VelvoVex.FileEncryptor.FileEncryption     FE;
+                        FE = new VelvoVex.FileEncryptor.FileEncryption();
                         MS = FE.DecryptFile(CurrentFilename);
 
                         // Run upgrade
@@ -125,7 +125,7 @@ namespace TM
                         MS = null;
 
                         // Update database
-                        RR.Flags    DbFlags = new RR.Flags(L);
+                        VelvoVex.Flags    DbFlags = new VelvoVex.Flags(L);
                         // The flag is updated after each file, not once at the end, so a later
                         // failure does not redo earlier upgrades.
                         DbFlags.UpdateFlag("lang_dictionary_version", TargetVersion);
@@ -178,7 +178,7 @@ namespace TM
 
                 sqlQuery = "SELECT value FROM flags WHERE name = 'lang_dictionary_version'";
 
-                RR.SQL.rrDbDataReader sqlReader = L.SqlCon.Query(sqlQuery);
+                VelvoVex.SQL.rrDbDataReader sqlReader = L.SqlCon.Query(sqlQuery);
 
                 // Only the first row is read; with no row the version stays empty.
                 if (sqlReader.Read())

@@ -2,10 +2,10 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing;
-using RR;
-using RR.SQL;
-using RR.Controls;
-using RR.Controls.MessageBox;
+using VelvoVex;
+using VelvoVex.SQL;
+using VelvoVex.Controls;
+using VelvoVex.Controls.MessageBox;
 using TM.Server;
 using TM.Settings;
 using TM.Synchroniser;
@@ -14,8 +14,8 @@ using TM.Synchroniser.Setup;
 using TM.Admin;
 using System.ServiceProcess;
 
-using TM.SignIn;
-using RR.Tools;
+//TMPSIGNIN using TM.SignIn;
+using VelvoVex.Tools;
 
 namespace TM
 {
@@ -386,7 +386,7 @@ namespace TM
 							tmSettings.LoadInternetConnectionFlags(this.L.SqlCon);
 
 							// Show the connection dialog...
-							frmInternetSettings frm = new frmInternetSettings(this.l);
+							InternetSettingsForm frm = new InternetSettingsForm(this.l);
 							frm.StartPosition = FormStartPosition.CenterScreen;
 							frm.ShowInTaskbar = true;
 						
@@ -626,8 +626,7 @@ namespace TM
 				tmCompany.Load(L.SqlCon, frmMulitCompany.CompanyCode);
 
 				// Reset web service session objects...
-				wsPhp.ResetSession();
-				wsMono.ResetSession();
+				ws.ResetSessions();
 
 				// Renew the sync settings...
 				SyncState.RefershSettings();
@@ -655,7 +654,7 @@ namespace TM
 			// Offline, versions cannot be checked, so start-up goes on.
 			if ( SyncState.Offline ) { return true; }
 			
-			if (Info.IsOlderThanRequiredVersion() )
+			if (WebServerInfo.IsOlderThanRequiredVersion() )
 			{
 				frmNewVersionRequired req = new frmNewVersionRequired();
 				req.ShowDialog();
@@ -673,9 +672,9 @@ namespace TM
 			if ( tmCompany.UpdateOptOut ) { return true; }
 
 			// The user can carry on past this prompt; rec.Continue decides.
-			if (Info.IsOlderThanMinimumVersion())
+			if (WebServerInfo.IsOlderThanMinimumVersion())
 			{
-				Info.GetLatestAvailableAppVersion();
+				WebServerInfo.GetLatestAvailableAppVersion();
 
 				frmNewVersionAvailable rec = new frmNewVersionAvailable();
 				rec.ShowDialog();
@@ -752,7 +751,7 @@ namespace TM
 					}
 					
 					tmError.Log(new Exception(msg), "RunDatabaseUpdrage");
-					rrErrorBox.Show(msg, appName, upgrader.Error);
+					rrErrorBox.Show(msg, appName, upgrader.Error, TM.Settings.tmSettings.ClientID);
 
 					return false;
 				}
@@ -791,11 +790,11 @@ namespace TM
 			if (sVersion == string.Empty)
 			{
 			
-				string msg = RR.Language.GetText("chklang.cantgetversion", "Cannot determine the version of the languge dictionary!");
+				string msg = VelvoVex.Language.GetText("chklang.cantgetversion", "Cannot determine the version of the languge dictionary!");
 
 				tmError.Log(new Exception("Cannot determine the version of the languge dictionary!"), "CheckLanguageVersion");
 
-				RR.ClientSettings.Log.LogEvent(msg);
+				VelvoVex.ClientSettings.Log.LogEvent(msg);
 				rrMessageBox.Show(msg);
 
 				return false;
@@ -809,7 +808,7 @@ namespace TM
 
 				if (!upgrader.RunUpgrade())
 				{
-					string msg = RR.Language.GetText("chklang.upgfail", "language upgrade failed!");
+					string msg = VelvoVex.Language.GetText("chklang.upgfail", "language upgrade failed!");
 					msg += "\r\n\r\n";
 					if (upgrader.Error != null)
 					{
@@ -818,7 +817,7 @@ namespace TM
 					
 					tmError.Log(new Exception(msg), "RunLanguageUpdrage");
 
-					rrErrorBox.Show(msg, appName, upgrader.Error);
+					rrErrorBox.Show(msg, appName, upgrader.Error, TM.Settings.tmSettings.ClientID);
 
 					return false;
 				}
@@ -830,7 +829,7 @@ namespace TM
 				{
 					tmError.Log(new Exception("Database out of date!"), "ConfirmDatabaseUpdrage");
 
-					rrMessageBox.Show(RR.Language.GetText("chklang.outofdate", "Language dictionary out of date!"));
+					rrMessageBox.Show(VelvoVex.Language.GetText("chklang.outofdate", "Language dictionary out of date!"));
 
 					return false;
 				}
@@ -860,14 +859,14 @@ namespace TM
 		#region System menu
 		void LoadSystemMenu()
 		{
-			RR.LoadBaseRegistry.LoadAllBaseRegistryInfo();
+			VelvoVex.LoadBaseRegistry.LoadAllBaseRegistryInfo();
 
 			SetupLocalDatabaseConnection(null, false);
 
 			if ( L != null )
 			{
 				// Load Languge
-				RR.Language.IntialiseLanguage(this.L);
+				VelvoVex.Language.IntialiseLanguage(this.L);
 				TM.Settings.tmSettings.LoadFlags(L);
 			}
 			

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 using System.Diagnostics;
 
-using RR;
-using RR.SQL;
+using VelvoVex;
+using VelvoVex.SQL;
 
 using Settings = TM.Settings;
 
@@ -14,11 +14,11 @@ namespace TM
 {
 	public class frmConnect : System.Windows.Forms.Form
 	{
-		private RR.Controls.Button.rrButton btnConnect;
-		private RR.Controls.TextCtrl.rrTextBox txtServer;
+		private VelvoVex.Controls.Button.rrButton btnConnect;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtServer;
 		private System.Windows.Forms.Label lblServer;
 		private System.Windows.Forms.Label lblMessage;
-		private RR.Controls.Button.rrButton btnExit;
+		private VelvoVex.Controls.Button.rrButton btnExit;
 		private System.Windows.Forms.LinkLabel lnkEmail;
 		private System.Windows.Forms.Label lblVersion;
 
@@ -29,16 +29,16 @@ namespace TM
 		string server = string.Empty;
 		string database = string.Empty;
 
-		RR.SQL.SqlConnection sqlCon = null;
+		VelvoVex.SQL.SqlConnection sqlCon = null;
 		bool Connected = false;
 
-		string databaseTimeout = "30";
+		int databaseTimeout = 30;
 
 		/// <summary>
 		/// The constructor shows the form modally, so connected is only assigned after the user
 		/// closes it; the caller reads the result straight after construction.
 		/// </summary>
-		public frmConnect(string user, string password, string database, string server, ref RR.SQL.SqlConnection sqlCon, out bool connected)
+		public frmConnect(string user, string password, string database, string server, ref VelvoVex.SQL.SqlConnection sqlCon, out bool connected)
 		{
 			this.sqlCon = sqlCon;
 			this.user = user;
@@ -47,9 +47,9 @@ namespace TM
 			this.server = server;
 			InitializeComponent();
 			// Load the app icon 
-			if (RR.ClientSettings.AppIcon != null)
+			if (VelvoVex.ClientSettings.AppIcon != null)
 			{
-				this.Icon = RR.ClientSettings.AppIcon;
+				this.Icon = VelvoVex.ClientSettings.AppIcon;
 			}
 			setLanguageText();
 			// A failure report is sent every time this form is built, before the user has had a
@@ -86,9 +86,9 @@ namespace TM
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.btnConnect = new RR.Controls.Button.rrButton();
-			this.btnExit = new RR.Controls.Button.rrButton();
-			this.txtServer = new RR.Controls.TextCtrl.rrTextBox();
+			this.btnConnect = new VelvoVex.Controls.Button.rrButton();
+			this.btnExit = new VelvoVex.Controls.Button.rrButton();
+			this.txtServer = new VelvoVex.Controls.TextCtrl.rrTextBox();
 			this.lblServer = new System.Windows.Forms.Label();
 			this.lblMessage = new System.Windows.Forms.Label();
 			this.lnkEmail = new System.Windows.Forms.LinkLabel();
@@ -213,7 +213,7 @@ namespace TM
 				this.Close();
 			} 
 			else {
-				RR.Controls.MessageBox.rrMessageBox.Show(Language.GetText("con.cantconnect", "Could not connect to the local database!"));
+				VelvoVex.Controls.MessageBox.rrMessageBox.Show(Language.GetText("con.cantconnect", "Could not connect to the local database!"));
 			}
 			this.Cursor = Cursors.Default;
 		}

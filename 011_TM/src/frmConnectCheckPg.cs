@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 using System.Diagnostics;
 
-using RR;
-using RR.SQL;
+using VelvoVex;
+using VelvoVex.SQL;
 
 using Settings = TM.Settings;
 
@@ -15,12 +15,12 @@ namespace TM
 	public class frmConnectCheckPg : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label lblMessage;
-		private RR.Controls.Button.rrButton btnExit;
+		private VelvoVex.Controls.Button.rrButton btnExit;
 		private System.Windows.Forms.Label lblVersion;
 
 		private System.ComponentModel.Container components = null;
 		
-		RR.Linkage L = null;
+		VelvoVex.Linkage L = null;
 
 		bool Connected = false;
 
@@ -28,14 +28,14 @@ namespace TM
 		/// Shown modally from the constructor; the outputs are only set after the dialog closes,
 		/// and out_link returns the same linkage object that was passed in.
 		/// </summary>
-		public frmConnectCheckPg(RR.Linkage in_link, out bool connected, out RR.Linkage out_link)
+		public frmConnectCheckPg(VelvoVex.Linkage in_link, out bool connected, out VelvoVex.Linkage out_link)
 		{
 			L = in_link;
 			InitializeComponent();
 			// Load the app icon 
-			if (RR.ClientSettings.AppIcon != null)
+			if (VelvoVex.ClientSettings.AppIcon != null)
 			{
-				this.Icon = RR.ClientSettings.AppIcon;
+				this.Icon = VelvoVex.ClientSettings.AppIcon;
 			}
 			setDetails();
 			this.ShowDialog();
@@ -99,7 +99,7 @@ namespace TM
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.btnExit = new RR.Controls.Button.rrButton();
+			this.btnExit = new VelvoVex.Controls.Button.rrButton();
 			this.lblMessage = new System.Windows.Forms.Label();
 			this.lblVersion = new System.Windows.Forms.Label();
 			this.SuspendLayout();

@@ -11,12 +11,12 @@ namespace TM
 	/// </summary>
 	public class frmMode : System.Windows.Forms.Form
 	{
-		private RR.Controls.Button.rrButton btnSignIn;
-		private RR.Controls.Button.rrButton btnAdmin;
-		private RR.Controls.Button.rrButton btnExit;
+		private VelvoVex.Controls.Button.rrButton btnSignIn;
+		private VelvoVex.Controls.Button.rrButton btnAdmin;
+		private VelvoVex.Controls.Button.rrButton btnExit;
 		private System.Windows.Forms.LinkLabel lnkAbout;
 		private System.Windows.Forms.Label lblCompName;
-		private RR.Controls.TextCtrl.rrLabel lblAlphaServer;
+		private VelvoVex.Controls.TextCtrl.rrLabel lblAlphaServer;
 		private System.Windows.Forms.Label lblVersion;
 	
 		/// <summary>
@@ -45,9 +45,9 @@ namespace TM
 				this.lblAlphaServer.Text = "Beta Server";
 				this.lblAlphaServer.Visible = true;
 			}
-            if (RR.ClientSettings.AppIcon != null)
+            if (VelvoVex.ClientSettings.AppIcon != null)
             {
-                this.Icon = RR.ClientSettings.AppIcon;
+                this.Icon = VelvoVex.ClientSettings.AppIcon;
             }
 			this.lblCompName.Text = TM.Settings.tmCompany.CompanyName;
 			SetColours();
@@ -58,7 +58,7 @@ namespace TM
 
 			appmode = Mode;
             // Stores this form's icon back so later forms reuse the same one.
-            RR.ClientSettings.AppIcon = this.Icon;
+            VelvoVex.ClientSettings.AppIcon = this.Icon;
 		}
 		
 		/// <summary>
@@ -85,12 +85,12 @@ namespace TM
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(frmMode));
-			this.btnSignIn = new RR.Controls.Button.rrButton();
-			this.btnAdmin = new RR.Controls.Button.rrButton();
-			this.btnExit = new RR.Controls.Button.rrButton();
+			this.btnSignIn = new VelvoVex.Controls.Button.rrButton();
+			this.btnAdmin = new VelvoVex.Controls.Button.rrButton();
+			this.btnExit = new VelvoVex.Controls.Button.rrButton();
 			this.lnkAbout = new System.Windows.Forms.LinkLabel();
 			this.lblCompName = new System.Windows.Forms.Label();
-			this.lblAlphaServer = new RR.Controls.TextCtrl.rrLabel();
+			this.lblAlphaServer = new VelvoVex.Controls.TextCtrl.rrLabel();
 			this.lblVersion = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
@@ -254,7 +254,7 @@ namespace TM
 		{
 			base.OnPaint (e);
 
-			if(RR.ClientSettings.DevelopmentMode )
+			if(VelvoVex.ClientSettings.DevelopmentMode )
 			{
 				// A new Font is created on every paint while DevelopmentMode is on.
 				e.Graphics.DrawString("DEVELOPMENT MODE",new Font("arial",8,FontStyle.Regular), Brushes.Red,10,70);
@@ -267,7 +267,7 @@ namespace TM
 
 		private void lnkAbout_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			TM.Settings.frmAbout f1 = new TM.Settings.frmAbout();
+			TM.Server.AboutForm f1 = new TM.Server.AboutForm();
 			f1.StartPosition = FormStartPosition.CenterScreen;
 			f1.ShowDialog();
 		}
@@ -301,12 +301,12 @@ namespace TM
 		/// </summary>
 		private void setLanguageText()
 		{
-			this.lnkAbout.Text = RR.Language.GetText("about", "About");
-			this.btnAdmin.Text = RR.Language.GetText("mode.admin", "Administration Mode");
-			this.btnSignIn.Text = RR.Language.GetText("mode.kiosk", "Kiosk Mode");
-			this.btnExit.Text = RR.Language.GetText("btn.exit", "Exit");
+			this.lnkAbout.Text = VelvoVex.Language.GetText("about", "About");
+			this.btnAdmin.Text = VelvoVex.Language.GetText("mode.admin", "Administration Mode");
+			this.btnSignIn.Text = VelvoVex.Language.GetText("mode.kiosk", "Kiosk Mode");
+			this.btnExit.Text = VelvoVex.Language.GetText("btn.exit", "Exit");
 			// The "%" in the fallback text is filled with the application version.
-			this.lblVersion.Text = RR.Language.GetText("version:%", "Version : %", RR.ClientSettings.AppVersion.ToString());
+			this.lblVersion.Text = VelvoVex.Language.GetText("version:%", "Version : %", VelvoVex.ClientSettings.AppVersion.ToString());
 			this.Text = TM.Settings.tmCompany.ServiceProductName;
 		}
 	}

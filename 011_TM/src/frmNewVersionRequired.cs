@@ -3,12 +3,13 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using RR.Controls.TextCtrl;
-using RR.Controls.Button;
-using RR;
+using VelvoVex.Controls.TextCtrl;
+using VelvoVex.Controls.Button;
+using VelvoVex;
 
 using TM.Objects;
 using TM.Settings;
+using TM.Server;
 
 namespace TM
 {
@@ -19,7 +20,7 @@ namespace TM
 	{
 		private lbl lblTitle;
 		private Label lblMessage;
-		private RR.Controls.Button.rrButton btnDownload;
+		private VelvoVex.Controls.Button.rrButton btnDownload;
 		private System.Windows.Forms.LinkLabel lnkAbout;
 		private Label lblCurrentVersion;
 		private Label txtCurrentVersion;
@@ -38,14 +39,14 @@ namespace TM
 		public frmNewVersionRequired()
 		{
 			InitializeComponent();
-			if (RR.ClientSettings.AppIcon != null)
+			if (VelvoVex.ClientSettings.AppIcon != null)
 			{
-				this.Icon = RR.ClientSettings.AppIcon;
+				this.Icon = VelvoVex.ClientSettings.AppIcon;
 			}
 			// Replaces the designer text with language text, so it must run after
 			// InitializeComponent.
 			setLanguageText();
-			txtCurrentVersion.Text = RR.ClientSettings.AppVersion.ToString();
+			txtCurrentVersion.Text = VelvoVex.ClientSettings.AppVersion.ToString();
 			txtRequiredVersion.Text = tmSettings.ServerAppVersionRequired.ToString();
 		}
 
@@ -80,8 +81,8 @@ namespace TM
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.btnDownload = new RR.Controls.Button.rrButton();
-			this.lblTitle = new RR.Controls.TextCtrl.lbl();
+			this.btnDownload = new VelvoVex.Controls.Button.rrButton();
+			this.lblTitle = new VelvoVex.Controls.TextCtrl.lbl();
 			this.lblMessage = new System.Windows.Forms.Label();
 			this.lblCurrentVersion = new System.Windows.Forms.Label();
 			this.txtCurrentVersion = new System.Windows.Forms.Label();
@@ -202,12 +203,12 @@ namespace TM
 			// Cleared before the download page is opened, so the flag is already false if that
 			// call does not return normally.
 			bContinue = false;		
-			tmWeb.OpenWebPage(tmWeb.WebPage.Download);
+			tmWebsite.OpenWebPage(tmWebsite.WebPage.Download);
 		}
 
 		private void lnkAbout_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			frmAbout frm = new frmAbout();
+			AboutForm frm = new AboutForm();
 			frm.StartPosition = FormStartPosition.CenterScreen;
 			frm.ShowDialog();
 		}

@@ -3,10 +3,10 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using RR.Controls.Button;
-using RR.Controls.TextCtrl;
-using RR.Controls.MessageBox;
-using RR;
+using VelvoVex.Controls.Button;
+using VelvoVex.Controls.TextCtrl;
+using VelvoVex.Controls.MessageBox;
+using VelvoVex;
 
 using TM.Settings;
 using TM.Objects;
@@ -21,7 +21,7 @@ namespace TM
 	/// </summary>
 	public class frmOnStop : Form
 	{
-		private RR.Linkage L;
+		private VelvoVex.Linkage L;
 		private rrButton btnExit;
 		private lbl lblTitle;
 		private Label lblMessage;
@@ -40,13 +40,13 @@ namespace TM
 		/// The constructor shows the dialog modally and blocks until it closes. The result comes
 		/// back through onstop. Any state other than OnMembershipStop gets the company wording.
 		/// </summary>
-		public frmOnStop(RR.Linkage link,OnStopStates OnStopState, out bool onstop)
+		public frmOnStop(VelvoVex.Linkage link,OnStopStates OnStopState, out bool onstop)
 		{
 			L = link;
 			InitializeComponent();
-			if (RR.ClientSettings.AppIcon != null)
+			if (VelvoVex.ClientSettings.AppIcon != null)
 			{
-				this.Icon = RR.ClientSettings.AppIcon;
+				this.Icon = VelvoVex.ClientSettings.AppIcon;
 			}
 			if (OnStopState==OnStopStates.OnMembershipStop) 
 			{
@@ -84,9 +84,9 @@ namespace TM
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.btnReCheck = new RR.Controls.Button.rrButton();
-			this.lblTitle = new RR.Controls.TextCtrl.lbl();
-			this.btnExit = new RR.Controls.Button.rrButton();
+			this.btnReCheck = new VelvoVex.Controls.Button.rrButton();
+			this.lblTitle = new VelvoVex.Controls.TextCtrl.lbl();
+			this.btnExit = new VelvoVex.Controls.Button.rrButton();
 			this.lblMessage = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 

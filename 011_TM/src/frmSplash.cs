@@ -4,14 +4,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 
-using RR;
+using VelvoVex;
 using TM.Objects;
 using TM.Server;
 using TM.Settings;
 using TM.Settings.Branding;
-using RR.Controls.MessageBox;
-using RR.Controls.Button;
-using RR.Data.Versioning;
+using VelvoVex.Controls.MessageBox;
+using VelvoVex.Controls.Button;
+using VelvoVex.Data.Versioning;
 
 namespace TM
 {
@@ -44,9 +44,9 @@ namespace TM
 			Start = startup;
 			Start.SplashForm = this;
 			InitializeComponent();
-			if (RR.ClientSettings.AppIcon != null)
+			if (VelvoVex.ClientSettings.AppIcon != null)
 			{
-				this.Icon = RR.ClientSettings.AppIcon;
+				this.Icon = VelvoVex.ClientSettings.AppIcon;
 			}
 			LoadImage();
 			lblLoading.Text = Language.GetText("tacho.loadingcontrol", "Loading...");
@@ -157,9 +157,9 @@ namespace TM
 				ShowMessage(Language.GetText("st_init_app", "Initialising Application"));
 				// Load base registry flags
 				ShowMessage(Language.GetText("st_load_reg", "Load base registry settings"));
-				RR.LoadBaseRegistry.LoadAllBaseRegistryInfo();
-				RR.Controls.evsaNorettings.DefaultBackGround = SystemColors.ControlLight;
-				RR.Controls.evsaNorettings.DefaultReadOnlyBackground = SystemColors.ControlLight;
+				VelvoVex.LoadBaseRegistry.LoadAllBaseRegistryInfo();
+				VelvoVex.Controls.evsaNorettings.DefaultBackGround = SystemColors.ControlLight;
+				VelvoVex.Controls.evsaNorettings.DefaultReadOnlyBackground = SystemColors.ControlLight;
 				// database checks
 				ShowMessage(Language.GetText("st_chk_db", "Check database"));
 				DatabaseInstaller installer = new DatabaseInstaller();
@@ -186,7 +186,7 @@ namespace TM
 					return false;
 				}
 				//Load default language
-				RR.Language.IntialiseLanguage(Start.L);
+				VelvoVex.Language.IntialiseLanguage(Start.L);
 				// Set default settings
 				Start.SetDefaultServiceDetails();
 				// Load local Flags
@@ -200,18 +200,18 @@ namespace TM
 				ShowMessage(Language.GetText("st_test_web", "Test Web Connection"));
 				// StartOffline is the inverse of the web test. The synchroniser status is built
 				// afterwards so it gets that mode.
-				Start.StartOffline = !Info.TestPhpWebConnection();
+				Start.StartOffline = !WebServerInfo.TestPhpWebConnection();
 				if(Start.StartOffline)
 					ShowMessage(Language.GetText("offline", "Offline"));
 				else
 					ShowMessage(Language.GetText("online", "Online"));
-				Start.syncstate = new TM.Synchroniser.SynchroniserStatus(Start.L,Start.StartOffline);				
+				Start.syncstate = new TM.Synchroniser.SynchroniserStatus(Start.L,!Start.StartOffline);				
 				// Check Illegal Exit Routine
 				ShowMessage(Language.GetText("st_run_illegal", "Run illegal exit routine"));
 				Utilities.IllegalExitRoutine(Start.L.SqlCon,true);				
 				// Check Application version
 				ShowMessage(Language.GetText("st_check_app_ver", "Check application version"));
-				if (!VersionCheck.CheckAppVersion(Start.L,"Zenvavia.NET",StartUp.version,tmWeb.GetWebUrl(tmWeb.WebPage.Download),true))
+				if (!VersionCheck.CheckAppVersion(Start.L,"Zenvavia.NET",StartUp.version,tmWebsite.GetWebUrl(tmWebsite.WebPage.Download),true))
 				{
 					return false;
 				}
@@ -267,7 +267,7 @@ namespace TM
 			{
 				string sError = Language.GetText("st_app_unable_load", "% application is unable load!",tmSettings.ServiceProductName);
 				tmError.Log(ex,"startup.splash");
-				rrErrorBox.Show(sError,tmSettings.ServiceProductName,ex);
+				rrErrorBox.Show(sError,tmSettings.ServiceProductName,ex, TM.Settings.tmSettings.ClientID);
 				this.Close();
 				return false;
 			}

@@ -7,17 +7,18 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using RR;
-using RR.Controls.GroupBox;
-using RR.Controls.TextCtrl;
-using RR.Controls.MessageBox;
-using RR.Controls.Button;
-using RR.Controls.CheckBox;
-using RR.Controls.LookupCtrl;
+using VelvoVex;
+using VelvoVex.Controls.GroupBox;
+using VelvoVex.Controls.TextCtrl;
+using VelvoVex.Controls.MessageBox;
+using VelvoVex.Controls.Button;
+using VelvoVex.Controls.CheckBox;
+using VelvoVex.Controls.LookupCtrl;
 
-using Postgresql.Setup;
-using Postgresql.Setup.Tools;
-using Postgresql.Setup.Configuration;
+using VelvoVex.Postgresql;
+using VelvoVex.Postgresql.Tools;
+using VelvoVex.Postgresql.Configuration;
+using VelvoVex.Tools;
 
 using TM.Server;
 using TM.Settings;
@@ -40,61 +41,61 @@ namespace TM
         #endregion
 		#region Vars
 
-		private RR.Linkage L;
+		private VelvoVex.Linkage L;
 
 		#endregion
 		#region Controls
 
 		private System.Windows.Forms.Label lblSysConfig;
-		private RR.Controls.Button.rrButton btnReset;
-		private RR.Controls.GroupBox.rrGroupHeader grhCompany;
+		private VelvoVex.Controls.Button.rrButton btnReset;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhCompany;
 		private System.Windows.Forms.Label lblCompany;
-		private RR.Controls.TextCtrl.rrTextBox txtCompany;
-		private RR.Controls.GroupBox.rrGroupHeader grhService;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtCompany;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhService;
 		private System.Windows.Forms.Label lblServiceCode;
 		private System.Windows.Forms.Label lblWebDomain;
-		private RR.Controls.TextCtrl.rrTextBox txtMembership;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtMembership;
 		private System.Windows.Forms.Label lblMembership;
-		private RR.Controls.TextCtrl.rrTextBox txtSoapUser;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtSoapUser;
 		private System.Windows.Forms.Label lblSoapUser;
-		private RR.Controls.TextCtrl.rrTextBox txtMemExpiry;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtMemExpiry;
 		private System.Windows.Forms.Label lblMemExpiry;
-		private RR.Controls.TextCtrl.rrTextBox txtServiceCode;
-		private RR.Controls.TextCtrl.rrTextBox txtWebDomain;
-		private RR.Controls.GroupBox.rrGroupHeader grhLogging;
-		private RR.Controls.CheckBox.rrCheckBox chkSoapLog;
-		private RR.Controls.Button.rrButton btnExit;
-		private RR.Controls.Button.rrButton btnWebServiceTestWtd;
-		private RR.Controls.Button.rrButton btnWebServiceTestTacho;
-		private RR.Controls.Button.rrButton btnWebServiceTestWtdBrowser;
-		private RR.Controls.Button.rrButton btnWebServiceTestTachoBrowser;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtServiceCode;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtWebDomain;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhLogging;
+		private VelvoVex.Controls.CheckBox.rrCheckBox chkSoapLog;
+		private VelvoVex.Controls.Button.rrButton btnExit;
+		private VelvoVex.Controls.Button.rrButton btnWebServiceTestWtd;
+		private VelvoVex.Controls.Button.rrButton btnWebServiceTestTacho;
+		private VelvoVex.Controls.Button.rrButton btnWebServiceTestWtdBrowser;
+		private VelvoVex.Controls.Button.rrButton btnWebServiceTestTachoBrowser;
 		private System.Windows.Forms.Label lblVersion;
-		private RR.Controls.Button.rrButton btnDeleteAllCharts;
-		private RR.Controls.Button.rrButton btnSetLastSync;
-		private RR.Controls.Button.rrButton btnUnAudit;
-		private RR.Controls.GroupBox.rrGroupHeader grhAnalogue;
-		private RR.Controls.GroupBox.rrGroupHeader grhMisc;
-		private RR.Controls.GroupBox.rrGroupHeader grhWebServices;
-		private RR.Controls.CheckBox.rrCheckBox chkMultiCompany;
-		private RR.Controls.GroupBox.rrGroupHeader grhMultiCompany;
-		private RR.Controls.LookupCtrl.rrDropDownBox ddbCompCode;
-		private RR.Controls.GroupBox.rrGroupHeader grpDatabase;
-		private RR.Controls.GroupBox.rrGroupHeader grhScanner;
-		private RR.Controls.TextCtrl.rrTextBox txtDbServer;
+		private VelvoVex.Controls.Button.rrButton btnDeleteAllCharts;
+		private VelvoVex.Controls.Button.rrButton btnSetLastSync;
+		private VelvoVex.Controls.Button.rrButton btnUnAudit;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhAnalogue;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhMisc;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhWebServices;
+		private VelvoVex.Controls.CheckBox.rrCheckBox chkMultiCompany;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhMultiCompany;
+		private VelvoVex.Controls.LookupCtrl.rrDropDownBox ddbCompCode;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grpDatabase;
+		private VelvoVex.Controls.GroupBox.rrGroupHeader grhScanner;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtDbServer;
 		private System.Windows.Forms.Label lblDbServer;
-		private RR.Controls.Button.rrButton btnRemoveDatabase;
-		private RR.Controls.Button.rrButton btnBackupCompDb;
-		private RR.Controls.TextCtrl.rrTextBox txtDbListeningOn;
+		private VelvoVex.Controls.Button.rrButton btnRemoveDatabase;
+		private VelvoVex.Controls.Button.rrButton btnBackupCompDb;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtDbListeningOn;
 		private System.Windows.Forms.Label lblDbListiening;
-		private RR.Controls.Button.rrButton btnChangeDbListening;
-		private RR.Controls.TextCtrl.rrTextBox txtDbInitialised;
+		private VelvoVex.Controls.Button.rrButton btnChangeDbListening;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtDbInitialised;
 		private System.Windows.Forms.Label lblDbInitialised;
-		private RR.Controls.TextCtrl.rrTextBox txtDbServiceStatus;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtDbServiceStatus;
 		private System.Windows.Forms.Label lblDbServiceStatus;
-		private RR.Controls.TextCtrl.rrTextBox txtDbVersion;
+		private VelvoVex.Controls.TextCtrl.rrTextBox txtDbVersion;
 		private System.Windows.Forms.Label lblDbVersion;
-		private RR.Controls.Button.rrButton btnRefresh;
-		private RR.Controls.Button.rrButton btnRunPatch;
+		private VelvoVex.Controls.Button.rrButton btnRefresh;
+		private VelvoVex.Controls.Button.rrButton btnRunPatch;
 
 		#endregion
 		/// <summary>
@@ -102,15 +103,15 @@ namespace TM
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		public frmSystem(RR.Linkage link)
+		public frmSystem(VelvoVex.Linkage link)
 		{
             L = link;
 			InitializeComponent();
 
             setLanguageText();
 
-            if (RR.ClientSettings.AppIcon != null)
-                this.Icon = RR.ClientSettings.AppIcon;
+            if (VelvoVex.ClientSettings.AppIcon != null)
+                this.Icon = VelvoVex.ClientSettings.AppIcon;
 
             RefreshSystemInfo();
 		}
@@ -138,55 +139,55 @@ namespace TM
 		private void InitializeComponent()
 		{
             this.lblSysConfig = new System.Windows.Forms.Label();
-            this.btnReset = new RR.Controls.Button.rrButton();
-            this.grhCompany = new RR.Controls.GroupBox.rrGroupHeader();
+            this.btnReset = new VelvoVex.Controls.Button.rrButton();
+            this.grhCompany = new VelvoVex.Controls.GroupBox.rrGroupHeader();
             this.lblCompany = new System.Windows.Forms.Label();
-            this.txtCompany = new RR.Controls.TextCtrl.rrTextBox();
-            this.txtMembership = new RR.Controls.TextCtrl.rrTextBox();
+            this.txtCompany = new VelvoVex.Controls.TextCtrl.rrTextBox();
+            this.txtMembership = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblMembership = new System.Windows.Forms.Label();
-            this.txtSoapUser = new RR.Controls.TextCtrl.rrTextBox();
+            this.txtSoapUser = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblSoapUser = new System.Windows.Forms.Label();
-            this.grhService = new RR.Controls.GroupBox.rrGroupHeader();
-            this.txtMemExpiry = new RR.Controls.TextCtrl.rrTextBox();
+            this.grhService = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.txtMemExpiry = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblMemExpiry = new System.Windows.Forms.Label();
-            this.grhScanner = new RR.Controls.GroupBox.rrGroupHeader();
-            this.txtServiceCode = new RR.Controls.TextCtrl.rrTextBox();
+            this.grhScanner = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.txtServiceCode = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblServiceCode = new System.Windows.Forms.Label();
-            this.txtWebDomain = new RR.Controls.TextCtrl.rrTextBox();
+            this.txtWebDomain = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblWebDomain = new System.Windows.Forms.Label();
-            this.txtDbInitialised = new RR.Controls.TextCtrl.rrTextBox();
+            this.txtDbInitialised = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblDbInitialised = new System.Windows.Forms.Label();
-            this.grhLogging = new RR.Controls.GroupBox.rrGroupHeader();
-            this.chkSoapLog = new RR.Controls.CheckBox.rrCheckBox();
-            this.btnExit = new RR.Controls.Button.rrButton();
-            this.grhWebServices = new RR.Controls.GroupBox.rrGroupHeader();
-            this.btnWebServiceTestWtd = new RR.Controls.Button.rrButton();
-            this.btnWebServiceTestTacho = new RR.Controls.Button.rrButton();
-            this.btnWebServiceTestWtdBrowser = new RR.Controls.Button.rrButton();
-            this.btnWebServiceTestTachoBrowser = new RR.Controls.Button.rrButton();
+            this.grhLogging = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.chkSoapLog = new VelvoVex.Controls.CheckBox.rrCheckBox();
+            this.btnExit = new VelvoVex.Controls.Button.rrButton();
+            this.grhWebServices = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.btnWebServiceTestWtd = new VelvoVex.Controls.Button.rrButton();
+            this.btnWebServiceTestTacho = new VelvoVex.Controls.Button.rrButton();
+            this.btnWebServiceTestWtdBrowser = new VelvoVex.Controls.Button.rrButton();
+            this.btnWebServiceTestTachoBrowser = new VelvoVex.Controls.Button.rrButton();
             this.lblVersion = new System.Windows.Forms.Label();
-            this.grhAnalogue = new RR.Controls.GroupBox.rrGroupHeader();
-            this.btnDeleteAllCharts = new RR.Controls.Button.rrButton();
-            this.btnSetLastSync = new RR.Controls.Button.rrButton();
-            this.grhMisc = new RR.Controls.GroupBox.rrGroupHeader();
-            this.btnUnAudit = new RR.Controls.Button.rrButton();
-            this.chkMultiCompany = new RR.Controls.CheckBox.rrCheckBox();
-            this.grhMultiCompany = new RR.Controls.GroupBox.rrGroupHeader();
-            this.ddbCompCode = new RR.Controls.LookupCtrl.rrDropDownBox();
-            this.grpDatabase = new RR.Controls.GroupBox.rrGroupHeader();
-            this.txtDbServer = new RR.Controls.TextCtrl.rrTextBox();
+            this.grhAnalogue = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.btnDeleteAllCharts = new VelvoVex.Controls.Button.rrButton();
+            this.btnSetLastSync = new VelvoVex.Controls.Button.rrButton();
+            this.grhMisc = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.btnUnAudit = new VelvoVex.Controls.Button.rrButton();
+            this.chkMultiCompany = new VelvoVex.Controls.CheckBox.rrCheckBox();
+            this.grhMultiCompany = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.ddbCompCode = new VelvoVex.Controls.LookupCtrl.rrDropDownBox();
+            this.grpDatabase = new VelvoVex.Controls.GroupBox.rrGroupHeader();
+            this.txtDbServer = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblDbServer = new System.Windows.Forms.Label();
-            this.btnRemoveDatabase = new RR.Controls.Button.rrButton();
-            this.btnBackupCompDb = new RR.Controls.Button.rrButton();
-            this.txtDbListeningOn = new RR.Controls.TextCtrl.rrTextBox();
+            this.btnRemoveDatabase = new VelvoVex.Controls.Button.rrButton();
+            this.btnBackupCompDb = new VelvoVex.Controls.Button.rrButton();
+            this.txtDbListeningOn = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblDbListiening = new System.Windows.Forms.Label();
-            this.btnChangeDbListening = new RR.Controls.Button.rrButton();
-            this.txtDbServiceStatus = new RR.Controls.TextCtrl.rrTextBox();
+            this.btnChangeDbListening = new VelvoVex.Controls.Button.rrButton();
+            this.txtDbServiceStatus = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblDbServiceStatus = new System.Windows.Forms.Label();
-            this.txtDbVersion = new RR.Controls.TextCtrl.rrTextBox();
+            this.txtDbVersion = new VelvoVex.Controls.TextCtrl.rrTextBox();
             this.lblDbVersion = new System.Windows.Forms.Label();
-            this.btnRefresh = new RR.Controls.Button.rrButton();
-            this.btnRunPatch = new RR.Controls.Button.rrButton();
+            this.btnRefresh = new VelvoVex.Controls.Button.rrButton();
+            this.btnRunPatch = new VelvoVex.Controls.Button.rrButton();
             this.SuspendLayout();
             // 
             // lblSysConfig
@@ -933,7 +934,6 @@ namespace TM
 
         private void LoadDatabaseManagement()
         {
-            pgStatus status = new pgStatus();
             bool installed = false;
 
             txtDbServer.Text = ClientSettings.Server;
@@ -946,12 +946,12 @@ namespace TM
             // The local PostgreSQL checks run only when the configured server is one where
             // PostgreSQL should exist here. Otherwise every field shows "-" and both management
             // buttons stay disabled.
-            if (status.ShouldPostgresExist(ClientSettings.Server))
+            if (PGServerInformation.ShouldPostgresExist(ClientSettings.Server))
             {
-                installed = status.IsSetupQuick();
+                installed = new PGServerInformation().QuickSetupFlag;
                 txtDbInitialised.Text = installed.ToString();
 
-                pgService service = new pgService();
+                PGService service = new PGService();
                 txtDbServiceStatus.Text = service.GetStatus();
 
                 btnRemoveDatabase.Enabled = true;
@@ -959,8 +959,8 @@ namespace TM
                 // it comes from the configuration in the data directory.
                 if (installed)
                 {
-                    string postgres8Config = pgSystemPath.GetPgData();
-                    ConfigurationFile cfgFile = new ConfigurationFile(postgres8Config);
+                    string postgres8Config = PGSystemPath.GetPgData();
+                    ConfigurationFile cfgFile = ConfigurationFile.LoadConfiguration(postgres8Config);
 
                     txtDbListeningOn.Text = cfgFile.ListenAddresses;
                     btnChangeDbListening.Enabled = true;
@@ -1082,7 +1082,7 @@ namespace TM
             this.Cursor = Cursors.WaitCursor;
 
             string results;
-            Info.TestPhpWebConnection(out results);
+            WebServerInfo.TestPhpWebConnection(out results, out int httpResponseCode);
             rrMessageBox.Show(results, "Test Web connection", Buttons.OK, HorizontalAlignment.Left);
 
             this.Cursor = Cursors.Default;
@@ -1096,7 +1096,7 @@ namespace TM
             this.Cursor = Cursors.WaitCursor;
 
             string results;
-            Info.TestMonoWebConnection(out results);
+            WebServerInfo.TestMonoWebConnection(out results, out int httpResponseCode);
             rrMessageBox.Show(results, "Test Web connection", Buttons.OK, HorizontalAlignment.Left);
 
             this.Cursor = Cursors.Default;
@@ -1105,14 +1105,14 @@ namespace TM
         private void btnWebServiceTestTachoBrowser_Click(object sender, System.EventArgs e)
         {
             string uri;
-            uri = Info.TachoAccessUrl;
+            uri = WebServerInfo.TachoAccessUrlTest;
             System.Diagnostics.Process.Start(uri);
         }
 
         private void btnWebServiceTestWtdBrowser_Click(object sender, System.EventArgs e)
         {
             string uri;
-            uri = Info.LoginUrl;
+            uri = WebServerInfo.LoginUrl;
             System.Diagnostics.Process.Start(uri);
         }
 
@@ -1166,8 +1166,8 @@ namespace TM
             // Ending a download log as successful records a sync entry stamped with the current
             // time, which stands in as the last sync.
             SynchroniserLog log = new SynchroniserLog(L.SqlCon,
-                                                      RunBy.Auto,
-                                                      SyncTypes.Download);
+                                                      RunBy.Scheduler,
+                                                      SyncTypes.All, true);
             log.EndLog(true, "dummy sync record");
         }
 
@@ -1257,7 +1257,7 @@ namespace TM
                 // is null for the rest of the form's life.
                 CloseDatabaseConnection();
 
-                pgService service = new pgService();
+                PGService service = new PGService();
                 // The config files are edited only while the service is stopped. If the stop
                 // fails, the method returns before anything is written.
                 if (service.Stop() == false)
@@ -1266,8 +1266,8 @@ namespace TM
                     return;
                 }
 
-                string configFile = pgSystemPath.GetPgData();
-                ConfigurationFile cfgFile = new ConfigurationFile(configFile);
+                string configFile = PGSystemPath.GetPgData();
+                ConfigurationFile cfgFile = ConfigurationFile.LoadConfiguration(configFile);
                 ClientAuthenticationFile authFile = new ClientAuthenticationFile(configFile);
 
                 // Only the exact value "localhost" counts as local. Any other value, including a
@@ -1325,7 +1325,7 @@ namespace TM
                 message += "\r\n\r\n";
                 message += ex.Message;
 
-                rrErrorBox.Show(message, this.Text, ex);
+                rrErrorBox.Show(message, this.Text, ex, TM.Settings.tmSettings.ClientID);
             }
             finally
             {
@@ -1360,12 +1360,12 @@ namespace TM
 
                 CloseDatabaseConnection();
 
-                string path = pgSystemPath.GetPgData();
+                string path = PGSystemPath.GetPgData();
                 // The removal target is the parent folder of the data directory, not the data
                 // directory itself.
                 string installPath = Directory.GetParent(path).FullName;
 
-                pgRemove remove = new pgRemove(installPath);
+                PGRemove remove = new PGRemove(installPath);
                 remove.RunRemoval();
 
                 rrMessageBox.Show("Removed Database Management System");
@@ -1378,7 +1378,7 @@ namespace TM
                 errorMessage += "\r\n\r\n";
                 errorMessage += ex.Message;
 
-                rrErrorBox.Show(errorMessage, this.Text, ex);
+                rrErrorBox.Show(errorMessage, this.Text, ex, TM.Settings.tmSettings.ClientID);
             }
             finally
             {
@@ -1448,7 +1448,7 @@ namespace TM
 
                 if (dialogResult == rrDialogResult.Yes)
                 {
-                    OperatingSystemInfo.RestartElevated("/sys");
+                    OperatingSystemInfo.RestartElevated(new string[] { "/sys" });
                     return true;
                 }
             }
@@ -1513,9 +1513,9 @@ namespace TM
         private bool runScript(string filename)
         {
             string sql;
-            RR.SQL.rrDbDataReader reader;
+            VelvoVex.SQL.rrDbDataReader reader;
             string currentDbFlag = string.Empty;
-            RR.Tools.SqlScript.SqlScriptReader scriptFileReader = null;
+            VelvoVex.Tools.SqlScript.SqlScriptReader scriptFileReader = null;
             MemoryStream memStream = null;
 
             try
@@ -1524,14 +1524,14 @@ namespace TM
                     throw new Exception("File Does not exist");
 
                 // Decrypt the file
-                RR.FileEncryptor.FileEncryption encryptor = new RR.FileEncryptor.FileEncryption();
+                VelvoVex.FileEncryptor.FileEncryption encryptor = new VelvoVex.FileEncryptor.FileEncryption();
                 // The signature is checked on the decrypted stream, not on the file on disk, so
                 // the decryption step has to come first.
                 memStream = encryptor.DecryptFile(filename);
                 if (memStream == null)
                     throw new Exception("File Decryption Error!");
                 // Validate File
-                RR.FileEncryptor.FileSigner signer = new RR.FileEncryptor.FileSigner();
+                VelvoVex.FileEncryptor.FileSigner signer = new VelvoVex.FileEncryptor.FileSigner();
                 // CheckFile and ReadSignature both read memStream, and the script reader later
                 // reads from it too. The order of these calls follows the stream's read position.
                 if (signer.CheckFile(memStream) == false)
@@ -1541,7 +1541,7 @@ namespace TM
                 }
 
                 // Read the signature
-                RR.FileEncryptor.Signature signature = signer.ReadSignature(memStream);
+                VelvoVex.FileEncryptor.Signature signature = signer.ReadSignature(memStream);
 
                 // If databaseVersion is empty, we want to check if the tables are empty
                 if (signature.DatabaseVersion == string.Empty)
@@ -1565,7 +1565,7 @@ namespace TM
                 else
                 {
                     // Get the flag info to verify the database version!
-                    RR.Flags flags = new RR.Flags(L.SqlCon);
+                    VelvoVex.Flags flags = new VelvoVex.Flags(L.SqlCon);
                     // For a versioned script, the db_structure_version flag must match the version
                     // in the signature exactly, as a plain string comparison. A database whose
                     // flag is missing is refused unless the two values are equal.
@@ -1583,12 +1583,12 @@ namespace TM
                 L.SqlCon.BeginTransaction();
                 // All commands run between BeginTransaction and Commit, so either the whole script
                 // is committed or none of it is.
-                scriptFileReader = new RR.Tools.SqlScript.SqlScriptReader(memStream);
+                scriptFileReader = new VelvoVex.Tools.SqlScript.SqlScriptReader(memStream);
 
                 string commandText;
-                // ReadSqlCommand returns null at the end of the script. An empty script still
+                // ReadSqlCommand returns false at the end of the script. An empty script still
                 // commits an empty transaction and reports success.
-                while ((commandText = scriptFileReader.ReadSqlCommand()) != null)
+                while (scriptFileReader.ReadSqlCommand() && (commandText = scriptFileReader.CurrentCommand) != null)
                 {
                     L.SqlCon.ExecuteNoReturn(commandText);
                 }

@@ -2,10 +2,10 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RR;
-using RR.Controls.TextCtrl;
-using RR.Controls.Button;
-using RR.Controls.MessageBox;
+using VelvoVex;
+using VelvoVex.Controls.TextCtrl;
+using VelvoVex.Controls.Button;
+using VelvoVex.Controls.MessageBox;
 using TM.Settings;
 
 namespace TM {

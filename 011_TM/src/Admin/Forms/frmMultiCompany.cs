@@ -3,9 +3,8 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RR.SQL;
+using VelvoVex.SQL;
 using TM.Synchroniser;
-using TM.Synchroniser.Tools;
 
 namespace TM.Admin.Forms
 {
@@ -14,10 +13,10 @@ namespace TM.Admin.Forms
     /// </summary>
     public class frmMultiCompany : System.Windows.Forms.Form
     {
-        private RR.Controls.Button.rrButton btnExit;
+        private VelvoVex.Controls.Button.rrButton btnExit;
 
         // Required Varibales
-        private RR.Linkage L;
+        private VelvoVex.Linkage L;
         private SynchroniserStatus syncState;
 
         /// <summary>
@@ -46,7 +45,7 @@ namespace TM.Admin.Forms
 
         private string compCode = string.Empty;
         private System.Windows.Forms.Panel panCompanys;
-        private RR.Controls.Button.rrButton btnSetupComp;
+        private VelvoVex.Controls.Button.rrButton btnSetupComp;
         private System.Windows.Forms.Label lblTitle;
         private System.ComponentModel.Container components = null;
         private System.Windows.Forms.MainMenu mnuMenu;
@@ -57,15 +56,15 @@ namespace TM.Admin.Forms
         private System.Windows.Forms.MenuItem mnuHelpSupport;
         private System.Windows.Forms.MenuItem mnuAbout;
 
-        public frmMultiCompany(RR.Linkage link, SynchroniserStatus syncstate)
+        public frmMultiCompany(VelvoVex.Linkage link, SynchroniserStatus syncstate)
         {
             L = link;
             this.syncState = syncstate;
 
             InitializeComponent();
-            if (RR.ClientSettings.AppIcon != null)
+            if (VelvoVex.ClientSettings.AppIcon != null)
             {
-                    this.Icon = RR.ClientSettings.AppIcon;
+                    this.Icon = VelvoVex.ClientSettings.AppIcon;
             }
 
             this.Text = Settings.tmSettings.ServiceProductName;
@@ -99,10 +98,10 @@ namespace TM.Admin.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.btnExit = new RR.Controls.Button.rrButton();
+            this.btnExit = new VelvoVex.Controls.Button.rrButton();
             this.panCompanys = new System.Windows.Forms.Panel();
             this.lblTitle = new System.Windows.Forms.Label();
-            this.btnSetupComp = new RR.Controls.Button.rrButton();
+            this.btnSetupComp = new VelvoVex.Controls.Button.rrButton();
             this.mnuMenu = new System.Windows.Forms.MainMenu();
             this.mnuTools = new System.Windows.Forms.MenuItem();
             this.mnuIct = new System.Windows.Forms.MenuItem();
@@ -296,15 +295,15 @@ namespace TM.Admin.Forms
 			{
                 // Removal is refused outright while the synchroniser reports pending items for
                 // this company, so the user is not even asked to confirm.
-                RR.Controls.MessageBox.rrMessageBox.Show(RR.Language.GetText("multi.delchksync", "You can not remove this company from your local database whilst there are items waiting to be synchronised!"),
-					RR.Language.GetText("multi.delchktitle", "Remove Company"));
+                VelvoVex.Controls.MessageBox.rrMessageBox.Show(VelvoVex.Language.GetText("multi.delchksync", "You can not remove this company from your local database whilst there are items waiting to be synchronised!"),
+					VelvoVex.Language.GetText("multi.delchktitle", "Remove Company"));
                 return;
 			}
 
-			RR.Controls.MessageBox.rrDialogResult res = RR.Controls.MessageBox.rrMessageBox.Show(RR.Language.GetText("multi.delchkmsg", "Are you sure you wish to remove this company from your local database?"),
-				RR.Language.GetText("multi.delchktitle", "Remove Company"), RR.Controls.MessageBox.Buttons.YesNo);
+			VelvoVex.Controls.MessageBox.rrDialogResult res = VelvoVex.Controls.MessageBox.rrMessageBox.Show(VelvoVex.Language.GetText("multi.delchkmsg", "Are you sure you wish to remove this company from your local database?"),
+				VelvoVex.Language.GetText("multi.delchktitle", "Remove Company"), VelvoVex.Controls.MessageBox.Buttons.YesNo);
 
-			if (res == RR.Controls.MessageBox.rrDialogResult.Yes)
+			if (res == VelvoVex.Controls.MessageBox.rrDialogResult.Yes)
 			{
 				// Backslashes are doubled because of the E'' string form, and single quotes are
 				// doubled for SQL. For example, a code of O'B\1 becomes O''B\\1. A null code is
@@ -346,26 +345,26 @@ namespace TM.Admin.Forms
         {
             // Here "%" is filled with the product name, replacing the title set earlier in the
             // constructor.
-            this.Text = RR.Language.GetText("multicomp", "% - Multi-Company", Settings.tmSettings.ServiceProductName);
+            this.Text = VelvoVex.Language.GetText("multicomp", "% - Multi-Company", Settings.tmSettings.ServiceProductName);
 
-            this.btnExit.Text = RR.Language.GetText("btn.exit","Exit");
-            this.btnSetupComp.Text = RR.Language.GetText("multi.setupcomp", "Setup Company");
-            this.lblTitle.Text = RR.Language.GetText("mulit.title", "% Multi-Company Management Console", Settings.tmSettings.ServiceProductName);
+            this.btnExit.Text = VelvoVex.Language.GetText("btn.exit","Exit");
+            this.btnSetupComp.Text = VelvoVex.Language.GetText("multi.setupcomp", "Setup Company");
+            this.lblTitle.Text = VelvoVex.Language.GetText("mulit.title", "% Multi-Company Management Console", Settings.tmSettings.ServiceProductName);
 
-            this.mnuTools.Text = RR.Language.GetText("mnu_tools", "Tools");
-            this.mnuIct.Text = RR.Language.GetText("sync.setup.ict", "Internet Connection Settings");
-            this.mnuLangOptions.Text = RR.Language.GetText("mnu_lang_opts", "Language Options");
+            this.mnuTools.Text = VelvoVex.Language.GetText("mnu_tools", "Tools");
+            this.mnuIct.Text = VelvoVex.Language.GetText("sync.setup.ict", "Internet Connection Settings");
+            this.mnuLangOptions.Text = VelvoVex.Language.GetText("mnu_lang_opts", "Language Options");
 
-            this.mnuHelp.Text = RR.Language.GetText("glob.help", "Help");
-            mnuAbout.Text = RR.Language.GetText("glob.about", "About");
-            mnuHelpSupport.Text = RR.Language.GetText("mnu_help_contents", "Help & Support");
+            this.mnuHelp.Text = VelvoVex.Language.GetText("glob.help", "Help");
+            mnuAbout.Text = VelvoVex.Language.GetText("glob.about", "About");
+            mnuHelpSupport.Text = VelvoVex.Language.GetText("mnu_help_contents", "Help & Support");
         }
 
         #region Menu Handlers
 
         private void mnuIct_Click(object sender, System.EventArgs e)
         {
-            Settings.frmInternetSettings ict = new Settings.frmInternetSettings(L);
+            TM.Server.InternetSettingsForm ict = new TM.Server.InternetSettingsForm(L);
             ict.StartPosition = FormStartPosition.CenterScreen;
             ict.ShowDialog();
         }
@@ -400,7 +399,7 @@ namespace TM.Admin.Forms
 
         private void mnuAbout_Click(object sender, System.EventArgs e)
         {
-            Settings.frmAbout about = new Settings.frmAbout();
+            TM.Server.AboutForm about = new TM.Server.AboutForm();
             about.StartPosition = FormStartPosition.CenterScreen;
             about.ShowDialog();
         }
