@@ -297,6 +297,16 @@ namespace VelvoVex
 
 		}
 
+		/// <summary>
+		/// Once connected: the database's translated lists (StaticLists) follow the language set at
+		/// start, English where they have no text.
+		/// </summary>
+		public static void IntialiseLanguage(Linkage L)
+		{
+			ClientSettings.UserLanguage = CurrentLangauge;
+			ClientSettings.DefaultLanguage = "ENG";
+		}
+
 		private static bool LanguageAvailabe(string newLang)
 		{
 			// The check is case-insensitive because list entries are always stored upper-cased.

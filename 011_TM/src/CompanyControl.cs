@@ -29,6 +29,16 @@ namespace TM
 		private System.Windows.Forms.Label lblState;
 		private System.ComponentModel.Container components = null;
 
+		/// <summary>One company's tile in frmMultiCompany: its name and membership state.</summary>
+		public CompanyControl(VelvoVex.Linkage L, string compCode)
+		{
+			this.L = L;
+			this.compCode = compCode;
+			InitializeComponent();
+			getCompanyInfo();
+			RefreshText();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )

@@ -613,7 +613,7 @@ namespace TM
 		/// </summary>
 		private bool SelectCompany()
 		{
-			frmMultiCompany frmMulitCompany = new frmMultiCompany(L, SyncState);
+			TM.Admin.Forms.frmMultiCompany frmMulitCompany = new TM.Admin.Forms.frmMultiCompany(L, SyncState);
 			frmMulitCompany.StartPosition = FormStartPosition.CenterScreen;
 			frmMulitCompany.ShowDialog();
 		
@@ -948,7 +948,7 @@ namespace TM
 				// must-sync dialog.
 				if (SilentStartup)
 				{
-					Synchroniser sync = new Synchroniser(this.L.SqlCon, SyncState);
+					TM.Synchroniser.Synchroniser sync = new TM.Synchroniser.Synchroniser(this.L.SqlCon, SyncState);
 					ok = sync.RunSynchroniser(RunBy.Manually, null, true);
 					sync.Close();
 				}

@@ -5,6 +5,14 @@ namespace TM.Settings
 {
 	public partial class tmFunctions
 	{
+		/// <summary>Turns the SOAP connection log on or off, now and for later starts (registry "SoapLog").</summary>
+		public static void SetSoapLogRegistry(bool on)
+		{
+			VelvoVex.RegistrySettings.SetValue("SoapLog", on.ToString());
+			tmSettings.SoapLogOn = on;
+			tmSettings.SoapLog = new VelvoVex.EventLogger(on, "soap");
+		}
+
 		/// <summary>A byte as the three octal digits of a bytea escape (\ooo).</summary>
 		public static string ByteToOctal(byte b)
 		{

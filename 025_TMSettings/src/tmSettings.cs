@@ -46,6 +46,15 @@ namespace TM.Settings
 				ExceptionFired(EventArgs.Empty, x, location);
 		}
 
+		/// <summary>The skin the program shows, from the registry's "Skin" (GetSkin).</summary>
+		public static ApplicationSkins AppSkin = ApplicationSkins.ZalroVia;
+
+		public static ApplicationSkins GetSkin()
+		{
+			AppSkin = tmFunctions.GetSkinFromServiceCode(RegistrySettings.GetValue("Skin"), null);
+			return AppSkin;
+		}
+
 		public static string CurrentTimeZone
 		{
 			get { return TimeZone.CurrentTimeZone.StandardName; }
