@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Sets up the program's local PostgreSQL database on a machine with Debian's postgresql:
-# starts the cluster, trusts local TCP connections of the roles rr_dba and rt_web (the
+# starts the cluster, trusts local TCP connections of the roles rr_dba, rt_web and postgres (the
 # program's password is hidden, see README "Database"), creates the roles and the database
 # rt_web_local and loads db/schema.sql. Run as root (or postgres). Safe to run again: the
 # schema is reloaded only when db/schema.sql has changed.
@@ -16,8 +16,8 @@ if [ -z "$ver" ]; then
 fi
 hba=/etc/postgresql/$ver/main/pg_hba.conf
 changed=0
-if ! grep -q '^host all rr_dba,rt_web 127.0.0.1/32 trust' "$hba"; then
-	sed -i '1i host all rr_dba,rt_web 127.0.0.1/32 trust\nhost all rr_dba,rt_web ::1/128 trust' "$hba"
+if ! grep -q '^host all rr_dba,rt_web,postgres 127.0.0.1/32 trust' "$hba"; then
+	sed -i '1i host all rr_dba,rt_web,postgres 127.0.0.1/32 trust\nhost all rr_dba,rt_web,postgres ::1/128 trust' "$hba"
 	changed=1
 fi
 

@@ -14,7 +14,7 @@ using TM.Synchroniser.Setup;
 using TM.Admin;
 using System.ServiceProcess;
 
-//TMPSIGNIN using TM.SignIn;
+using TM.SignIn;
 using VelvoVex.Tools;
 
 namespace TM

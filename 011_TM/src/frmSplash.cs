@@ -139,8 +139,9 @@ namespace TM
 		{
 			Thread.Sleep(300);
 			// The result is stored before Close, because the constructor reads it once ShowDialog
-			// returns.
+			// returns. A disabled form does not close under Mono, so it is enabled again first.
 			this.InitialisedOk = InitialiseApplication();
+			this.Enabled = true;
 			this.Close();
 		}
 

@@ -32,6 +32,22 @@ namespace TM.Admin
 
 			AddMenu("File",
 				Item("Exit", () => this.Close()));
+			AddMenu("Administration",
+				Record("Users", () => new Forms.User.clsUser(L.SqlCon, this, SyncState)),
+				Item("New worker", () => Child(new Forms.Worker.frmWorker(L.SqlCon, this, (VelvoVex.Data.rrDbFilterCollection)null, false))),
+				Record("Vehicles", () => new Forms.Vehicle.clsVehicle(L.SqlCon, this)),
+				Record("Sites", () => new Forms.Site.Site(L.SqlCon, this)),
+				Record("Site areas", () => new Forms.Site.SiteArea(L.SqlCon, this)),
+				Record("Site regions", () => new Forms.Site.SiteRegion(L.SqlCon, this)),
+				Record("Departments", () => new Forms.Department.clsDepartment(L.SqlCon, this)),
+				Item("New agency", () => Child(new Forms.Agency.frmAgency(L.SqlCon, this, null, false))),
+				Record("Market sectors", () => new Forms.MarketSector(L.SqlCon, this)),
+				Record("Customer contracts", () => new Forms.CustomerContract(L.SqlCon, this)),
+				Record("Visits", () => new Forms.Visitors.clsVisit(L.SqlCon, this)),
+				Item("Visits by month", () => Child(new Forms.Visitors.frmView(L))),
+				Item("Company settings", () => new Forms.Company.TMCompanyForm(L.SqlCon, this, Zenvavia.Model.WtdCompany.Load(L.SqlCon, tmCompany.CompanyCode, tmCompany.CompanyLetter)).Show()),
+				Item("Upload log", () => Child(new Forms.frmUploadLog(L))),
+				Item("Client list", () => Child(new Forms.frmClientList(L.SqlCon))));
 			AddMenu("Synchroniser",
 				Item("Synchronise now", () => new TM.Synchroniser.Synchroniser(L.SqlCon, SyncState).RunSynchroniser()),
 				Item("Synchronisation log", () => Child(new frmViewLog(L))));
@@ -45,6 +61,15 @@ namespace TM.Admin
 		{
 			screen.MdiParent = this;
 			screen.Show();
+		}
+
+		/// <summary>A record screen's entries: a new record, or one found through its search.</summary>
+		private ToolStripMenuItem Record(string text, Func<VelvoVex.Controls.Forms.clsFormObject> screen)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(Language.GetText("menu." + text, text));
+			item.DropDownItems.Add(Item("New", () => screen().AddForm()));
+			item.DropDownItems.Add(Item("Find", () => screen().EditForm()));
+			return item;
 		}
 
 		private void AddMenu(string text, params ToolStripItem[] items)
