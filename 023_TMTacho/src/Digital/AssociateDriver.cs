@@ -2,7 +2,6 @@ namespace TM.Tacho.Digital
 {
 	using System;
 	using System.Windows.Forms;
-	using CommonStrings.Tacho;
 	using VelvoVex;
 	using VelvoVex.Controls.MessageBox;
 	using VelvoVex.Data;
@@ -82,8 +81,8 @@ namespace TM.Tacho.Digital
 			if (tmSession.AccessRights.IsWorker)
 			{
                 rrDialogResult res = rrMessageBox.Show(Language.GetText(LID.AssociateDriver, 1),
-                                            Language.GetText(LID.AssociateWorker, 2), Buttons.ofYesNo);
-                if (res == rrDialogResult.IsYes)
+                                            Language.GetText(LID.AssociateWorker, 2), Buttons.YesNo);
+                if (res == rrDialogResult.Yes)
                 {
                     newDriver = AddSelectedDriver((long)tmSession.UserLkMemCode);
                 }
@@ -448,9 +447,9 @@ namespace TM.Tacho.Digital
         private int AddSelectedDriver()
         {
             int driver = 0;
-            // frmSelectWorker returns the chosen member code through ref. If nothing is picked,
+            // frmSelectWorker returns the chosen member code through out. If nothing is picked,
             // driver stays 0, and the overload below then returns 0 without touching the database.
-            new frmSelectWorker(this.m_sqlCon, ref driver);
+            new frmSelectWorker(this.m_sqlCon, out driver);
             
             return AddSelectedDriver((long)driver);
         }
@@ -583,7 +582,7 @@ namespace TM.Tacho.Digital
                 // All three flags are needed. The worker form can close without saving, or it can
                 // save and then roll back, and in either case there is no new member code to link.
                 bool hasDriverBeenWritten = emp.WrittenToDb
-                                            && (emp.State == rrDataObjectState.Saved)
+                                            && (emp.State == rrDataObjectState.Update)
                                             && !emp.HasRolledBack;
 
                 Console.WriteLine(@"DRIVER DATA OBJECT SAVE STATE : " + hasDriverBeenWritten);
