@@ -1,57 +1,92 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace TM.Settings
 {
 	/// <summary>
-	/// An image viewer for chart discs: the image is drawn zoomed (percent) and turned by an angle
-	/// about a centre point, with optional axis lines through the centre; PaintPicture lets the form
-	/// draw over it.
+	/// A picture box for a chart disc: shows its image zoomed (percent) and turned about a point of the
+	/// image, with an optional axis through that point, and raises PaintPicture after drawing so
+	/// that its owner can draw over the picture.
 	/// </summary>
-	public partial class rrPictureBox : Panel
+	public class rrPictureBox : Panel
 	{
 		private Image image;
+		private int zoom = 100;
 		private float angle;
-		private Point centre;
+		private Point rotateCentre;
 		private Point axis;
+		private Point offset;
+		private Point dragStart;
+
+		public bool AllowDragImage;
+		public bool AllowMouseRotate;
+		public bool ShowAxis;
+
+		public event PaintEventHandler PaintPicture;
+		public event EventHandler MenuPopup;
 
 		public rrPictureBox()
 		{
 			DoubleBuffered = true;
-			CurrentZoom = 100;
 		}
-
-		public event PaintEventHandler PaintPicture;
-
-		public bool AllowDragImage { get; set; }
-		public bool AllowMouseRotate { get; set; }
-		public bool ShowAxis { get; set; }
-		public int CurrentZoom { get; private set; }
 
 		public Image Image
 		{
 			get { return image; }
-			set
-			{
-				image = value;
-				centre = image == null ? Point.Empty : new Point(image.Width / 2, image.Height / 2);
-				axis = centre;
-				angle = 0;
-				Invalidate();
-			}
+			set { image = value; Invalidate(); }
 		}
 
-		/// <summary>The point of the image the picture turns about.</summary>
+		public int CurrentZoom
+		{
+			get { return zoom; }
+		}
+
+		public float CurrentAngle
+		{
+			get { return angle; }
+		}
+
+		/// <summary>The centre of the image, in image pixels.</summary>
 		public Point ImageCentre
 		{
-			get { return centre; }
+			get { return image == null ? Point.Empty : new Point(image.Width / 2, image.Height / 2); }
 		}
 
-		public void Rotate(float degrees, Point about, bool relative)
+		/// <summary>The mouse pointer, in image pixels.</summary>
+		public Point PicturePointerLocation
 		{
-			angle = relative ? angle + degrees : degrees;
-			centre = about;
+			get { return toImage(PointToClient(Cursor.Position)); }
+		}
+
+		public void Clear()
+		{
+			image = null;
+			angle = 0;
+			offset = Point.Empty;
+			Invalidate();
+		}
+
+		public void Zoom(int percent)
+		{
+			zoom = Math.Max(10, percent);
+			Invalidate();
+		}
+
+		/// <summary>Zooms so that the whole image fits the control.</summary>
+		public void AutoFit()
+		{
+			if (image != null && image.Width > 0 && image.Height > 0)
+				Zoom((int)(100 * Math.Min((double)ClientSize.Width / image.Width, (double)ClientSize.Height / image.Height)));
+			CentreImage();
+		}
+
+		public void CentreImage()
+		{
+			if (image != null)
+				offset = new Point((ClientSize.Width - image.Width * zoom / 100) / 2, (ClientSize.Height - image.Height * zoom / 100) / 2);
 			Invalidate();
 		}
 
@@ -61,36 +96,78 @@ namespace TM.Settings
 			Invalidate();
 		}
 
-		public void Zoom(int percent)
+		public void Rotate(float degrees, int x, int y, bool relative)
 		{
-			CurrentZoom = percent < 10 ? 10 : percent;
+			angle = relative ? angle + degrees : degrees;
+			rotateCentre = new Point(x, y);
 			Invalidate();
+		}
+
+		public void Rotate(float degrees, Point centre, bool relative)
+		{
+			Rotate(degrees, centre.X, centre.Y, relative);
+		}
+
+		public void RotateRequest(float degrees, Point centre, bool relative)
+		{
+			Rotate(degrees, centre, relative);
+		}
+
+		public void SelectActiveFrame(FrameDimension dimension, int frameIndex)
+		{
+			if (image != null)
+				image.SelectActiveFrame(dimension, frameIndex);
+			Invalidate();
+		}
+
+		public void AddContextMenu(ContextMenu menu)
+		{
+			menu.Popup += (s, e) => { if (MenuPopup != null) MenuPopup(this, e); };
+			ContextMenu = menu;
+		}
+
+		private Point toImage(Point p)
+		{
+			return new Point((p.X - offset.X) * 100 / zoom, (p.Y - offset.Y) * 100 / zoom);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			dragStart = e.Location;
+			base.OnMouseDown(e);
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			if (AllowDragImage && e.Button == MouseButtons.Left)
+			{
+				offset.Offset(e.X - dragStart.X, e.Y - dragStart.Y);
+				dragStart = e.Location;
+				Invalidate();
+			}
+			base.OnMouseMove(e);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			if (image != null)
+			if (image == null)
+				return;
+			GraphicsState state = e.Graphics.Save();
+			e.Graphics.TranslateTransform(offset.X, offset.Y);
+			e.Graphics.ScaleTransform(zoom / 100f, zoom / 100f);
+			e.Graphics.TranslateTransform(rotateCentre.X, rotateCentre.Y);
+			e.Graphics.RotateTransform(angle);
+			e.Graphics.TranslateTransform(-rotateCentre.X, -rotateCentre.Y);
+			e.Graphics.DrawImage(image, 0, 0, image.Width, image.Height);
+			if (ShowAxis)
 			{
-				float scale = CurrentZoom / 100f;
-				GraphicsState state = e.Graphics.Save();
-				e.Graphics.TranslateTransform(AutoScrollPosition.X + centre.X * scale, AutoScrollPosition.Y + centre.Y * scale);
-				e.Graphics.RotateTransform(angle);
-				e.Graphics.ScaleTransform(scale, scale);
-				e.Graphics.DrawImage(image, -centre.X, -centre.Y, image.Width, image.Height);
-				e.Graphics.Restore(state);
-				AutoScrollMinSize = new Size((int)(image.Width * scale), (int)(image.Height * scale));
-				if (ShowAxis)
-				{
-					float x = AutoScrollPosition.X + axis.X * scale, y = AutoScrollPosition.Y + axis.Y * scale;
-					e.Graphics.DrawLine(Pens.Red, x, 0, x, Height);
-					e.Graphics.DrawLine(Pens.Red, 0, y, Width, y);
-				}
+				e.Graphics.DrawLine(Pens.Red, axis.X, 0, axis.X, image.Height);
+				e.Graphics.DrawLine(Pens.Red, 0, axis.Y, image.Width, axis.Y);
 			}
 			if (PaintPicture != null)
-			{
 				PaintPicture(this, e);
-			}
+			e.Graphics.Restore(state);
 		}
 	}
 }
