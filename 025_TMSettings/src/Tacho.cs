@@ -155,7 +155,7 @@ namespace TM.Settings
 	}
 
 	/// <summary>The colours of the activities on charts and calendars.</summary>
-	public static class tmColours
+	public static partial class tmColours
 	{
 		public static Color ActivityDrive = Color.FromArgb(220, 50, 50);
 		public static Color ActivityWork = Color.FromArgb(50, 110, 220);
