@@ -15,6 +15,8 @@ namespace TM.Admin
 	{
 		private Linkage L;
 		private SynchroniserStatus SyncState;
+		/// <summary>Watches for download keys and Valnenix devices while the main window is open.</summary>
+		private Zenvavia.VUTools.VUDeviceListener VUListener = new Zenvavia.VUTools.VUDeviceListener();
 		internal MenuStrip mainMenu = new MenuStrip();
 
 		public frmMain(Linkage L, SynchroniserStatus syncState)
@@ -29,6 +31,8 @@ namespace TM.Admin
 			this.IsMdiContainer = true;
 			this.MainMenuStrip = mainMenu;
 			this.Controls.Add(mainMenu);
+			this.Shown += delegate { VUListener.Start(); };
+			this.FormClosed += delegate { VUListener.Stop(); };
 
 			AddMenu("File",
 				Item("Exit", () => this.Close()));
@@ -48,12 +52,37 @@ namespace TM.Admin
 				Item("Company settings", () => new Forms.Company.TMCompanyForm(L.SqlCon, this, Zenvavia.Model.WtdCompany.Load(L.SqlCon, tmCompany.CompanyCode, tmCompany.CompanyLetter)).Show()),
 				Item("Upload log", () => Child(new Forms.frmUploadLog(L))),
 				Item("Client list", () => Child(new Forms.frmClientList(L.SqlCon))));
+			AddMenu("Tachograph",
+				Item("Card reader", () => TM.Tacho.Digital.CardReaderForm.LoadReader(L, SyncState, this)),
+				Item("VU reader", () => TM.Tacho.Digital.VUReaderForm.LoadReader(L, SyncState, this)),
+				Item("Search for the VU's COM port", () => TM.Tacho.Digital.VUComPortConfigForm.SearchForVUComPort()),
+				Item("Remote download", () => TM.Tacho.RemoteDownload.RemoteDownloadForm.LoadReader(L, SyncState, this)),
+				Item("Remote download company card", () => TM.Tacho.RemoteDownload.RemoteDownloadCompanyCardForm.LoadReader(L, SyncState, this)),
+				Item("Worker calendar", () => new TM.Tacho.WorkerCalendar.clsCalendar(L).OpenCalendar()),
+				Item("Employment map", OpenEmploymentMap),
+				Item("Download keys", () => Zenvavia.VUTools.VUDeviceForm.LoadDigiForm(L, VUListener, this)),
+				Item("Valnenix devices", () => Zenvavia.VUTools.DigiVUForm.LoadDigiForm(L, VUListener, this)));
+			AddMenu("Analogue charts",
+				Item("Chart list", () => TM.Tacho.Analogue.ChartListForm.LoadAnalogueList(L, SyncState, this, VUListener)),
+				Item("Batch entry", () => Child(new TM.Tacho.Analogue.frmBatchEntry(L, 0))),
+				Item("Scanner options", () => TM.Tacho.Analogue.ScanerOptionsForm.ShowScanerOptionsForm(L.SqlCon, VUListener)));
 			AddMenu("Synchroniser",
 				Item("Synchronise now", () => new TM.Synchroniser.Synchroniser(L.SqlCon, SyncState).RunSynchroniser()),
 				Item("Synchronisation log", () => Child(new frmViewLog(L))));
 			AddMenu("Help",
 				Item("Help && Support", () => tmFunctions.LoadHelp()),
 				Item("About", () => new TM.Server.AboutForm().ShowDialog()));
+		}
+
+		/// <summary>The employment map of a worker the user picks, for this month.</summary>
+		private void OpenEmploymentMap()
+		{
+			int lkMemCode;
+			new Forms.Worker.frmSelectWorker(L.SqlCon, out lkMemCode);
+			if (lkMemCode > 0)
+			{
+				Child(new TM.Tacho.EmploymentMap.frmEmployMap(L, lkMemCode, DateTime.Today.Month, DateTime.Today.Year));
+			}
 		}
 
 		/// <summary>Shows a screen as a window inside the main window.</summary>
