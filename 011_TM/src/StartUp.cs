@@ -290,7 +290,7 @@ namespace TM
 
 		// *************************************************************************************
 		// Load the startup options from the command line
-		bool LoadStatupOptions(string[] args)
+		internal bool LoadStatupOptions(string[] args)
 		{
 			foreach (string arg in args)
 			{
@@ -559,7 +559,7 @@ namespace TM
 		// *************************************************************************************
 		// Check the local database is setup (or can be setup)...
 
-		bool CheckLocalDbIsSetup()
+		internal bool CheckLocalDbIsSetup()
 		{
 			if (this.L == null)
 			{
