@@ -402,6 +402,20 @@ namespace VelvoVex
 			return GetText(token, englishText, new string[]{ var1, var2, var3, var4, var5, var6 });
 		}
 
+		/// <summary>A token and default text given as numbers, with a variable; the number stands for the text.</summary>
+		public static string GetText(uint token, uint text, string var1)
+		{
+			return GetText(token.ToString(), text.ToString(), var1);
+		}
+
+		/// <summary>The dictionary groups that a token may be given as.</summary>
+		public static class Layer
+		{
+			public const string Tacho = "Tacho";
+			public const string Driver = "Driver";
+			public const string Worker = "Worker";
+		}
+
 //This method does most of the work.  it receives a string and 
 //replaces all the defined variables the method expects in the argument
 //list and what is explained in the text
