@@ -141,5 +141,56 @@ namespace TM.Tests
 			Assert.Null(user);
 			Assert.StartsWith("Your login could not be verified.", refused);
 		}
+		[Fact]
+		public void MainWindowMenuOpensTheAdminScreensInsideIt()
+		{
+			tmCompany.Clear();
+			// Behind the subscription gate: the screens that change data open for a paying member.
+			tmCompany.MembershipState = "live";
+			TM.Admin.frmMain main = new TM.Admin.frmMain(link, new SynchroniserStatus(link, false));
+			main.Show();
+			try
+			{
+				Click(main, "Tachograph", "Card reader");
+				Click(main, "Tachograph", "Download keys");
+
+				Assert.Equal(new[] { "CardReaderForm", "VUDeviceForm" }, Array.ConvertAll(main.MdiChildren, f => f.GetType().Name));
+			}
+			finally
+			{
+				main.Close();
+			}
+		}
+
+		static void Click(TM.Admin.frmMain main, params string[] path)
+		{
+			ToolStripItemCollection items = main.mainMenu.Items;
+			ToolStripMenuItem item = null;
+			foreach (string text in path)
+			{
+				foreach (ToolStripItem i in items)
+					if (i.Text == text) item = (ToolStripMenuItem)i;
+				items = item.DropDownItems;
+			}
+			item.PerformClick();
+		}
+
+		[Fact]
+		public void KioskModeOpensTheSignInMenu()
+		{
+			tmCompany.Clear();
+			start.L = link;
+			start.SyncState = new SynchroniserStatus(link, false);
+			Form menu = null;
+			WhenShown<TM.SignIn.frmMenu>(m => { menu = m; m.Close(); });
+
+			// The menu's close asks the synchroniser's ItemsToSync, whose first-commit SQL is T-SQL
+			// ("with (NOLOCK)"): on PostgreSQL it throws there, after the menu has run.
+			Assert.Throws<VelvoVex.SQL.rrSQLException>(() => start.LoadSignInMode());
+
+			Assert.IsType<TM.SignIn.frmMenu>(menu);
+			Assert.Same(menu, link.MainForm);
+			Assert.Equal("SignIn", ClientSettings.UserName);
+		}
 	}
 }
