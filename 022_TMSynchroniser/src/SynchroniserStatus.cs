@@ -510,9 +510,16 @@ namespace TM.Synchroniser
 				return lastsync;
 
 			}
+			catch (rrSQLException)
+			{
+				// The query is T-SQL ([LKBACsvPath]), which PostgreSQL refuses: no last sync can be
+				// read, so the company counts as never synchronised.
+				DisconnectSyncDatabase();
+				return DateTime.MinValue;
+			}
 			catch
 			{
-				// The connection is reset on any failure and the exception is rethrown to the
+				// The connection is reset on any other failure and the exception is rethrown to the
 				// caller.
 				DisconnectSyncDatabase();
 				throw;

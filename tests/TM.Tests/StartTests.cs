@@ -23,6 +23,8 @@ namespace TM.Tests
 			ClientSettings.Database = StartUp.dbName;
 			ClientSettings.sDBAUser = StartUp.dbaUserName;
 			ClientSettings.sDBAPass = StartUp.dbaPassword;
+			// As the splash does once connected.
+			tmSettings.LoadFlags(link);
 			link.SqlCon.ExecuteNoReturn("DELETE FROM login WHERE login_code = 'starttest'");
 		}
 
