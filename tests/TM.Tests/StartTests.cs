@@ -194,5 +194,27 @@ namespace TM.Tests
 			Assert.Same(menu, link.MainForm);
 			Assert.Equal("SignIn", ClientSettings.UserName);
 		}
+		[Fact]
+		public void SystemMenuAccessRefusesAWrongCode()
+		{
+			bool granted = true;
+			string refused = null;
+			WhenShown<frmSystemCode>(f =>
+			{
+				// Not hexadecimal, so no access number's code can be it.
+				f.Controls.Find("txtCode", true)[0].Text = "wrong!";
+				WhenShown<rrMessageBox>(box =>
+				{
+					refused = Answer(box);
+					((Button)f.Controls.Find("btnClose", true)[0]).PerformClick();
+				});
+				((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
+			});
+
+			new frmSystemCode(out granted);
+
+			Assert.False(granted);
+			Assert.Equal("Access code invalid", refused);
+		}
 	}
 }
