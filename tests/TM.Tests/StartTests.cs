@@ -216,5 +216,30 @@ namespace TM.Tests
 			Assert.False(granted);
 			Assert.Equal("Access code invalid", refused);
 		}
+		[Fact]
+		public void MultiCompanyListsTheSetUpCompaniesAndSelectsTheOneClicked()
+		{
+			link.SqlCon.ExecuteNoReturn("DELETE FROM company_flags WHERE comp_code IN ('STA', 'STB'); DELETE FROM company WHERE comp_code IN ('STA', 'STB')");
+			link.SqlCon.ExecuteNoReturn("INSERT INTO company (comp_code, name) VALUES ('STA', 'Start A'), ('STB', 'Start B'); "
+				+ "INSERT INTO company_flags (comp_code, company_setup, membership_state, service_code) VALUES ('STA', true, 'live', 'X'), ('STB', true, 'demo', 'X')");
+			try
+			{
+				TM.Admin.Forms.frmMultiCompany choice = new TM.Admin.Forms.frmMultiCompany(link, new SynchroniserStatus(link, false));
+				choice.Show();
+				Control tile = null;
+				foreach (Control c in choice.Controls.Find("panCompanys", true)[0].Controls)
+					if (c.Controls.Find("lblCompany", true)[0].Text == "Start B") tile = c;
+
+				// A click on the tile, as the user makes it.
+				typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tile, new object[] { EventArgs.Empty });
+
+				Assert.True(choice.CompanySelected);
+				Assert.Equal("STB", choice.CompanyCode);
+			}
+			finally
+			{
+				link.SqlCon.ExecuteNoReturn("DELETE FROM company_flags WHERE comp_code IN ('STA', 'STB'); DELETE FROM company WHERE comp_code IN ('STA', 'STB')");
+			}
+		}
 	}
 }
