@@ -181,8 +181,10 @@ namespace TM.Tests
 		public void KioskModeOpensTheSignInMenu()
 		{
 			tmCompany.Clear();
-			start.L = link;
-			start.SyncState = new SynchroniserStatus(link, false);
+			// A connection of its own: the failing close disconnects the synchroniser's connection.
+			Linkage kiosk = LocalDb.Link();
+			start.L = kiosk;
+			start.SyncState = new SynchroniserStatus(kiosk, false);
 			Form menu = null;
 			WhenShown<TM.SignIn.frmMenu>(m => { menu = m; m.Close(); });
 
@@ -191,7 +193,7 @@ namespace TM.Tests
 			Assert.Throws<VelvoVex.SQL.rrSQLException>(() => start.LoadSignInMode());
 
 			Assert.IsType<TM.SignIn.frmMenu>(menu);
-			Assert.Same(menu, link.MainForm);
+			Assert.Same(menu, kiosk.MainForm);
 			Assert.Equal("SignIn", ClientSettings.UserName);
 		}
 		[Fact]
@@ -222,6 +224,8 @@ namespace TM.Tests
 			link.SqlCon.ExecuteNoReturn("DELETE FROM company_flags WHERE comp_code IN ('STA', 'STB'); DELETE FROM company WHERE comp_code IN ('STA', 'STB')");
 			link.SqlCon.ExecuteNoReturn("INSERT INTO company (comp_code, name) VALUES ('STA', 'Start A'), ('STB', 'Start B'); "
 				+ "INSERT INTO company_flags (comp_code, company_setup, membership_state, service_code) VALUES ('STA', true, 'live', 'X'), ('STB', true, 'demo', 'X')");
+			// The other tests' companies are left out of the list while this one runs.
+			link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = NULL WHERE company_setup AND comp_code NOT IN ('STA', 'STB')");
 			try
 			{
 				TM.Admin.Forms.frmMultiCompany choice = new TM.Admin.Forms.frmMultiCompany(link, new SynchroniserStatus(link, false));
@@ -239,6 +243,7 @@ namespace TM.Tests
 			finally
 			{
 				link.SqlCon.ExecuteNoReturn("DELETE FROM company_flags WHERE comp_code IN ('STA', 'STB'); DELETE FROM company WHERE comp_code IN ('STA', 'STB')");
+				link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = true WHERE company_setup IS NULL");
 			}
 		}
 	}
