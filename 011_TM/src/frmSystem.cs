@@ -935,6 +935,9 @@ namespace TM
         private void LoadDatabaseManagement()
         {
             bool installed = false;
+            PGServerInformation status = null;
+            // Without a Windows service manager (Mono) there is no local service to manage here.
+            try { if (PGServerInformation.ShouldPostgresExist(ClientSettings.Server)) status = new PGServerInformation(); } catch (NotImplementedException) { }
 
             txtDbServer.Text = ClientSettings.Server;
 
@@ -946,9 +949,9 @@ namespace TM
             // The local PostgreSQL checks run only when the configured server is one where
             // PostgreSQL should exist here. Otherwise every field shows "-" and both management
             // buttons stay disabled.
-            if (PGServerInformation.ShouldPostgresExist(ClientSettings.Server))
+            if (status != null)
             {
-                installed = new PGServerInformation().QuickSetupFlag;
+                installed = status.QuickSetupFlag;
                 txtDbInitialised.Text = installed.ToString();
 
                 PGService service = new PGService();

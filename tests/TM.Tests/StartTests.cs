@@ -246,5 +246,15 @@ namespace TM.Tests
 				link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = true WHERE company_setup IS NULL");
 			}
 		}
+		[Fact]
+		public void SystemMenuOpensBehindItsGateWithoutTheWindowsServiceFields()
+		{
+			using (frmSystem menu = new frmSystem(link))
+			{
+				// Under Mono there is no Windows service to show or manage: those fields take "-".
+				Assert.Equal("-", menu.Controls.Find("txtDbServiceStatus", true)[0].Text);
+				Assert.False(menu.Controls.Find("btnRemoveDatabase", true)[0].Enabled);
+			}
+		}
 	}
 }
