@@ -481,7 +481,7 @@ namespace TM.SignIn.Worker
                 FileStream fs;
                 string file;
                 byte[] x;
-                KioskDigitalFileImport import = new KioskDigitalFileImport(link.SqlCon);
+                DigitalFileImport import = new DigitalFileImport(link.SqlCon);
                 fs = new FileStream(vuFile.FileName, FileMode.Open, FileAccess.Read);
                 x = new byte[fs.Length];
                 // The whole file is read into memory in one block, with its length cast to int.
@@ -490,9 +490,9 @@ namespace TM.SignIn.Worker
                 if (vuFile.FileType == VUDeviceFileType.VehicleDataFile) {
                     // A null result from the import stops here. The file then stays on the device
                     // and its control stays in the list, so it can be tried again.
-                    if (import.ImportVehicleFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName) == null) { return; }
+                    if (import.ImportVehicleFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName, null) == null) { return; }
                 } else if (vuFile.FileType == VUDeviceFileType.DriverCardFile) {
-                    if (import.ImportDriverFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName) == null) { return; }
+                    if (import.ImportDriverFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName, null) == null) { return; }
                 }
 
                 int copyNumber;
@@ -536,7 +536,7 @@ namespace TM.SignIn.Worker
                 string acrhivePath;
                 string file;
                 byte[] x;
-                KioskDigitalFileImport import = new KioskDigitalFileImport(link.SqlCon);
+                DigitalFileImport import = new DigitalFileImport(link.SqlCon);
                 // The cast throws if the directory item has no download date. The catch below then
                 // shows the error and nothing is imported.
                 DateTime date = (DateTime)vuFile.DirectoryItem.DownloadDate;
