@@ -2307,3 +2307,9 @@ ALTER TABLE tp_ass_mem_act ADD COLUMN mas_date_time timestamp;
 -- (a number in its SQL).
 ALTER TABLE wtd_override ALTER COLUMN lk_member_gid TYPE integer USING lk_member_gid::integer;
 ALTER TABLE wtd_planner ALTER COLUMN lk_member_gid TYPE integer USING lk_member_gid::integer;
+
+-- ---------------------------------------------------------------------------------------------
+-- part 011 (TM: setup, company choice, system menu)
+-- ---------------------------------------------------------------------------------------------
+-- frmSystem's "Allow Multi Company" updates this row; StartUp reads it (tmSettings.IsMultiCompany).
+INSERT INTO flags (users, name, value) VALUES ('*', 'multi_company', 'false');

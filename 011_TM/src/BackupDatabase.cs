@@ -66,7 +66,8 @@ namespace TM
 					(Application.StartupPath, "tm-local-bak-" + DateTime.Now.ToString("yyyyMMddHHmmss") +  ".bak");
 				string tmpFile = Path.Combine(Application.StartupPath, "tmp.bak");
 
-				PGService pg = new PGService();
+				// Mono has no Windows service manager (PGService throws); the backup itself needs none.
+				try { PGService pg = new PGService(); } catch (NotImplementedException) { }
 						
 				// The dump goes to a fixed tmp.bak first and only the encrypted copy keeps the
 				// timestamped name. A second backup running at the same time would share that

@@ -946,9 +946,12 @@ namespace TM
             // The local PostgreSQL checks run only when the configured server is one where
             // PostgreSQL should exist here. Otherwise every field shows "-" and both management
             // buttons stay disabled.
-            if (PGServerInformation.ShouldPostgresExist(ClientSettings.Server))
+            // Mono has no Windows service manager (new PGServerInformation throws): the fields show "-".
+            PGServerInformation pgInfo = null;
+            try { pgInfo = new PGServerInformation(); } catch (NotImplementedException) { }
+            if (pgInfo != null && PGServerInformation.ShouldPostgresExist(ClientSettings.Server))
             {
-                installed = new PGServerInformation().QuickSetupFlag;
+                installed = pgInfo.QuickSetupFlag;
                 txtDbInitialised.Text = installed.ToString();
 
                 PGService service = new PGService();

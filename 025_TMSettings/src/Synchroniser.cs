@@ -77,6 +77,12 @@ namespace TM.Settings
 				MustSynchronise = mustSync;
 		}
 
+		/// <summary>The company's row, as first-run setup fills it from the server (SetupClient).</summary>
+		public static void AddCompany(SqlConnection con, string compCode, string name)
+		{
+			tmSql.Execute(con, "INSERT INTO company (comp_code, name) SELECT @p0, @p1 WHERE NOT EXISTS (SELECT 1 FROM company WHERE comp_code = @p0)", compCode, name);
+		}
+
 		public static void UpdateMembership(SqlConnection con, string compCode, string state, DateTime? from, DateTime? to, bool onStop, int demoLength, DateTime? demoExpiry, DateTime lastUpdate)
 		{
 			tmSql.Execute(con, "UPDATE company_flags SET membership_state = @p0, membership_from = @p1, membership_to = @p2, demo_length = @p3, demo_expiry = @p4 WHERE comp_code = @p5",

@@ -80,7 +80,8 @@ namespace TM.Settings
 
 		public static bool IsMultiCompany(Linkage L)
 		{
-			return new Flags(L.SqlCon).GetFlag(FlagMultiCompany) == "true";
+			// The system menu saves the flag as bool.ToString() ("True").
+			return string.Equals(new Flags(L.SqlCon).GetFlag(FlagMultiCompany), "true", StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>The client id the server gave this install; kept in the flags.</summary>

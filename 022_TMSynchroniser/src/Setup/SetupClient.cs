@@ -2,13 +2,16 @@ using System;
 using VelvoVex;
 using VelvoVex.SQL;
 using TM.Settings;
+using TM.Server;
+using TM.Server.WebService4;
 
 namespace TM.Synchroniser.Setup
 {
     /// <summary>
     /// First-run setup of a client against the server: the company and login that frmSetupLogin
-    /// verified are kept as the company's set-up row, then a full synchronisation fills the local
-    /// database (the server gives the client its id on the first session).
+    /// verified are kept as the company's set-up row, the client registers with the server (its
+    /// first session gives it its client id) and the company and its subscription are filled from
+    /// the server. The rest of the data comes with the synchronisations the start then requires.
     /// </summary>
     public class SetupClient
     {
@@ -42,10 +45,15 @@ namespace TM.Synchroniser.Setup
                 ClientSettings.Password = pass;
                 TM.Server.ws.ResetSessions();
 
-                Synchroniser sync = new Synchroniser(sqlCon, syncState);
-                bool ok = sync.RunSynchroniser(RunBy.Setup, progress, true);
-                sync.Close();
-                return ok;
+                TGAccess_S server = new TGAccess_S();
+                WMCompany company = server.SelectCompany(TM.Server.ws.Sync.SessionId, compCode, wsData.NullDate);
+                tmCompany.AddCompany(sqlCon, compCode, company == null ? compCode : company.name);
+                WMSubscription sub = server.SelectSubscription(TM.Server.ws.Sync.SessionId, compCode, tmConvert.GetTMServiceCode(tmPartnerType.RTD), wsData.NullDate);
+                tmCompany.UpdateMembership(sqlCon, compCode, sub.membership_status, null, null, sub.membership_on_stop, sub.demo_length,
+                    wsData.IsNullDate(sub.demo_expiry) ? (DateTime?)null : sub.demo_expiry, wsData.NullDate);
+                tmCompany.UpdateServiceDetails(sqlCon, compCode, sub.service_code, sub.country_code, sub.service_name, sub.service_product_name);
+                tmCompany.Load(sqlCon, compCode);
+                return tmSettings.IsClientSetup(sqlCon);
             }
             catch (Exception ex)
             {
