@@ -1,0 +1,281 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using TM.Admin.Forms;
+using TM.Server;
+using TM.Server.WebService4;
+using TM.Stubs;
+using TM.Synchroniser;
+using TM.Synchroniser.Setup;
+using TM.Settings;
+using VelvoVex;
+using VelvoVex.Controls.MessageBox;
+using Xunit;
+
+namespace TM.Tests
+{
+	/// <summary>011's own jobs: first-run setup, company choice, the system menu, internet settings, install and upgrade.</summary>
+	[Collection("TM.Settings statics")]
+	public class SetupTests : IDisposable
+	{
+		readonly StartUp start = new StartUp();
+		readonly Linkage link = LocalDb.Link();
+
+		public SetupTests()
+		{
+			ClientSettings.Database = StartUp.dbName;
+			ClientSettings.sDBAUser = StartUp.dbaUserName;
+			ClientSettings.sDBAPass = StartUp.dbaPassword;
+			ClientSettings.AppName = StartUp.appName;
+			ClientSettings.AppVersion = StartUp.version;
+			DropCompany();
+		}
+
+		static readonly System.Collections.Generic.List<Timer> timers = new System.Collections.Generic.List<Timer>();
+
+		public void Dispose()
+		{
+			timers.ForEach(t => t.Stop());
+			DropCompany();
+			link.SqlCon.ExecuteNoReturn("UPDATE flags SET value = 'false' WHERE name = 'multi_company'; DELETE FROM flags WHERE name IN ('client_id', 'tacho_webservice_url')");
+			tmSettings.ClientID = 0;
+			tmCompany.Clear();
+		}
+
+		void DropCompany()
+		{
+			link.SqlCon.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'P016'; DELETE FROM company_flags WHERE comp_code = 'P016'");
+		}
+
+		void AddCompany()
+		{
+			link.SqlCon.ExecuteNoReturn("INSERT INTO company (comp_code, name) VALUES ('P016', ' P016 Haulage')");
+			link.SqlCon.ExecuteNoReturn("INSERT INTO company_flags (comp_code, company_setup, membership_state, service_code) VALUES ('P016', true, 'live', 'TM')");
+		}
+
+		/// <summary>Runs act on the first visible form of type T that a modal step shows.</summary>
+		static void Shown<T>(Action<T> act) where T : Form
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timers.Add(timer);
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f is T && f.Visible)
+					{
+						timer.Stop();
+						act((T)f);
+						return;
+					}
+			};
+			timer.Start();
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		static void Click(object form, string button)
+		{
+			Field<Button>(form, button).PerformClick();
+		}
+
+		/// <summary>Reads the message box's text and presses its first button (the box refuses any other close).</summary>
+		static string Answer(rrMessageBox box)
+		{
+			string text = box.Controls.Find("txtMessage", true)[0].Text;
+			((Button)box.Controls.Find("btn01", true)[0]).PerformClick();
+			return text;
+		}
+
+		/// <summary>The server stand-in with company code's user, whose login is the company's SOAP user; the program's setting points at it.</summary>
+		TGServer Server(params string[] codes)
+		{
+			TGServer server = new TGServer();
+			foreach (string code in codes)
+			{
+				server.Companies.Add(new TGServer.Company { Code = code, SoapUser = code.ToLower(), SoapPassword = TGServer.SoapPassword });
+				server.Users.Add(new TGServer.User { Login = code.ToLower(), Password = TGServer.SoapPassword, CompanyCode = code, Domain = code });
+				server.Store.Keep(new WMCompany { comp_code = code, name = code + " Haulage" });
+			}
+			link.SqlCon.ExecuteNoReturn("DELETE FROM flags WHERE name IN ('client_id', 'tacho_webservice_url')");
+			new Flags(link.SqlCon).SaveFlag(tmSettings.FlagWebServiceUrl, server.Url);
+			tmSettings.LoadFlags(link);
+			TMProxy.IctNoProxy = true;
+			ws.ResetSessions();
+			start.L = link;
+			start.SyncState = new SynchroniserStatus(link, true);
+			return server;
+		}
+
+		/// <summary>The setup login, answered with code's user.</summary>
+		static void LogIn(string code)
+		{
+			Shown<frmSetupLogin>(f =>
+			{
+				Field<TextBox>(f, "txtPassword").Text = code.ToLower();   // labelled "Your User ID"
+				Field<TextBox>(f, "txtCode").Text = TGServer.SoapPassword;
+				Click(f, "btLogin");
+			});
+		}
+
+		// The splash runs these checks once the client is set up. RunSyncRequiredCheck is left out: a
+		// new client must sync first, and the sync's company step is T-SQL (README); the membership
+		// refresh's own query is T-SQL too, so the membership stays as the setup brought it.
+		bool OnStopCheck(out bool onStopShown)
+		{
+			bool shown = false;
+			Shown<frmOnStop>(f => { shown = true; Click(f, "btnExit"); });
+			start.RunRefreshMembershipState();
+			bool ok = start.RunOnStopCheck();
+			onStopShown = shown;
+			return ok;
+		}
+
+		[Fact]
+		public void FirstRunSetsUpTheClientAndANonMemberStopsAtOnStopWhileAMemberGoesOnToTheModeChoice()
+		{
+			using (TGServer server = Server("P016"))
+			{
+				LogIn("P016");
+				Assert.True(start.CheckLocalDbIsSetup());
+				Assert.True(tmSettings.IsClientSetup(link));
+				Assert.Equal("P016 Haulage", link.SqlCon.QueryString("SELECT name FROM company WHERE comp_code = 'P016'"));
+				Assert.Equal("non_member", tmCompany.MembershipState);
+				bool onStopShown;
+				Assert.False(OnStopCheck(out onStopShown));
+				Assert.True(onStopShown);
+
+				DropCompany();
+				link.SqlCon.ExecuteNoReturn("DELETE FROM flags WHERE name = 'client_id'");
+				tmSettings.ClientID = 0;
+				server.SetMember("P016");
+				LogIn("P016");
+				Assert.True(start.CheckLocalDbIsSetup());
+				Assert.True(OnStopCheck(out onStopShown));
+				Assert.False(onStopShown);
+			}
+		}
+
+		[Fact]
+		public void MultiCompanyListsSelectsRemovesAndSetsUpAnotherCompany()
+		{
+			using (TGServer server = Server("P016S"))
+			{
+				AddCompany();
+				link.SqlCon.ExecuteNoReturn("INSERT INTO company (comp_code, name) VALUES ('P016R', ' P016 Removed'); INSERT INTO company_flags (comp_code, company_setup, membership_state, service_code) VALUES ('P016R', true, 'live', 'TM')");
+				string said = null;
+				Shown<frmMultiCompany>(f =>
+				{
+					Shown<rrMessageBox>(box => said = Answer(box));        // "Are you sure …?" Yes
+					Click(Tile(f, "P016R"), "btnRemove");
+					LogIn("P016S");
+					Click(f, "btnSetupComp");
+					Tile(f, "P016S").GetType().GetMethod("CompanyControl_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tile(f, "P016S"), new object[] { null, EventArgs.Empty });
+				});
+				frmMultiCompany multi = new frmMultiCompany(link, start.SyncState);
+				Assert.NotNull(Tile(multi, "P016"));
+				multi.ShowDialog();
+
+				Assert.StartsWith("Are you sure", said);
+				Assert.Equal(0, link.SqlCon.QueryInt32("SELECT count(*)::integer FROM company WHERE comp_code = 'P016R'"));
+				Assert.True(multi.CompanySelected);
+				Assert.Equal("P016S", multi.CompanyCode);
+			}
+			link.SqlCon.ExecuteNoReturn("SELECT sys_reset_company_config('P016S'); SELECT sys_reset_company_config('P016R')");
+		}
+
+		static CompanyControl Tile(frmMultiCompany f, string code)
+		{
+			foreach (Control c in Field<Panel>(f, "panCompanys").Controls)
+				if (Field<string>(c, "compCode") == code)
+					return (CompanyControl)c;
+			return null;
+		}
+
+		[Fact]
+		public void SystemMenuRefusesAWrongAccessCode()
+		{
+			string refused = null;
+			Shown<frmSystemCode>(f =>
+			{
+				Field<Control>(f, "txtCode").Text = "wrong!";
+				Shown<rrMessageBox>(box => refused = Answer(box));
+				Click(f, "btnOk");
+				f.Close();
+			});
+
+			Assert.False(start.LoadStatupOptions(new[] { "-sys" }));
+			Assert.Equal("Access code invalid", refused);
+			Assert.Null(start.L.MainForm);      // the system menu becomes the main form once opened
+		}
+
+		[Fact]
+		public void SystemMenuResetsAndBacksUpTheCompanyDatabase()
+		{
+			AddCompany();
+			Environment.SetEnvironmentVariable("PGHOST", "127.0.0.1");   // pg_dump reaches the server as the README's setup trusts it
+			Linkage own = LocalDb.Link();                                   // the backup closes the menu's connection
+			frmSystem menu = new frmSystem(own);
+			menu.Show();
+			Assert.Equal("P016", Field<Control>(menu, "ddbCompCode").GetType().GetProperty("Value").GetValue(Field<Control>(menu, "ddbCompCode")));
+
+			string said = null;
+			Shown<rrMessageBox>(box => said = Answer(box));
+			Click(menu, "btnReset");
+			Assert.Equal("The company database has been reset.", said);
+			Assert.Equal(0, link.SqlCon.QueryInt32("SELECT count(*)::integer FROM company_flags WHERE comp_code = 'P016'"));
+
+			AddCompany();
+			Click(menu, "btnRefresh");
+			// pg_dump needs no password here and has ended when the code writes one to it: a
+			// "Backup Error: Write fault" box comes first, then the backup goes on.
+			said = null;
+			Shown<rrMessageBox>(box => { Answer(box); Shown<rrMessageBox>(done => said = Answer(done)); });
+			Click(menu, "btnBackupCompDb");
+			Assert.StartsWith("Backup Complete", said);
+			string file = said.Substring(said.LastIndexOf('\n') + 1).Trim();
+			try
+			{
+				string dump = System.Text.Encoding.UTF8.GetString(new VelvoVex.FileEncryptor.FileEncryption().DecryptFile(file).ToArray());
+				Assert.Contains("P016 Haulage", dump);
+			}
+			finally
+			{
+				File.Delete(file);
+				menu.Close();
+			}
+		}
+
+		[Fact]
+		public void InternetSettingsAreSavedAndReadBack()
+		{
+			Shown<InternetSettingsForm>(f =>
+			{
+				Field<RadioButton>(f, "RadioButtonIctProxy").Checked = true;
+				Field<TextBox>(f, "TextBoxServer").Text = "proxy.p016";
+				Field<TextBox>(f, "TextBoxServerPort").Text = "3128";
+				Field<NumericUpDown>(f, "NumericWebServiceTimeOut").Value = 45;
+				Click(f, "ButtonSave");
+			});
+			try
+			{
+				Assert.False(start.LoadStatupOptions(new[] { "-i" }));
+
+				TMProxy.IctProxyServer = null;
+				tmSettings.LoadInternetConnectionFlags(link.SqlCon);
+				Assert.Equal("proxy.p016:3128", TMProxy.IctProxyServer);
+				Assert.False(TMProxy.IctNoProxy);
+				Assert.Equal(45000, TMProxy.IctWebServiceTimeOut);
+			}
+			finally
+			{
+				link.SqlCon.ExecuteNoReturn("DELETE FROM flags WHERE name LIKE 'ict%' AND name NOT IN ('ict_proxy_server', 'ict_proxy_user', 'ict_proxy_password'); UPDATE flags SET value = '' WHERE name LIKE 'ict%'");
+				TMProxy.LoadProxyConfiguration(link.SqlCon);
+				TMProxy.IctNoProxy = true;
+			}
+		}
+	}
+}
