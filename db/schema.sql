@@ -2313,3 +2313,6 @@ CREATE TABLE wtd_visitors_log (lk_id serial, id integer, online_code text, comp_
 -- ---------------------------------------------------------------------------------------------
 -- frmSystem's "Allow Multi Company" updates this row; StartUp reads it (tmSettings.IsMultiCompany).
 INSERT INTO flags (users, name, value) VALUES ('*', 'multi_company', 'false');
+-- The install script's version (DatabaseInstaller's rt_web_local_install_00_003_015, made from this
+-- file): 008's Executor reads it back after the script and before each upgrade script.
+INSERT INTO flags (users, name, value) VALUES ('*', 'dbversion', '00.003.015');

@@ -195,6 +195,59 @@ namespace TM.Tests
 			return null;
 		}
 
+		static Linkage Dba(string database)
+		{
+			Linkage l = new Linkage(false);
+			Assert.True(l.SqlCon.Connect("rr_dba", string.Empty, "127.0.0.1", database, 30));
+			return l;
+		}
+
+		// The installer works on the database the settings name: here one of the test's own, so
+		// rt_web_local stays as the other tests expect it.
+		[Fact]
+		public void InstallOnAnEmptyDatabaseAndAnUpgradeScriptNewerThanTheFlag()
+		{
+			Linkage postgres = Dba("postgres");
+			postgres.SqlCon.ExecuteNoReturn("DROP DATABASE IF EXISTS rt_web_p016");
+			ClientSettings.Server = "127.0.0.1";
+			ClientSettings.Database = "rt_web_p016";
+			// The scripts are read from db/ beside the program that runs, here the test runner.
+			string db = Directory.CreateDirectory(Path.Combine(Application.StartupPath, "db")).FullName;
+			string install = Path.Combine(db, "rt_web_local_install_00_003_015.sql.encyrpted");
+			string upgrade = Path.Combine(db, "rt_web_upgrade_00_003_024.sql.encyrpted");
+			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(StartUp).Assembly.Location), "db", Path.GetFileName(install)), install, true);
+			try
+			{
+				Assert.True(new DatabaseInstaller().RunInstaller());     // the script the build made from db/schema.sql
+
+				Linkage installed = Dba("rt_web_p016");
+				Flags flags = new Flags(installed.SqlCon);
+				Assert.Equal("00.003.015", flags.GetFlag("dbversion"));
+				Assert.Equal(0, installed.SqlCon.QueryInt32("SELECT count(*)::integer FROM company"));
+				Assert.True(installed.SqlCon.QueryInt32("SELECT count(*)::integer FROM information_schema.role_table_grants WHERE grantee = 'rt_web'") > 0);
+
+				// An upgrade script of the code's own list, newer than the database's flag.
+				flags.UpdateFlag("db_structure_version", "00.003.023");
+				string sql = Path.GetTempFileName();
+				File.WriteAllText(sql, "UPDATE flags SET value = '00.003.024' WHERE name IN ('dbversion', 'db_structure_version'); --GO\n");
+				VelvoVex.FileEncryptor.FileSigner signer = new VelvoVex.FileEncryptor.FileSigner();
+				signer.AddSignature(sql, signer.CreateSignatureValue(sql, "rt_web_local", "00.003.015", "test", "upgrade"));
+				new VelvoVex.FileEncryptor.FileEncryption().Encrypt(sql, upgrade);
+
+				Assert.True(new DatabaseUpgrader(installed.SqlCon).RunUpgrade());
+				Assert.Equal("00.003.024", flags.GetFlag("db_structure_version"));
+				installed.SqlCon.Close();
+			}
+			finally
+			{
+				ClientSettings.Database = StartUp.dbName;
+				File.Delete(upgrade);
+				File.Delete(install);
+				postgres.SqlCon.ExecuteNoReturn("DROP DATABASE IF EXISTS rt_web_p016 WITH (FORCE)");   // the program's pooled connections
+				postgres.SqlCon.Close();
+			}
+		}
+
 		[Fact]
 		public void SystemMenuRefusesAWrongAccessCode()
 		{
