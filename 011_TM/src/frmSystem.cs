@@ -935,6 +935,9 @@ namespace TM
         private void LoadDatabaseManagement()
         {
             bool installed = false;
+            PGServerInformation status = null;
+            // Without a Windows service manager (Mono) there is no local service to manage here.
+            try { if (PGServerInformation.ShouldPostgresExist(ClientSettings.Server)) status = new PGServerInformation(); } catch (NotImplementedException) { }
 
             txtDbServer.Text = ClientSettings.Server;
 
@@ -946,12 +949,9 @@ namespace TM
             // The local PostgreSQL checks run only when the configured server is one where
             // PostgreSQL should exist here. Otherwise every field shows "-" and both management
             // buttons stay disabled.
-            // Mono has no Windows service manager (new PGServerInformation throws): the fields show "-".
-            PGServerInformation pgInfo = null;
-            try { pgInfo = new PGServerInformation(); } catch (NotImplementedException) { }
-            if (pgInfo != null && PGServerInformation.ShouldPostgresExist(ClientSettings.Server))
+            if (status != null)
             {
-                installed = pgInfo.QuickSetupFlag;
+                installed = status.QuickSetupFlag;
                 txtDbInitialised.Text = installed.ToString();
 
                 PGService service = new PGService();

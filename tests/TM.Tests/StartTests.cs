@@ -181,8 +181,10 @@ namespace TM.Tests
 		public void KioskModeOpensTheSignInMenu()
 		{
 			tmCompany.Clear();
-			start.L = link;
-			start.SyncState = new SynchroniserStatus(link, false);
+			// A connection of its own: the failing close disconnects the synchroniser's connection.
+			Linkage kiosk = LocalDb.Link();
+			start.L = kiosk;
+			start.SyncState = new SynchroniserStatus(kiosk, false);
 			Form menu = null;
 			WhenShown<TM.SignIn.frmMenu>(m => { menu = m; m.Close(); });
 
@@ -191,8 +193,68 @@ namespace TM.Tests
 			Assert.Throws<VelvoVex.SQL.rrSQLException>(() => start.LoadSignInMode());
 
 			Assert.IsType<TM.SignIn.frmMenu>(menu);
-			Assert.Same(menu, link.MainForm);
+			Assert.Same(menu, kiosk.MainForm);
 			Assert.Equal("SignIn", ClientSettings.UserName);
+		}
+		[Fact]
+		public void SystemMenuAccessRefusesAWrongCode()
+		{
+			bool granted = true;
+			string refused = null;
+			WhenShown<frmSystemCode>(f =>
+			{
+				// Not hexadecimal, so no access number's code can be it.
+				f.Controls.Find("txtCode", true)[0].Text = "wrong!";
+				WhenShown<rrMessageBox>(box =>
+				{
+					refused = Answer(box);
+					((Button)f.Controls.Find("btnClose", true)[0]).PerformClick();
+				});
+				((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
+			});
+
+			new frmSystemCode(out granted);
+
+			Assert.False(granted);
+			Assert.Equal("Access code invalid", refused);
+		}
+		[Fact]
+		public void MultiCompanyListsTheSetUpCompaniesAndSelectsTheOneClicked()
+		{
+			link.SqlCon.ExecuteNoReturn("DELETE FROM company_flags WHERE comp_code IN ('STA', 'STB'); DELETE FROM company WHERE comp_code IN ('STA', 'STB')");
+			link.SqlCon.ExecuteNoReturn("INSERT INTO company (comp_code, name) VALUES ('STA', 'Start A'), ('STB', 'Start B'); "
+				+ "INSERT INTO company_flags (comp_code, company_setup, membership_state, service_code) VALUES ('STA', true, 'live', 'X'), ('STB', true, 'demo', 'X')");
+			// The other tests' companies are left out of the list while this one runs.
+			link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = NULL WHERE company_setup AND comp_code NOT IN ('STA', 'STB')");
+			try
+			{
+				TM.Admin.Forms.frmMultiCompany choice = new TM.Admin.Forms.frmMultiCompany(link, new SynchroniserStatus(link, false));
+				choice.Show();
+				Control tile = null;
+				foreach (Control c in choice.Controls.Find("panCompanys", true)[0].Controls)
+					if (c.Controls.Find("lblCompany", true)[0].Text == "Start B") tile = c;
+
+				// A click on the tile, as the user makes it.
+				typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tile, new object[] { EventArgs.Empty });
+
+				Assert.True(choice.CompanySelected);
+				Assert.Equal("STB", choice.CompanyCode);
+			}
+			finally
+			{
+				link.SqlCon.ExecuteNoReturn("DELETE FROM company_flags WHERE comp_code IN ('STA', 'STB'); DELETE FROM company WHERE comp_code IN ('STA', 'STB')");
+				link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = true WHERE company_setup IS NULL");
+			}
+		}
+		[Fact]
+		public void SystemMenuOpensBehindItsGateWithoutTheWindowsServiceFields()
+		{
+			using (frmSystem menu = new frmSystem(link))
+			{
+				// Under Mono there is no Windows service to show or manage: those fields take "-".
+				Assert.Equal("-", menu.Controls.Find("txtDbServiceStatus", true)[0].Text);
+				Assert.False(menu.Controls.Find("btnRemoveDatabase", true)[0].Enabled);
+			}
 		}
 	}
 }
