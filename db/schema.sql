@@ -2307,3 +2307,12 @@ CREATE TABLE wtd_visitors (lk_id serial, id integer, online_code text, comp_lett
 	lk_comps_id integer, visit_date timestamp, updated boolean, deleted boolean);
 CREATE TABLE wtd_visitors_log (lk_id serial, id integer, online_code text, comp_letter text, lk_comps_id integer,
 	lk_people_id integer, at_date_time timestamp, descript text);
+
+-- ---------------------------------------------------------------------------------------------
+-- part 011 (TM: setup, company choice, system menu)
+-- ---------------------------------------------------------------------------------------------
+-- frmSystem's "Allow Multi Company" updates this row; StartUp reads it (tmSettings.IsMultiCompany).
+INSERT INTO flags (users, name, value) VALUES ('*', 'multi_company', 'false');
+-- The install script's version (DatabaseInstaller's rt_web_local_install_00_003_015, made from this
+-- file): 008's Executor reads it back after the script and before each upgrade script.
+INSERT INTO flags (users, name, value) VALUES ('*', 'dbversion', '00.003.015');
