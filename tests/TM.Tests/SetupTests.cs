@@ -103,6 +103,7 @@ namespace TM.Tests
 			link.SqlCon.ExecuteNoReturn("DELETE FROM flags WHERE name IN ('client_id', 'tacho_webservice_url')");
 			new Flags(link.SqlCon).SaveFlag(tmSettings.FlagWebServiceUrl, server.Url);
 			tmSettings.LoadFlags(link);
+			tmCompany.Clear();      // no company is loaded before the first run's setup
 			TMProxy.IctNoProxy = true;
 			ws.ResetSessions();
 			start.L = link;
@@ -175,9 +176,19 @@ namespace TM.Tests
 					Click(f, "btnSetupComp");
 					Tile(f, "P016S").GetType().GetMethod("CompanyControl_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tile(f, "P016S"), new object[] { null, EventArgs.Empty });
 				});
-				frmMultiCompany multi = new frmMultiCompany(link, start.SyncState);
-				Assert.NotNull(Tile(multi, "P016"));
-				multi.ShowDialog();
+				// The other tests' companies stay out of the list while it runs.
+				link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = NULL WHERE company_setup AND comp_code NOT LIKE 'P016%'");
+				frmMultiCompany multi;
+				try
+				{
+					multi = new frmMultiCompany(link, start.SyncState);
+					Assert.NotNull(Tile(multi, "P016"));
+					multi.ShowDialog();
+				}
+				finally
+				{
+					link.SqlCon.ExecuteNoReturn("UPDATE company_flags SET company_setup = true WHERE company_setup IS NULL");
+				}
 
 				Assert.StartsWith("Are you sure", said);
 				Assert.Equal(0, link.SqlCon.QueryInt32("SELECT count(*)::integer FROM company WHERE comp_code = 'P016R'"));
