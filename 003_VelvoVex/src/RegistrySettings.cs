@@ -58,10 +58,11 @@ namespace VelvoVex
 			try
 			{
 				RegistryKey rkLocalMachine = Microsoft.Win32.Registry.LocalMachine;
-				RegistryKey rkSoftware = rkLocalMachine.OpenSubKey(RegistrySettings.rkSoftware,true);
-				RegistryKey rkCompany = rkSoftware.OpenSubKey(RegistrySettings.rkCompany,true);
-				RegistryKey rkProduct = rkCompany.OpenSubKey(ClientSettings.RegKeyProductName,true);
-				RegistryKey rkSettings = rkProduct.OpenSubKey(RegistrySettings.rkSettings,true);
+				// Created where the Windows install has not made them (a new Mono registry).
+				RegistryKey rkSoftware = rkLocalMachine.CreateSubKey(RegistrySettings.rkSoftware);
+				RegistryKey rkCompany = rkSoftware.CreateSubKey(RegistrySettings.rkCompany);
+				RegistryKey rkProduct = rkCompany.CreateSubKey(ClientSettings.RegKeyProductName);
+				RegistryKey rkSettings = rkProduct.CreateSubKey(RegistrySettings.rkSettings);
 				rkSettings.SetValue(Name,NewValue);
 				rkSettings.Close();
 				return true;

@@ -260,6 +260,27 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void LanguageOptionsSaveTheLanguageTheStartReadsBack()
+		{
+			ClientSettings.RegKeyProductName = StartUp.RegKeyProductName;
+			Shown<frmLanguageOptions>(f =>
+			{
+				Field<ListBox>(f, "lstLanguages").SelectedItem = "DEU";
+				((Button)f.Controls[1]).PerformClick();
+			});
+			try
+			{
+				new frmLanguageOptions().ShowDialog();
+				Assert.Equal("DEU", RegistrySettings.GetValue("Language"));     // as StartUp.LoadLanguageOptions reads it
+			}
+			finally
+			{
+				RegistrySettings.SetValue("Language", string.Empty);
+				Language.SetLanguage(string.Empty);
+			}
+		}
+
+		[Fact]
 		public void SystemMenuRefusesAWrongAccessCode()
 		{
 			string refused = null;
