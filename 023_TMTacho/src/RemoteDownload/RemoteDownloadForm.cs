@@ -593,6 +593,11 @@ namespace TM.Tacho.RemoteDownload
             {
                 running = false;
             }
+            catch (Exception) when ((Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
+            {
+                // Mono hands on an abort during a web call as a WebException: the thread is still being cancelled.
+                running = false;
+            }
             catch (Exception x)
             {
                 AddLog( "Worker thread aborted due to exception.");
