@@ -1330,7 +1330,12 @@ Recoverable conflict action may have been taken automatically.", companyCard.icc
 
         private void UpdateTraceWithSize()
         {
-            this.Invoke(new MethodInvoker(TraceClearIfLarge));
+            // The trace is only shown: as in AddLog, a trace box that fails to clear does not stop the request.
+            try
+            {
+                this.Invoke(new MethodInvoker(TraceClearIfLarge));
+            }
+            catch {}
         }
 
         private void TraceClearIfLarge()
