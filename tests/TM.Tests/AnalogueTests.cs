@@ -85,6 +85,7 @@ namespace TM.Tests
 			TM.Settings.tmCompany.CompanyCode = TM.Settings.tmCompany.SoapUser = "P024";
 			TM.Settings.tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
 			TM.Settings.TMProxy.IctNoProxy = true;
+			TM.Settings.tmSettings.ClientID = 7;
 			TM.Server.ws.ResetSessions();
 			ClientSettings.UserName = "p024 scanner";
 			return server;

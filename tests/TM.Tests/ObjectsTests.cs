@@ -110,6 +110,7 @@ namespace TM.Tests
 			TM.Settings.tmCompany.CompanyCode = TM.Settings.tmCompany.SoapUser = "P019";
 			TM.Settings.tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
 			TM.Settings.TMProxy.IctNoProxy = true;
+			TM.Settings.tmSettings.ClientID = 7;
 			TM.Server.ws.ResetSessions();
 			try
 			{

@@ -287,6 +287,7 @@ namespace TM.Tests
 			tmCompany.SoapPassword = TM.Stubs.TGServer.SoapPassword;
 			tmCompany.MembershipState = "live";
 			TMProxy.IctNoProxy = true;
+			tmSettings.ClientID = 7;
 			TM.Server.ws.ResetSessions();
 			try
 			{
