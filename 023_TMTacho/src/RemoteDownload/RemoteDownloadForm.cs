@@ -593,6 +593,11 @@ namespace TM.Tacho.RemoteDownload
             {
                 running = false;
             }
+            catch (Exception) when ((Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
+            {
+                // Mono hands on an abort during a web call as a WebException: the thread is still being cancelled.
+                running = false;
+            }
             catch (Exception x)
             {
                 AddLog( "Worker thread aborted due to exception.");
@@ -1325,7 +1330,12 @@ Recoverable conflict action may have been taken automatically.", companyCard.icc
 
         private void UpdateTraceWithSize()
         {
-            this.Invoke(new MethodInvoker(TraceClearIfLarge));
+            // The trace is only shown: as in AddLog, a trace box that fails to clear does not stop the request.
+            try
+            {
+                this.Invoke(new MethodInvoker(TraceClearIfLarge));
+            }
+            catch {}
         }
 
         private void TraceClearIfLarge()
