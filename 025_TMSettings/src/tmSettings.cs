@@ -39,14 +39,8 @@ namespace TM.Settings
 		public static Version ServerAppVersionRequired;
 		public static ScannerSource ScannerSource = new ScannerSource();
 
-		/// <summary>Raised with errors that the TM parts report; 020's tmMessage sends them on.</summary>
+		/// <summary>The TM errors 020's tmMessage logs (it subscribes; nothing in the parts raises it).</summary>
 		public static event ExceptionEventHandler ExceptionFired;
-
-		public static void FireException(Exception x, string location)
-		{
-			if (ExceptionFired != null)
-				ExceptionFired(EventArgs.Empty, x, location);
-		}
 
 		/// <summary>The skin the program shows, from the registry's "Skin" (GetSkin).</summary>
 		public static ApplicationSkins AppSkin = ApplicationSkins.ZalroVia;
