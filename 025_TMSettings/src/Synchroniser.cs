@@ -106,11 +106,13 @@ namespace TM.Settings
 	{
 		public static string UserFirstName = string.Empty;
 		public static string UserSurname = string.Empty;
+		public static string UserDomain = string.Empty;
 
-		/// <summary>The user's rights start afresh; the login's answer sets the chart rights.</summary>
+		/// <summary>The user's rights start afresh; the login's answer sets the chart rights. The login's domain is kept.</summary>
 		public static void GetAccessRights(string user, string domain)
 		{
 			AccessRights = new tmAccessRights();
+			UserDomain = domain;
 		}
 	}
 

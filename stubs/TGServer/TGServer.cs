@@ -26,8 +26,13 @@ namespace TM.Stubs
 	public partial class TGServer : IDisposable
 	{
 		public const string Ns = "http://tempuri.org/";
-		public const string CompanyCode = "ACME", SoapUser = "ACME", SoapPassword = "soap-password-16";
-		public const string UserLogin = "admin", UserPassword = "admin";
+		public const string CompanyCode = "ACME", UserLogin = "admin", UserPassword = "admin-password";
+		/// <summary>
+		/// The company's SOAP login is its user's: the first-run setup keeps the login it verified as the
+		/// company's SOAP user and password. The password keys the session id's TripleDES (16 bytes); one
+		/// of 8 bytes or fewer leaves a weak key, which the encryption refuses.
+		/// </summary>
+		public const string SoapUser = UserLogin, SoapPassword = UserPassword;
 
 		public class Company { public string Code, Name, SoapUser, SoapPassword; }
 		public class User { public string Login, Password, Domain, CompanyCode, FirstName, Surname; public int MemberCode; }

@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
+using TM.Server;
 using TM.Settings;
+using TM.Stubs;
 using TM.Synchroniser;
 using VelvoVex;
 using VelvoVex.Controls.MessageBox;
@@ -23,24 +25,28 @@ namespace TM.Tests
 			ClientSettings.Database = StartUp.dbName;
 			ClientSettings.sDBAUser = StartUp.dbaUserName;
 			ClientSettings.sDBAPass = StartUp.dbaPassword;
-			// As the splash does once connected.
-			tmSettings.LoadFlags(link);
-			link.SqlCon.ExecuteNoReturn("DELETE FROM login WHERE login_code = 'starttest'");
 			// As the splash loads them on the start's connection (an earlier test's may be closed).
 			tmSettings.LoadFlags(link);
 		}
 
 		public void Dispose()
 		{
+			timers.ForEach(t => t.Stop());
 			if (start.scheduler != null) start.scheduler.Stop();
-			link.SqlCon.ExecuteNoReturn("DELETE FROM login WHERE login_code = 'starttest'");
+			// What the first run's setup keeps.
+			link.SqlCon.ExecuteNoReturn("DELETE FROM login WHERE login_code = 'admin'; DELETE FROM company WHERE comp_code = 'ACME'; DELETE FROM company_flags WHERE comp_code = 'ACME'; DELETE FROM flags WHERE name IN ('client_id', 'tacho_webservice_url')");
+			tmSettings.ClientID = 0;
+			tmCompany.Clear();
 			tmSession.ApplicationMode = AppMode.None;
 		}
+
+		static readonly System.Collections.Generic.List<Timer> timers = new System.Collections.Generic.List<Timer>();
 
 		/// <summary>Runs act on the first visible form of type T that a modal step shows.</summary>
 		static void WhenShown<T>(Action<T> act) where T : Form
 		{
 			Timer timer = new Timer();
+			timers.Add(timer);
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
@@ -93,57 +99,54 @@ namespace TM.Tests
 			Assert.True(setupLoginShown);
 		}
 
-		void AddLogin()
-		{
-			link.SqlCon.ExecuteNoReturn("INSERT INTO login (login_code, pword, lk_mem_code, domain) VALUES ('starttest', 'secret', 0, 'ACME')");
-		}
-
+		// The first run of -a, as the README's start goes: the setup login with the server stand-in's
+		// own user, then the admin login with the same user and password.
 		[Fact]
-		public void AdminLoginWithTheRightPasswordOpensTheMainWindow()
+		public void FirstRunSetupKeepsTheServersLoginForTheAdminLoginWhichRefusesAWrongPassword()
 		{
-			AddLogin();
-			start.L = link;
-			start.SyncState = new SynchroniserStatus(link, false);
-			Form main = null;
-			WhenShown<TM.Admin.frmLogin>(f =>
+			using (TGServer server = new TGServer())
 			{
-				f.txtUser.Text = "starttest";
-				f.txtPassword.Text = "secret";
-				WhenShown<TM.Admin.frmMain>(m => { main = m; m.Close(); });
-				f.btnLogin.PerformClick();
-			});
-
-			start.LoadAdminMode();
-
-			Assert.IsType<TM.Admin.frmMain>(main);
-			Assert.Same(main, link.MainForm);
-			Assert.Equal("starttest", ClientSettings.UserName);
-		}
-
-		[Fact]
-		public void AdminLoginWithAWrongPasswordIsRefused()
-		{
-			AddLogin();
-			bool loggedIn = false;
-			string user = null;
-			string refused = null;
-			WhenShown<TM.Admin.frmLogin>(f =>
-			{
-				f.txtUser.Text = "starttest";
-				f.txtPassword.Text = "wrong";
-				WhenShown<rrMessageBox>(box =>
+				new Flags(link.SqlCon).SaveFlag(tmSettings.FlagWebServiceUrl, server.Url);
+				tmSettings.LoadFlags(link);
+				tmCompany.Clear();
+				TMProxy.IctNoProxy = true;
+				ws.ResetSessions();
+				start.L = link;
+				start.SyncState = new SynchroniserStatus(link, false);
+				WhenShown<TM.Synchroniser.Setup.frmSetupLogin>(f =>
 				{
-					refused = Answer(box);
-					f.Close();
+					f.Controls.Find("txtPassword", true)[0].Text = TGServer.UserLogin;     // labelled "Your User ID"
+					f.Controls.Find("txtCode", true)[0].Text = TGServer.UserPassword;
+					((Button)f.Controls.Find("btLogin", true)[0]).PerformClick();
 				});
-				f.btnLogin.PerformClick();
-			});
+				Assert.True(start.CheckLocalDbIsSetup());
 
-			new TM.Admin.frmLogin(link, ref loggedIn, ref user);
+				string refused = null;
+				Form main = null;
+				WhenShown<TM.Admin.frmLogin>(f =>
+				{
+					f.txtUser.Text = TGServer.UserLogin;
+					f.txtPassword.Text = "wrong";
+					WhenShown<rrMessageBox>(box =>
+					{
+						refused = Answer(box);
+						WhenShown<TM.Admin.frmLogin>(again =>
+						{
+							again.txtPassword.Text = TGServer.UserPassword;
+							WhenShown<TM.Admin.frmMain>(m => { main = m; m.Close(); });
+							WhenShown<rrMessageBox>(box2 => { Answer(box2); again.Close(); });     // refused again: the test ends
+							again.btnLogin.PerformClick();
+						});
+					});
+					f.btnLogin.PerformClick();
+				});
+				start.LoadAdminMode();
 
-			Assert.False(loggedIn);
-			Assert.Null(user);
-			Assert.StartsWith("Your login could not be verified.", refused);
+				Assert.StartsWith("Your login could not be verified.", refused);
+				Assert.IsType<TM.Admin.frmMain>(main);
+				Assert.Same(main, link.MainForm);
+				Assert.Equal(TGServer.UserLogin, ClientSettings.UserName);
+			}
 		}
 		[Fact]
 		public void MainWindowMenuOpensTheAdminScreensInsideIt()

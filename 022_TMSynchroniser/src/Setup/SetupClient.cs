@@ -1,4 +1,5 @@
 using System;
+using Npgsql;
 using VelvoVex;
 using VelvoVex.SQL;
 using TM.Settings;
@@ -11,7 +12,9 @@ namespace TM.Synchroniser.Setup
     /// First-run setup of a client against the server: the company and login that frmSetupLogin
     /// verified are kept as the company's set-up row, the client registers with the server (its
     /// first session gives it its client id) and the company and its subscription are filled from
-    /// the server. The rest of the data comes with the synchronisations the start then requires.
+    /// the server; the login is kept as a local login (the admin login's), with the domain and
+    /// member of the server's answer. The rest of the data comes with the synchronisations the
+    /// start then requires.
     /// </summary>
     public class SetupClient
     {
@@ -52,6 +55,13 @@ namespace TM.Synchroniser.Setup
                 tmCompany.UpdateMembership(sqlCon, compCode, sub.membership_status, null, null, sub.membership_on_stop, sub.demo_length,
                     wsData.IsNullDate(sub.demo_expiry) ? (DateTime?)null : sub.demo_expiry, wsData.NullDate);
                 tmCompany.UpdateServiceDetails(sqlCon, compCode, sub.service_code, sub.country_code, sub.service_name, sub.service_product_name);
+                NpgsqlCommand login = new NpgsqlCommand("INSERT INTO login (login_code, domain) SELECT :user, :domain WHERE NOT EXISTS (SELECT 1 FROM login WHERE login_code = :user AND domain = :domain); "
+                    + "UPDATE login SET pword = :pass, lk_mem_code = :lkmemcode WHERE login_code = :user AND domain = :domain");
+                login.Parameters.AddWithValue("user", user);
+                login.Parameters.AddWithValue("pass", pass);
+                login.Parameters.AddWithValue("domain", tmSession.UserDomain.ToLower());
+                login.Parameters.AddWithValue("lkmemcode", tmCache.GetMemberLkCode(tmSession.UserMemCode, sqlCon));
+                sqlCon.Execute(login);
                 tmCompany.Load(sqlCon, compCode);
                 return tmSettings.IsClientSetup(sqlCon);
             }
