@@ -364,9 +364,7 @@ namespace TM
 							}
 						}
 
-						helpFile = Application.StartupPath + "\\" + helpFile;
-
-						Process.Start(helpFile);
+						tmFunctions.LoadHelp(helpFile);
 
 						return false;
 					}

@@ -148,11 +148,15 @@ namespace TM.Settings
 			return con.QueryInt32("SELECT count(*)::integer FROM member WHERE lk_mem_code = " + lkMemCode) > 0;
 		}
 
-		/// <summary>Opens the user guide beside the program, when there is one.</summary>
-		public static void LoadHelp()
+		/// <summary>Opens a help file beside the program: the one the start names for the default language and skin unless another is given.</summary>
+		public static void LoadHelp(string helpFile = "tm.help.eng.tm.chm")
 		{
-			string path = System.IO.Path.Combine(Application.StartupPath, "help.pdf");
-			if (System.IO.File.Exists(path))
+			string path = System.IO.Path.Combine(Application.StartupPath, helpFile);
+			// Mono on Linux tries to run a document and fails ("Access denied") instead of handing it to
+			// the desktop's opener, so the opener is called there.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+				System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
+			else
 				System.Diagnostics.Process.Start(path);
 		}
 	}

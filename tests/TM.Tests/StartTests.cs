@@ -121,6 +121,34 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void WithoutAnOptionASetUpClientPicksItsModeInFrmModeAndAdminOpensTheAdminLogin()
+		{
+			new Flags(link.SqlCon).SaveFlag(tmSettings.FlagClientId, "19");
+			try
+			{
+				start.L = link;
+				start.SyncState = new SynchroniserStatus(link, false);
+				Assert.True(start.LoadStatupOptions(new string[0]));
+				Assert.False(start.AdminMode || start.KioskMode);
+				Assert.True(start.CheckLocalDbIsSetup());
+
+				// Neither -a nor -k: the start asks frmMode, then loads the mode picked there.
+				AppMode mode;
+				WhenShown<frmMode>(f => ((Button)f.Controls.Find("btnAdmin", true)[0]).PerformClick());
+				new frmMode(out mode);
+				Assert.Equal(AppMode.Admin, mode);
+				bool loginShown = false;
+				WhenShown<TM.Admin.frmLogin>(f => { loginShown = true; f.Close(); });
+				start.LoadAdminMode();
+				Assert.True(loginShown);
+			}
+			finally
+			{
+				link.SqlCon.ExecuteNoReturn("DELETE FROM flags WHERE name = 'client_id'");
+			}
+		}
+
+		[Fact]
 		public void AdminLoginWithAWrongPasswordIsRefused()
 		{
 			AddLogin();
@@ -157,8 +185,9 @@ namespace TM.Tests
 			{
 				Click(main, "Tachograph", "Card reader");
 				Click(main, "Tachograph", "Download keys");
+				Click(main, "Administration", "New agency");
 
-				Assert.Equal(new[] { "CardReaderForm", "VUDeviceForm" }, Array.ConvertAll(main.MdiChildren, f => f.GetType().Name));
+				Assert.Equal(new[] { "CardReaderForm", "VUDeviceForm", "frmAgency" }, Array.ConvertAll(main.MdiChildren, f => f.GetType().Name));
 			}
 			finally
 			{
