@@ -2281,6 +2281,8 @@ ALTER TABLE wtd_worker ALTER COLUMN updated TYPE boolean USING updated <> 0;
 ALTER TABLE tg_vehicle ALTER COLUMN veh_code TYPE varchar(13), ADD PRIMARY KEY (veh_code);
 CREATE SEQUENCE site_lk_site_no_seq OWNED BY site.lk_site_no;
 ALTER TABLE site ALTER COLUMN lk_site_no SET DEFAULT nextval('site_lk_site_no_seq');
+CREATE SEQUENCE tg_agency_lk_rec_id_seq OWNED BY tg_agency.lk_rec_id;
+ALTER TABLE tg_agency ALTER COLUMN lk_rec_id SET DEFAULT nextval('tg_agency_lk_rec_id_seq');
 -- Workers (019 rrDataObjectEmployee) and office users (rrDataObjectUser) are members kept in
 -- tables of their own, found with every member (the duplicate-worker check reads member and
 -- member_type_lnk); their keys come from one numbering, odd for workers and even for users.

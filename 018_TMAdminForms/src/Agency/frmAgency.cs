@@ -346,9 +346,9 @@ namespace TM.Admin.Forms.Agency
         private void OnAgencyValidate(object sender, CancelEventArgs e)
         {
             string str = this.txtAgency.Text.ToLower().Trim();
-            // Both sides are lowered, so "Acme " and "ACME" count as the same name; the typed text
-            // is passed through SqlFunc.Escape before being placed in the query.
-            string sql = "SELECT COUNT(*) FROM agency WHERE glcompcode = " + tmCompany.CompanyCode + " AND LOWER(agency) = " + SqlFunc.Escape(str);
+            // Both sides are lowered, so "Acme " and "ACME" count as the same name; the company code
+            // and the typed text are escaped and quoted by SqlFunc.SqlValue before being placed in the query.
+            string sql = "SELECT COUNT(*) FROM agency WHERE glcompcode = " + SqlFunc.SqlValue(tmCompany.CompanyCode) + " AND LOWER(agency) = " + SqlFunc.SqlValue(str);
             // An existing record carries an id, so it is excluded here and saving an unchanged
             // name is not reported as a duplicate. A new record has an empty id and is compared
             // against every agency in the company.
