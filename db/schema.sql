@@ -2160,6 +2160,10 @@ INSERT INTO flags (users, name, value) VALUES
 -- (DriverCardIssueManager adds the issue of a card read for its driver).
 CREATE SEQUENCE tg_card_issue_lk_rrid_seq OWNED BY tg_card_issue.lk_rrid;
 ALTER TABLE tg_card_issue ALTER COLUMN lk_rrid SET DEFAULT nextval('tg_card_issue_lk_rrid_seq');
+-- A card new to the database (AssociateDriver's new driver) is written by its number, and its
+-- link to the company by the card and the company.
+ALTER TABLE tg_card ADD PRIMARY KEY (card_no);
+ALTER TABLE tg_card_comp ADD PRIMARY KEY (card_no, comp_code);
 -- AssociateVehicle finds a vehicle by the registration it replaced.
 ALTER TABLE tg_vehicle ADD COLUMN IF NOT EXISTS replacement_reg_no text;
 

@@ -22,11 +22,12 @@ namespace TM.Settings
 		public static bool LoadedCompanyInfo;
 		// The company's working-time settings (wtdcompany): the letter of its workforce, the
 		// reference period and its fixed date, the default vehicle rule, and which days a new card's
-		// employment map marks employed ("all", "none" or "last_day").
+		// employment map marks employed ("all", "none" or "last_day"). A company without them gives
+		// the fields no default: DBNull, as the data dictionary gives a column without one.
 		public static string CompanyLetter = string.Empty;
-		public static object DefaultRp;
-		public static object DefaultRpFixedDate;
-		public static object DefaultVehicleRule;
+		public static object DefaultRp = DBNull.Value;
+		public static object DefaultRpFixedDate = DBNull.Value;
+		public static object DefaultVehicleRule = DBNull.Value;
 		public static string DefaultEmploymentMap = string.Empty;
 
 		public static string ServiceCountry
@@ -93,6 +94,7 @@ namespace TM.Settings
 			CompanyCode = CompanyName = SoapUser = SoapPassword = MembershipState = string.Empty;
 			MembershipExpiry = DateTime.MinValue;
 			MembershipOnStop = UpdateOptOut = LoadedCompanyInfo = false;
+			DefaultRp = DefaultRpFixedDate = DefaultVehicleRule = DBNull.Value;
 		}
 
 		/// <summary>The company code kept in the registry, for errors sent before a company is loaded.</summary>

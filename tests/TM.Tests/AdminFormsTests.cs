@@ -35,7 +35,7 @@ namespace TM.Tests
 			return con;
 		}
 
-		static void Ok(Form f)
+		internal static void Ok(Form f)
 		{
 			((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
 		}
@@ -51,7 +51,7 @@ namespace TM.Tests
 		// dictionary does not describe are reported ("Lookup Setup Error", OK), and the duplicate
 		// worker warning ("Caution") is answered No.
 		static readonly System.Collections.Generic.List<string> answered = new System.Collections.Generic.List<string>();
-		static readonly Timer answering = Answering();
+		internal static readonly Timer answering = Answering();
 
 		static Timer Answering()
 		{

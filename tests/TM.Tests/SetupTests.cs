@@ -46,6 +46,8 @@ namespace TM.Tests
 		void DropCompany()
 		{
 			link.SqlCon.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'P016'; DELETE FROM company_flags WHERE comp_code = 'P016'");
+			link.SqlCon.ExecuteNoReturn("DELETE FROM tg_vehicle WHERE comp_code = 'P016'; DELETE FROM wtd_worker WHERE lk_mem_code IN (SELECT lk_mem_code FROM member WHERE comp_code = 'P016'); DELETE FROM member WHERE comp_code = 'P016'; "
+				+ "DELETE FROM tg_card_img WHERE comp_code = 'P016'; DELETE FROM tg_card_issue WHERE card_no = '" + TachoTests.CardNo + "'; DELETE FROM tg_card_comp WHERE comp_code = 'P016'; DELETE FROM tg_card WHERE card_no = '" + TachoTests.CardNo + "'");
 		}
 
 		void AddCompany()
@@ -54,15 +56,15 @@ namespace TM.Tests
 			link.SqlCon.ExecuteNoReturn("INSERT INTO company_flags (comp_code, company_setup, membership_state, service_code) VALUES ('P016', true, 'live', 'TM')");
 		}
 
-		/// <summary>Runs act on the first visible form of type T that a modal step shows.</summary>
-		static void Shown<T>(Action<T> act) where T : Form
+		/// <summary>Runs act on the first visible form of type T (that which picks) that a modal step shows.</summary>
+		static void Shown<T>(Action<T> act, Func<T, bool> which = null) where T : Form
 		{
 			Timer timer = new Timer { Interval = 100 };
 			timers.Add(timer);
 			timer.Tick += delegate
 			{
 				foreach (Form f in Application.OpenForms)
-					if (f is T && f.Visible)
+					if (f is T && f.Visible && (which == null || which((T)f)))
 					{
 						timer.Stop();
 						act((T)f);
@@ -157,6 +159,104 @@ namespace TM.Tests
 				Assert.True(start.CheckLocalDbIsSetup());
 				Assert.True(OnStopCheck(out onStopShown));
 				Assert.False(onStopShown);
+			}
+		}
+
+		/// <summary>
+		/// The main window on a company that the first run's setup (SetupClient) brought from the
+		/// server as a paying member: it has no working-time settings (no wtdcompany row).
+		/// </summary>
+		TM.Admin.frmMain MainWindowOfANewMember(TGServer server)
+		{
+			server.SetMember("P016");
+			LogIn("P016");
+			Assert.True(start.CheckLocalDbIsSetup());
+			// The worker types the server allows (a sync's data, which stops at its company step):
+			// a plain worker and a mobile driver under EU rules.
+			link.SqlCon.ExecuteNoReturn("DELETE FROM worker_types; INSERT INTO worker_types VALUES (false, false, false, false, false, 'WTD', false, true, false), (false, false, true, false, false, 'WTD', true, true, false)");
+			AdminFormsTests.answering.Start();      // the lookups the data dictionary does not describe
+			TM.Admin.frmMain main = new TM.Admin.frmMain(link, start.SyncState);
+			main.Show();
+			return main;
+		}
+
+		int Count(string sql)
+		{
+			return link.SqlCon.QueryInt32("SELECT count(*)::integer FROM " + sql);
+		}
+
+		/// <summary>The company gives a new worker no reference period: the user picks one (17 or 26 weeks) before saving.</summary>
+		static void ReferencePeriod(Form worker)
+		{
+			Field<Control>(worker, "tmRPWeeks").GetType().GetProperty("Value").SetValue(Field<Control>(worker, "tmRPWeeks"), 26);
+		}
+
+		[Fact]
+		public void ANewMemberAddsAVehicleAndAWorkerFromTheMainMenu()
+		{
+			using (TGServer server = Server("P016"))
+			{
+				TM.Admin.frmMain main = MainWindowOfANewMember(server);
+				try
+				{
+					StartTests.Click(main, "Administration", "Vehicles", "New");
+					Form vehicle = main.ActiveMdiChild;
+					((TM.Objects.rrDataObjectVehicle)((TM.Admin.Forms.Vehicle.frmVehicle)vehicle).DataObject).fRegNo.Value = "P016 VAN";
+					AdminFormsTests.Ok(vehicle);
+					StartTests.Click(main, "Administration", "New worker");
+					TM.Objects.rrDataObjectEmployee worker = (TM.Objects.rrDataObjectEmployee)((TM.Admin.Forms.Worker.frmWorker)main.ActiveMdiChild).DataObject;
+					worker.fFirstName.Value = "Ann";
+					worker.fSurname.Value = "P016";
+					ReferencePeriod(main.ActiveMdiChild);
+					AdminFormsTests.Ok(main.ActiveMdiChild);
+				}
+				finally
+				{
+					AdminFormsTests.answering.Stop();
+					main.Close();
+				}
+				Assert.Equal(1, Count("tg_vehicle WHERE comp_code = 'P016' AND reg_no = 'P016VAN'"));
+				Assert.Equal(1, Count("member WHERE comp_code = 'P016' AND c_name = 'Ann' AND s_name = 'P016'"));
+			}
+		}
+
+		[Fact]
+		public void ANewMembersCardReaderMakesTheCardsNewDriverAndStoresTheCardForThem()
+		{
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"))).FullName;
+			File.WriteAllBytes(Path.Combine(folder, "card.ddd"), TachoTests.Gen1CardFile());
+			Environment.SetEnvironmentVariable("TM_CARD_READER", folder);
+			using (TGServer server = Server("P016"))
+			{
+				TM.Admin.frmMain main = MainWindowOfANewMember(server);
+				try
+				{
+					// The card's driver is not in the database: Associate Driver asks, and its
+					// new-driver button opens the worker form filled from the card, saved with a
+					// reference period. The new driver has no site, department or employee type:
+					// the status check shows what is due, and the employment map its error box
+					// (the image is stored all the same); each is closed.
+					Shown<TM.Tacho.Digital.AssociateDriver>(f =>
+					{
+						Shown<TM.Admin.Forms.Worker.frmWorker>(w => { ReferencePeriod(w); AdminFormsTests.Ok(w); if (w.Visible) Click(w, "btnCancel"); }, w => w.Modal);
+						Click(f, "m_btnPresetDriver");
+						if (f.Visible) f.Close();       // not made: the test fails below rather than wait
+						Shown<TM.Tacho.Digital.DriverStatusCheck>(s => { s.Close(); Shown<VelvoVex.Controls.MessageBox.rrErrorBox>(b => b.Close()); });
+					});
+					StartTests.Click(main, "Tachograph", "Card reader");
+					for (DateTime end = DateTime.Now.AddSeconds(60); Count("tg_card_img WHERE comp_code = 'P016'") == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+						Application.DoEvents();
+				}
+				finally
+				{
+					AdminFormsTests.answering.Stop();
+					main.Close();
+					Environment.SetEnvironmentVariable("TM_CARD_READER", null);
+					Directory.Delete(folder, true);
+				}
+				// The card image, by its card issue and the card's link to the company's new driver.
+				Assert.Equal(1, Count("tg_card_img i JOIN tg_card_issue c ON c.lk_rrid = i.lk_rrid JOIN tg_card_comp cc ON cc.card_no = c.card_no AND cc.comp_code = i.comp_code "
+					+ "JOIN member m ON m.lk_mem_code = cc.lk_mem_code WHERE i.comp_code = 'P016' AND m.c_name = 'HANS' AND m.s_name = 'MUSTER'"));
 			}
 		}
 

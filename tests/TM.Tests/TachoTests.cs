@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using TM.Settings;
 using TM.Tacho.Digital;
@@ -19,7 +20,7 @@ namespace TM.Tests
 	public class TachoTests
 	{
 		const int LkMem = 92301;
-		const string CardNo = "DF000000123456";
+		internal const string CardNo = "DF000000123456";
 
 		static byte[] F(int id, int appendix, byte[] data) { return T.Cat(T.U16(id), T.B(appendix), T.U16(data.Length), data); }
 		static byte[] Signed(int id, byte[] data) { return T.Cat(F(id, 0, data), F(id, 1, Enumerable.Repeat((byte)id, 128).ToArray())); }
@@ -269,6 +270,42 @@ namespace TM.Tests
 				Cleanup(l);
 				l.SqlCon.Close();
 			}
+		}
+
+		[DllImport("libc")] static extern int posix_openpt(int flags);
+		[DllImport("libc")] static extern int grantpt(int fd);
+		[DllImport("libc")] static extern int unlockpt(int fd);
+		[DllImport("libc")] static extern IntPtr ptsname(int fd);
+		[DllImport("libc")] static extern int symlink(string target, string link);
+		[DllImport("libc")] static extern int close(int fd);
+
+		[Fact]
+		public void ComPortWizardFindsThePortThatAppearsBetweenCableOutAndCableIn_AndCancelClosesIt()
+		{
+			// The cable plugged in: a serial port name of Mono's list, a link to a new pseudo-terminal.
+			string port = "/dev/ttyUSB" + System.Diagnostics.Process.GetCurrentProcess().Id;
+			int pty = posix_openpt(2);      // O_RDWR
+			Assert.True(pty >= 0 && grantpt(pty) == 0 && unlockpt(pty) == 0);
+			Func<Form, string, Button> button = (f, name) => (Button)f.Controls.Find(name, true)[0];
+			StartTests.WhenShown<VUComPortConfigForm>(f =>
+			{
+				button(f, "nextButton").PerformClick();     // the cable is out
+				symlink(Marshal.PtrToStringAnsi(ptsname(pty)), port);
+				button(f, "nextButton").PerformClick();     // the cable is in: the search
+				button(f, "nextButton").PerformClick();     // confirmed
+			});
+			try
+			{
+				Assert.Equal(port, VUComPortConfigForm.SearchForVUComPort());
+			}
+			finally
+			{
+				File.Delete(port);
+				close(pty);
+			}
+
+			StartTests.WhenShown<VUComPortConfigForm>(f => button(f, "cancelButton").PerformClick());
+			Assert.Equal(string.Empty, VUComPortConfigForm.SearchForVUComPort());
 		}
 
 		[Fact]

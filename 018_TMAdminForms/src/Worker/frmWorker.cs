@@ -1566,7 +1566,10 @@ namespace TM.Admin.Forms.Worker
 			this.Employee.fDateOfBirth.SetFormLabel(this.label6);
 			// Only the date of birth picker is filled from the field here. The other date pickers
 			// are given just their labels and change handlers.
-			this.DateOfBirth.Text = this.Employee.fDateOfBirth.ToString();
+			// Mono's DateTimePicker reads Text only in the format it shows (none yet), so a date goes
+			// in as its Value.
+			if (this.Employee.fDateOfBirth.ValueIsEmpty) this.DateOfBirth.Text = this.Employee.fDateOfBirth.ToString();
+			else this.DateOfBirth.Value = this.Employee.fDateOfBirth.ToDateTime();
 			// The date pickers are not bound with SetFormControl. Each one copies its value to the
 			// field through its own handler below.
 			this.DateOfBirth.ValueChanged += new System.EventHandler(this.DateOfBirth_ValueChanged);
@@ -1789,7 +1792,8 @@ namespace TM.Admin.Forms.Worker
 			// The stored day count is turned into whole weeks by integer division. 182 days gives
 			// 26 weeks. 180 days gives 25 weeks, and the setter then writes 175 back to fRP, so a
 			// day count that is not a multiple of 7 is rounded down to whole weeks.
-			Int32 Days = Convert.ToInt32(this.Employee.Worker.fRP.Value);
+			// A worker without one (a company without working-time settings) shows 0.
+			Int32 Days = this.Employee.Worker.fRP.ValueIsEmpty ? 0 : Convert.ToInt32(this.Employee.Worker.fRP.Value);
 			//update that numeric ctrl
 			this.tmRPDays.Value = Days;
 			this.RP_Weeks = Days / 7;

@@ -45,19 +45,19 @@ namespace TM.Tacho.Digital
 		}
 
 		/// <summary>
-		/// This handler closes the dialog at any stage.
+		/// This handler moves the wizard on to its next stage.
 		/// </summary>
 		private void nextButton_Click(object sender, System.EventArgs e)
 		{
-			this.Close();
-
+			NextStage();
 		}
 		/// <summary>
-		/// This handler moves the wizard on to its next stage.
+		/// This handler closes the dialog at any stage.
 		/// </summary>
 		private void cancelButton_Click(object sender, System.EventArgs e)
 		{
-			NextStage();
+			this.Close();
+
 		}
 
 		private void Initialise(VUComPortConfigStages ps)
