@@ -43,7 +43,7 @@ namespace TM.Tests
 		static readonly System.Collections.Generic.List<Timer> timers = new System.Collections.Generic.List<Timer>();
 
 		/// <summary>Runs act on the first visible form of type T that a modal step shows.</summary>
-		static void WhenShown<T>(Action<T> act) where T : Form
+		internal static void WhenShown<T>(Action<T> act) where T : Form
 		{
 			Timer timer = new Timer();
 			timers.Add(timer);
@@ -205,7 +205,7 @@ namespace TM.Tests
 			}
 		}
 
-		static void Click(TM.Admin.frmMain main, params string[] path)
+		internal static void Click(TM.Admin.frmMain main, params string[] path)
 		{
 			ToolStripItemCollection items = main.mainMenu.Items;
 			ToolStripMenuItem item = null;
