@@ -210,6 +210,7 @@ CREATE TABLE chartheader (
 );
 
 CREATE TABLE clientslice (
+	comp text,
 	id bigint
 );
 
@@ -980,7 +981,7 @@ CREATE TABLE sys_field (
 	derived boolean,
 	fieldname text,
 	isunique boolean,
-	lookup boolean,
+	lookup text,
 	searchable boolean,
 	tablename text,
 	type text
@@ -995,8 +996,18 @@ CREATE TABLE sys_field_group_setup (
 );
 
 CREATE TABLE sys_field_lookup (
+	tablename text,
 	fieldname text,
-	tablename text
+	lookup_name text,
+	value_code text,
+	display_code text,
+	display_text text NOT NULL DEFAULT '',
+	order_asc boolean NOT NULL DEFAULT true,
+	order_by_code boolean NOT NULL DEFAULT false,
+	h_left text,
+	h_right text,
+	h_primary_key text,
+	h_parent text
 );
 
 CREATE TABLE sys_field_lookup_conditions (
@@ -1015,7 +1026,7 @@ CREATE TABLE sys_static_lookups (
 	display_code text,
 	display_descript text,
 	language text,
-	lookup boolean,
+	lookup text,
 	lookup_code text
 );
 
@@ -1320,6 +1331,7 @@ CREATE TABLE tg_vehicle (
 );
 
 CREATE TABLE tgtriprecord (
+	comp text,
 	diskserial text
 );
 
@@ -2244,7 +2256,8 @@ ALTER TABLE wtd_planner ALTER COLUMN lk_member_gid TYPE integer USING lk_member_
 -- working-time settings by its code.
 ALTER TABLE wtdcompany ALTER COLUMN onlinecode TYPE text;
 -- The data objects of the screens write each row by its key: a serial column, or (read here
--- too) the table's primary key; a column's text default is the default of a new row's field.
+-- too) the table's primary key; a column's text default is the default of a new row's field, and
+-- its sys_field row (the data dictionary below) says how it is looked up and searched.
 CREATE OR REPLACE FUNCTION sys_get_table_fields_info(tname text, uname text, uschema text, ulang text, dschema text, dlang text)
 RETURNS TABLE (fieldname text, tablename text, type text, allow_null boolean, allow_nothing boolean,
 	auto_increment boolean, decimal_places smallint, db_data_type text, app_data_type text, data_length smallint,
@@ -2263,11 +2276,12 @@ RETURNS TABLE (fieldname text, tablename text, type text, allow_null boolean, al
 			WHEN 'double precision' THEN 'System.Double' WHEN 'numeric' THEN 'System.Decimal'
 			WHEN 'bytea' THEN 'System.Byte[]' WHEN 'timestamp without time zone' THEN 'System.DateTime'
 			ELSE 'System.String' END,
-		COALESCE(c.character_maximum_length, 0)::smallint, false, uschema, ulang, uname, '', false, '', true,
+		COALESCE(c.character_maximum_length, 0)::smallint, false, uschema, ulang, uname, COALESCE(sf.lookup, ''), false, '', COALESCE(sf.searchable, false),
 		c.ordinal_position::integer, c.column_name::text, c.column_name::text, '', '',
 		COALESCE(substring(c.column_default from '^''(.*)''::'), ''), c.column_name::text,
 		100::smallint, 'W', ''
 	FROM information_schema.columns c
+	LEFT JOIN sys_field sf ON sf.tablename = c.table_name AND sf.fieldname = c.column_name
 	WHERE c.table_schema = 'public' AND c.table_name = lower(tname) ORDER BY c.ordinal_position
 $$ LANGUAGE sql STABLE;
 -- The data objects flag a changed row for the sync with updated = true.
@@ -2316,3 +2330,139 @@ INSERT INTO flags (users, name, value) VALUES ('*', 'multi_company', 'false');
 -- The install script's version (DatabaseInstaller's rt_web_local_install_00_003_015, made from this
 -- file): 008's Executor reads it back after the script and before each upgrade script.
 INSERT INTO flags (users, name, value) VALUES ('*', 'dbversion', '00.003.015');
+
+-- ---------------------------------------------------------------------------------------------
+-- The data dictionary of the admin screens (003 clsDbSetup, 005 rrSearch, 004 rrLookupBox)
+-- ---------------------------------------------------------------------------------------------
+-- rrSearch (Find) offers a table's searchable fields and hands back its 'PK' fields; a field with
+-- a lookup type has a sys_field_lookup row, read by position: its table or list, the value, display
+-- code and display text columns and, for a HIERARCHICAL list, its nested-set columns. The data
+-- objects add the company condition themselves (site, tg_vehicle, tg_agency: comp_code;
+-- wtd_departments: online_code). A STATIC list is the sys_static_lookups rows of its name.
+INSERT INTO sys_field (tablename, fieldname, type, searchable, lookup) VALUES
+	('tg_vehicle', 'veh_code', 'PK', true, NULL),
+	('tg_vehicle', 'reg_no', 'None', true, NULL),
+	('tg_vehicle', 'descript', 'None', true, NULL),
+	('tg_vehicle', 'fleet_no', 'None', true, NULL),
+	('tg_vehicle', 'lk_site_no', 'None', false, 'DATABASE'),
+	('tg_vehicle', 'reg_nation', 'None', false, 'STATIC'),
+	('tg_vehicle', 'owner_type', 'None', false, 'STATIC'),
+	('tg_vehicle', 'odometer_type', 'None', false, 'STATIC'),
+	('tg_vehicle', 'veh_rule', 'None', false, 'STATIC'),
+	('tg_vehicle', 'tacho_media', 'None', false, 'STATIC'),
+	('site', 'lk_site_no', 'PK', false, NULL),
+	('site', 'site_no', 'None', true, NULL),
+	('site', 'name', 'None', true, NULL),
+	('site', 'town', 'None', true, NULL),
+	('site', 'post_code', 'None', true, NULL),
+	('site', 'area_lk_rec_id', 'None', false, 'DATABASE'),
+	('site', 'country', 'None', false, 'STATIC'),
+	('site_area', 'lk_rec_id', 'PK', false, NULL),
+	('site_area', 'rec_id', 'None', true, NULL),
+	('site_area', 'name', 'None', true, NULL),
+	('site_area', 'region_lk_rec_id', 'None', false, 'DATABASE'),
+	('site_area', 'supervisor_mem_code', 'None', false, 'DATABASE'),
+	('site_region', 'lk_rec_id', 'PK', false, NULL),
+	('site_region', 'rec_id', 'None', true, NULL),
+	('site_region', 'name', 'None', true, NULL),
+	('wtd_departments', 'lk_id', 'PK', false, NULL),
+	('wtd_departments', 'dept', 'None', true, NULL),
+	('wtd_departments', 'lk_parent', 'None', false, 'HIERARCHICAL'),
+	('tg_market_sector', 'lk_rec_id', 'PK', false, NULL),
+	('tg_market_sector', 'rec_id', 'None', true, NULL),
+	('tg_market_sector', 'name', 'None', true, NULL),
+	('tg_customer_contract', 'lk_rec_id', 'PK', false, NULL),
+	('tg_customer_contract', 'rec_id', 'None', true, NULL),
+	('tg_customer_contract', 'name', 'None', true, NULL),
+	('wtd_visitors_comps', 'lk_id', 'PK', false, NULL),
+	('wtd_visitors_comps', 'comp_name', 'None', true, NULL),
+	('member_user', 'lk_mem_code', 'PK', false, NULL),
+	('member_user', 'c_name', 'None', true, NULL),
+	('member_user', 's_name', 'None', true, NULL),
+	('member_user', 'email', 'None', true, NULL),
+	('member_user', 'lk_site_no', 'None', false, 'DATABASE'),
+	('member_type_lnk_user', 'type_code', 'None', false, 'STATIC'),
+	('worker_opts', 'access_rights', 'None', false, 'HIERARCHICAL'),
+	('member_worker', 'lk_site_no', 'None', false, 'DATABASE'),
+	('member_worker', 'supervisor_mem_code', 'None', false, 'DATABASE'),
+	('member_worker', 'lk_tg_customer_contract', 'None', false, 'DATABASE'),
+	('wtd_worker', 'wtd_dept', 'None', false, 'HIERARCHICAL'),
+	('wtd_worker', 'employee_type', 'None', false, 'STATIC'),
+	('wtd_worker', 'lk_agency_default', 'None', false, 'DATABASE'),
+	('wtd_worker', 'preferred_veh_rtid', 'None', false, 'DATABASE'),
+	('wtd_worker', 'last_card_reading_state', 'None', false, 'STATIC'),
+	('wtd_worker', 'licence_nation', 'None', false, 'STATIC'),
+	('wtd_worker', 'licence_category_b', 'None', false, 'STATIC'),
+	('wtd_worker', 'licence_category_c', 'None', false, 'STATIC'),
+	('wtd_worker', 'licence_category_d', 'None', false, 'STATIC'),
+	('wtd_worker', 'assessment_site_no', 'None', false, 'DATABASE'),
+	('wtd_worker', 'assessment_mem_code', 'None', false, 'DATABASE'),
+	('wtd_worker', 'assessment_category', 'None', false, 'STATIC'),
+	('wtd_worker', 'prohibited_site_no', 'None', false, 'DATABASE'),
+	('wtd_worker', 'prohibited_mem_code', 'None', false, 'DATABASE'),
+	('wtd_worker', 'prohibited_reason', 'None', false, 'STATIC');
+INSERT INTO sys_field_lookup (tablename, fieldname, lookup_name, value_code, display_code) VALUES
+	('tg_vehicle', 'lk_site_no', 'site', 'lk_site_no', 'name'),
+	('tg_vehicle', 'reg_nation', 'NATION', 'lookup_code', 'display_code'),
+	('tg_vehicle', 'owner_type', 'OWNER_TYPE', 'lookup_code', 'display_code'),
+	('tg_vehicle', 'odometer_type', 'ODOMETER_TYPE', 'lookup_code', 'display_code'),
+	('tg_vehicle', 'veh_rule', 'DEFAULT_VEH', 'lookup_code', 'display_code'),
+	('tg_vehicle', 'tacho_media', 'TACHO_MEDIA', 'lookup_code', 'display_code'),
+	('site', 'area_lk_rec_id', 'site_area', 'lk_rec_id', 'name'),
+	('site', 'country', 'COUNTRY', 'lookup_code', 'display_code'),
+	('site_area', 'region_lk_rec_id', 'site_region', 'lk_rec_id', 'name'),
+	('site_area', 'supervisor_mem_code', 'member', 'mem_code', 's_name'),
+	('member_user', 'lk_site_no', 'site', 'lk_site_no', 'name'),
+	('member_type_lnk_user', 'type_code', 'MEMBER_TYPE', 'lookup_code', 'display_code'),
+	('member_worker', 'lk_site_no', 'site', 'lk_site_no', 'name'),
+	('member_worker', 'supervisor_mem_code', 'member', 'mem_code', 's_name'),
+	('member_worker', 'lk_tg_customer_contract', 'tg_customer_contract', 'lk_rec_id', 'name'),
+	('wtd_worker', 'employee_type', 'EMPLOYEE_TYPE', 'lookup_code', 'display_code'),
+	('wtd_worker', 'lk_agency_default', 'tg_agency', 'lk_rec_id', 'agency'),
+	('wtd_worker', 'preferred_veh_rtid', 'tg_vehicle', 'veh_rtid', 'reg_no'),
+	('wtd_worker', 'last_card_reading_state', 'CARD_READING_STATE', 'lookup_code', 'display_code'),
+	('wtd_worker', 'licence_nation', 'NATION', 'lookup_code', 'display_code'),
+	('wtd_worker', 'licence_category_b', 'LICENCE_CATEGORY_B', 'lookup_code', 'display_code'),
+	('wtd_worker', 'licence_category_c', 'LICENCE_CATEGORY_C', 'lookup_code', 'display_code'),
+	('wtd_worker', 'licence_category_d', 'LICENCE_CATEGORY_D', 'lookup_code', 'display_code'),
+	('wtd_worker', 'assessment_site_no', 'site', 'lk_site_no', 'name'),
+	('wtd_worker', 'assessment_mem_code', 'member', 'mem_code', 's_name'),
+	('wtd_worker', 'assessment_category', 'ASSESSMENT_CATEGORY', 'lookup_code', 'display_code'),
+	('wtd_worker', 'prohibited_site_no', 'site', 'lk_site_no', 'name'),
+	('wtd_worker', 'prohibited_mem_code', 'member', 'mem_code', 's_name'),
+	('wtd_worker', 'prohibited_reason', 'PROHIBITED_REASON', 'lookup_code', 'display_code');
+UPDATE sys_field_lookup SET display_text = 'display_descript' WHERE value_code = 'lookup_code';
+INSERT INTO sys_field_lookup (tablename, fieldname, lookup_name, value_code, display_code, h_left, h_right, h_primary_key, h_parent)
+	SELECT t, f, 'wtd_departments', 'lk_id', 'dept', 'lft', 'rgt', 'lk_id', 'lk_parent'
+	FROM (VALUES ('wtd_departments', 'lk_parent'), ('worker_opts', 'access_rights'), ('wtd_worker', 'wtd_dept')) v (t, f);
+-- A site area saved through Site areas → New is keyed by lk_rec_id, the value the site's area box lists.
+CREATE SEQUENCE site_area_lk_rec_id_seq OWNED BY site_area.lk_rec_id;
+ALTER TABLE site_area ALTER COLUMN lk_rec_id SET DEFAULT nextval('site_area_lk_rec_id_seq');
+-- Departments (019 rrDataObjectDepartment): the columns it writes; lk_id is the local key the
+-- department boxes list, id the server's (tmCache.GetDepartmentId).
+CREATE SEQUENCE wtd_departments_lk_id_seq OWNED BY wtd_departments.lk_id;
+ALTER TABLE wtd_departments ALTER COLUMN lk_id SET DEFAULT nextval('wtd_departments_lk_id_seq'),
+	ADD COLUMN id integer, ADD COLUMN last_update timestamp, ADD COLUMN night_hours_agreement text,
+	ADD COLUMN updated boolean, ADD COLUMN deleted boolean;
+-- An office user's web login (019 rrDataObjectUserLogin, frmUser): a login of domain 'web', found
+-- with every login (the admin login reads login); confirm_pass is the form's password check,
+-- described here and not written. Its options row (rrDataObjectWorkerOptionsChild) shows the chart
+-- rights as check boxes and is keyed, as it is found, by its login; both flag a changed row with
+-- updated = true.
+ALTER TABLE login ALTER COLUMN updated TYPE boolean USING updated <> 0;
+ALTER TABLE worker_opts ALTER COLUMN updated TYPE boolean USING updated <> 0,
+	ALTER COLUMN chart_admin_rights TYPE boolean USING chart_admin_rights::boolean, ADD PRIMARY KEY (username, domain);
+CREATE TABLE login_user (domain text DEFAULT 'web', confirm_pass text, PRIMARY KEY (login_code, domain)) INHERITS (login);
+-- frmUploadLog reads the company's own upload log, <company code>_tUploadLog. It is made with the
+-- company's row (022 SetupClient through tmCompany.AddCompany), by the schema's owner, for the
+-- user who sets the company up.
+CREATE FUNCTION sys_setup_company_tables() RETURNS trigger AS $$
+DECLARE t text := lower(NEW.comp_code) || '_tuploadlog';
+BEGIN
+	EXECUTE format('CREATE TABLE IF NOT EXISTS public.%I (recid integer, uploaddate date, uploaduser text, '
+		'updatetime timestamp, calname text, idlname text, tablename text, recordid1 text, recordid2 text, '
+		'recordid3 text, recordid4 text, action text)', t);
+	EXECUTE format('GRANT SELECT ON public.%I TO SESSION_USER', t);
+	RETURN NEW;
+END $$ LANGUAGE plpgsql SECURITY DEFINER;
+CREATE TRIGGER company_setup AFTER INSERT ON company FOR EACH ROW EXECUTE FUNCTION sys_setup_company_tables();

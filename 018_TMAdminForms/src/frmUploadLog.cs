@@ -63,6 +63,9 @@ namespace TM.Admin.Forms
 			// The grid is bound to this view only after the column styles are set and the first
 			// page has been loaded.
 			dvHistory = new rrDataView(dtHistory);
+			// The log is only read: the view offers no new row (Mono's DataGrid would try to edit
+			// one when the empty grid takes the focus).
+			dvHistory.AllowNew = false;
 
 			// --------------------------
 			// Setup Bundle Grid Control

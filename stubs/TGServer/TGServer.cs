@@ -197,6 +197,15 @@ namespace TM.Stubs
 					return Store.Answer(m, a) ?? new WMSubscription { comp_code = (string)a[1], membership_status = "non_member", service_code = (string)a[2], service_type = (string)a[2] };
 				case "SelectRegistry":
 					return Store.Answer(m, a) ?? new WMRegistry { keyName = (string)a[1], serverName = (string)a[2], regValue = "" };
+				case "CreateUser":
+					// An office user: the member gets the next member code, its login that code as its PIN.
+					WMUser nu = (WMUser)a[1];
+					foreach (object o in new object[] { nu.member, nu.memberType, nu.workerOpts })
+						Store.Keep(o);
+					nu.login.mem_code = nu.memberType.mem_code = nu.member.mem_code;
+					nu.login.login_code = nu.member.mem_code.ToString();
+					Store.Keep(nu.login);
+					return nu;
 			}
 			object result;
 			return RemoteDownload(m.Name, a, out result) ? result : Store.Answer(m, a);

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 using TM.Admin.Forms.Site;
 using TM.Admin.Forms.Vehicle;
@@ -5,7 +7,9 @@ using TM.Admin.Forms.Worker;
 using VelvoVex.Controls.MessageBox;
 using TM.Objects;
 using TM.Settings;
+using TM.Stubs;
 using VelvoVex;
+using VelvoVex.Controls.Forms.Search;
 using VelvoVex.Data;
 using VelvoVex.SQL;
 using Xunit;
@@ -47,9 +51,8 @@ namespace TM.Tests
 			return f;
 		}
 
-		// The message boxes the screens show, answered as a user would: the lookups the local data
-		// dictionary does not describe are reported ("Lookup Setup Error", OK), and the duplicate
-		// worker warning ("Caution") is answered No.
+		// The message boxes the screens show, answered as a user would: OK (a new user's PIN), and
+		// the duplicate worker warning ("Caution") is answered No.
 		static readonly System.Collections.Generic.List<string> answered = new System.Collections.Generic.List<string>();
 		static readonly Timer answering = Answering();
 
@@ -127,6 +130,160 @@ namespace TM.Tests
 			Assert.Equal(rrDataObjectState.Write, fw.DataObject.State);
 			answering.Stop();
 			Assert.Equal(1L, con.QueryAsDataTable("SELECT count(*) FROM member WHERE comp_code = 'ADM' AND s_name = 'Smyth'").Rows[0][0]);
+		}
+
+		/// <summary>The main window of the loaded company, whose menu opens the record screens.</summary>
+		static TM.Admin.frmMain Main()
+		{
+			Linkage link = LocalDb.Link();
+			TM.Admin.frmMain main = new TM.Admin.frmMain(link, new TM.Synchroniser.SynchroniserStatus(link, false));
+			main.Show();
+			return main;
+		}
+
+		static void Raise(Control c, string on, EventArgs e)
+		{
+			typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+		}
+
+		[Fact]
+		public void VehiclesFindFindsASavedVehicleByItsRegistrationAndOpensItForEditing()
+		{
+			SqlConnection con = CompanyOf("live");
+			answering.Start();
+			frmVehicle fv = new frmVehicle(con, null, (rrDbFilterCollection)null, false);
+			fv.Show();
+			((rrDataObjectVehicle)fv.DataObject).fRegNo.Value = "ab12 cde";
+			Ok(fv);
+			con.ExecuteNoReturn("INSERT INTO tg_vehicle (comp_code, veh_code, reg_no) VALUES ('ADM', 'AA11AAA', 'AA11AAA')");
+			TM.Admin.frmMain main = Main();
+			try
+			{
+				// The registration typed in the search, and Ok on the one vehicle it lists.
+				StartTests.WhenShown<rrSearch>(f =>
+				{
+					f.Controls.Find("txtValue", true)[0].Text = "AB12";
+					((Button)f.Controls.Find("btnOk", true)[0]).PerformClick();
+					if (f.Visible) f.Close();
+				});
+				StartTests.Click(main, "Administration", "Vehicles", "Find");
+
+				rrDataObjectVehicle found = (rrDataObjectVehicle)((frmVehicle)main.MdiChildren[0]).DataObject;
+				Assert.Equal("AB12CDE", found.fVehicleCode.Value.ToString());
+				Assert.Equal(rrDataObjectState.Update, found.State);
+				Assert.False(found.fDescription.ReadOnly);
+			}
+			finally
+			{
+				answering.Stop();
+				main.Close();
+			}
+		}
+
+		[Fact]
+		public void TheSiteFormsAreaBoxListsAnAreaSavedThroughSiteAreasAndSavesThePickedOneWithTheSite()
+		{
+			SqlConnection con = CompanyOf("live");
+			con.ExecuteNoReturn("DELETE FROM site_area WHERE comp_code = 'ADM'");
+			answering.Start();
+			TM.Admin.frmMain main = Main();
+			try
+			{
+				StartTests.Click(main, "Administration", "Site areas", "New");
+				SiteAreaForm fa = (SiteAreaForm)main.MdiChildren[0];
+				((rrDataObjectSiteArea)fa.DataObject).fName.Value = "North";
+				Ok(fa);
+				StartTests.Click(main, "Administration", "Sites", "New");
+				SiteForm fs = (SiteForm)main.ActiveMdiChild;
+				((rrDataObjectSite)fs.DataObject).fName.Value = "Depot";
+
+				// The area box's drop button lists the company's areas.
+				Raise(fs.Controls.Find("lkArea", true)[0].Controls.Find("btnDrop", true)[0], "OnClick", EventArgs.Empty);
+				Form list = null;
+				foreach (Form f in Application.OpenForms)
+					if (f is VelvoVex.Controls.LookupCtrl.frmLookupList && f.Visible) list = f;
+				DataGrid grid = (DataGrid)list.Controls.Find("dgrLookup", true)[0];
+				System.Data.DataTable areas = (System.Data.DataTable)grid.DataSource;
+				Assert.Equal(new object[] { "North" }, Array.ConvertAll(areas.Select(), r => r["name"]));
+				// The mouse over the area, and a click on it.
+				System.Drawing.Rectangle cell = grid.GetCellBounds(0, 1);
+				System.Drawing.Point over = new System.Drawing.Point(cell.X + 5, cell.Y + 5);
+				Cursor.Position = grid.PointToScreen(over);
+				Raise(grid, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, over.X + 1, over.Y, 0));
+				Raise(grid, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, over.X, over.Y, 0));
+				Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, over.X, over.Y, 0));
+				Ok(fs);
+
+				Assert.Equal(((rrDataObjectSiteArea)fa.DataObject).fLkRecId.Value.ToString(),
+					con.QueryString("SELECT area_lk_rec_id::text FROM site WHERE comp_code = 'ADM' AND name = 'Depot'"));
+			}
+			finally
+			{
+				answering.Stop();
+				main.Close();
+			}
+		}
+
+		[Fact]
+		public void UsersNewSavesAUserWithALogin()
+		{
+			SqlConnection con = CompanyOf("live");
+			con.ExecuteNoReturn("DELETE FROM login_user; DELETE FROM worker_opts WHERE online_code = 'ADM'; DELETE FROM wtd_departments WHERE online_code = 'ADM'");
+			con.ExecuteNoReturn("INSERT INTO wtd_departments (id, online_code, dept, lft, rgt) VALUES (5, 'ADM', 'Office', 1, 2); INSERT INTO site (comp_code, site_no, name) VALUES ('ADM', 7, 'Depot')");
+			// The server that creates the user: the company's session with the stand-in.
+			using (TGServer server = new TGServer())
+			{
+				server.Companies.Add(new TGServer.Company { Code = Company, SoapUser = Company, SoapPassword = TGServer.SoapPassword });
+				tmSettings.Tacho_WebService_URL = server.Url;
+				tmCompany.SoapUser = Company;
+				tmCompany.SoapPassword = TGServer.SoapPassword;
+				tmSettings.ClientID = 7;
+				TMProxy.IctNoProxy = true;
+				TM.Server.ws.ResetSessions();
+				answering.Start();
+				TM.Admin.frmMain main = Main();
+				try
+				{
+					StartTests.Click(main, "Administration", "Users", "New");
+					Form fu = main.ActiveMdiChild;
+					rrDataObjectUser user = (rrDataObjectUser)((VelvoVex.Controls.Forms.frmAddEditObject_base)fu).DataObject;
+					user.fFirstName.Value = "Una";
+					user.fSurname.Value = "User";
+					user.Login.fPassword.Value = user.Login.fConfirmPassword.Value = "secret1";
+					// The site and department boxes' choices.
+					user.fLkSiteNo.Value = con.QueryString("SELECT lk_site_no::text FROM site WHERE comp_code = 'ADM'");
+					user.Login.WorkerOptions.fAccessRights.Value = con.QueryString("SELECT lk_id::text FROM wtd_departments WHERE online_code = 'ADM'");
+					Ok(fu);
+
+					Assert.Equal(rrDataObjectState.Update, user.State);
+					System.Data.DataRow login = con.QueryAsDataTable("SELECT l.login_code, l.pword, l.domain FROM login l JOIN member m ON m.lk_mem_code = l.lk_mem_code WHERE m.comp_code = 'ADM' AND m.s_name = 'User'").Rows[0];
+					Assert.Equal(new object[] { user.fMemberCode.Value.ToString(), "secret1", "web" }, login.ItemArray);
+				}
+				finally
+				{
+					answering.Stop();
+					main.Close();
+				}
+			}
+		}
+
+		[Fact]
+		public void UploadLogOpensOnItsEmptyFirstPage()
+		{
+			CompanyOf("live");
+			TM.Admin.frmMain main = Main();
+			try
+			{
+				StartTests.Click(main, "Administration", "Upload log");
+
+				Form log = main.MdiChildren[0];
+				Assert.Equal("Page: 1 of 1", log.Controls.Find("lPage", true)[0].Text);
+				Assert.False(log.Controls.Find("btnNext", true)[0].Enabled);
+			}
+			finally
+			{
+				main.Close();
+			}
 		}
 
 		[Fact]

@@ -38,7 +38,7 @@ namespace TM.Tests
 		}
 
 		/// <summary>Runs act on the first visible form of type T that a modal step shows.</summary>
-		static void WhenShown<T>(Action<T> act) where T : Form
+		internal static void WhenShown<T>(Action<T> act) where T : Form
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
@@ -166,7 +166,7 @@ namespace TM.Tests
 			}
 		}
 
-		static void Click(TM.Admin.frmMain main, params string[] path)
+		internal static void Click(TM.Admin.frmMain main, params string[] path)
 		{
 			ToolStripItemCollection items = main.mainMenu.Items;
 			ToolStripMenuItem item = null;

@@ -1185,6 +1185,9 @@ namespace VelvoVex.Controls.LookupCtrl
 			// MouseMove is detached while the data source is swapped so that rebinding cannot move
 			// the current row under a mouse that has not moved.
 			dgrLookup.MouseMove -= new MouseEventHandler(dgrLookup_MouseMove);
+			// Mono's DataGrid takes in none of the rows a refill adds to the table it shows, so the
+			// table is bound again.
+			dgrLookup.DataSource = null;
 			dgrLookup.DataSource = LookupTable;
 			dgrLookup.MouseMove += new MouseEventHandler(dgrLookup_MouseMove);
 

@@ -513,6 +513,9 @@ namespace VelvoVex.Controls.Forms.Search
 						dvResults = new DataView(dtResults);
 					}
 
+					// Mono's DataGrid takes in none of the rows a refill adds to the view it shows,
+					// so the view is bound again.
+					dgrResults.DataSource = null;
 					dgrResults.DataSource = dvResults;
 					dgrResults.SetNewRowCount(dvResults.Count);
 				}

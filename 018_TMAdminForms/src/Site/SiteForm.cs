@@ -552,10 +552,10 @@ namespace TM.Admin.Forms.Site
         private void SetupControls()
         {
             VelvoVex.Controls.LookupCtrl.LookupDatabaseDetails details = lkArea.LookupDatabaseConfig;
-            details.SqlSELECT = "lkRecId, fName";
+            details.SqlSELECT = "SELECT lk_rec_id, name";
             // Limits the area list to the current company's records; the code is passed through
             // SqlValue rather than concatenated raw.
-            details.SqlWHERE = "fCompanyCode = " + SqlFunc.SqlValue(tmCompany.CompanyCode);
+            details.SqlWHERE = "WHERE comp_code = " + SqlFunc.SqlValue(tmCompany.CompanyCode);
             lkArea.SetupLookup(details);
             
         }

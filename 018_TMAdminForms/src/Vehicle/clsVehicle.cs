@@ -58,9 +58,9 @@ namespace TM.Admin.Forms.Vehicle
             strFilter += @"(" + tmSettings.VehicleCompanyCodeField + "='" + EscapeSqlValue(tmCompany.CompanyCode) + @"')";
             strFilter += " AND ";
 
-            // An asterisk means any media type. "(0=0" opens an always-true group so the optional
-            // date clause can be appended with AND.
-            if (vehicleMedia == "*")
+            // An asterisk, or no media (the Find's default filter), means any media type. "(0=0"
+            // opens an always-true group so the optional date clause can be appended with AND.
+            if (vehicleMedia == "*" || vehicleMedia == string.Empty)
             {
                 strFilter += "(0=0";
                 if (activeDate != null)
