@@ -3,7 +3,7 @@
 # starts the cluster, trusts local TCP connections of the roles rr_dba, rt_web and postgres (the
 # program's password is hidden, see README "Database"), creates the roles and the database
 # rt_web_local and loads db/schema.sql. Run as root (or postgres). Safe to run again: the
-# schema is reloaded only when db/schema.sql has changed.
+# schema is reloaded only when db/schema.sql has changed, or always with --reload (the tests' start).
 set -euo pipefail
 cd "$(dirname "$0")"
 
@@ -50,7 +50,7 @@ fi
 
 sum=$(cat schema.sql | md5sum | cut -d' ' -f1)
 loaded=$(as_pg psql -tA -d postgres -c "SELECT shobj_description(oid, 'pg_database') FROM pg_database WHERE datname = 'rt_web_local'")
-if [ "$loaded" != "schema $sum" ]; then
+if [ "$loaded" != "schema $sum" ] || [ "${1:-}" = --reload ]; then
 	# The schema is loaded as rr_dba, the owner; rt_web gets the rights the program needs.
 	psql -q -h 127.0.0.1 -U rr_dba -d rt_web_local -v ON_ERROR_STOP=1 <<SQL
 SET client_min_messages = warning;
