@@ -136,6 +136,8 @@ namespace TM.Tests
 		static TM.Admin.frmMain Main()
 		{
 			Linkage link = LocalDb.Link();
+			// As the splash loads them on the start's connection (an earlier test's may be closed).
+			tmSettings.LoadFlags(link);
 			TM.Admin.frmMain main = new TM.Admin.frmMain(link, new TM.Synchroniser.SynchroniserStatus(link, false));
 			main.Show();
 			return main;
@@ -234,10 +236,10 @@ namespace TM.Tests
 			using (TGServer server = new TGServer())
 			{
 				server.Companies.Add(new TGServer.Company { Code = Company, SoapUser = Company, SoapPassword = TGServer.SoapPassword });
-				tmSettings.Tacho_WebService_URL = server.Url;
+				new Flags(con).SaveFlag(tmSettings.FlagWebServiceUrl, server.Url);
+				new Flags(con).SaveFlag(tmSettings.FlagClientId, "7");
 				tmCompany.SoapUser = Company;
 				tmCompany.SoapPassword = TGServer.SoapPassword;
-				tmSettings.ClientID = 7;
 				TMProxy.IctNoProxy = true;
 				TM.Server.ws.ResetSessions();
 				answering.Start();
@@ -263,6 +265,7 @@ namespace TM.Tests
 				{
 					answering.Stop();
 					main.Close();
+					con.ExecuteNoReturn("DELETE FROM flags WHERE name IN ('client_id', 'tacho_webservice_url')");
 				}
 			}
 		}
