@@ -315,8 +315,6 @@ namespace TM.Tests
 			var server = new TM.Stubs.TGServer();
 			string folder = Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
-			// A company card (type 4 in its application identification).
-			File.WriteAllBytes(Path.Combine(folder, "company.ddd"), T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)), Signed(0x0501, T.Cat(T.B(4), T.Z(4)))));
 			Environment.SetEnvironmentVariable("TM_CARD_READER", folder);
 			tmSettings.Tacho_WebService_URL = server.Url;
 			tmCompany.CompanyCode = TM.Stubs.TGServer.CompanyCode;
@@ -332,6 +330,8 @@ namespace TM.Tests
 					T.B(0x00, 0xA4, 0x04, 0x0C, 0x06, 0xFF, 0x54, 0x41, 0x43, 0x48, 0x4F), T.B(0x00, 0xA4, 0x02, 0x0C, 0x02, 0x05, 0x01), T.B(0x00, 0xB0, 0x00, 0x00, 0x01));
 				TM.Tacho.RemoteDownload.RemoteDownloadForm.LoadReader(l, new TM.Synchroniser.SynchroniserStatus(l, false), null);
 				Form form = Application.OpenForms.OfType<TM.Tacho.RemoteDownload.RemoteDownloadForm>().Single();
+				// A company card (type 4 in its application identification), put in once the screen is open.
+				File.WriteAllBytes(Path.Combine(folder, "company.ddd"), T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)), Signed(0x0501, T.Cat(T.B(4), T.Z(4)))));
 				Func<TM.Server.TGRemoteDownloadStatus> status = () => { lock (server.Store) return server.Store.Records<TM.Server.TGRemoteDownloadRequest>().Single(r => r.recId == request).status; };
 				for (DateTime end = DateTime.Now.AddSeconds(60); status() != TM.Server.TGRemoteDownloadStatus.Completed && DateTime.Now < end; System.Threading.Thread.Sleep(50))
 					Application.DoEvents();
