@@ -174,7 +174,6 @@ namespace TM.Tests
 			// The worker types the server allows (a sync's data, which stops at its company step):
 			// a plain worker and a mobile driver under EU rules.
 			link.SqlCon.ExecuteNoReturn("DELETE FROM worker_types; INSERT INTO worker_types VALUES (false, false, false, false, false, 'WTD', false, true, false), (false, false, true, false, false, 'WTD', true, true, false)");
-			AdminFormsTests.answering.Start();      // the lookups the data dictionary does not describe
 			TM.Admin.frmMain main = new TM.Admin.frmMain(link, start.SyncState);
 			main.Show();
 			return main;
@@ -212,7 +211,6 @@ namespace TM.Tests
 				}
 				finally
 				{
-					AdminFormsTests.answering.Stop();
 					main.Close();
 				}
 				Assert.Equal(1, Count("tg_vehicle WHERE comp_code = 'P016' AND reg_no = 'P016VAN'"));
@@ -249,7 +247,6 @@ namespace TM.Tests
 				}
 				finally
 				{
-					AdminFormsTests.answering.Stop();
 					main.Close();
 					Environment.SetEnvironmentVariable("TM_CARD_READER", null);
 					Directory.Delete(folder, true);
