@@ -360,6 +360,10 @@ namespace TM.Admin.Forms
 				// The finally block restores the normal cursor even if LoadData throws.
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 				LoadData();
+				// Mono's DataGrid takes in none of the rows a refill adds to the view it shows, so the
+				// view is bound again.
+				dgClientList.DataSource = null;
+				dgClientList.SetDataView(dv);
 			}
 			finally
 			{

@@ -39,6 +39,8 @@ namespace TM.Stubs
 
 		public readonly List<Company> Companies = new List<Company>();
 		public readonly List<User> Users = new List<User>();
+		/// <summary>The clients given an id by GetClientId, each of its session's company.</summary>
+		public readonly List<TGClient> Clients = new List<TGClient>();
 		public readonly TGStore Store = new TGStore(typeof(TGAccess_S));
 		/// <summary>Each operation called, in order, as "name".</summary>
 		public readonly List<string> Calls = new List<string>();
@@ -154,6 +156,12 @@ namespace TM.Stubs
 			return w.ToString();
 		}
 
+		Company SessionCompany(object sid)
+		{
+			lock (sessions)
+				return sessions[(ulong)sid];
+		}
+
 		object Answer(MethodInfo m, object[] a)
 		{
 			ParameterInfo[] ps = m.GetParameters();
@@ -177,7 +185,16 @@ namespace TM.Stubs
 					User held = Users.Find(us => us.Login == (string)a[1]);
 					return held == null ? "" : held.FirstName + " " + held.Surname;
 				case "GetClientId":
-					return Interlocked.Increment(ref lastClientId);
+					// The client as its session detail describes it, created in the session that registers it.
+					TSessionDetail d = (TSessionDetail)a[1];
+					lock (Clients)
+					{
+						Clients.Add(new TGClient { clientId = ++lastClientId, compCode = SessionCompany(a[0]).Code, created = DateTime.Now, lastSession = DateTime.Now, clientVersion = d.clientVersion, osName = d.os_name, osVersion = d.os_version, ipAddress = d.ip_address, pcName = d.pc_name, descript = d.descript });
+						return lastClientId;
+					}
+				case "SelectTGClientList":
+					lock (Clients)
+						return Clients.FindAll(cl => cl.compCode == SessionCompany(a[0]).Code).ToArray();
 				case "UserLogin":
 					User u = Users.Find(us => us.Login == (string)a[0] && us.Password == (string)a[1] && (string.IsNullOrEmpty((string)a[3]) || us.CompanyCode == (string)a[3]));
 					return u == null

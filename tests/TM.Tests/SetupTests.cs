@@ -219,6 +219,31 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void TheClientListShowsTheClientTheSetupRegisteredWithTheServer()
+		{
+			using (TGServer server = Server("P016"))
+			{
+				TM.Admin.frmMain main = MainWindowOfANewMember(server);
+				try
+				{
+					StartTests.Click(main, "Administration", "Client list");
+					Form list = main.ActiveMdiChild;
+					DataGrid grid = (DataGrid)list.Controls.Find("dgClientList", true)[0];
+					Click(list, "Refresh");      // lists it again, as the form's opening did
+
+					Assert.Equal(1, grid.VisibleRowCount);
+					Assert.Equal(tmSettings.ClientID.ToString(), grid[0, 0].ToString());
+					Assert.Equal(Environment.MachineName, grid[0, 10].ToString());     // PC Name
+					Assert.Equal("1", Field<Label>(list, "lblCount").Text);
+				}
+				finally
+				{
+					main.Close();
+				}
+			}
+		}
+
+		[Fact]
 		public void ANewMembersCardReaderMakesTheCardsNewDriverAndStoresTheCardForThem()
 		{
 			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"))).FullName;
