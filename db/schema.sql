@@ -1811,18 +1811,19 @@ CREATE TABLE wtd_workers (
 	server_update integer
 );
 
+-- In the order of Zenvavia.Model.WtdCompany's INSERT, which names no columns.
 CREATE TABLE wtdcompany (
+	onlinecode text,
 	completter text,
-	defaultemploymap text,
-	defaultvehrule text,
-	lastupdate timestamp,
-	nighthoursagreement text,
-	onlinecode integer,
-	promptemploymap text,
-	referenceperiod text,
+	nighthoursagreement integer,
+	referenceperiod smallint,
 	referenceperioddate timestamp,
-	serverupdate integer,
-	setchartmodemissuseinfringe text
+	defaultvehrule text,
+	setchartmodemissuseinfringe boolean,
+	defaultemploymap text,
+	promptemploymap boolean,
+	lastupdate timestamp,
+	serverupdate boolean
 );
 
 CREATE TABLE wtdworker (
@@ -2256,9 +2257,6 @@ ALTER TABLE wtd_planner ALTER COLUMN lk_member_gid TYPE integer USING lk_member_
 -- ---------------------------------------------------------------------------------------------
 -- part 018 (TM.Admin.Forms: the admin add/edit screens)
 -- ---------------------------------------------------------------------------------------------
--- tmCompany.GetWtdCompanyInfo (TMCompanyForm, the vehicle's default rule) finds the company's
--- working-time settings by its code.
-ALTER TABLE wtdcompany ALTER COLUMN onlinecode TYPE text;
 -- The data objects of the screens write each row by its key: a serial column, or (read here
 -- too) the table's primary key; a column's text default is the default of a new row's field, and
 -- its sys_field row (the data dictionary below) says how it is looked up and searched.
@@ -2438,6 +2436,19 @@ INSERT INTO sys_field_lookup (tablename, fieldname, lookup_name, value_code, dis
 	('wtd_worker', 'prohibited_mem_code', 'member', 'mem_code', 's_name'),
 	('wtd_worker', 'prohibited_reason', 'PROHIBITED_REASON', 'lookup_code', 'display_code');
 UPDATE sys_field_lookup SET display_text = 'display_descript' WHERE value_code = 'lookup_code';
+-- The static lists that ship, in the start's language (Language.IntialiseLanguage: ENG): the
+-- vehicle rules of a vehicle's rule box and TMCompanyForm's default rule (the names
+-- DriverHoursCalculator reads from a vehicle's veh_rule) and TMCompanyForm's employment-map
+-- defaults (the values tmCompany.DefaultEmploymentMap is compared with).
+INSERT INTO sys_static_lookups (lookup, language, lookup_code, display_code) VALUES
+	('DEFAULT_VEH', 'ENG', 'No Rule Enforced', 'No Rule Enforced'),
+	('DEFAULT_VEH', 'ENG', 'GB Rule', 'GB Rule'),
+	('DEFAULT_VEH', 'ENG', 'Own Account', 'Own Account'),
+	('DEFAULT_VEH', 'ENG', 'EU Rule', 'EU Rule'),
+	('DEFAULT_VEH', 'ENG', 'UK-(EU Operation)', 'UK-(EU Operation)'),
+	('DEFAULT_EA', 'ENG', 'all', 'all'),
+	('DEFAULT_EA', 'ENG', 'none', 'none'),
+	('DEFAULT_EA', 'ENG', 'last_day', 'last_day');
 INSERT INTO sys_field_lookup (tablename, fieldname, lookup_name, value_code, display_code, h_left, h_right, h_primary_key, h_parent)
 	SELECT t, f, 'wtd_departments', 'lk_id', 'dept', 'lft', 'rgt', 'lk_id', 'lk_parent'
 	FROM (VALUES ('wtd_departments', 'lk_parent'), ('worker_opts', 'access_rights'), ('wtd_worker', 'wtd_dept')) v (t, f);

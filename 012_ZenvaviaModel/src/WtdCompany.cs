@@ -212,6 +212,7 @@ namespace Zenvavia.Model
         private void LoadFromDb(SqlConnection sqlCon, string compCode, string compLetter)
         {
             string sql = GetSelectSql();
+            sql += "	FROM	WtdCompany";
             sql += "	WHERE	OnlineCode = " + SqlFunc.SqlValue(compCode);
             sql += "		AND	CompLetter = " + SqlFunc.SqlValue(compLetter);
             rrDbDataReader reader = sqlCon.Query(sql);
@@ -236,7 +237,8 @@ namespace Zenvavia.Model
             SetChartModeMissuseInfringe = reader.GetBoolean(6);
             DefaultEmployMap = reader.GetString(7);
             PromptEmployMap = reader.GetBoolean(8);
-            LastUpdate = reader.GetDateTime(9);
+            // Insert writes a LastUpdate never set (MinValue, settings not yet synchronised) as null.
+            LastUpdate = SqlFunc.ReadNullDate(reader, 9) ?? DateTime.MinValue;
             ServerUpdate = reader.GetBoolean(10);
             // Only a successful read clears LocalNew, which switches Save from Insert to Update.
             SetLocalNew(false);

@@ -46,7 +46,7 @@ namespace TM.Tests
 		void DropCompany()
 		{
 			link.SqlCon.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'P016'; DELETE FROM company_flags WHERE comp_code = 'P016'");
-			link.SqlCon.ExecuteNoReturn("DELETE FROM tg_vehicle WHERE comp_code = 'P016'; DELETE FROM wtd_worker WHERE lk_mem_code IN (SELECT lk_mem_code FROM member WHERE comp_code = 'P016'); DELETE FROM member WHERE comp_code = 'P016'; "
+			link.SqlCon.ExecuteNoReturn("DELETE FROM tg_vehicle WHERE comp_code = 'P016'; DELETE FROM wtdcompany WHERE onlinecode = 'P016'; DELETE FROM wtd_worker WHERE lk_mem_code IN (SELECT lk_mem_code FROM member WHERE comp_code = 'P016'); DELETE FROM member WHERE comp_code = 'P016'; "
 				+ "DELETE FROM tg_card_img WHERE comp_code = 'P016'; DELETE FROM tg_card_issue WHERE card_no = '" + TachoTests.CardNo + "'; DELETE FROM tg_card_comp WHERE comp_code = 'P016'; DELETE FROM tg_card WHERE card_no = '" + TachoTests.CardNo + "'");
 		}
 
@@ -215,6 +215,46 @@ namespace TM.Tests
 				}
 				Assert.Equal(1, Count("tg_vehicle WHERE comp_code = 'P016' AND reg_no = 'P016VAN'"));
 				Assert.Equal(1, Count("member WHERE comp_code = 'P016' AND c_name = 'Ann' AND s_name = 'P016'"));
+			}
+		}
+
+		[Fact]
+		public void ANewMembersCompanySettingsGiveANewVehicleTheirRuleAndRefuseAPeriodOtherThan17Or26Weeks()
+		{
+			using (TGServer server = Server("P016"))
+			{
+				TM.Admin.frmMain main = MainWindowOfANewMember(server);
+				// The lists in the language the splash sets; the form's message boxes, read and closed.
+				Language.IntialiseLanguage(link);
+				System.Collections.Generic.List<string> boxes = new System.Collections.Generic.List<string>();
+				Shown<Form>(f => { boxes.Add(Field<string>(f, "msgbox_text")); f.Close(); }, f => f.GetType().Name == "MessageBoxForm");
+				try
+				{
+					StartTests.Click(main, "Administration", "Company settings");
+					Form settings = main.ActiveMdiChild;
+					Field<NumericUpDown>(settings, "numDayHours").Value = 17;
+					Field<ComboBox>(settings, "DefaultVehicleRule_ComboBox").SelectedValue = "EU Rule";
+					Field<ComboBox>(settings, "DefaultEmployMap_ComboBox").SelectedValue = "last_day";
+					Click(settings, "btnOK");
+					Assert.Empty(boxes);
+					Assert.Equal(1, Count("wtdcompany WHERE onlinecode = 'P016' AND referenceperiod = 119 AND defaultvehrule = 'EU Rule' AND defaultemploymap = 'last_day'"));
+
+					StartTests.Click(main, "Administration", "Vehicles", "New");
+					Assert.Equal("EU Rule", ((TM.Objects.rrDataObjectVehicle)((TM.Admin.Forms.Vehicle.frmVehicle)main.ActiveMdiChild).DataObject).fVehRule.Value.ToString());
+
+					// Opened again on the stored settings: 16 weeks is refused, and nothing is saved.
+					StartTests.Click(main, "Administration", "Company settings");
+					settings = main.ActiveMdiChild;
+					Assert.Equal("EU Rule", Field<ComboBox>(settings, "DefaultVehicleRule_ComboBox").SelectedValue);
+					Field<NumericUpDown>(settings, "numDayHours").Value = 16;
+					Click(settings, "btnOK");
+					Assert.Equal(new[] { "Days for reference period has to be set at 14 or 26 days.!" }, boxes);
+					Assert.Equal(1, Count("wtdcompany WHERE onlinecode = 'P016' AND referenceperiod = 119"));
+				}
+				finally
+				{
+					main.Close();
+				}
 			}
 		}
 

@@ -49,7 +49,7 @@ namespace TM.Admin
 				Record("Customer contracts", () => new Forms.CustomerContract(L.SqlCon, this)),
 				Record("Visits", () => new Forms.Visitors.clsVisit(L.SqlCon, this)),
 				Item("Visits by month", () => Child(new Forms.Visitors.frmView(L))),
-				Item("Company settings", () => new Forms.Company.TMCompanyForm(L.SqlCon, this, Zenvavia.Model.WtdCompany.Load(L.SqlCon, tmCompany.CompanyCode, tmCompany.CompanyLetter)).Show()),
+				Item("Company settings", OpenCompanySettings),
 				Item("Upload log", () => Child(new Forms.frmUploadLog(L))),
 				Item("Client list", () => Child(new Forms.frmClientList(L.SqlCon))));
 			AddMenu("Tachograph",
@@ -72,6 +72,21 @@ namespace TM.Admin
 			AddMenu("Help",
 				Item("Help && Support", () => tmFunctions.LoadHelp()),
 				Item("About", () => new TM.Server.AboutForm().ShowDialog()));
+		}
+
+		/// <summary>
+		/// The company's working-time settings; a company without them gets new ones of its code and
+		/// letter, as the synchroniser makes them.
+		/// </summary>
+		private void OpenCompanySettings()
+		{
+			Zenvavia.Model.WtdCompany settings = Zenvavia.Model.WtdCompany.Load(L.SqlCon, tmCompany.CompanyCode, tmCompany.CompanyLetter);
+			if (settings.LocalNew)
+			{
+				settings.OnlineCode = tmCompany.CompanyCode;
+				settings.CompLetter = tmCompany.CompanyLetter;
+			}
+			new Forms.Company.TMCompanyForm(L.SqlCon, this, settings).Show();
 		}
 
 		/// <summary>The employment map of a worker the user picks, for this month.</summary>
