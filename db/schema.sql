@@ -2301,6 +2301,12 @@ CREATE SEQUENCE site_lk_site_no_seq OWNED BY site.lk_site_no;
 ALTER TABLE site ALTER COLUMN lk_site_no SET DEFAULT nextval('site_lk_site_no_seq');
 CREATE SEQUENCE tg_agency_lk_rec_id_seq OWNED BY tg_agency.lk_rec_id;
 ALTER TABLE tg_agency ALTER COLUMN lk_rec_id SET DEFAULT nextval('tg_agency_lk_rec_id_seq');
+CREATE SEQUENCE site_region_lk_rec_id_seq OWNED BY site_region.lk_rec_id;
+ALTER TABLE site_region ALTER COLUMN lk_rec_id SET DEFAULT nextval('site_region_lk_rec_id_seq');
+CREATE SEQUENCE tg_market_sector_lk_rec_id_seq OWNED BY tg_market_sector.lk_rec_id;
+ALTER TABLE tg_market_sector ALTER COLUMN lk_rec_id SET DEFAULT nextval('tg_market_sector_lk_rec_id_seq');
+CREATE SEQUENCE tg_customer_contract_lk_rec_id_seq OWNED BY tg_customer_contract.lk_rec_id;
+ALTER TABLE tg_customer_contract ALTER COLUMN lk_rec_id SET DEFAULT nextval('tg_customer_contract_lk_rec_id_seq');
 -- Workers (019 rrDataObjectEmployee) and office users (rrDataObjectUser) are members kept in
 -- tables of their own, found with every member (the duplicate-worker check reads member and
 -- member_type_lnk); their keys come from one numbering, odd for workers and even for users.

@@ -47,7 +47,8 @@ namespace TM.Tests
 		{
 			link.SqlCon.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'P016'; DELETE FROM company_flags WHERE comp_code = 'P016'");
 			link.SqlCon.ExecuteNoReturn("DELETE FROM tg_vehicle WHERE comp_code = 'P016'; DELETE FROM wtd_worker WHERE lk_mem_code IN (SELECT lk_mem_code FROM member WHERE comp_code = 'P016'); DELETE FROM member WHERE comp_code = 'P016'; "
-				+ "DELETE FROM tg_card_img WHERE comp_code = 'P016'; DELETE FROM tg_card_issue WHERE card_no = '" + TachoTests.CardNo + "'; DELETE FROM tg_card_comp WHERE comp_code = 'P016'; DELETE FROM tg_card WHERE card_no = '" + TachoTests.CardNo + "'");
+				+ "DELETE FROM tg_card_img WHERE comp_code = 'P016'; DELETE FROM tg_card_issue WHERE card_no = '" + TachoTests.CardNo + "'; DELETE FROM tg_card_comp WHERE comp_code = 'P016'; DELETE FROM tg_card WHERE card_no = '" + TachoTests.CardNo + "'; "
+				+ "DELETE FROM site_region WHERE comp_code = 'P016'; DELETE FROM tg_market_sector WHERE comp_code = 'P016'; DELETE FROM tg_customer_contract WHERE comp_code = 'P016'");
 		}
 
 		void AddCompany()
@@ -215,6 +216,33 @@ namespace TM.Tests
 				}
 				Assert.Equal(1, Count("tg_vehicle WHERE comp_code = 'P016' AND reg_no = 'P016VAN'"));
 				Assert.Equal(1, Count("member WHERE comp_code = 'P016' AND c_name = 'Ann' AND s_name = 'P016'"));
+			}
+		}
+
+		[Fact]
+		public void ANewMemberSavesASiteRegionAMarketSectorAndACustomerContractFromTheMainMenu()
+		{
+			using (TGServer server = Server("P016"))
+			{
+				TM.Admin.frmMain main = MainWindowOfANewMember(server);
+				AdminFormsTests.answering.Start();      // the lookups the data dictionary does not describe (supervisor, sector)
+				try
+				{
+					foreach (string screen in new[] { "Site regions", "Market sectors", "Customer contracts" })
+					{
+						StartTests.Click(main, "Administration", screen, "New");
+						((VelvoVex.Controls.Forms.frmAddEditObject_base)main.ActiveMdiChild).DataObject.Fields["name"].Value = "P016 " + screen;
+						AdminFormsTests.Ok(main.ActiveMdiChild);
+					}
+				}
+				finally
+				{
+					AdminFormsTests.answering.Stop();
+					main.Close();
+				}
+				Assert.Equal(1, Count("site_region WHERE comp_code = 'P016' AND name = 'P016 Site regions'"));
+				Assert.Equal(1, Count("tg_market_sector WHERE comp_code = 'P016' AND name = 'P016 Market sectors'"));
+				Assert.Equal(1, Count("tg_customer_contract WHERE comp_code = 'P016' AND name = 'P016 Customer contracts'"));
 			}
 		}
 
