@@ -193,8 +193,9 @@ namespace TM.Stubs
 						return lastClientId;
 					}
 				case "SelectTGClientList":
+					string clientsOf = SessionCompany(a[0]).Code;
 					lock (Clients)
-						return Clients.FindAll(cl => cl.compCode == SessionCompany(a[0]).Code).ToArray();
+						return Clients.FindAll(cl => cl.compCode == clientsOf).ToArray();
 				case "UserLogin":
 					User u = Users.Find(us => us.Login == (string)a[0] && us.Password == (string)a[1] && (string.IsNullOrEmpty((string)a[3]) || us.CompanyCode == (string)a[3]));
 					return u == null
