@@ -203,19 +203,19 @@ namespace TM.Admin.Forms
             // Each MapName must match a column name added in CreateDataset. A column whose name
             // does not match is left out of the grid.
             DataGridColumnSetup[] setup = {	
-                new DataGridColumnSetup("Client",60,VelvoVex.Language.GetText("Client Name","rnClientName_gr")),
-                new DataGridColumnSetup("CreatedDate",110,VelvoVex.Language.GetText("Created Date Time","rnClientCreatedDate_gr")),
-                new DataGridColumnSetup("Server",90,VelvoVex.Language.GetText("Server Machine","rnClientServer_gr")),
-                new DataGridColumnSetup("CompanyID",110,VelvoVex.Language.GetText("Company ID","rnClientCompanyID_gr")),
-                new DataGridColumnSetup("Version",60,VelvoVex.Language.GetText("Client Version","rnClientVersion_gr")),
-                new DataGridColumnSetup("LastSynch",110,VelvoVex.Language.GetText("Last Synchronise Date Time","rnClientLastOnline_gr")),
-                new DataGridColumnSetup("chartCount",65,VelvoVex.Language.GetText("Uneditted Charts","rnClientUnEditedCharts_gr")),
-                new DataGridColumnSetup("os",90,VelvoVex.Language.GetText("Client OS","rnClientOS_gr")),
-                new DataGridColumnSetup("osVersion",70,VelvoVex.Language.GetText("Client OS Version","rnClientOSVersion_gr")),
-                new DataGridColumnSetup("ipAddress",90,VelvoVex.Language.GetText("IP Address","rnClientIPAddress_gr")),
-                new DataGridColumnSetup("PCName",90,VelvoVex.Language.GetText("PC Name","rnClientPCName_gr")),
-                new DataGridColumnSetup("descript",70,VelvoVex.Language.GetText("Client Details","rnClientDetails_gr")),
-                new DataGridColumnSetup("tally",90, VelvoVex.Language.GetText("Tally","txtTally"))
+                new DataGridColumnSetup("Client",60,VelvoVex.Language.GetText("rnClientName_gr","Client Name")),
+                new DataGridColumnSetup("CreatedDate",110,VelvoVex.Language.GetText("rnClientCreatedDate_gr","Created Date Time")),
+                new DataGridColumnSetup("Server",90,VelvoVex.Language.GetText("rnClientServer_gr","Server Machine")),
+                new DataGridColumnSetup("CompanyID",110,VelvoVex.Language.GetText("rnClientCompanyID_gr","Company ID")),
+                new DataGridColumnSetup("Version",60,VelvoVex.Language.GetText("rnClientVersion_gr","Client Version")),
+                new DataGridColumnSetup("LastSynch",110,VelvoVex.Language.GetText("rnClientLastOnline_gr","Last Synchronise Date Time")),
+                new DataGridColumnSetup("chartCount",65,VelvoVex.Language.GetText("rnClientUnEditedCharts_gr","Uneditted Charts")),
+                new DataGridColumnSetup("os",90,VelvoVex.Language.GetText("rnClientOS_gr","Client OS")),
+                new DataGridColumnSetup("osVersion",70,VelvoVex.Language.GetText("rnClientOSVersion_gr","Client OS Version")),
+                new DataGridColumnSetup("ipAddress",90,VelvoVex.Language.GetText("rnClientIPAddress_gr","IP Address")),
+                new DataGridColumnSetup("PCName",90,VelvoVex.Language.GetText("rnClientPCName_gr","PC Name")),
+                new DataGridColumnSetup("descript",70,VelvoVex.Language.GetText("rnClientDetails_gr","Client Details")),
+                new DataGridColumnSetup("tally",90, VelvoVex.Language.GetText("txtTally","Tally"))
             };
 
 			System.Windows.Forms.DataGridColumnStyle dgdt;
@@ -377,7 +377,7 @@ namespace TM.Admin.Forms
 			this.Text = "Client Viewer";
 			// {0} is filled with the service product name, so the caption follows the configured
 			// product.
-			this.lblCaption.Text = VelvoVex.Language.GetText("A list of all current {0} clients"+"","rnClientList_frmClientViewer",TM.Settings.tmSettings.ServiceProductName);
+			this.lblCaption.Text = VelvoVex.Language.GetText("rnClientList_frmClientViewer","A list of all current {0} clients"+"",TM.Settings.tmSettings.ServiceProductName);
 			this.button6.Text = VelvoVex.Language.GetText("rnClientList_btnClose", "Close");
 		}
 	}

@@ -236,6 +236,7 @@ namespace TM.Tests
 					Assert.Equal(tmSettings.ClientID.ToString(), grid[0, 0].ToString());
 					Assert.Equal(Environment.MachineName, grid[0, 10].ToString());     // PC Name
 					Assert.Equal("1", Field<Label>(list, "lblCount").Text);
+					Assert.Equal("Client Name", grid.TableStyles[0].GridColumnStyles[0].HeaderText);
 				}
 				finally
 				{
