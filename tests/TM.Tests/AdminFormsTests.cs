@@ -54,7 +54,7 @@ namespace TM.Tests
 		// The message boxes the screens show, answered as a user would: OK (a new user's PIN), and
 		// the duplicate worker warning ("Caution") is answered No.
 		static readonly System.Collections.Generic.List<string> answered = new System.Collections.Generic.List<string>();
-		internal static readonly Timer answering = Answering();
+		static readonly Timer answering = Answering();
 
 		static Timer Answering()
 		{

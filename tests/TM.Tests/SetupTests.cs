@@ -291,7 +291,6 @@ namespace TM.Tests
 			using (TGServer server = Server("P016"))
 			{
 				TM.Admin.frmMain main = MainWindowOfANewMember(server);
-				AdminFormsTests.answering.Start();      // the lookups the data dictionary does not describe (supervisor, sector)
 				try
 				{
 					foreach (string screen in new[] { "Site regions", "Market sectors", "Customer contracts" })
@@ -303,7 +302,6 @@ namespace TM.Tests
 				}
 				finally
 				{
-					AdminFormsTests.answering.Stop();
 					main.Close();
 				}
 				Assert.Equal(1, Count("site_region WHERE comp_code = 'P016' AND name = 'P016 Site regions'"));
