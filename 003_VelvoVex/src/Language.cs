@@ -508,6 +508,8 @@ namespace VelvoVex
 		{
 			// Each "%" in turn takes the next var. Example: "Copy % of %" with {"3","10"} gives
 			// "Copy 3 of 10". Extra vars are ignored and extra "%" signs stay as they are.
+			// Then each "{n}" takes the var at that number: "Licence {0}" with {"AB12"} gives
+			// "Licence AB12".
 			if (vars.Length == 0) { return text; }
 
 			string prefix = "%";
@@ -523,6 +525,8 @@ namespace VelvoVex
 				retText = retText.Remove(startPos, prefix.Length);
 				retText = retText.Insert(startPos, x);
 			}
+			for (int i = 0; i < vars.Length; i++)
+				retText = retText.Replace("{" + i + "}", vars[i]);
 			return retText;
 		}
 

@@ -225,6 +225,7 @@ namespace TM.Tests
 			using (TGServer server = Server("P016"))
 			{
 				TM.Admin.frmMain main = MainWindowOfANewMember(server);
+				Language.LanguageOn = true;      // as the program's start has it
 				try
 				{
 					StartTests.Click(main, "Administration", "Client list");
@@ -237,9 +238,11 @@ namespace TM.Tests
 					Assert.Equal(Environment.MachineName, grid[0, 10].ToString());     // PC Name
 					Assert.Equal("1", Field<Label>(list, "lblCount").Text);
 					Assert.Equal("Client Name", grid.TableStyles[0].GridColumnStyles[0].HeaderText);
+					Assert.Equal("A list of all current Zenvavia.NET clients", Field<Label>(list, "lblCaption").Text);
 				}
 				finally
 				{
+					Language.LanguageOn = false;
 					main.Close();
 				}
 			}
