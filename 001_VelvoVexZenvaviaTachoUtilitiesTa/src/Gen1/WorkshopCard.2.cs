@@ -159,8 +159,8 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
             r = c.GetPackedAlignedData(CardFileID.CurrentUsage);
             res.cardCurrentUsage = Shared.CardCurrentUse.Read(r);
 
-            // SpecificConditions - ControlActivityData
-            r = c.GetPackedAlignedData(CardFileID.SpecificConditions);
+            // ControlActivityData
+            r = c.GetPackedAlignedData(CardFileID.ControlActivityData);
             res.cardControlActivityData = Shared.CardControlActivityDataRecord.Read(r);
 
             // SpecificConditions
