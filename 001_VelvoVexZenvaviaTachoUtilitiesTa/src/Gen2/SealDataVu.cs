@@ -13,7 +13,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 		/// <summary>
 		/// Array of 5 SealRecords.
 		/// </summary>
-		public static SealRecord[] SealRecords = new SealRecord[5];
+		public SealRecord[] SealRecords = new SealRecord[5];
 
 		public SealDataVu ()
 		{
@@ -21,14 +21,14 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 
 		public static SealDataVu Read (PackedAlignedReader r)
 		{
-			// SealRecords is static, so each read overwrites the records shared by every instance.
+			// Each read fills the SealRecords of its own instance.
 			SealDataVu sealDataCard = new SealDataVu ();
 
 			// Exactly five records are read and no count is taken from the stream.
 			for (int i = 0; i < 5; i++) {
 				SealRecord sr = new SealRecord();
 				sr = SealRecord.Read(r);
-				SealRecords[i] = sr;
+				sealDataCard.SealRecords[i] = sr;
 			}
 
 			return sealDataCard;
