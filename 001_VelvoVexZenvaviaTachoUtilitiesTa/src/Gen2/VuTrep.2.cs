@@ -18,6 +18,8 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2 {
 		/// </summary>
 		public string ValString {
 			get {
+				if (SignatureRecordArray?.Signature == null)
+					return null;
 				return Convert.ToBase64String(SignatureRecordArray.Signature [0]);
 			}
 			set {
