@@ -23,7 +23,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
 
         public string ValString
         {
-            get { return Convert.ToBase64String(Signature); }
+            get { return Signature == null ? null : Convert.ToBase64String(Signature); }
             // Empty setter: XmlSerializer only writes public read/write properties, and incoming
             // values are dropped.
             set { /* leave blank */}

@@ -21,9 +21,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
 		/// </summary>
 		public String ValString  {
 
-			// Exposes the signature as Base64 for XML; throws if Signature is null. The empty
+			// Exposes the signature as Base64 for XML; null if Signature is null. The empty
 			// setter lets the serialiser accept the property.
-			get { return Convert.ToBase64String(Signature); }
+			get { return Signature == null ? null : Convert.ToBase64String(Signature); }
 			set { } // read-only
 		}
 

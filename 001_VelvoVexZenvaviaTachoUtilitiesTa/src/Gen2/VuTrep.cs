@@ -19,6 +19,8 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 		{
 			get
 			{
+				if (SignatureRecordArray == null || SignatureRecordArray.Signature == null)
+					return null;
 				return Convert.ToBase64String(SignatureRecordArray.Signature[0]);
 			}
 			set
