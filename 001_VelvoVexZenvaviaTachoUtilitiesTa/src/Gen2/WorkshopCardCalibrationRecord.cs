@@ -50,6 +50,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 				NewOdometerValue.ToString(),
 				OldTimeValue.ToString(),
 				NewTimeValue.ToString(),
+				NextCalibrationDate.ToString(),
 				VuPartNumber.ToString(),
 				VuSerialNumber.ToString(),
 				SensorSerialNumber.ToString(),
