@@ -44,10 +44,10 @@ namespace TM.Tests
 
         // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
         // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer.
-        internal static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay)
+        internal static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay, int firstVehicleDays = 0)
         {
             int appendix = gen2 ? 2 : 0;
-            var vehicle = new Func<DateTime, byte[]>(d => Cat(B(0, 0, 1), B(0, 0, 9), U32(d.AddHours(8)), U32(d.AddHours(17)), Vri("AB12CDE"), Z(2), gen2 ? Str("WDB9634031L000001", 17) : Z(0)));
+            var vehicle = new Func<DateTime, int, byte[]>((d, days) => Cat(B(0, 0, 1), B(0, 0, 9), U32(d.AddHours(8)), U32(d.AddDays(days).AddHours(17)), Vri("AB12CDE"), Z(2), gen2 ? Str("WDB9634031L000001", 17) : Z(0)));
             var activity = Cat(U16(0), U16(14), U32(Day), Z(2), U16(120), U16(0x1800 | 60));   // driving from 01:00
             var evt = Cat(B(0x05), U32(firstVehicleDay.AddHours(9)), U32(firstVehicleDay.AddHours(10)), Vri("AB12CDE"));
             return Cat(
@@ -57,7 +57,7 @@ namespace TM.Tests
                                            gen2 ? Z(8) : Z(1))),
                 File(0x0502, appendix, Cat(evt, Z(24 * (gen2 ? 10 : 5)))),                      // events: 6 (11) types x 1
                 File(0x0504, appendix, Cat(U16(0), U16(0), activity)),                          // one activity day
-                File(0x0505, appendix, Cat(U16(1), vehicle(firstVehicleDay), vehicle(firstVehicleDay.AddDays(4)))),
+                File(0x0505, appendix, Cat(U16(1), vehicle(firstVehicleDay, firstVehicleDays), vehicle(firstVehicleDay.AddDays(4), 0))),
                 File(0x0506, appendix, Z(gen2 ? 2 : 1)),                                        // places: pointer only
                 File(0x0520, appendix, Cat(B(0x0D), Str("DF00000012345600", 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
                                            Name("MUSTER"), Name("HANS"), B(0x19, 0x80, 0x05, 0x17), Str("de", 2))),
@@ -198,6 +198,18 @@ namespace TM.Tests
 
             Assert.Equal(Day, absence.From);                 // last day with a company vehicle
             Assert.Equal(Day.AddDays(4), absence.To);        // next such day
+        }
+
+        [Fact]
+        public void ReportDriverAbsence_CountsEveryDayOfAVehicleUsedOverSeveralDays()
+        {
+            ImageFlags flags;
+            IImage image = Parse(DriverCardFiles(false, Day, 2), out flags);   // first vehicle used from Day to Day + 2
+
+            var absence = Absence.Get(image, (vehs, _) => { foreach (var v in vehs) v.VehIsInCompany = true; }, null, 0).Single();
+
+            Assert.Equal(Day.AddDays(2), absence.From);
+            Assert.Equal(Day.AddDays(4), absence.To);
         }
     }
 }

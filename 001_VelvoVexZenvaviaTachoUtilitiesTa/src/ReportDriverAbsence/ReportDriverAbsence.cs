@@ -367,21 +367,27 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ReportDriverAbsence
                         vehRecord.VehicleRegistration.VehicleRegistrationNumber != null &&
                         vehRecord.VehicleRegistration.VehicleRegistrationNation != null)
                     {
-                        // Only the first-use day is recorded. Later days on which the same vehicle
-                        // was still in use get no entry and so count toward absence.
+                        // Every day from first use to last use is recorded. Without a last-use time
+                        // only the first-use day is recorded.
                         var date = vehRecord.VehicleFirstUse.Time.Value.Date;
+                        var lastDate = (vehRecord.VehicleLastUse != null && vehRecord.VehicleLastUse.Time.HasValue &&
+                                        vehRecord.VehicleLastUse.Time.Value.Date > date) ? vehRecord.VehicleLastUse.Time.Value.Date : date;
                         var veh = new Vehicle(vehRecord.VehicleRegistration.VehicleRegistrationNumber.Val,
                                               (int)vehRecord.VehicleRegistration.VehicleRegistrationNation.Val);
 
+                        for (var day = date; day <= lastDate; day = day.AddDays(1))
+                        {
+
                         // The same vehicle can appear more than once on one day. GetAllVehs and
                         // the any-match test above absorb this.
-                        if (ascRet.ContainsKey(date))
+                        if (ascRet.ContainsKey(day))
                         {
-                            ascRet[date].Add(veh);
+                            ascRet[day].Add(veh);
                         }
                         else
                         {
-                            ascRet.Add(date, new List<Vehicle>() { veh });
+                            ascRet.Add(day, new List<Vehicle>() { veh });
+                        }
                         }
                     }
                 }
