@@ -28,7 +28,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
     	
     	for (int i = 0; i < 2; i++)
     	{
-    		_internalList = new List<CardFaultRecord>();
+    		var _internalList = new List<CardFaultRecord>();
     		for (var j = 0; j < noOfFaultsPerType; j++)
     		{
     			var newRec = new CardFaultRecord();
