@@ -43,8 +43,9 @@ namespace TM.Tests
         internal static byte[] VuIdent(bool gen2) { return Cat(Name("ACME"), Name("STRASSE 1"), Str("PART", 16), Z(8), Str("0101", 4), U32(Day), U32(Day), Str("e1-84", gen2 ? 16 : 8), gen2 ? B(2, 0) : Z(0)); }
 
         // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
-        // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer.
-        internal static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay, int firstVehicleDays = 0)
+        // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer
+        // and, when given, one GNSS place record.
+        internal static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay, int firstVehicleDays = 0, byte[] gnssRecord = null)
         {
             int appendix = gen2 ? 2 : 0;
             var vehicle = new Func<DateTime, int, byte[]>((d, days) => Cat(B(0, 0, 1), B(0, 0, 9), U32(d.AddHours(8)), U32(d.AddDays(days).AddHours(17)), Vri("AB12CDE"), Z(2), gen2 ? Str("WDB9634031L000001", 17) : Z(0)));
@@ -54,14 +55,15 @@ namespace TM.Tests
                 File(0x0002, appendix, Z(25)),                                                  // ICC
                 File(0x0005, appendix, Z(8)),                                                   // IC
                 File(0x0501, appendix, Cat(B(1), Z(2), B(1), B(1), U16(14), U16(2),             // driver card, 1 event/fault per type, 2 vehicles, no places
-                                           gen2 ? Z(8) : Z(1))),
+                                           gen2 ? Cat(Z(2), U16(gnssRecord == null ? 0 : 1), Z(4)) : Z(1))),
                 File(0x0502, appendix, Cat(evt, Z(24 * (gen2 ? 10 : 5)))),                      // events: 6 (11) types x 1
                 File(0x0504, appendix, Cat(U16(0), U16(0), activity)),                          // one activity day
                 File(0x0505, appendix, Cat(U16(1), vehicle(firstVehicleDay, firstVehicleDays), vehicle(firstVehicleDay.AddDays(4), 0))),
                 File(0x0506, appendix, Z(gen2 ? 2 : 1)),                                        // places: pointer only
                 File(0x0520, appendix, Cat(B(0x0D), Str("DF00000012345600", 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
                                            Name("MUSTER"), Name("HANS"), B(0x19, 0x80, 0x05, 0x17), Str("de", 2))),
-                File(0x0521, appendix, Cat(Name("LRA"), B(0x0D), Str("B072RRE2I55", 16))));
+                File(0x0521, appendix, Cat(Name("LRA"), B(0x0D), Str("B072RRE2I55", 16))),
+                gnssRecord == null ? Z(0) : File(0x0524, appendix, Cat(U16(0), gnssRecord)));
         }
 
         static IImage Parse(byte[] image, out ImageFlags flags)
@@ -103,6 +105,19 @@ namespace TM.Tests
             amalg.AmalgamateData();
             Assert.Equal(3, amalg.CardVehiclesUsed.CardVehicleRecords.Count);       // days 0, 4 (in both halves) and 8
             Assert.Equal(2, amalg.CardEventData.CardEventRecords.Single().Count);
+        }
+
+        [Fact]
+        public void Gen2DriverCard_GnssPlaceSouthAndWestKeepsItsSign()
+        {
+            // 22°54.4' S, 43°10.4' W: -22544 and -43104 in three bytes of two's complement.
+            var gnss = Cat(U32(Day.AddHours(9)), U32(Day.AddHours(9)), B(1), B(0xFF, 0xA7, 0xF0), B(0xFF, 0x57, 0xA0), B(0, 0, 9));
+            ImageFlags flags;
+            var combined = (CombinedCard)Parse(Cat(DriverCardFiles(false, Day), DriverCardFiles(true, Day, 0, gnss)), out flags);
+
+            var place = ((G2.DriverCard)combined.G2Card).GNSSContinuousDriving.GnssContinuousDrivingRecords.Single().GnssPlaceRecord.GeoCoordinates;
+            Assert.Equal(-22544, place.Latitude);
+            Assert.Equal(-43104, place.Longitude);
         }
 
         [Fact]

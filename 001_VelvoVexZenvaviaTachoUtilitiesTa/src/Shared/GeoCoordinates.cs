@@ -21,7 +21,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
 		
 		/// <summary>
 		/// Each coordinate is three bytes, most significant first. After reversal the bytes sit
-		/// low-first in a four-byte buffer whose top byte is zero, which BitConverter reads on a
+		/// low-first in a four-byte buffer whose top byte carries the sign, which BitConverter reads on a
 		/// little-endian machine. For example, 01 02 03 gives 0x00010203 = 66051.
 		/// </summary>
 		public static GeoCoordinates Read(PackedAlignedReader r)
@@ -39,8 +39,10 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
     	byte[] padLonBytes = new byte[4];
     	
     	latBytes.CopyTo(padLatBytes, 0);
+    	padLatBytes[3] = (byte)((padLatBytes[2] & 0x80) != 0 ? 0xFF : 0x00);
     	latBytes = padLatBytes;
     	lonBytes.CopyTo(padLonBytes, 0);
+    	padLonBytes[3] = (byte)((padLonBytes[2] & 0x80) != 0 ? 0xFF : 0x00);
     	lonBytes = padLonBytes;
     	
     	g.Latitude = BitConverter.ToInt32(latBytes,0);	
