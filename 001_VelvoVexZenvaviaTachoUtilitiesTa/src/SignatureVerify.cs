@@ -65,13 +65,14 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 
             // HttpWebRequest throws WebException for a non-success status, so no SigResponse is
             // returned then.
-            WebResponse response = request.GetResponse();
-            StreamReader reader = new StreamReader(response.GetResponseStream());
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                string s = reader.ReadToEnd();
+                var r = JsonConvert.DeserializeObject<SigResponse>(s);
 
-            string s = reader.ReadToEnd();
-            var r = JsonConvert.DeserializeObject<SigResponse>(s);
-
-            return r;
+                return r;
+            }
         }
     }
 }
