@@ -148,8 +148,9 @@ namespace telvavel.dh.dh_07
 
 		public void WriteBack(DriverHours reqDH)
 		{
-			// xmlActs must hold at least one element. An empty array throws here.
-			copyAct(ref reqDH, ref xmlActs[0]);
+			// When xmlActs is empty there is no first activity to replay.
+			if (xmlActs.Length > 0)
+				copyAct(ref reqDH, ref xmlActs[0]);
 
 			//Inject EP1
 			getEpoch1(ref reqDH, ref ep1);
