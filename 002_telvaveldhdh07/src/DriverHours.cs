@@ -324,7 +324,7 @@ namespace telvavel.dh.dh_07
 				// future, & therefore restCompensation values don't count.  In order to get this, I first
 				// get the upcoming saturday, then subtract three weeks.  Then calculate the difference
 				// between these two dates.
-				DateTime dtSat = dtSunday.AddDays((8 - (int)dtSunday.DayOfWeek) % 7);
+				DateTime dtSat = dtSunday.AddDays(6 - (int)dtSunday.DayOfWeek);
 				DateTime dtLim = dtSat.AddDays(-21);	// three weeks ago
 
 				// Find the relevant restCompensation values
