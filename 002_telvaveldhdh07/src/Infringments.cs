@@ -9,7 +9,7 @@ namespace telvavel.dh.dh_07
 /// </summary>
 public class Infringments
 {
-    static TimeSpan ts24h = new TimeSpan(24,0,0,0,0);
+    static TimeSpan ts24h = new TimeSpan(0,24,0,0,0);
     static TimeSpan ts7d = new TimeSpan(7,0,0,0,0);
     static TimeSpan ts14d = new TimeSpan(14,0,0,0,0);
 

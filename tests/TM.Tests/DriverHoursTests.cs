@@ -50,6 +50,15 @@ namespace TM.Tests
 			Assert.Equal(EAlarm.VDRnowIFT_setCond_DRIVE_exceeded, Assert.Single(alarms).message);
 		}
 
+		// 7h rests are no daily rest, so the day runs on and its drive breach is raised again a day later.
+		[Fact]
+		public void DriveBreachWithNoDailyRestIsRaisedAgainTheNextDay()
+		{
+			var day = new[] { (EDrive.working, 180), (EDrive.no, 45), (EDrive.working, 180), (EDrive.no, 45), (EDrive.other, 570), (EDrive.no, 420) };
+			var alarms = Feed(new DriverHours(Monday), Monday, new[] { (EDrive.no, 720) }.Concat(day).Concat(day).Concat(day));
+			Assert.Equal(2, alarms.Count(m => m.message == EAlarm.VDRnowIFT_setCond_DRIVE_exceeded));
+		}
+
 		[Fact]
 		public void StateSavedAsXmlAndReadBackGivesTheSameResult()
 		{
