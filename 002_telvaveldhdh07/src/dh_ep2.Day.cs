@@ -236,8 +236,8 @@ namespace telvavel.dh.dh_07 { public class Ep2_Day : Epoch
 				switch(eLastDayRest)
 				{
 					case EDayRestSimple.rLong: 
-						// A long rest ends 12 hours after its start, any other rest 9 hours after.
-						dtEndDailyRest = this.dtStartLastDailyRest.AddHours(12);
+						// A long rest ends 11 hours after its start, any other rest 9 hours after.
+						dtEndDailyRest = this.dtStartLastDailyRest.AddHours(11);
 						break;
 					default:
 						dtEndDailyRest = this.dtStartLastDailyRest.AddHours(9);
