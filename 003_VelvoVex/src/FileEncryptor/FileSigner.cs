@@ -83,6 +83,9 @@ namespace VelvoVex.FileEncryptor
 			fileInput.ReadLine();
 			fileInput.ReadLine();
 			fileInput.ReadLine();
+			fileInput.ReadLine();
+			fileInput.ReadLine();
+			fileInput.ReadLine();
 
 
 			while((nxtLine = fileInput.ReadLine()) != null)
@@ -341,8 +344,8 @@ namespace VelvoVex.FileEncryptor
 								{
 									if (indexDateStr == sDateTime.Length)
 									{
-										sDateTimeStamp = workStr.Substring(dictPos+2);
-										sDateTimeStamp.Trim();
+										sDateTimeStamp = workStr.Substring(dictPos+1);
+										sDateTimeStamp = sDateTimeStamp.Trim();
 										indexDateStr = 0;
 									}
 								}
@@ -356,8 +359,8 @@ namespace VelvoVex.FileEncryptor
 								{
 									if (indexSign == sSignature.Length)
 									{						
-										string sSignatureStr = workStr.Substring(dictPos+2);
-										sSignatureStr.Trim();
+										string sSignatureStr = workStr.Substring(dictPos+1);
+										sSignatureStr = sSignatureStr.Trim();
 										try 
 										{
 											returnVal = System.Convert.ToUInt64(sSignatureStr.ToString());
