@@ -265,6 +265,7 @@ namespace VelvoVex
 					}
 				}
 				// Is this a change or the same language
+				language = language.ToUpper();
 				if (currentLangauge != language)
 				{
 					// Reload the activate language
