@@ -174,9 +174,9 @@ namespace VelvoVex
 
 				if (fMain.WindowState != FormWindowState.Maximized)
 				{
-					// 20 is subtracted from the height when it is saved, and SetApplicationSize
+					// The height is saved as it is, and SetApplicationSize
 					// restores the number as stored.
-					sAppHeight = "'" + (fMain.Height - 20).ToString() + "'";
+					sAppHeight = "'" + fMain.Height.ToString() + "'";
 					sAppWidth = "'" + fMain.Width.ToString() + "'";
 				}
 
