@@ -312,13 +312,15 @@ namespace VelvoVex.SQL.Data
 
             mSQL = "SELECT name, type FROM report_layout WHERE code = " + LC;
             ds = sqlCon.Query(mSQL);
+            long? layoutTypeCode = null;
             if (ds.Read())
             {
                 layout.Name = ds.GetString(0);
-                // This may run queries of its own while this reader is still open.
-                layout.ReportType = GetReportType(ds.GetInt64(1));
+                // The type is loaded after this reader is closed, as it may run queries of its own.
+                layoutTypeCode = ds.GetInt64(1);
             }
             ds.Close();
+            if (layoutTypeCode.HasValue) layout.ReportType = GetReportType(layoutTypeCode.Value);
 
             mSQL = "SELECT name FROM report_layout_setup WHERE layout = " + LC;
             ds = setup.GetFromSchemaLanguage(mSQL, tbReportLayoutSetup);
@@ -471,12 +473,14 @@ namespace VelvoVex.SQL.Data
 
             mSQL = "SELECT name, type FROM report_filter WHERE code = " + FC;
             ds = sqlCon.Query(mSQL);
+            long? filterTypeCode = null;
             if (ds.Read())
             {
                 filter.FilterName = ds.GetString(0);
-                filter.ReportType = GetReportType(ds.GetInt64(1));
+                filterTypeCode = ds.GetInt64(1);
             }
             ds.Close();
+            if (filterTypeCode.HasValue) filter.ReportType = GetReportType(filterTypeCode.Value);
 
             mSQL = "SELECT name FROM report_filter_setup WHERE filter = " + FC;
             ds = setup.GetFromSchemaLanguage(mSQL, tbReportFilterSetup);
