@@ -89,12 +89,7 @@ namespace VelvoVex.SQL
 		{
 			get
 			{
-				int index = 0;
-				string appDataDir = Application.ProductName;
-				string userDataDir = Application.UserAppDataPath;
-				appDataDir = "\\" + appDataDir + "\\";
-				index = userDataDir.IndexOf(appDataDir, 0);
-				return userDataDir.Substring(0, index);
+				return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 			}
 		}
 
