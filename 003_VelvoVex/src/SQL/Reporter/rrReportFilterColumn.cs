@@ -102,7 +102,11 @@ namespace VelvoVex.SQL.Reporter
                         sql += rrc.SqlValue(rfv.Value.ToString());
                     }
                     sql += ") ";
-                    if (nullValuesExist)
+                    if (!first)
+                    {
+                        sql = nullValuesExist ? TableInstance + "." + FieldName + " IS NULL " : "1 = 0 ";
+                    }
+                    else if (nullValuesExist)
                     {
                         sql = "(" + sql + " OR " + TableInstance + "." + FieldName + " IS NULL) ";
                     }
