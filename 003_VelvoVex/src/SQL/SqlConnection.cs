@@ -580,6 +580,7 @@ namespace VelvoVex.SQL
                         dbCommand = this.DbConnection.Converted.CreateCommand();
                     }
                     dbCommand.CommandText = sql;
+                    dbCommand.CommandTimeout = this.commandTimeout;
                     dataReader = new rrDbDataReader(dbCommand.ExecuteReader());
                     if (ClientSettings.LogSQL)
                     {
@@ -640,6 +641,7 @@ namespace VelvoVex.SQL
                         dbCommand = this.DbConnection.Converted.CreateCommand();
                     }
                     dbCommand.CommandText = sql;
+                    dbCommand.CommandTimeout = this.commandTimeout;
                     this.dbAdapter.SelectCommand = dbCommand;
                     this.dbAdapter.Fill(DataTableIn);
                     if (ClientSettings.LogSQL)
@@ -702,8 +704,8 @@ namespace VelvoVex.SQL
                         dbCommand = this.DbConnection.Converted.CreateCommand();
                     }
                     dbCommand.CommandText = sql;
-                    dbCommand.ExecuteScalar();
-                    rrDbDataReader scalarReader = new rrDbDataReader(dbCommand.ExecuteReader());
+                    dbCommand.CommandTimeout = this.commandTimeout;
+                    object scalarReader = dbCommand.ExecuteScalar();
                     if (ClientSettings.LogSQL)
                     {
                         ClientSettings.Log.LogEvent("SQL Query Reader: Finished");
@@ -777,6 +779,7 @@ namespace VelvoVex.SQL
                         this.dbCommand = this.DbConnection.Converted.CreateCommand();
                     }
                     this.dbCommand.CommandText = sql;
+                    this.dbCommand.CommandTimeout = this.commandTimeout;
                     rowsAffected = this.dbCommand.ExecuteNonQuery();
                     this.OnWrittenToDatabase();
                     if (ClientSettings.LogSQL)
@@ -1055,6 +1058,7 @@ namespace VelvoVex.SQL
             if (!this.TransactionInProgress && this.ExecuteNoReturn("BEGIN;"))
             {
                 this.TransactionInProgress = true;
+                this.lostconnection = false;
                 return true;
             }
             return false;
