@@ -34,6 +34,8 @@ namespace VelvoVex
 		public static void ClearCache()
 		{
 			htFieldAccess.Clear();
+			foreach (DictionaryEntry de in CreateFieldAccessCache())
+				htFieldAccess.Add(de.Key, de.Value);
 			htTableSetup.Clear();
 			htFieldSetup.Clear();
 			htFieldGroup.Clear();
