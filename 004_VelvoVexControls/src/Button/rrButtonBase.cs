@@ -248,6 +248,7 @@ namespace VelvoVex.Controls.Button
 					Rectangle re = new Rectangle(1 + gap,1 + gap, w-4 - gap, h-4 - gap);
 					LinearGradientBrush lbr = new LinearGradientBrush(re,buttoncolourbottom,buttoncolourtop,LinearGradientMode.Vertical);
 					e.Graphics.FillRectangle(lbr, re);
+					lbr.Dispose();
 				}
 			}
 			else if(this.mouse_over)
@@ -281,7 +282,11 @@ namespace VelvoVex.Controls.Button
 				Point p4 = new Point(2 + gap, h-3 - gap);
 				Point[] points = new Point[] {p1, p2, p3, p4, p1};
 				e.Graphics.DrawLines(pFocusRectangle, points);
+				pFocusRectangle.Dispose();
 			}
+			pTopLight.Dispose(); pInnerTopLight.Dispose(); pInnerBottomLight.Dispose(); pBottomLight.Dispose();
+			pFocusedTopLight.Dispose(); pFocusedInnerTopLight.Dispose(); pFocusedInnerBottomLight.Dispose(); pFocusedBottomLight.Dispose();
+			brLeft.Dispose(); brRight.Dispose(); brFocusedLeft.Dispose(); brFocusedRight.Dispose();
 		}
 		protected override void OnParentBackColorChanged(EventArgs e)
 		{
