@@ -94,9 +94,9 @@ namespace VelvoVex.Controls.Button
 		protected override void OnPaint(PaintEventArgs e)
 		{
 
-			// A zero size skips all painting, which also keeps the gradient brush from getting an
+			// A size below two pixels skips all painting, which also keeps the gradient brush from getting an
 			// empty rectangle.
-			if(this.Width > 0 && this.Height > 0)
+			if(this.Width > 1 && this.Height > 1)
 			{
 				int x = this.Width;
 				int y = this.Height;
