@@ -26,6 +26,15 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void CheckBoxClickThatIsCancelledIsUndone()
+		{
+			VelvoVex.Controls.CheckBox.rrCheckBox box = new VelvoVex.Controls.CheckBox.rrCheckBox();
+			box.BeforeValueChanged += (s, e, v) => e.Cancel = true;
+			((CheckBox)box.Controls.Find("chk", false)[0]).Checked = true;	// as a click does
+			Assert.False((bool)box.Value);
+		}
+
+		[Fact]
 		public void MessageBoxesShowTheTextAndReturnTheButtonPressed()
 		{
 			string shown = null;

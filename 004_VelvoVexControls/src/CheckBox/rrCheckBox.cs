@@ -279,6 +279,8 @@ namespace VelvoVex.Controls.CheckBox
         private void chk_CheckedChanged(object sender, System.EventArgs e)
         {
             Value = chk.Checked;
+            if (chk.Checked != Convert.ToBoolean(base.Value))
+                chk.Checked = Convert.ToBoolean(base.Value);
         }
 
         /// <summary>
