@@ -711,7 +711,7 @@ namespace VelvoVex.Controls.DataGridCtrl
 
                     // Moving right or down
 
-                    if (row >= lastrow && col > lastcolumn && lastcolumn > 0)
+                    if (row >= lastrow && col > lastcolumn && lastcolumn >= 0)
                     {
                         if (tablewidth - 1 > col)
                         {
