@@ -541,10 +541,10 @@ namespace VelvoVex.Controls.DataGridCtrl
         /// </summary>
         private void GetCurrentColumn()
         {
-            int iColumn = dgResults.CurrentCell.ColumnNumber;
             // Only the first table style is used to find the column style.
-            if (dgResults.TableStyles.Count > 0)
+            if (dgResults != null && dgResults.TableStyles.Count > 0)
             {
+                int iColumn = dgResults.CurrentCell.ColumnNumber;
                 DataGridColumnStyle column = dgResults.TableStyles[0].GridColumnStyles[iColumn];
                 currentColumn = column;
                 if (column is rrDataGridColumn)
