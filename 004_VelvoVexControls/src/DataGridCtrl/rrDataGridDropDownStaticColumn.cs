@@ -43,9 +43,8 @@ namespace VelvoVex.Controls.DataGridCtrl
                 object ret = string.Empty;
                 if (s != string.Empty)
                 {
-                    // The code is placed in the filter unescaped, unlike the database column's
-                    // filter.
-                    string filter = "lookup_code = '" + s + "'";
+                    // The code is put in the filter with its apostrophes doubled.
+                    string filter = "lookup_code = '" + s.Replace("'", "''") + "'";
                     DataRow[] rows = dtLookupList.Select(filter);
                     if (rows.Length > 0)
                         ret = rows[0][DisplayColumn].ToString();

@@ -53,7 +53,7 @@ namespace VelvoVex.Controls.DataGridCtrl
                 {
                     // Filters on LookupInfo.ValueCode, so the loaded table must contain a column
                     // of that name.
-                    string filter = this.LookupInfo.ValueCode + " = '" + s + "'";
+                    string filter = this.LookupInfo.ValueCode + " = '" + s.Replace("'", "''") + "'";
                     DataRow[] rows = dtLookupList.Select(filter);
                     if (rows.Length > 0)
                         ret = rows[0][DisplayColumn].ToString();

@@ -52,8 +52,8 @@ namespace VelvoVex.Controls.DataGridCtrl
             object ret = string.Empty;
             if (s != string.Empty)
             {
-                // The code is put in the filter unescaped.
-                string filter = "lookup_code = '" + s + "'";
+                // The code is put in the filter with its apostrophes doubled.
+                string filter = "lookup_code = '" + s.Replace("'", "''") + "'";
                 DataRow[] rows = dtLookupList.Select(filter);
                 // A code missing from the list shows as an empty cell, not as a marker.
                 if (rows.Length > 0)
