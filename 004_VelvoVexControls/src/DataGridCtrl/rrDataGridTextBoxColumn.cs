@@ -105,9 +105,12 @@ namespace VelvoVex.Controls.DataGridCtrl
             {
                 // Measures wrapped text at the column width, so a long value in a narrow column
                 // gives more lines.
-                SizeF stringSize = TextBox.CreateGraphics().MeasureString(s, TextBox.Font, this.Width);
-                // The 5 at the end is to account for the border/padding added by the boarder etc. "fudge" factor.
-                return ((int)stringSize.Height) + 5;
+                using (Graphics graphics = TextBox.CreateGraphics())
+                {
+                    SizeF stringSize = graphics.MeasureString(s, TextBox.Font, this.Width);
+                    // The 5 at the end is to account for the border/padding added by the boarder etc. "fudge" factor.
+                    return ((int)stringSize.Height) + 5;
+                }
             }
             catch
             {
