@@ -48,6 +48,23 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void DataViewAddsSortsAndFiltersToThoseInPlace()
+		{
+			System.Data.DataTable t = new System.Data.DataTable();
+			t.Columns.Add("name"); t.Columns.Add("surname"); t.Columns.Add("town");
+			t.Rows.Add("b", "x", "York"); t.Rows.Add("a", "y", "Leeds"); t.Rows.Add("a", "x", "Hull");
+			VelvoVex.Controls.DataGridCtrl.rrDataView dv = new VelvoVex.Controls.DataGridCtrl.rrDataView(t);
+			dv.AddSort("surname", true);
+			dv.AddSort("name", true);
+			Assert.Equal("Hull", dv[0]["town"]);
+			Assert.Equal("Leeds", dv[2]["town"]);
+
+			dv.RowFilter = "town = 'York' OR town = 'Leeds'";
+			dv.AddFilter("name = 'a'");
+			Assert.Equal("Leeds", ((System.Data.DataRowView)Assert.Single(dv))["town"]);
+		}
+
+		[Fact]
 		public void DateDefaultsAreDatesOrNull()
 		{
 			Assert.Equal("2024-01-08 00:00:00", Defaults.GetDateDefault("2024-01-08", null));

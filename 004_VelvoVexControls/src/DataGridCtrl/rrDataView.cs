@@ -117,9 +117,9 @@ namespace VelvoVex.Controls.DataGridCtrl
             string tmput = string.Empty;
             // New filters are ANDed onto the current one, so each call narrows the rows further.
             if (this.RowFilter != string.Empty)
-                tmput = this.RowFilter + " AND ";
+                tmput = "(" + this.RowFilter + ") AND ";
 
-            tmput += filter;
+            tmput += "(" + filter + ")";
             Log.LogEvent("New DataView.Filter = " + tmput);
 
             filteron = true;
@@ -147,10 +147,7 @@ namespace VelvoVex.Controls.DataGridCtrl
             if (MultiColumnSort)
             {
                 // This wonderful expression needs to toggle through each method the we may have generated the order by.
-                ss = ss.Replace(sort + " DESC,", string.Empty);
-                ss = ss.Replace("[" + sort + "] DESC,", string.Empty);
-                ss = ss.Replace(sort + ",", string.Empty);
-                ss = ss.Replace("[" + sort + "],", string.Empty);
+                ss = RemoveSortColumn(ss, sort);
             }
 
             // The DESC suffix is added after the duplicate removal, so it applies to the column
@@ -170,6 +167,20 @@ namespace VelvoVex.Controls.DataGridCtrl
             this.OnSortAdded();
             AlteringView = false;
         } // public void AddSort(string sort, bool Ascending, bool MultiColumnSort)
+
+        private static string RemoveSortColumn(string ss, string sort)
+        {
+            string[] parts = ss.Split(',');
+            string result = string.Empty;
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                string p = parts[i].Trim();
+                if (p == sort || p == sort + " DESC" || p == "[" + sort + "]" || p == "[" + sort + "] DESC")
+                    continue;
+                result += p + ", ";
+            }
+            return result + parts[parts.Length - 1].Trim();
+        }
 
         public void ClearFilter()
         {
