@@ -113,7 +113,7 @@ namespace VelvoVex.Controls.DateTimeCtrl
             int selectionStart = 0;
             try
             {
-                DateTime date = Convert.ToDateTime(this.txtDate.Text);
+                DateTime date = DateTime.ParseExact(this.txtDate.Text, "d/M/yyyy", null);
                 if (!Add)
                 {
                     step = -1;
@@ -273,8 +273,12 @@ namespace VelvoVex.Controls.DateTimeCtrl
                 int selectionStart = this.txtDate.SelectionStart;
                 try
                 {
-                    DateTime date = Convert.ToDateTime(this.txtDate.Text);
+                    DateTime date = DateTime.ParseExact(this.txtDate.Text, "d/M/yyyy", null);
                     this.ChangeDate(date);
+                    if (this.DateEditing)
+                    {
+                        this.UpdateDisplay();
+                    }
                 }
                 catch
                 {
@@ -301,7 +305,7 @@ namespace VelvoVex.Controls.DateTimeCtrl
                 int selectionStart = this.txtDate.SelectionStart;
                 try
                 {
-                    DateTime date = Convert.ToDateTime(this.txtDate.Text);
+                    DateTime date = DateTime.ParseExact(this.txtDate.Text, "d/M/yyyy", null);
                     this.ChangeDate(date);
                 }
                 catch

@@ -745,6 +745,10 @@ namespace VelvoVex.Controls.DateTimeCtrl
 				{
 					DateTime time = Convert.ToDateTime(txtTime.Text);
 					ChangeTime(time);
+					if(TimeEditing)
+					{
+						UpdateDisplay();
+					}
 				}
 				catch
 				{
