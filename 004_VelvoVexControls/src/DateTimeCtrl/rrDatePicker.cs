@@ -79,6 +79,7 @@ namespace VelvoVex.Controls.DateTimeCtrl
             }
             set
             {
+                this.pCustomFormat = value;
                 base.CustomFormat = value;
             }
         }
