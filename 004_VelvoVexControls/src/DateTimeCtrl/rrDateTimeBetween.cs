@@ -285,6 +285,7 @@ namespace VelvoVex.Controls.DateTimeCtrl
 			Point p23 = new Point(midx, Height - gap);
 			Point[] pnts2 = new Point[] { p21, p22, p23};
 			e.Graphics.FillPolygon(lgb, pnts2);
+			lgb.Dispose();
 
 			// Outline starts and ends a quarter of the height in from the top and bottom, leaving
 			// the inner triangle's back edge partly open.
@@ -426,7 +427,7 @@ namespace VelvoVex.Controls.DateTimeCtrl
 		/// </summary>
 		private void KeyDown_Shortcut(KeyEventArgs e)
 		{
-			if (e.Control)
+			if (e.Control && !rrdtFrom.ReadOnly && !rrdtTo.ReadOnly)
 			{
 				switch (e.KeyCode)
 				{
