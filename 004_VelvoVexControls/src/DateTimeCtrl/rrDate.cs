@@ -384,8 +384,9 @@ namespace VelvoVex.Controls.DateTimeCtrl
 
         public override void FormatControl(VelvoVex.SQL.Data.RRColumnDetails rrColDetails, VelvoVex.SQL.SqlConnection sqlCon)
         {
-            // The checkbox is shown only when the database column allows nulls.
+            // The checkbox and the null rule follow the database column's null rule.
             this.ShowNullable = rrColDetails.AllowNull;
+            this.Nullable = rrColDetails.AllowNull;
             base.FormatControl(rrColDetails, sqlCon);
         }
 

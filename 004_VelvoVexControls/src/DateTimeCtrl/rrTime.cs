@@ -954,8 +954,9 @@ namespace VelvoVex.Controls.DateTimeCtrl
 
 		public override void FormatControl(RRColumnDetails rrColDetails, SqlConnection sqlCon)
 		{
-			// The tick box follows the column's null rule before the base formatting runs.
+			// The tick box and the null rule follow the column's null rule before the base formatting runs.
 			ShowNullable = rrColDetails.AllowNull;
+			Nullable = rrColDetails.AllowNull;
 			base.FormatControl (rrColDetails, sqlCon);
 		}
 
