@@ -229,9 +229,8 @@ namespace VelvoVex.Controls.Find
 		/// </summary>
 		private bool Find(string text, TablePoint Start, out TablePoint FoundAt)
 		{
-			// The search text is a case-insensitive regular expression, so "a.c" matches "ABC". An
-			// invalid pattern throws here.
-			Regex re = new Regex(text, RegexOptions.IgnoreCase);
+			// The search text is matched as plain text, ignoring case, so "a.c" does not match "ABC".
+			Regex re = new Regex(Regex.Escape(text), RegexOptions.IgnoreCase);
 			FoundAt = new TablePoint(0,0);
 			for (int curr_row = Start.Row; curr_row < this.InDataTable.Rows.Count; curr_row++)
 			{
