@@ -71,5 +71,19 @@ namespace TM.Tests
 			Assert.Equal(DBNull.Value, Defaults.GetDateDefault("not a date", null));
 			Assert.Equal(DBNull.Value, Defaults.GetDateDefault(null, null));
 		}
+
+		[Fact]
+		public void HierarchicalListIndentsRowsUnderTheirParents()
+		{
+			VelvoVex.SQL.Data.rrLookup l = new VelvoVex.SQL.Data.rrLookup();
+			l.LookupName = "(VALUES (1, 'Depots', 1, 6, 0), (2, 'North', 2, 5, 1), (3, 'Leeds', 3, 4, 2)) AS t(code, name, lft, rgt, parent)";
+			l.ValueCode = "code"; l.DisplayCode = "name"; l.DisplayText = string.Empty;
+			l.H_PrimaryKey = "code"; l.H_Left = "lft"; l.H_Right = "rgt"; l.H_Parent = "parent";
+			l.Conditions = new VelvoVex.SQL.Data.rrLookupConditionCollection();
+			System.Data.DataTable t = new VelvoVex.Controls.LookupCtrl.HierarchicalLists(LocalDb.Connect()).GetDataTable(l);
+			Assert.Equal("Depots", t.Rows[0]["name"]);
+			Assert.Equal("   - North", t.Rows[1]["name"]);
+			Assert.Equal("      - Leeds", t.Rows[2]["name"]);
+		}
 	}
 }

@@ -108,9 +108,9 @@ namespace VelvoVex.Controls.LookupCtrl
 				}
 
 				string NewHirCode = string.Empty;				
-				HirCode = HirSqlRow[lookup.H_PrimaryKey].ToString();
-				// Uses the row's own key as the depth key, so a row gets depth 0 unless an earlier
-				// row had the same key.
+				HirCode = HirSqlRow[lookup.H_Parent].ToString();
+				// Uses the row's parent key as the depth key, so a row gets depth 0 unless its
+				// parent appeared earlier.
 				int NoBranches = GetBranch(HirCode);
 				if (NoBranches > 0) 
 				{
@@ -130,7 +130,7 @@ namespace VelvoVex.Controls.LookupCtrl
 
 				HierarchicalListIndex HListIndex = new HierarchicalListIndex();
 				HListIndex.Code = HirSqlRow[lookup.H_PrimaryKey].ToString();
-				// Stored as depth plus one so the next row with the same key is indented one level
+				// Stored as depth plus one so rows whose parent is this key are indented one level
 				// deeper.
 				HListIndex.Branch = NoBranches + 1;
 				HirlistIndex.Add(HListIndex);
