@@ -604,6 +604,8 @@ namespace VelvoVex.Controls.LookupCtrl
 		/// </summary>
 		private void ExitEnd() 
 		{
+			ClosingDone = true;
+
 			LookupTable.Dispose();
 
 			this.Hide();
