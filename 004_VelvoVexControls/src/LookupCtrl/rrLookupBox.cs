@@ -1042,6 +1042,7 @@ namespace VelvoVex.Controls.LookupCtrl
                     // stale display data does not leak into the next assignment.
                     changedByLookup = true;
                     Value = lValueCode;
+                    changedByLookup = false;
 
                     Lookup_DisplayCode = string.Empty;
                     Lookup_DisplayText = string.Empty;
@@ -1415,7 +1416,8 @@ namespace VelvoVex.Controls.LookupCtrl
         {
             // A prefix is added only when there are conditions. With none, the given clause is
             // returned unchanged, which may be empty.
-            if (ConditionCollection.Count > 0)
+            string conditions = GetDatabaseConditions();
+            if (conditions != string.Empty)
             {
                 //Create a conditional string the is like "Condistion1 = 'Condition' AND ... ANDConditionX = 'Condition' AND ..., e.p.".
                 if (sqlWhere == string.Empty)
@@ -1428,7 +1430,7 @@ namespace VelvoVex.Controls.LookupCtrl
                 }
             }
 
-            sqlWhere += GetDatabaseConditions();
+            sqlWhere += conditions;
 
             return (sqlWhere);
         }
@@ -1441,14 +1443,11 @@ namespace VelvoVex.Controls.LookupCtrl
             int WheresAdded = 1;
             #region Add WHERES
             // Each condition asks the owner for its values through the event. Multiple values
-            // become "field IN ('a', 'b')". An empty list adds nothing for that field, even though
-            // the AND separator is still written.
+            // become "field IN ('a', 'b')". An empty list adds nothing for that field, and no
+            // AND separator is written for it.
             foreach (rrLookupCondition ldc in ConditionCollection)
             {
-                if (WheresAdded > 1)
-                {
-                    sqlWhere += " AND ";
-                }
+                string separator = (sqlWhere != string.Empty) ? " AND " : string.Empty;
                 ArrayList dataToCheck;
                 OnGetLookupConditionValues(this, new EventArgs(), ldc.TableInstance, ldc.Condition, out dataToCheck);
                 // Get DataType of ldc.LookupField
@@ -1467,7 +1466,7 @@ namespace VelvoVex.Controls.LookupCtrl
                     #region add condition checks for multiple values
                     if (dataToCheck.Count > 0)
                     {
-                        sqlWhere += ldc.LookupField + " IN (";
+                        sqlWhere += separator + ldc.LookupField + " IN (";
                     }
                     foreach (object o in dataToCheck)
                     {
@@ -1500,7 +1499,7 @@ namespace VelvoVex.Controls.LookupCtrl
                     {
                         condValue = "0";
                     }
-                        sqlWhere += ldc.LookupField + " = '" + EscapeQuotes(condValue) + "' ";
+                        sqlWhere += separator + ldc.LookupField + " = '" + EscapeQuotes(condValue) + "' ";
                     #endregion
                 }
                 WheresAdded++;
