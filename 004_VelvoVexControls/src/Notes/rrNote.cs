@@ -104,7 +104,7 @@ namespace VelvoVex.Controls.Notes
                 }
                 else
                 {
-                    return System.Convert.ToDateTime(noteCreatedDate);
+                    return System.DateTime.ParseExact(noteCreatedDate, "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture);
                 }
             }
             set
@@ -117,8 +117,7 @@ namespace VelvoVex.Controls.Notes
                 {
                     System.DateTime ndt = System.Convert.ToDateTime(value);
                     // The date is stored as formatted text, and the getter parses it back with
-                    // Convert.ToDateTime, so the round trip depends on the current culture reading
-                    // day-first dates.
+                    // the same format, so the round trip does not depend on the culture's date order.
                     noteCreatedDate = ndt.ToString("dd/MM/yyyy HH:mm:ss");
                 }
                 this.lblCreatedDate.Text = TitleCreatedDate + noteCreatedDate;
