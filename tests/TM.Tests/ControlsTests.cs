@@ -85,5 +85,23 @@ namespace TM.Tests
 			Assert.Equal("   - North", t.Rows[1]["name"]);
 			Assert.Equal("      - Leeds", t.Rows[2]["name"]);
 		}
+
+		[Fact]
+		public void NumericBoxKeepsItsDecimalsUnderACommaCulture()
+		{
+			System.Globalization.CultureInfo was = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				VelvoVex.Controls.TextCtrl.rrNumericBox box = new VelvoVex.Controls.TextCtrl.rrNumericBox();
+				box.SetNumberProperties(typeof(decimal), 2, 10, false);
+				box.Value = 12.5m;
+				Assert.Equal("12.50", box.Value);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = was;
+			}
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -55,7 +56,7 @@ namespace VelvoVex.Controls.TextCtrl
             {
                 if (base.Value != value)
                 {
-                    txtNumber.Text = value.ToString();
+                    txtNumber.Text = Convert.ToString(value, CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -299,7 +300,7 @@ namespace VelvoVex.Controls.TextCtrl
                 }
             }
 
-            return Convert.ToDecimal(positive);
+            return Convert.ToDecimal(positive, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -386,7 +387,7 @@ namespace VelvoVex.Controls.TextCtrl
                     #region numericBoxvaluesetting
                     try
                     {
-                        _temp = Convert.ToDecimal(txtNumber.Text);
+                        _temp = Convert.ToDecimal(txtNumber.Text, CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -455,7 +456,7 @@ namespace VelvoVex.Controls.TextCtrl
 
             try
             {
-                returnval = Val.ToString();                 //1500
+                returnval = Val.ToString(CultureInfo.InvariantCulture);                 //1500
 
                 if (DecimalPlaces == 0)
                 {
@@ -652,7 +653,10 @@ namespace VelvoVex.Controls.TextCtrl
 
             string newnumber = txtNumber.Text.Remove(selectionstart, txtNumber.SelectionLength).Insert(selectionstart, NewKey.ToString());
 
-            newvalue = Convert.ToDecimal(newnumber);
+            if (!decimal.TryParse(newnumber, NumberStyles.Number, CultureInfo.InvariantCulture, out newvalue))
+            {
+                return true;
+            }
 
             if ((MinValue < newvalue) && (MaxValue > newvalue))
             {
@@ -720,7 +724,7 @@ namespace VelvoVex.Controls.TextCtrl
         {
             if (DefaultValue != null && DefaultValue != System.DBNull.Value)
             {
-                txtNumber.Text = DefaultValue.ToString();
+                txtNumber.Text = Convert.ToString(DefaultValue, CultureInfo.InvariantCulture);
             }
             else
             {
