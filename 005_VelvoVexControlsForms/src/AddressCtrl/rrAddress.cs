@@ -792,10 +792,10 @@ namespace VelvoVex.Controls.Forms.AddressCtrl
 			catch (Exception ex)
 			{
 				// handle duplicate record already exists
-				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(ex.Message, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("duplicate", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 				// Only an error whose message matches "duplicate" is shown to the user and makes
 				// the result false. Any other exception leaves success true.
-				if (r.IsMatch("duplicate"))
+				if (r.IsMatch(ex.Message))
 				{
 					MessageBox.rrMessageBox.Show(ex.Message, Name + ": Error");
 					success = false;
@@ -1013,7 +1013,7 @@ namespace VelvoVex.Controls.Forms.AddressCtrl
 					AddStr.County = SqlReader.GetString(4);
 					AddStr.PostCode = SqlReader.GetString(5);
 					AddStr.Country = SqlReader.GetString(6);
-					AddStr.Depot = SqlReader.GetString(7);
+					AddStr.Depot = SqlReader.IsDBNull(7) ? string.Empty : SqlReader.GetString(7);
 					SqlReader.Close();
 
 					// load the structure
@@ -1078,6 +1078,7 @@ namespace VelvoVex.Controls.Forms.AddressCtrl
 			if (fAddLookup != null)
 			{
 				fAddLookup.Close();
+				fAddLookup = null;
 			}
 		}
 
