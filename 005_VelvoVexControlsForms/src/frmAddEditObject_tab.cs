@@ -143,10 +143,12 @@ namespace VelvoVex.Controls.Forms
 		/// </summary>
 		private void frmAddEditObject_tab_Load(object sender, EventArgs e)
 		{
+			int selected = this.tabMain.SelectedIndex;
 			foreach(TabPage page in this.tabMain.TabPages)
 			{
-				page.Show();
+				this.tabMain.SelectedTab = page;
 			}
+			this.tabMain.SelectedIndex = selected;
 		}
 
 	}
