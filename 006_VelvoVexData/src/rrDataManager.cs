@@ -57,7 +57,7 @@ namespace VelvoVex.Data
             this.sqlCon = sqlCon;
             this.frm = LinkFrm;
 
-            setupTransSQL();
+            setupTransSQL(UseTransaction);
         }
 
         public rrDataManager(SqlConnection sqlCon, Form LinkFrm)
@@ -94,9 +94,9 @@ namespace VelvoVex.Data
         /// </summary>
         private void setupTransSQL(bool UseTransaction)
         {
-            sqlTrans = new SqlConnection(SqlCon, "rrDataManager");
             if (UseTransaction)
             {
+                sqlTrans = new SqlConnection(SqlCon, "rrDataManager");
                 sqlTrans.BeginTransaction();
             }
             else
