@@ -235,7 +235,7 @@ namespace VelvoVex.Data
 				foreach ( object child in this)
 				{
 					rrDataObjectCollection rdoc=child as rrDataObjectCollection;
-					if(rdoc!=null && rdoc.CurrentDataObject.DbTableName==dbTableName) return rdoc;
+					if(rdoc!=null && rdoc.CurrentDataObject!=null && rdoc.CurrentDataObject.DbTableName==dbTableName) return rdoc;
 				}
 				return null;
 			}
