@@ -155,8 +155,8 @@ namespace VelvoVex.Data
 
 		public virtual void Add(rrDataObject rrdObject)
 		{
-			// When adding is not allowed the object is silently dropped, including during DbSelect
-			// and the constructor.
+			// When adding is not allowed the object is silently dropped, except during DbSelect,
+			// which allows adding while it loads.
 			if(!AllowAddNew) return;
 
 			// Columns come from the first object added; later objects are assumed to have the same
@@ -184,13 +184,24 @@ namespace VelvoVex.Data
 		{
 			// OnClear commits every object before it is removed.
 			Clear();
+			dtObjects.Rows.Clear();
+			countlive=0;
 			string sqlexec=CreateSelectSql();
 			
 			DataTable dt=sqlTrans.QueryAsDataTable(sqlexec);
-			foreach(DataRow dr in dt.Rows)
+			bool prevAllowAddNew=allowaddnew;
+			allowaddnew=true;
+			try
 			{
-				rrDataObject rrdoObject=NewDataObject(dr);
-				Add(rrdoObject);
+				foreach(DataRow dr in dt.Rows)
+				{
+					rrDataObject rrdoObject=NewDataObject(dr);
+					Add(rrdoObject);
+				}
+			}
+			finally
+			{
+				allowaddnew=prevAllowAddNew;
 			}
 			dt.Dispose();
 			
