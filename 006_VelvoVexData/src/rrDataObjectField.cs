@@ -1250,11 +1250,8 @@ namespace VelvoVex.Data
 		/// </summary>
 		public void SetReadOnly(bool ro)
 		{
-			if (ro != read_only_set)
-			{
-				read_only_set = ro;
-				ResetReadOnly();
-			}
+			read_only_set = ro;
+			ResetReadOnly();
 		}
 
 		private bool read_only_set
