@@ -9,6 +9,7 @@ namespace VelvoVex.Data
 	public class rrDataObjectLSD : rrDataObject
 	{
 		protected rrDataObjectField f_state;
+		private bool stateLocked;
 
 
 		public rrDataObjectLSD(string tbName, SQL.SqlConnection sqlCon, rrDbFilterCollection dbfilters, bool ReadOnly)
@@ -44,6 +45,7 @@ namespace VelvoVex.Data
 		{
 			if (f_state.Value.ToString() == "D")
 			{
+				stateLocked = true;
 				Fields.SetReadOnly(true);
 				// This one false cancels the true just added to the state field's count, so the
 				// state field stays editable.
@@ -55,8 +57,9 @@ namespace VelvoVex.Data
 					rrdoChildC.AllowAddNew = false;
 				}
 			}
-			else
+			else if (stateLocked)
 			{
+				stateLocked = false;
 				Fields.SetReadOnly(false);
 				foreach (rrDataObjectCollection rrdoChildC in Children)
 				{
