@@ -50,7 +50,7 @@ namespace VelvoVex.Data
 			if (AllowDelete == false)
 			{
 				rrMessageBox.Show("You do not have permission  to delete this object!", "Permission Exception");
-				return false;
+				return true;
 			}
 			return true;
 		}
