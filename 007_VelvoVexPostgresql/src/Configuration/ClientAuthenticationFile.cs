@@ -101,12 +101,14 @@ namespace VelvoVex.Postgresql.Configuration
 			//write the required lines
 			bool writeip4 = false;
 			bool writeip6 = false;
+			StreamReader sr = null;
+			StreamWriter sw = null;
 
 
 			try
 			{
-				StreamReader sr = new StreamReader(filename);
-				StreamWriter sw = new StreamWriter(tempfile);
+				sr = new StreamReader(filename);
+				sw = new StreamWriter(tempfile);
 				string BigString;
 
 				
@@ -157,7 +159,11 @@ namespace VelvoVex.Postgresql.Configuration
 			}
 			catch
 			{
-				//do nothing
+				//release the files and drop the partial temp file while the original remains
+				try { if(sw != null) sw.Close(); } catch {}
+				try { if(sr != null) sr.Close(); } catch {}
+				try { if(File.Exists(filename) && File.Exists(tempfile)) File.Delete(tempfile); } catch {}
+				throw;
 			}
 			
 		}//eo WriteFileChanges
@@ -165,7 +171,7 @@ namespace VelvoVex.Postgresql.Configuration
 		/// <summary>
 		/// Writes the changes to the pg_hba.conf file
 		/// </summary>
-		/// <returns>Always true</returns>
+		/// <returns>Always true; a failure to write throws</returns>
 		public bool Save()
 		{
 			//write the changed data
