@@ -59,8 +59,12 @@ namespace VelvoVex.Postgresql
 
                     // Entry folders are kept relative to the destination, so the archive's tree is
                     // reproduced, and directory entries only create folders.
-                    string dstdir = Path.Combine(destination, Path.GetDirectoryName(theEntry.Name));
-                    string dstfile = Path.Combine(dstdir, Path.GetFileName(theEntry.Name));
+                    string dstdir = Path.GetFullPath(Path.Combine(destination, Path.GetDirectoryName(theEntry.Name)));
+                    string dstfile = Path.GetFullPath(Path.Combine(dstdir, Path.GetFileName(theEntry.Name)));
+                    string dstroot = Path.GetFullPath(destination).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    if (!(dstdir + Path.DirectorySeparatorChar).StartsWith(dstroot, StringComparison.Ordinal)
+                        || !(dstfile + Path.DirectorySeparatorChar).StartsWith(dstroot, StringComparison.Ordinal))
+                        throw new Exception("PG Binary zip entry is outside the destination: \"" + theEntry.Name + "\"");
 
 
                     // Create directory
