@@ -68,11 +68,12 @@ namespace VelvoVex.Postgresql
             // C:\Apps\VelvoVex\PostgreSQL.
             if ((currentDir != string.Empty) && (currentDir.ToLower().Contains("velvovex")))
             {                
-                while (!currentDir.ToLower().EndsWith("velvovex"))
+                while (!currentDir.ToLower().EndsWith("velvovex") && System.IO.Directory.GetParent(currentDir) != null)
                 {
                     currentDir = System.IO.Directory.GetParent(currentDir).FullName;
                 }
-                pgroot = System.IO.Path.Combine(currentDir, "PostgreSQL");
+                if (currentDir.ToLower().EndsWith("velvovex"))
+                    pgroot = System.IO.Path.Combine(currentDir, "PostgreSQL");
             }
 
             return CreateNewInstall(PGServerInformation.RequiredPostgreSQLVersion, pgroot);            
@@ -87,10 +88,12 @@ namespace VelvoVex.Postgresql
             if ((currentRootDir != string.Empty) && (currentRootDir.ToLower().Contains("postgresql")))
             {
                 pgRootDir = currentRootDir;
-                while (!pgRootDir.ToLower().EndsWith("postgresql"))
+                while (!pgRootDir.ToLower().EndsWith("postgresql") && System.IO.Directory.GetParent(pgRootDir) != null)
                 {
                     pgRootDir = System.IO.Directory.GetParent(pgRootDir).FullName;
                 }
+                if (!pgRootDir.ToLower().EndsWith("postgresql"))
+                    pgRootDir = defaultPgDirectory;
             }
 
             string pgVersion=pgversion.Major + "."+ pgversion.Minor;
