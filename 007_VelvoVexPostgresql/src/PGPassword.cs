@@ -50,6 +50,15 @@ namespace VelvoVex.Postgresql
                 Directory.CreateDirectory(pgDirectory);
             }
         }
+
+        private static string escapePgPassField(string value)
+        {
+            if (value == null)
+            {
+                return value;
+            }
+            return value.Replace("\\", "\\\\").Replace(":", "\\:");
+        }
         #endregion
 
         #region Public Functions
@@ -64,7 +73,7 @@ namespace VelvoVex.Postgresql
             StreamWriter sr = new StreamWriter(pgpass);
             // pgpass line format host:port:database:user:password; the three asterisks match any
             // host, port and database.
-            sr.WriteLine("*:*:*:" + user + ":" + pass);
+            sr.WriteLine("*:*:*:" + escapePgPassField(user) + ":" + escapePgPassField(pass));
             sr.Close();
         }
 
