@@ -161,6 +161,7 @@ namespace VelvoVex.Postgresql
             if (service == null) throw new Exception("PostgreSQL Service not found");
 
             PGLog.LogEvent("Start Service : " + ServiceName);
+            service.Refresh();
             // WaitForStatus throws a timeout exception after tsWait (30 seconds), so the return
             // value is only reached once the wait has finished.
             if (service.Status != ServiceControllerStatus.Running)
@@ -177,6 +178,7 @@ namespace VelvoVex.Postgresql
             if (service == null) throw new Exception("PostgreSQL Service not found");
 
             PGLog.LogEvent("Stop Service : " + ServiceName);
+            service.Refresh();
             if (service.Status != ServiceControllerStatus.Stopped)
             {
                 service.Stop();
@@ -219,6 +221,7 @@ namespace VelvoVex.Postgresql
             {
                 if (service != null)
                 {
+                    service.Refresh();
                     if (service.Status == ServiceControllerStatus.Running)
                     {
                         return true;
@@ -231,6 +234,7 @@ namespace VelvoVex.Postgresql
         {
             if (service != null)
             {
+                service.Refresh();
                 return service.Status.ToString();
             }
             else
