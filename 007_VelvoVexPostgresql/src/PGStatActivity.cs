@@ -88,11 +88,11 @@ namespace VelvoVex.Postgresql
                 PGStatActivity stat = new PGStatActivity();
 
                 stat.procpid        = reader.GetInt32(0);
-                stat.usename        = reader.GetString(1);
-                stat.datname        = reader.GetString(2);
-                stat.client_addr    = reader.GetString(3);
-                stat.client_port    = reader.GetInt32(4);
-                stat.current_query  = reader.GetString(5);
+                stat.usename        = reader.IsDBNull(1) ? string.Empty : reader.GetString(1);
+                stat.datname        = reader.IsDBNull(2) ? string.Empty : reader.GetString(2);
+                stat.client_addr    = reader.IsDBNull(3) ? string.Empty : reader.GetString(3);
+                stat.client_port    = reader.IsDBNull(4) ? -1 : reader.GetInt32(4);
+                stat.current_query  = reader.IsDBNull(5) ? string.Empty : reader.GetString(5);
 
                 retList.Add(stat);
             }
