@@ -35,7 +35,7 @@ namespace VelvoVex.Postgresql
 
 				if (hkPgDataDir != null)
 				{
-					hlp = hkPgDataDir.GetValue("pg_directory").ToString();
+					hlp = hkPgDataDir.GetValue("pg_directory", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
 				return hlp;
@@ -61,7 +61,7 @@ namespace VelvoVex.Postgresql
 
 				if (hkPgDataDir != null)
 				{
-					hlp = hkPgDataDir.GetValue("pg_version").ToString();
+					hlp = hkPgDataDir.GetValue("pg_version", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
 				
@@ -88,7 +88,7 @@ namespace VelvoVex.Postgresql
 				RegistryKey hkPgDataDir = PostgresqlKey;
 				if (hkPgDataDir != null)
 				{
-					hlp = hkPgDataDir.GetValue("pg_user").ToString();
+					hlp = hkPgDataDir.GetValue("pg_user", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
 				return hlp;
@@ -112,7 +112,7 @@ namespace VelvoVex.Postgresql
 				RegistryKey hkPgDataDir = PostgresqlKey;
 				if (hkPgDataDir != null) 
 				{
-					hlp = hkPgDataDir.GetValue("own_pg_user").ToString();
+					hlp = hkPgDataDir.GetValue("own_pg_user", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
 				// The setter stores a bool as the text "True" or "False", which Convert.ToBoolean
