@@ -102,6 +102,7 @@ namespace VelvoVex.Postgresql
                 message += newLine;
                 message += newLine;
                 httpResponseCode = (int)response.StatusCode;
+                response.Close();
                 return true;
             }
             catch (WebException ex)
