@@ -16,9 +16,9 @@ namespace TachoDigital {
         /// </summary>
         public string ValString {
             get {
-                // Throws when signature is null, which is the case when the block was read without
+                // Null when signature is null, which is the case when the block was read without
                 // readSig.
-                return System.Convert.ToBase64String(signature);
+                return signature == null ? null : System.Convert.ToBase64String(signature);
             } set {}
         }
     }
