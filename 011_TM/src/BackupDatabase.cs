@@ -20,8 +20,7 @@ namespace TM
 	
 		/// <summary>
 		/// Writes a plain-text pg_dump of rt_web_local as rr_dba to the given file. Failures are
-		/// shown in a message box and not rethrown, so the caller cannot tell a failed dump from a
-		/// good one.
+		/// rethrown to the caller, so a failed dump is not taken for a good one.
 		/// </summary>
 		private void backup(string file)
 		{
@@ -40,16 +39,19 @@ namespace TM
 				// pg_dump is given the password on standard input only after this fixed 2.5 second
 				// pause. If the prompt appears later than that, the line may not reach it.
 				System.Threading.Thread.Sleep(2500);
-				pgdump.StandardInput.WriteLine("PG_DUMP_PASSWORD");
+				// A pg_dump that needs no password may have ended by now; its exit code below decides.
+				try { pgdump.StandardInput.WriteLine("PG_DUMP_PASSWORD"); } catch (IOException) { }
 				
-				// The exit code is only written to the console. A non-zero result still lets
-				// RunBackup go on to encrypt whatever tmp.bak holds.
+				// The exit code is written to the console. A non-zero result throws so that
+				// RunBackup does not encrypt whatever tmp.bak holds.
 				pgdump.WaitForExit();
 				Console.WriteLine("backup returned: " + pgdump.ExitCode);
+				if (pgdump.ExitCode != 0)
+					throw new Exception("pg_dump returned " + pgdump.ExitCode);
 			}
-			catch (Exception ex) 
+			catch (Exception) 
 			{
-                rrMessageBox.Show("Backup Error: " + ex.Message);
+				throw;
 			}
 		}
 

@@ -507,10 +507,10 @@ namespace TM.Tests
 
 			AddCompany();
 			Click(menu, "btnRefresh");
-			// pg_dump needs no password here and has ended when the code writes one to it: a
-			// "Backup Error: Write fault" box comes first, then the backup goes on.
+			// pg_dump needs no password here and has ended when the code writes one to it: the
+			// backup goes on to its end.
 			said = null;
-			Shown<rrMessageBox>(box => { Answer(box); Shown<rrMessageBox>(done => said = Answer(done)); });
+			Shown<rrMessageBox>(box => said = Answer(box));
 			Click(menu, "btnBackupCompDb");
 			Assert.StartsWith("Backup Complete", said);
 			string file = said.Substring(said.LastIndexOf('\n') + 1).Trim();
