@@ -148,25 +148,25 @@ namespace Zenvavia.Model
 			",lastupdate,created"+
 			",serverupdate"+
 			")VALUES(";
-		    sqlStr += "+"+SqlFunc.SqlValue(RecId);
-			sqlStr += "+','+"+SqlFunc.SqlKeyValue(CompCode);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Name);
-			sqlStr += "+','+"+SqlFunc.SqlValue(ContactName);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Address1);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Address2);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Address3);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Town);
-			sqlStr += "+','+"+SqlFunc.SqlValue(County);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Postcode);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Country);
-		    sqlStr += "+','+"+SqlFunc.SqlValue(Phone1);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Fax);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Email);
-            sqlStr += "+','+" + SqlFunc.SqlValue(Deleted);
-		    sqlStr += "+','+"+SqlFunc.SqlValue(AgencyCompCode);
-			sqlStr += "+','+"+SqlFunc.SqlValue(LastUpdate);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Created);
-			sqlStr += "+','+"+SqlFunc.SqlValue(ServerUpdate);
+		    sqlStr += SqlFunc.SqlValue(RecId);
+			sqlStr += ","+SqlFunc.SqlKeyValue(CompCode);
+			sqlStr += ","+SqlFunc.SqlValue(Name);
+			sqlStr += ","+SqlFunc.SqlValue(ContactName);
+			sqlStr += ","+SqlFunc.SqlValue(Address1);
+			sqlStr += ","+SqlFunc.SqlValue(Address2);
+			sqlStr += ","+SqlFunc.SqlValue(Address3);
+			sqlStr += ","+SqlFunc.SqlValue(Town);
+			sqlStr += ","+SqlFunc.SqlValue(County);
+			sqlStr += ","+SqlFunc.SqlValue(Postcode);
+			sqlStr += ","+SqlFunc.SqlValue(Country);
+		    sqlStr += ","+SqlFunc.SqlValue(Phone1);
+			sqlStr += ","+SqlFunc.SqlValue(Fax);
+			sqlStr += ","+SqlFunc.SqlValue(Email);
+            sqlStr += "," + SqlFunc.SqlValue(Deleted);
+		    sqlStr += ","+SqlFunc.SqlValue(AgencyCompCode);
+			sqlStr += ","+SqlFunc.SqlValue(LastUpdate);
+			sqlStr += ","+SqlFunc.SqlValue(Created);
+			sqlStr += ","+SqlFunc.SqlValue(ServerUpdate);
 		    sqlStr += ")";
             sqlCon.ExecuteNoReturn( sqlStr );
             
@@ -227,7 +227,7 @@ namespace Zenvavia.Model
         private void Load(SqlConnection sqlCon, int lkRecId)
         {
             string sqlStr = QueryCommand();
-            sqlStr += "+ ' WHERE lk_recid=' +"+SqlFunc.SqlValue(lkRecId);
+            sqlStr += " WHERE lk_recid="+SqlFunc.SqlValue(lkRecId);
             rrDbDataReader dbReader = sqlCon.Query(sqlStr);
             if (dbReader.Read())
             {
