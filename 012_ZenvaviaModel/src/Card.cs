@@ -11,7 +11,7 @@ namespace Zenvavia.Model
     public class Card
     {
         /// <summary>
-        /// Unsaved until LoadRecord finds a row, so Save on a fresh object inserts.
+        /// Unsaved until LoadRecord finds a row or Insert writes one, so Save on a fresh object inserts.
         /// </summary>
         public Card()
         {
@@ -74,13 +74,14 @@ namespace Zenvavia.Model
 			+",oldcardno"
 			+",created,lastupdate"
 			+")VALUES(";
-			sqlStr += "+"+SqlFunc.SqlValue(CardNo);
-			sqlStr += "+','+"+SqlFunc.SqlValue(CardType);
-			sqlStr += "+','+"+SqlFunc.SqlKeyValue(OldCardNo);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Created);
-			sqlStr += "+','+"+SqlFunc.SqlValue(LastUpdate);
+			sqlStr += SqlFunc.SqlValue(CardNo);
+			sqlStr += ","+SqlFunc.SqlValue(CardType);
+			sqlStr += ","+SqlFunc.SqlKeyValue(OldCardNo);
+			sqlStr += ","+SqlFunc.SqlValue(Created);
+			sqlStr += ","+SqlFunc.SqlValue(LastUpdate);
             sqlStr += ")";
             sqlCon.ExecuteNoReturn(sqlStr);
+            SetLocalNew(false);
         }
 
         /// <summary>

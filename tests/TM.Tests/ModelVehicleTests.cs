@@ -44,5 +44,35 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+
+		// 022 InsertTachoCard's job: a card from the server is saved (insert) and found by its number;
+		// a second save of the same object updates it.
+		[Fact]
+		public void CardSavesAndLoads()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				Assert.True(l.SqlCon.BeginTransaction());
+				Card c = Card.Load(l.SqlCon, "DTST000000001");
+				Assert.True(c.LocalNew);
+				c.CardNo = "DTST000000001";
+				c.CardType = "DRIVER";
+				c.Created = c.LastUpdate = new DateTime(2024, 1, 2, 3, 4, 5);
+				c.Save(l.SqlCon);
+				c.CardType = "WORKSHOP";
+				c.Save(l.SqlCon);
+
+				c = Card.Load(l.SqlCon, "DTST000000001");
+				Assert.False(c.LocalNew);
+				Assert.Equal("WORKSHOP", c.CardType);
+				Assert.Equal(1, l.SqlCon.QueryInt32("SELECT COUNT(*) FROM cards WHERE cardno = 'DTST000000001'"));
+			}
+			finally
+			{
+				l.SqlCon.Rollback();
+				l.SqlCon.Close();
+			}
+		}
 	}
 }
