@@ -74,8 +74,8 @@ namespace Zenvavia.Model
         }
 
         /// <summary>
-        /// Only LocalNew decides between insert and update; after Insert it stays true, so a second
-        /// Save on the same object inserts again rather than updating.
+        /// Only LocalNew decides between insert and update; Insert clears it, so a second
+        /// Save on the same object updates rather than inserting again.
         /// </summary>
         public void Save( SqlConnection sqlCon )
         {
@@ -93,16 +93,17 @@ namespace Zenvavia.Model
 			+",created,updated"
 			+",servernew,serverupdate"
 			+")VALUES(";
-			sqlStr += "+"+SqlFunc.SqlValue(CardNo);
-			sqlStr += "+','+"+SqlFunc.SqlValue(CompCode);
-			sqlStr += "+','+"+SqlFunc.SqlKeyValue(VehCode);
-            sqlStr += "+','+" + SqlFunc.SqlValue(LkMemCode);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Created);
-			sqlStr += "+','+"+SqlFunc.SqlValue(Updated);
-			sqlStr += "+','+"+SqlFunc.SqlValue(ServerNew);
-			sqlStr += "+','+"+SqlFunc.SqlValue(ServerUpdate);
+			sqlStr += SqlFunc.SqlValue(CardNo);
+			sqlStr += ","+SqlFunc.SqlValue(CompCode);
+			sqlStr += ","+SqlFunc.SqlKeyValue(VehCode);
+            sqlStr += "," + SqlFunc.SqlValue(LkMemCode);
+			sqlStr += ","+SqlFunc.SqlValue(Created);
+			sqlStr += ","+SqlFunc.SqlValue(Updated);
+			sqlStr += ","+SqlFunc.SqlValue(ServerNew);
+			sqlStr += ","+SqlFunc.SqlValue(ServerUpdate);
             sqlStr += ")";
             sqlCon.ExecuteNoReturn(sqlStr);
+            SetLocalNew(false);
         }
 
         /// <summary>

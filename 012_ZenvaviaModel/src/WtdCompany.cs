@@ -95,7 +95,7 @@ namespace Zenvavia.Model
         }
 
         /// <summary>
-        /// Read-only from outside. Only the constructor and a successful database read change it.
+        /// Read-only from outside. Only the constructor, Insert and a successful database read change it.
         /// </summary>
         public bool LocalNew
         {
@@ -167,6 +167,7 @@ namespace Zenvavia.Model
             cmd += "	," + SqlFunc.SqlValue(ServerUpdate);
             cmd += "	)";
             sqlCon.ExecuteNoReturn(cmd);
+            SetLocalNew(false);
         }
 
         /// <summary>
@@ -240,7 +241,7 @@ namespace Zenvavia.Model
             // Insert writes a LastUpdate never set (MinValue, settings not yet synchronised) as null.
             LastUpdate = SqlFunc.ReadNullDate(reader, 9) ?? DateTime.MinValue;
             ServerUpdate = reader.GetBoolean(10);
-            // Only a successful read clears LocalNew, which switches Save from Insert to Update.
+            // A successful read clears LocalNew, which switches Save from Insert to Update.
             SetLocalNew(false);
         }
 
