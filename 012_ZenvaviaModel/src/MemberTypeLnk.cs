@@ -172,9 +172,8 @@ namespace Zenvavia.Model
         private void LoadInstance(rrDbDataReader rdr)
         {
             LkLnkID = rdr.GetInt64(0);
-            // LnkID is nullable in this class, but GetInt64 is read without a null check, so a
-            // NULL in the column throws here.
-            LnkID = rdr.GetInt64(1);
+            // LnkID is nullable in this class, so a NULL in the column is read as null.
+            LnkID = SqlFunc.ReadNullLong(rdr, 1);
             ServiceType = rdr.GetString(2);
             TypeCode = rdr.GetString(3);
             LkMemCode = rdr.GetInt32(4);
