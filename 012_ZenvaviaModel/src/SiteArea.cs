@@ -83,10 +83,9 @@ namespace Zenvavia.Model
         {
             string sql = "";
             sql += "INSERT INTO [SiteUnits]";
-            sql += "([LkRecId], [RecId], [CompCode], [Name], [SupervisorMemCode], [RegionLkRecId], [RTCreated], [RTUpdated], [Deleted], [ServerUpdate])";
+            sql += "([RecId], [CompCode], [Name], [SupervisorMemCode], [RegionLkRecId], [RTCreated], [RTUpdated], [Deleted], [ServerUpdate])";
             sql += " VALUES (";
-            sql += SqlFunc.SqlValue(this.CompCode);
-            sql += ", " + SqlFunc.SqlValue(this.RecId);
+            sql += SqlFunc.SqlValue(this.RecId);
             sql += ", " + SqlFunc.SqlValue(this.CompCode);
             sql += ", " + SqlFunc.SqlValue(this.Name);
             sql += ", " + SqlFunc.SqlValue(this.SupervisorMemCode);
