@@ -25,8 +25,8 @@ namespace Zenvavia.Model
 
 
         /// <summary>
-        /// A new object counts as local-new, so Save inserts it until Load or LoadList clears the
-        /// flag.
+        /// A new object counts as local-new, so Save inserts it until Load, LoadList or Insert
+        /// clears the flag.
         /// </summary>
         public UserPermissionProfileItem()
         {
@@ -46,7 +46,7 @@ namespace Zenvavia.Model
         public bool Deleted { get { return _deleted; } set { _deleted = value; } }
 
         /// <summary>
-        /// Only Load and LoadList set this to false, after reading a stored row.
+        /// Load and LoadList set this to false after reading a stored row, and Insert after writing one.
         /// </summary>
         public bool LocalNew { get { return _localnew; } }
         private void SetLocalNew(bool value)
@@ -142,8 +142,8 @@ namespace Zenvavia.Model
         }
 
         /// <summary>
-        /// The caller supplies the key pair, and nothing is read back. The local-new flag stays set
-        /// after this call, so a second Save on the same object inserts again.
+        /// The caller supplies the key pair, and nothing is read back. The local-new flag is cleared
+        /// after this call, so a second Save on the same object updates the stored pair.
         /// </summary>
         public void Insert(SqlConnection sqlCon)
         {
@@ -162,6 +162,7 @@ namespace Zenvavia.Model
             sql += ", " + SqlFunc.SqlValue(this.Deleted);
             sql += ")";
             sqlCon.ExecuteNoReturn(sql);
+            this.SetLocalNew(false);
         }
 
         /// <summary>
