@@ -383,6 +383,9 @@ namespace Zenvavia.Model
 
             // perform the query
             sqlCon.ExecuteNoReturn(sql);
+
+            // the record now exists in the database
+            this.SetLocalNew(false);
         }
 
         /// <summary>
