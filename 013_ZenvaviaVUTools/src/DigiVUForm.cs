@@ -822,8 +822,8 @@ namespace Zenvavia.VUTools
                     vUDownloadOptions = this.listener.Valnenix.DigiDevice.VUDownloadOptions;
                     vUDownloadOptions.Custom.TREP03 = (Bit)this.trep03CheckBox.Checked;
                     vUDownloadOptions.Custom.TREP04 = (Bit)this.trep04CheckBox.Checked;
-                    // This branch always writes TREP05 as set, whatever trep05CheckBox shows.
-                    vUDownloadOptions.Custom.TREP05 = (Bit)true;
+                    // TREP05 follows trep05CheckBox, as TREP03 and TREP04 do.
+                    vUDownloadOptions.Custom.TREP05 = (Bit)this.trep05CheckBox.Checked;
                     if (this.trep02CheckBox.Checked)
                     {
                         if (this.trepDefaultRadio.Checked)
@@ -1198,7 +1198,7 @@ namespace Zenvavia.VUTools
 
         /// <summary>
         /// The row is moved only if it is still in the new files panel, so calling this twice for
-        /// one file adds a single archived row. The new row is not stored in file.FormControl.
+        /// one file adds a single archived row. The new row is stored in file.FormControl.
         /// </summary>
         private void MoveToArchived(ValnenixFile file)
         {
@@ -1217,6 +1217,7 @@ namespace Zenvavia.VUTools
                 control.SaveFile += new DigiVUFileDelegate(this.OnSaveFile);
                 control.DeleteFile += new DigiVUFileDelegate(this.OnDeleteFile);
                 this.archivedFilesPanel.Controls.Add(control);
+                file.FormControl = control;
             }
         }
 
