@@ -137,18 +137,21 @@ namespace Zenvavia.VUTools
                 prInstaller.StartInfo.RedirectStandardError = true;
                 prInstaller.StartInfo.RedirectStandardOutput = true;
                 prInstaller.StartInfo.RedirectStandardInput = true;
+                prInstaller.OutputDataReceived += OnStdOutputDataReceived;
+                prInstaller.ErrorDataReceived += OnErrOutputDataReceived;
                 InitValues();
 
                 VUDeviceListenerLogger.Log("digiVU Installer will now run");
                 VUDeviceListenerLogger.Log();
 
                 prInstaller.Start();
-                prInstaller.WaitForExit();
+                prInstaller.BeginOutputReadLine();
+                prInstaller.BeginErrorReadLine();
 
-                // Both streams are read in full only after the process has exited, so the log gets
+                // Both streams are read by the DataReceived handlers while the process runs, and
+                // WaitForExit returns only once both have reached their end, so the log gets
                 // the complete output in one block.
-                StdOutput = prInstaller.StandardOutput.ReadToEnd();
-                ErrOutput = prInstaller.StandardError.ReadToEnd();
+                prInstaller.WaitForExit();
 
                 // Grab the installer engine's output and report back
                 strMsg = "Installer Engine Output (Start)";
