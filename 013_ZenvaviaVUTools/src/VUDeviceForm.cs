@@ -22,6 +22,7 @@ namespace Zenvavia.VUTools
         SqlConnection SqlCon;
         VUDeviceListener VUListener;
         List<VUDeviceFile> VUFiles = new List<VUDeviceFile>();
+        bool retryingRemoval = false;
         // ***************************************************************
         // Form Functions
         // ***************************************************************
@@ -213,9 +214,20 @@ namespace Zenvavia.VUTools
             catch (Exception Exp)
             {
                 tmMessage.LogError(Exp, "DigiTool_DigiToolRemoved");
-                // This handler calls itself when an exception occurs. If the same step throws
-                // every time, the recursion will not end.
-                VUTool_VUDeviceRemoved();
+                // This handler calls itself once when an exception occurs. A failure during
+                // that second attempt is only logged.
+                if (!retryingRemoval)
+                {
+                    retryingRemoval = true;
+                    try
+                    {
+                        VUTool_VUDeviceRemoved();
+                    }
+                    finally
+                    {
+                        retryingRemoval = false;
+                    }
+                }
             }
             finally
             {
