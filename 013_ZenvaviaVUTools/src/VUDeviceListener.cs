@@ -129,8 +129,11 @@ namespace Zenvavia.VUTools
                 VUDeviceListenerLogger.Log("ThreadState : " + systemThread.ThreadState.ToString());
 
                 // A thread marked IsBackground carries the Background flag even before it has
-                // started, so this can return true for a thread that is set up but not yet
-                // running.
+                // started, so a thread that is not alive is ruled out first.
+                if (!systemThread.IsAlive)
+                {
+                    return false;
+                }
                 if ((systemThread.ThreadState & System.Threading.ThreadState.Background) == System.Threading.ThreadState.Background)
                 {
                     return true;
@@ -170,9 +173,8 @@ namespace Zenvavia.VUTools
         {
             VUDeviceListenerLogger.Log("Start() : setUpThread");
             setUpThread();
-            // Only an exact Running state is skipped. A thread that is already started and asleep
-            // (WaitSleepJoin) reaches Start() again, which throws ThreadStateException.
-            if (systemThread.ThreadState != System.Threading.ThreadState.Running)
+            // Only a thread that has not been started yet is started here.
+            if ((systemThread.ThreadState & System.Threading.ThreadState.Unstarted) == System.Threading.ThreadState.Unstarted)
             {
                 threadStop = false;
                 systemThread.Start();

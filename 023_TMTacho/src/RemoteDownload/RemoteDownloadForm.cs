@@ -531,7 +531,7 @@ namespace TM.Tacho.RemoteDownload
 
         private void StartLegacyWorkerThread()
         {
-            if (workerThread == null || workerThread.ThreadState == System.Threading.ThreadState.Stopped)
+            if (workerThread == null || !workerThread.IsAlive)
             {
                 AddLog( "Starting worker thread...");
                 workerThread = new Thread(new ThreadStart(WorkerThread));
