@@ -117,7 +117,7 @@ namespace AlleDex
                         throw new blu2iException("Failed to change blu2i device to 115200");
                     }
                 }
-                else
+                else if (_sp != null)
                 {
                     // Reopening the port replaces its BaseStream, so the cached stream must be
                     // taken again or later writes go to the closed one.
@@ -372,7 +372,7 @@ namespace AlleDex
             int retries = 3;
             int n = 0;
             OnStatusUpdate(VUEventArgs.StateFlag.Debug, "TX > " + VelvoVex.CommonFunctions.ToHex(command));
-            VUResponse response;
+            VUResponse response = null;
             do
             {
                 try
@@ -389,13 +389,14 @@ namespace AlleDex
                     else
                     {
                         System.Threading.Thread.Sleep(10);
+                        continue;
                     }
                 }
-                // A reply is read even after a caught write timeout, so a stuck VU blocks here
+                // A reply is read once the write succeeds, so a stuck VU blocks here
                 // until the read timeout expires.
                 response = new VUResponse(stream);
                 OnStatusUpdate(VUEventArgs.StateFlag.Debug, "RX < " + response.ToString());
-            } while (false);
+            } while (response == null);
         }
 
         /// <summary>

@@ -107,5 +107,14 @@ namespace TM.Tests
             Assert.Equal("VIN12345678901234", overview.VehicleIdentificationNumber);
             Assert.Equal(3, vu.VuTreps.Count);
         }
+
+        [Fact]
+        public void DownloadOverAStreamWithoutBluetoothStarts()
+        {
+            uint day = 1700000000 - 1700000000 % 86400;
+            var reader = new VUReader(new VehicleUnitDouble(ValnenixFilesTests.VehicleUnitTreps(day)), new VUReader.VUReaderParms { bBluetooh = false });
+
+            Assert.True(reader.InitialiseVUDownload());
+        }
     }
 }
