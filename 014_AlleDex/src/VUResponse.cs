@@ -126,9 +126,9 @@ namespace AlleDex
             {
                 _error = 0xFF;
             }
-            // A data byte, if present, overrides that; it is the negative-response code sent by
+            // Otherwise a data byte, if present, is the negative-response code sent by
             // the VU.
-            if (_trepDeliveredValue.Length > 0)
+            else if (_trepDeliveredValue.Length > 0)
             {
                 _error = _trepDeliveredValue[0];
             }

@@ -116,5 +116,16 @@ namespace TM.Tests
 
             Assert.True(reader.InitialiseVUDownload());
         }
+
+        // A positive reply whose checksum does not match reads as a checksum failure, not as the
+        // negative-response code of its first data byte.
+        [Fact]
+        public void PositiveReplyWithABadChecksumIsAChecksumFailure()
+        {
+            var response = new VUResponse(new MemoryStream(new byte[] { 0x80, 0xF0, 0xEE, 0x03, 0xC1, 0xEA, 0x8F, 0x00 }));
+
+            Assert.True(response.IsError);
+            Assert.Equal((byte)VUNegativeResponses.ChecksumFailure, response.Error);
+        }
     }
 }
