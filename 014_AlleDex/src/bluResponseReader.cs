@@ -124,6 +124,8 @@ namespace AlleDex
                         bSuccess = true;
                     }
 
+				    _bResponse = strMessage;
+
 				    Console.WriteLine("ResponseString: " + _bResponse);
 			    }
 			    else
