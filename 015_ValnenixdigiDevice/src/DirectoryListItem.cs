@@ -227,7 +227,7 @@ namespace Valnenix.digiDevice
 			{
 				string functionReturnValue = null;
 				// Only the Card_Identification branch sets _identification.
-				functionReturnValue = this._identification.TrimEnd();
+				functionReturnValue = this._identification == null ? "" : this._identification.TrimEnd();
 				return functionReturnValue;
 			}
 		}
