@@ -759,7 +759,7 @@ namespace Valnenix.Files
             data.SetRange(0, ByteArray.FromTimeReal(downloadDate));
             // Trim drops the field's padding. ISO-8859-1 gives one byte per character, so a
             // 14-character number fills bytes 4-17 exactly.
-            data.SetRange(4, l1.GetBytes(this.VehicleIdentification.vehicleRegistrationNumber.Trim()));
+            data.SetRange(4, l1.GetBytes((this.VehicleIdentification.vehicleRegistrationNumber ?? "").Trim()));
             if (Technical)
             {
                 // 0x81 marks a technical download. The included-TREP list is then written from 19,
@@ -804,15 +804,15 @@ namespace Valnenix.Files
                         file.Add("M");
                     file.Add(CurrentDateTime.ToString("yyyyMMdd"));
                     file.Add(CurrentDateTime.ToString("HHmm"));
-                    file.Add(this.VehicleIdentification.vehicleRegistrationNumber.Trim());
-                    file.Add(this.VehicleIdentification.vehicleIdentificationNumber.Trim());
+                    file.Add((this.VehicleIdentification.vehicleRegistrationNumber ?? "").Trim());
+                    file.Add((this.VehicleIdentification.vehicleIdentificationNumber ?? "").Trim());
                     return string.Join("_", file.ToArray()) + ".ddd";
                 // Convention 1: nation, plate padded to 13 and a yyMMddHHmm time, with no
                 // separators. "AB 123" becomes "AB_123_______". PadRight never shortens, so a
                 // 14-character plate makes the field 14 wide.
                 case 1:
                     file.Add(NationAlpha.GetNationAlpha(this.VehicleIdentification.vehicleRegistrationNation, '_'));
-                    file.Add(this.VehicleIdentification.vehicleRegistrationNumber.Trim().Replace(' ', '_').PadRight(13, '_'));
+                    file.Add((this.VehicleIdentification.vehicleRegistrationNumber ?? "").Trim().Replace(' ', '_').PadRight(13, '_'));
                     file.Add(CurrentDateTime.ToString("yyMMddHHmm"));
                     return string.Join("", file.ToArray()) + (Technical ? ".s1b" : ".v1b");
                 // Convention 2: S or V, plate, nation and time joined by underscores, then .tgd.
@@ -821,7 +821,7 @@ namespace Valnenix.Files
                         file.Add("S");
                     else
                         file.Add("V");
-                    file.Add(this.VehicleIdentification.vehicleRegistrationNumber.Trim());
+                    file.Add((this.VehicleIdentification.vehicleRegistrationNumber ?? "").Trim());
                     file.Add(NationAlpha.GetNationAlpha(this.VehicleIdentification.vehicleRegistrationNation));
                     file.Add(CurrentDateTime.ToString("yyyyMMdd_HHmm"));
                     return string.Join("_", file.ToArray()) + ".tgd";

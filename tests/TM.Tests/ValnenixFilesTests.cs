@@ -39,5 +39,15 @@ namespace TM.Tests
             Assert.Equal(new DateTime(2023, 11, 14, 8, 0, 0), changes[0].time.ToDateTime());
             Assert.Equal(Activity.Work, changes[1].activity);
         }
+
+        // A download of the technical data alone holds no overview, so no vehicle identification.
+        [Fact]
+        public void TechnicalDataAloneGivesAHeaderAndAFileName()
+        {
+            var vu = new TachographFile(VehicleUnitTreps(1700000000)[2]).VehicleUnit;
+
+            Assert.Equal(60, vu.GetDeviceFileHeader().Length);
+            Assert.EndsWith(".s1b", vu.GetFilename(DateTime.Now, 1));
+        }
     }
 }
