@@ -33,10 +33,10 @@ namespace TM.Admin.Forms.User
       arrFields.Add("firstname");
       arrFields.Add("short_name");
 
-      SearchJoin = "USING (CompanyCode)";
-      // No space is added between the two parts, so the join text reads "(CompanyCode)LEFT JOIN
-      // tmpMembership".
-      SearchJoin += "LEFT JOIN tmpMembership";
+      SearchJoin = "LEFT JOIN tmpMembership ";
+      // The join condition follows the joined table, so the join text reads "LEFT JOIN
+      // tmpMembership USING (CompanyCode)".
+      SearchJoin += "USING (CompanyCode)";
 
       SearchFilter = "usrUser.CompanyCode = " + SqlFunc.SqlValue(tmCompany.CompanyCode); 
       // A null DelFlag counts as not deleted, so rows where it was never set still appear.
