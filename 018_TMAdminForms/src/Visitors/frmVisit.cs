@@ -150,6 +150,7 @@ namespace TM.Admin.Forms.Visitors
             this.btnDelete.TabIndex = 1012;
             this.btnDelete.Text = "Delete";
             this.btnDelete.UseVisualStyleBackColor = true;
+            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
             // 
             // grdDetails
             // 
