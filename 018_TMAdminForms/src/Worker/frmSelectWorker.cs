@@ -594,7 +594,7 @@ namespace TM.Admin.Forms.Worker
 					strSQL += " AND (TM_MEMBER.DEPARTMENTCODE>='" 
 						+ SqlFunc.Escape(tmSession.AccessRights.DepartmentAccessLeft.ToString()) +"')";
 					strSQL += " AND (TM_MEMBER.DEPARTMENTCODE<='"
-						+ SqlFunc.Escape(tmSession.AccessRights.DepartmentAccessLeft.ToString()) +"')";
+						+ SqlFunc.Escape(tmSession.AccessRights.DepartmentAccessRight.ToString()) +"')";
 				}
 			}
 
