@@ -89,6 +89,33 @@ namespace TM.Tests
 			finally { l.SqlCon.Close(); }
 		}
 
+		// A department added after a sibling that has sub departments goes after the sibling's
+		// whole subtree, and its parent widens around it.
+		[Fact]
+		public void DepartmentAddedAfterASiblingWithSubDepartmentsGoesAfterItsSubtree()
+		{
+			Linkage l = DatabaseTests.Connect();
+			TM.Settings.tmCompany.CompanyCode = "P019";
+			TM.Settings.tmCompany.CompanyLetter = "Q";
+			try
+			{
+				l.SqlCon.ExecuteNoReturn("INSERT INTO wtd_departments (lk_id, online_code, comp_letter, dept, lk_parent, lft, rgt) VALUES " +
+					"(91901, 'P019', 'Q', 'Company', NULL, 1, 6), (91902, 'P019', 'Q', 'A', '91901', 2, 5), (91903, 'P019', 'Q', 'A1', '91902', 3, 4)");
+				var dept = new TM.Objects.Department.rrDataObjectDepartment(l.SqlCon, null, false);
+				dept.f_Department.Value = "B";
+				dept.f_LK_Parent.Value = 91901;
+				Assert.True(dept.DbCommit());
+				Assert.Equal("Company 1-8, A 2-5, A1 3-4, B 6-7", l.SqlCon.QueryString(
+					"SELECT string_agg(dept || ' ' || lft || '-' || rgt, ', ' ORDER BY lft) FROM wtd_departments WHERE online_code = 'P019'"));
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM wtd_departments WHERE online_code = 'P019'");
+				TM.Settings.tmCompany.CompanyCode = TM.Settings.tmCompany.CompanyLetter = string.Empty;
+				l.SqlCon.Close();
+			}
+		}
+
 		static AnalogueImage Scan(SqlConnection con, string user)
 		{
 			ClientSettings.UserName = user;

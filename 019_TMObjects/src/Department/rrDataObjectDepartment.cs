@@ -315,10 +315,10 @@ namespace TM.Objects.Department
 			rrDbDataReader r = this.SqlTrans.Query(sql);
 			if (r.Read())
 			{
-				left = r.GetInt32(0);
-				// Sibling at lft 4 gives left 6 and right 7. With no sibling, a parent at lft 1
+				left = r.GetInt32(1);
+				// Sibling at rgt 5 gives left 6 and right 7. With no sibling, a parent at lft 1
 				// gives left 2 and right 3.
-				left = left + 2;
+				left = left + 1;
 				right = left + 1;
 				r.Close();
 			}
