@@ -207,5 +207,34 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+
+		[Fact]
+		public void UndoOnAStoredChartGivesBackItsStoredEvents()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = Server();
+			try
+			{
+				var ms = new MemoryStream();
+				new Bitmap(8, 8).Save(ms, ImageFormat.Tiff);
+				AnalogueImage chart = AnalogueImage.CreateFromScanner(l.SqlCon, false, ms.ToArray(), "tiff", "2.3.3", TachoDataSources.scanner, "Folder Scanner");
+				chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 8, 0, 0), AnalogueEventModes.Work, ActivityStates.DriverSingle);
+				Assert.True(chart.SaveToLocalDb());
+
+				chart = AnalogueImage.CreateFromDatabase(l.SqlCon, chart.LkRecordId);
+				int stored = chart.Events.Count;
+				Assert.True(stored > 0);
+				chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 10, 0, 0), AnalogueEventModes.Driving, ActivityStates.DriverSingle);
+				chart.Undo();
+				Assert.Equal(stored, chart.Events.Count);
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
+				TM.Settings.tmCompany.CompanyCode = string.Empty;
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
 	}
 }

@@ -1325,6 +1325,9 @@ namespace TM.Objects.Tacho
             string msg;
             this.checkCentreField(out msg);
             sqlCon.BeginTransaction();
+            int prevHash = this.hashValue;
+            try
+            {
 
             if (this.InDatabase == false)
             {
@@ -1361,7 +1364,15 @@ namespace TM.Objects.Tacho
             }
             else 
             {
+                this.hashValue = prevHash;
                 sqlCon.Rollback();
+            }
+            }
+            catch
+            {
+                this.hashValue = prevHash;
+                sqlCon.Rollback();
+                throw;
             }
 
             this.updateImageStore();
@@ -1864,16 +1875,19 @@ namespace TM.Objects.Tacho
             if (this.Events.IsDirty)
             {
                 this.eventList = new AnalogueEventCollection(this);
+                this.eventList.LoadEventsFromDatabase();
             }
 
             if (this.vehicleList.IsDirty)
             {
                 this.vehicleList = new AnalogueVehicleCollection(this);
+                this.vehicleList.LoadVehiclesFromDatabase();
             }
 
             if (this.infringeLsit.IsDirty)
             {
                 this.infringeLsit = new AnalogueInfringementCollection(this);
+                this.infringeLsit.LoadEventsFromDatabase();
             }
 
             // Header fields are reloaded only when they differ from the last snapshot. Collections
@@ -2419,7 +2433,10 @@ namespace TM.Objects.Tacho
             }
 
             string errorMsg;
-            this.RemoveFromLocalDb(out errorMsg);
+            if (!this.RemoveFromLocalDb(out errorMsg))
+            {
+                return false;
+            }
             this.isDeleted = true;
 
             this.OnDeleted();
