@@ -38,8 +38,8 @@ namespace TM.Objects.Tacho
 		
 		
 		/// <summary>
-		/// Inactive and never stored means nothing to do, so it reports success; an insert's own
-		/// result is not returned here, so a failed insert still returns true.
+		/// Inactive and never stored means nothing to do, so it reports success; otherwise the
+		/// result of the database call is returned.
 		/// </summary>
 		internal bool Save ()
 		{
@@ -54,7 +54,7 @@ namespace TM.Objects.Tacho
 			{
 				if (active)
 				{
-					insertDatabase();				
+					return insertDatabase();
 				}
 				return true;
 			}
