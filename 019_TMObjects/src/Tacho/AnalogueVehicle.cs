@@ -238,8 +238,8 @@ namespace TM.Objects.Tacho
             get
             {
                 // A saved vehicle counts as dirty when it is deleted, its hashed fields changed,
-                // or any vehicle in the collection was added. getHash leaves out actualDistance,
-                // so changing only that is caught only by the collection flag.
+                // or any vehicle in the collection was added. getHash includes actualDistance,
+                // so changing only that is caught by the hash as well.
                 if (InDatabase)
                 {
                     if (IsDeleted ||
@@ -423,6 +423,7 @@ namespace TM.Objects.Tacho
             ret += startTime.ToString() + ds;
             ret += startOdo.ToString() + ds;
             ret += endOdo.ToString() + ds;
+            ret += actualDistance.ToString() + ds;
 
             return ret.GetHashCode();
         }
