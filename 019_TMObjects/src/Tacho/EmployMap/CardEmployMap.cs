@@ -149,7 +149,7 @@ namespace TM.Objects.Tacho.EmployMap {
 								if (tmCache.VehicleExists(tmFunctions.VehicleRegNoFilter(veh.VehicleRegistration.VehicleRegistrationNumber.Val), sqlCon, vfirstDay)) {
     								addTachoData(vfirstDay, true, true, false, false, true);
 
-    								DateTime vlastDay = (DateTime)veh.VehicleLastUse.Time;
+    								DateTime vlastDay = veh.VehicleLastUse.Time != null ? (DateTime)veh.VehicleLastUse.Time : vfirstDay;
     								if (vfirstDay != vlastDay) {
     									addTachoData(vlastDay, true, true, false, false, true);
     								}
