@@ -251,8 +251,8 @@ namespace TM.Objects.Tacho
 				} 
 				else
 				{
-					// Here bitonal is the caller's own bitmap, so the finally block disposes the
-					// caller's image too.
+					// Here bitonal is the caller's own bitmap, which the finally block leaves
+					// undisposed.
 					bitonal = bmOrig;
 				}
 				Console.WriteLine("PixelFormat : " + bitonal.PixelFormat.ToString() );
@@ -377,15 +377,15 @@ namespace TM.Objects.Tacho
 				TM.Server.tmMessage.LogError ( ex, "ImageProcessor.Crop8()" );
 				if ( bitonal != null )
 				{
-					// This returned bitmap is disposed by the finally block before the caller gets
-					// it.
+					// A converted bitmap returned here is disposed by the finally block before the
+					// caller gets it.
 					return ( bitonal );
 				}
 				return ( bmOrig ) ;
 			}
 			finally
 			{
-				if ( bitonal != null )
+				if ( bitonal != null && bitonal != bmOrig )
 				{
 					bitonal.Dispose ();
 				}
@@ -442,7 +442,7 @@ namespace TM.Objects.Tacho
 
 
         /// <summary>
-        /// Converts any bitmap to 1 bpp. A pixel becomes set (bit 1) when bytes 1 to 3 of its BGRA
+        /// Converts any bitmap to 1 bpp. A pixel becomes set (bit 1) when bytes 0 to 2 of its BGRA
         /// value add up to more than THRESHOLD.
         /// </summary>
         public static Bitmap ConvertToBitonal(Bitmap original)
@@ -525,9 +525,9 @@ namespace TM.Objects.Tacho
 					// sourceBuffer[sourceIndex + 2] is red;
 					// sourceBuffer[sourceIndex + 3] is alpha;
 
-					if (sourceBuffer[sourceIndex + 1] +
-						sourceBuffer[sourceIndex + 2] +
-						sourceBuffer[sourceIndex + 3] > THRESHOLD)
+					if (sourceBuffer[sourceIndex] +
+						sourceBuffer[sourceIndex + 1] +
+						sourceBuffer[sourceIndex + 2] > THRESHOLD)
 					{
 						pixel += mask;
 					}
