@@ -227,6 +227,7 @@ namespace TM.Objects.Tacho
             this.buildDate = valnenixVUDevice.buildDate;
             this.firmwareVersion = valnenixVUDevice.firmwareVersion;
             this.timezone = valnenixVUDevice.timezone;
+            this.driverCard = valnenixVUDevice.driverCard;
             this.vdoAdditional = valnenixVUDevice.vdoAdditional;
             this.lastUpdate = valnenixVUDevice.lastUpdate;
             this.created = valnenixVUDevice.created;
