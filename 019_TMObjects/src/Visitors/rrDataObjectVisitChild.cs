@@ -240,9 +240,10 @@ namespace TM.Objects.Visitors
             {
                 rrDbFilter df = dbFilters.GetDbFilter("lk_id");
 
-                // Assumes the filters include lk_id whenever a wtd_visitors_comps filter is
-                // present.
-                dbFilters.Add("lk_comps_id", df.Value, this.DbTableName);
+                // Added only when the filters include lk_id alongside a wtd_visitors_comps
+                // filter.
+                if (df != null)
+                    dbFilters.Add("lk_comps_id", df.Value, this.DbTableName);
             }
             
 
