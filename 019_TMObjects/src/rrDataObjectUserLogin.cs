@@ -239,7 +239,7 @@ namespace TM.Objects
                         "lk_site_no = '" + a.LkSiteNo + "'";
                     SqlTrans.ExecuteNoReturn(sql);
                 }
-                SitesRemovedList.Clear();
+                ArrayList stored = new ArrayList();
 
                 foreach (SiteAccess i in SitesAccessList)
                 {
@@ -281,11 +281,16 @@ namespace TM.Objects
                                 i.SendToWeb.ToString() + ")";
                         }
                         SqlTrans.ExecuteNoReturn(sql);
-                        // The entry is marked as stored so a later save does not write it again.
-                        i.InDatabase = true;
+                        // The entry is marked as stored once all statements succeed, so a later save does not write it again.
+                        stored.Add(i);
                     }
                 }
 
+                SitesRemovedList.Clear();
+                foreach (SiteAccess s in stored)
+                {
+                    s.InDatabase = true;
+                }
                 site_access_dirty = false;
 
                 return true;
