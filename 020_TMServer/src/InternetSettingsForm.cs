@@ -86,7 +86,7 @@ namespace TM.Server
       // 
       // TextBoxLpExceptions Anchor
       TextBoxLpExceptions.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
-      TextBoxLpExceptions.Enabled = false;
+      TextBoxLpExceptions.Enabled = true;
       TextBoxLpExceptions.Font = new Font(q.bj(-1773449326), 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
       // TextBoxLpExceptions Location
       TextBoxLpExceptions.Location = new Point(6, 174);
@@ -955,6 +955,7 @@ namespace TM.Server
         CheckLocal.Checked = proxy.BypassProxyOnLocal;
         // The bypass entries are joined into one text with a separator, and two substrings are
         // removed from each entry.
+        TextBoxLpExceptions.Text = string.Empty;
         foreach ( string address in proxy.BypassList )
         {
           if ( TextBoxLpExceptions.Text!= string.Empty )
@@ -1037,7 +1038,8 @@ namespace TM.Server
         }
 
         // TextBoxServerPort
-        if ( TextBoxServerPort.Text== string.Empty )
+        int iPort;
+        if ( ! Int32.TryParse(TextBoxServerPort.Text, out iPort) )
         {
           rrMessageBox.Show ( Language.GetText(q.bj(-1773451839), q.bj(-1773451802)) );
           TextBoxServerPort.Select();
@@ -1229,8 +1231,12 @@ namespace TM.Server
         // Proxy + NTLM + Kerberos: Ja + Ja + Ja
         if ( WebServerInfo.TestSoapWebService(out strMessage, out iResult) )
         {
-          // The domain field is cleared before saving, so the stored settings match the variant
-          // that worked.
+          // The authentication fields are set to this variant before saving, so the stored
+          // settings match the variant that worked.
+          CheckAuthentication.Checked = false;
+          TextBoxAuthenticationUser.Text = string.Empty;
+          TextBoxAuthenticationPassword.Text = string.Empty;
+          CheckBoxProxyNtlm.Checked = true;
           TextBoxIctProxyDomain.Text = string.Empty;   
           SaveParameters();
           SaveSettingsHelper();
