@@ -120,9 +120,11 @@ namespace TM.Server
                 }
 
                 string server = webRequest.RequestUri.ToString();
-                // The URL must contain "/Data/". If it does not, IndexOf returns -1 and Substring
-                // throws, and the result is reported through the generic error branch.
-                server = server.Substring(0, server.IndexOf("/Data/"));
+                // When the URL contains "/Data/", only the part before it is shown. Otherwise the
+                // whole URL is shown.
+                int dataIndex = server.IndexOf("/Data/");
+                if (dataIndex >= 0)
+                    server = server.Substring(0, dataIndex);
 
                 message += "Test non-SSL connection to server: ";
                 message += Newline;
@@ -142,6 +144,7 @@ namespace TM.Server
                 message += Newline;
 
                 httpResponseCode = (int)httpResponse.StatusCode;
+                httpResponse.Close();
 
                 return true;
             }
@@ -724,6 +727,7 @@ namespace TM.Server
                                     tmMessage.LogInfo(string.Empty, string.Empty, string.Empty, "Switching to NTLM succeeded");
 
                                     TM.Settings.TMProxy.Save(s_sqlCon);
+                                    tryAgain = true;
 
                                     if (tryAgain)
                                     {
@@ -796,6 +800,8 @@ namespace TM.Server
                                     {
                                         SqlConnection.EnsureDisconnected(sqlCon);
                                     }
+                                    tryAgain = true;
+                                    return true;
                                 }
                                 msg = "HTTP Error 417 Expectation Failed";
                                 msg += Environment.NewLine;

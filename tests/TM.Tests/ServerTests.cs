@@ -52,6 +52,18 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void TheConnectionTestReachesTheServerEachTimeItRuns()
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				string message;
+				int code;
+				Assert.True(WebServerInfo.TestMonoWebConnection(out message, out code), message);
+				Assert.Equal(200, code);
+			}
+		}
+
+		[Fact]
 		public void VersionChecksCompareTheServersVersionsWithTheApp()
 		{
 			VelvoVex.ClientSettings.AppVersion = new Version(2, 3);
