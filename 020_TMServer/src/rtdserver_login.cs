@@ -114,7 +114,7 @@ namespace TM.Server
             return ((LatestApplication)(results[0]));
         }
 
-        [SoapRpcMethod("urn:elritra#LatestAppVersion", RequestNamespace="urn:elritra", ResponseNamespace="urn:elritra")]
+        [SoapRpcMethod("urn:elritra#remindPassword", RequestNamespace="urn:elritra", ResponseNamespace="urn:elritra")]
         [return: SoapElement("return")]
         public long remindPassword(string email, string servicecode, string countrycode)             {
             object[] results = this.Invoke("remindPassword", new object[] {
