@@ -281,11 +281,10 @@ namespace TM.SignIn
                     sql = "UPDATE vehicle SET latest_download= ";
                     sql += "'" + SqlFunc.SqlValue(vuImage.TimeStamp) + "'";
 
-                    sql += ",latest_http_rec_code=" + SqlFunc.SqlValue(vuImage.VehicleID.VehCode);
-                    sql += ", check_date=" + SqlFunc.SqlValue(TM.Settings.tmCompany.CompanyCode);
+                    sql += " WHERE veh_code=" + SqlFunc.SqlValue(vuImage.VehicleID.VehCode);
                     // The "visit_date <" condition keeps the update from applying a download older
                     // than the stored date.
-                    sql += " WHERE visit_date < " + SqlFunc.SqlValue(vuImage.TimeStamp);
+                    sql += " AND visit_date < " + SqlFunc.SqlValue(vuImage.TimeStamp);
                     sql += "  ";
 
                     this.sqlCon.ExecuteNoReturn(sql);
