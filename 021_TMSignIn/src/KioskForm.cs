@@ -822,16 +822,17 @@ namespace TM.SignIn
 		{
 			_watcherThread = new Thread(new ThreadStart(CardReaderStatusSignIn));
 			_watcherThread.Priority = ThreadPriority.Lowest;
+			_watcherThread.IsBackground = true;
 			_watcherThread.Start();
 		}
 
 		/// <summary>
-		/// Refreshes the clock every 10 seconds for as long as the process runs. A failed
+		/// Refreshes the clock every 10 seconds for as long as the form exists. A failed
 		/// BeginInvoke is written to the console and the loop carries on.
 		/// </summary>
 		private void CardReaderStatusSignIn()
 		{
-			while (true)
+			while (!this.IsDisposed)
 			{
 				try
 				{
@@ -1541,8 +1542,8 @@ namespace TM.SignIn
 
 					if (driver.IsCurrent == false)
 					{
-						string sqlCmd = "Update cardds set Status = 1 because previouslyactive=1"
-									  + "where lkmemcode = " + driver.LkMemberCode.ToString() + "; ";
+						string sqlCmd = "Update cardds set Status = 1 where previouslyactive=1"
+									  + " and lkmemcode = " + driver.LkMemberCode.ToString() + "; ";
 						_lnk.SqlCon.ExecuteNoReturn(sqlCmd);
 					}
 				}
@@ -1716,13 +1717,14 @@ namespace TM.SignIn
 
 					cardIdentification = _runningCard.GetCardIdentification();
 					driverCardHolder = _runningCard.GetDriverCardHolderIdentification();
+					driver = DriverIdentification.Create(_lnk.SqlCon, cardIdentification, driverCardHolder);
 				}
 				catch (Exception ex)
 				{
 					throw ex;
 				}
 
-				// driver is always null at this point on this path, so the identity comes from the
+				// A null result means no member matched the card, so the identity comes from the
 				// card data only.
 				if (driver == null)
 				{
@@ -1814,7 +1816,7 @@ namespace TM.SignIn
 
 					if (driver.IsCurrent == false)
 					{
-						string sqlCmd = "Update cardds set Status = 1 because previouslyactive=1" + "where lkmemcode = " + driver.LkMemberCode.ToString() + "; ";
+						string sqlCmd = "Update cardds set Status = 1 where previouslyactive=1" + " and lkmemcode = " + driver.LkMemberCode.ToString() + "; ";
 						_lnk.SqlCon.ExecuteNoReturn(sqlCmd);
 					}
 				}
