@@ -187,7 +187,7 @@ namespace TM.SignIn
             // An empty search box lists every site of the company.
             if (this.txt_Search.Text != string.Empty)
             {
-                query += " AND UCASE(" + CF.Sites.SiteCode + ") LIKE " + SqlFunc.Escape(this.txt_Search.Text) + " ";
+                query += " AND UCASE(" + CF.Sites.SiteCode + ") LIKE '" + SqlFunc.Escape(this.txt_Search.Text.ToUpper()) + "%' ";
             }
 
             VelvoVex.SQL.rrDbDataReader sqlResult = this.link.SqlCon.Query(query);
