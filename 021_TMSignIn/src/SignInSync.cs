@@ -22,7 +22,7 @@ namespace TM.SignIn
         {
             // Only one sign-in sync runs at a time, and none starts while the service is marked
             // offline.
-            if (SyncRunning || syncState.Offline) return;
+            if (SyncRunning || (syncState != null && syncState.Offline)) return;
             
             SignInSync.SignInSyncThread = new System.Threading.Thread(SignInSync.RunSignInSync);
             
