@@ -181,6 +181,34 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void EachKeyOfTheVisitorsNameKeyboardTypesTheLetterItShows()
+		{
+			string shown = "", typed = null;
+			using (Dialogs d = new Dialogs())
+			{
+				d.Then<TM.SignIn.Visitors.VisitorEnterNameForm>(f =>
+				{
+					foreach (FieldInfo key in f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(k => k.Name.StartsWith("row")))
+					{
+						Button button = (Button)key.GetValue(f);
+						if (char.IsLetter(button.Text, 0))
+						{
+							shown += button.Text;
+							button.PerformClick();
+						}
+					}
+					typed = Field<Control>(f, "nameLabel").Text;
+					Click(f, "cancelButton");
+				});
+				new TM.SignIn.Visitors.VisitorEnterNameForm(link, new FormLoadInfo(menu), 1);
+				d.Check();
+			}
+
+			Assert.Equal(shown, typed.ToUpper());
+			Assert.Equal(26, shown.Distinct().Count());
+		}
+
+		[Fact]
 		public void TheActivityNamesReadBackAsTheSignInStates()
 		{
 			Assert.Equal(TgActivities.Drive, EmployeeSignIn.GetTgActivity("Driving"));

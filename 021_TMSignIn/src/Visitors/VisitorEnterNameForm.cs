@@ -303,7 +303,7 @@ namespace TM.SignIn.Visitors
             this.row1Key6Button.Size = new System.Drawing.Size(58, 52);
             this.row1Key6Button.StGeorge = false;
             this.row1Key6Button.TabIndex = 8;
-            this.row1Key6Button.Text = "I";
+            this.row1Key6Button.Text = "Y";
             this.row1Key6Button.UseDefaultScheme = false;
             this.row1Key6Button.UseVisualStyleBackColor = false;
             this.row1Key6Button.Click += new System.EventHandler(KeyY_Click);
@@ -345,7 +345,7 @@ namespace TM.SignIn.Visitors
             this.row1Key4Button.Size = new System.Drawing.Size(57, 52);
             this.row1Key4Button.StGeorge = false;
             this.row1Key4Button.TabIndex = 6;
-            this.row1Key4Button.Text = "Y";
+            this.row1Key4Button.Text = "S";
             this.row1Key4Button.UseDefaultScheme = false;
             this.row1Key4Button.UseVisualStyleBackColor = false;
             this.row1Key4Button.Click += new System.EventHandler(KeyS_Click);
@@ -366,7 +366,7 @@ namespace TM.SignIn.Visitors
             this.row1Key9Button.Size = new System.Drawing.Size(57, 52);
             this.row1Key9Button.StGeorge = false;
             this.row1Key9Button.TabIndex = 11;
-            this.row1Key9Button.Text = "P";
+            this.row1Key9Button.Text = "O";
             this.row1Key9Button.UseDefaultScheme = false;
             this.row1Key9Button.UseVisualStyleBackColor = false;
             this.row1Key9Button.Click += new System.EventHandler(KeyO_Click);
@@ -387,7 +387,7 @@ namespace TM.SignIn.Visitors
             this.row1Key8Button.Size = new System.Drawing.Size(57, 52);
             this.row1Key8Button.StGeorge = false;
             this.row1Key8Button.TabIndex = 10;
-            this.row1Key8Button.Text = "O";
+            this.row1Key8Button.Text = "I";
             this.row1Key8Button.UseDefaultScheme = false;
             this.row1Key8Button.UseVisualStyleBackColor = false;
             this.row1Key8Button.Click += new System.EventHandler(KeyI_Click);
@@ -408,7 +408,7 @@ namespace TM.SignIn.Visitors
             this.row1Key7Button.Size = new System.Drawing.Size(58, 52);
             this.row1Key7Button.StGeorge = false;
             this.row1Key7Button.TabIndex = 9;
-            this.row1Key7Button.Text = "N";
+            this.row1Key7Button.Text = "R";
             this.row1Key7Button.UseDefaultScheme = false;
             this.row1Key7Button.UseVisualStyleBackColor = false;
             this.row1Key7Button.Click += new System.EventHandler(KeyR_Click);
@@ -429,7 +429,7 @@ namespace TM.SignIn.Visitors
             this.row1Key10Button.Size = new System.Drawing.Size(58, 52);
             this.row1Key10Button.StGeorge = false;
             this.row1Key10Button.TabIndex = 14;
-            this.row1Key10Button.Text = "R";
+            this.row1Key10Button.Text = "P";
             this.row1Key10Button.UseDefaultScheme = false;
             this.row1Key10Button.UseVisualStyleBackColor = false;
             this.row1Key10Button.Click += new System.EventHandler(KeyP_Click);
@@ -548,7 +548,7 @@ namespace TM.SignIn.Visitors
             this.row2Key2Button.Size = new System.Drawing.Size(57, 51);
             this.row2Key2Button.StGeorge = false;
             this.row2Key2Button.TabIndex = 17;
-            this.row2Key2Button.Text = "S";
+            this.row2Key2Button.Text = "T";
             this.row2Key2Button.UseDefaultScheme = false;
             this.row2Key2Button.UseVisualStyleBackColor = false;
             this.row2Key2Button.Click += new System.EventHandler(KeyT_Click);
@@ -779,7 +779,7 @@ namespace TM.SignIn.Visitors
             this.row3Key3Button.Size = new System.Drawing.Size(57, 52);
             this.row3Key3Button.StGeorge = false;
             this.row3Key3Button.TabIndex = 28;
-            this.row3Key3Button.Text = "V";
+            this.row3Key3Button.Text = "C";
             this.row3Key3Button.UseDefaultScheme = false;
             this.row3Key3Button.UseVisualStyleBackColor = false;
             this.row3Key3Button.Click += new System.EventHandler(KeyC_Click);
@@ -800,7 +800,7 @@ namespace TM.SignIn.Visitors
             this.row3Key4Button.Size = new System.Drawing.Size(58, 52);
             this.row3Key4Button.StGeorge = false;
             this.row3Key4Button.TabIndex = 29;
-            this.row3Key4Button.Text = "W";
+            this.row3Key4Button.Text = "V";
             this.row3Key4Button.UseDefaultScheme = false;
             this.row3Key4Button.UseVisualStyleBackColor = false;
             this.row3Key4Button.Click += new System.EventHandler(KeyV_Click);
@@ -863,7 +863,7 @@ namespace TM.SignIn.Visitors
             this.row3Key7Button.Size = new System.Drawing.Size(57, 52);
             this.row3Key7Button.StGeorge = false;
             this.row3Key7Button.TabIndex = 32;
-            this.row3Key7Button.Text = "O";
+            this.row3Key7Button.Text = "M";
             this.row3Key7Button.UseDefaultScheme = false;
             this.row3Key7Button.UseVisualStyleBackColor = false;
             this.row3Key7Button.Click += new System.EventHandler(KeyM_Click);
@@ -1105,9 +1105,16 @@ namespace TM.SignIn.Visitors
                     " lk_event_logs_visitors_client, lk_event_logs_visitors_visitor, lk_event_logs_visitors_time) VALUES (" +
                     TM.Settings.tmCompany.CompanyCode + ", " + TM.Settings.tmCompany.CompanyLetter + ", " + clientId.ToString() + ", " +
                     VelvoVex.SQL.SqlFunc.Escape(nameLabel.Text) + ", " + VelvoVex.CommonFunctions.DateTimeToString(now) + ")";
-                // This result is overwritten by the second insert, so only the second insert's
-                // result decides whether the confirmation is shown.
+                // When this insert reports failure, nothing more is written, the transaction is
+                // rolled back and the dialog closes.
                 success = connection.ExecuteNoReturn(sql);
+                if (!success)
+                {
+                    connection.Rollback();
+                    connection.Close();
+                    Close();
+                    return;
+                }
 
                 // This must run after the visitor insert and on the same connection. The key it
                 // returns is what ties the event-log row to the visitor row just written.
@@ -1673,8 +1680,8 @@ namespace TM.SignIn.Visitors
         {
             cancelButton.Text = VelvoVex.Language.GetText("zy.Text", "Cancel");
             promptLabel.Text = VelvoVex.Language.GetText("aab.Text", "Please enter name");
-            backspaceButton.Text = VelvoVex.Language.GetText("zg.Text", "M");
-            finishButton.Text = VelvoVex.Language.GetText("yr.Text", "Cancel");
+            backspaceButton.Text = VelvoVex.Language.GetText("zg.Text", "Back");
+            finishButton.Text = VelvoVex.Language.GetText("yr.Text", "Finish");
         }
 
         private void InputPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
