@@ -1799,6 +1799,7 @@ namespace TM.SignIn.Visitors
                 height = m_MinFormHeight;
             }
             //
+            panelVisitorExtra.Dock = DockStyle.None;
             panelVisitorExtra.Size = new Size(width, height);
             bounds = this.ClientRectangle;
             // The panel is centred in the client area. For 945x561 with an 803x473 panel, left =
