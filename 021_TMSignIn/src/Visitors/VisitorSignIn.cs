@@ -136,8 +136,8 @@ namespace TM.SignIn.Visitors
                 return;
             }
 
-            // Only the arrived case changes the button text. The left case leaves the text as it
-            // was, so a control that went from arrived back to left still shows the leave text.
+            // Each case sets the button text to match the state, so the caption and the raised
+            // event agree.
             if (arrvied == true)
             {
                 LastEvent = Language.GetText((int)LID.Visitor_Edit_Title, (int)LID.Visitor_Edit_Last_Event_Arrived, last_event);
@@ -146,6 +146,7 @@ namespace TM.SignIn.Visitors
             else
             {
                 LastEvent = Language.GetText((int)LID.Visitor_Edit_Title, (int)LID.Visitor_Edit_Last_Event_Left, last_event);
+                _button.Text = _eventArrive;
             }
         }
 
