@@ -312,25 +312,24 @@ namespace TM.SignIn.Visitors
         private DataTable GetVisitors()
         {
             string szSql = "SELECT TM_Linkage_SCT_Visitors.TM_Linkage_SCT_Visitors_Id, ";
-            szSql += "TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_ON_OFF, ";
             szSql += "TM_Linkage_SCT_VisitorsCompDetails.TM_Linkage_SCT_VisitorsCompDetails_Id, ";
             szSql += "TM_Linkage_SCT_Visitors.TM_Linkage_SCT_Visitors_Make, ";
             szSql += "TM_Linkage_SCT_VisitorsCompDetails.TM_Linkage_SCT_VisitorsCompDetails_Companyname, ";
-            // Rows are grouped by ON_OFF as well as by visitor, so one visitor who both arrived
-            // and left can appear as two rows. Each row carries the latest time for that state.
+            // Rows are grouped by visitor, so each visitor appears once. LastTime is the latest
+            // time and LastState is the state of the visitor's most recent entry.
             szSql += "max(TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_TIme) as LastTime, ";
-            szSql += "MAX(TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_ON_OFF) as LastState ";
+            szSql += "CASE WHEN MAX(CASE WHEN TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_ON_OFF = 'ON' THEN TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_TIme END) = max(TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_TIme) THEN 'ON' ELSE 'OFF' END as LastState ";
             szSql += " FROM TM_Linkage_SCT_Time ";
             szSql += " INNER JOIN TM_Linkage_SCT_VisitorsCompDetails ON ";
             szSql += "TM_Linkage_SCT_VisitorsCompDetails.TM_Linkage_SCT_VisitorsCompDetails_Id = ";
-            szSql += "TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_CompId ";
+            szSql += "TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_VisitorCompId ";
             szSql += " INNER JOIN TM_Linkage_SCT_Visitors ON ";
             szSql += "TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_DriverId = ";
             szSql += "TM_Linkage_SCT_Visitors.TM_Linkage_SCT_Visitors_Id ";
             // Only entries from the last 12 hours before the database server's current time, and
             // only for this company's code, are read.
             szSql = szSql + " WHERE TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_TIme > DATEADD(H,-12,getdate()) AND TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_CompId = " + tmCompany.CompanyCode + " ";
-            szSql += " Group by TM_Linkage_SCT_Visitors.TM_Linkage_SCT_Visitors_Id, TM_Linkage_SCT_Time.TM_Linkage_SCT_Time_ON_OFF, ";
+            szSql += " Group by TM_Linkage_SCT_Visitors.TM_Linkage_SCT_Visitors_Id, ";
             szSql += "TM_Linkage_SCT_VisitorsCompDetails.TM_Linkage_SCT_VisitorsCompDetails_Id, ";
             szSql += "TM_Linkage_SCT_Visitors.TM_Linkage_SCT_Visitors_Make, TM_Linkage_SCT_VisitorsCompDetails.TM_Linkage_SCT_VisitorsCompDetails_Companyname ";
             return pLinkage.SqlCon.QueryAsDataTable(szSql);
@@ -377,7 +376,7 @@ namespace TM.SignIn.Visitors
         {
             if (InsertStateEntry(LK_Visitor, LK_Comp, StateTime, "OFF"))
             {
-                new frmChangedInfo(GetFormInfo, (VelvoVex.Language.GetText(ID.visitor_signin_timestamp, ID.visitor_signin_time_error)), StateTime);
+                new frmChangedInfo(GetFormInfo, (VelvoVex.Language.GetText(ID.visitor_signin_timestamp, ID.left_site)), StateTime);
             }
             Close();
         }
