@@ -232,9 +232,15 @@ namespace TM.SignIn.Worker
                 }
                 m_Link.SqlCon.Commit();
                 // The sync starts only after the commit, so it never picks up uncommitted rows. A
-                // throw from the sync itself still reaches the catch below, after the commit has
-                // already happened.
-                SignInSync.AttempToSyncSignIn();
+                // throw from the sync itself is logged here, as the state change is already saved.
+                try
+                {
+                    SignInSync.AttempToSyncSignIn();
+                }
+                catch (Exception syncEx)
+                {
+                    tmMessage.LogError(syncEx, "Failed to sync worker state: " + syncEx.Message);
+                }
 
                 return true;
             }
@@ -483,6 +489,7 @@ namespace TM.SignIn.Worker
                     {
                         case TgActivities.Work:
                         case TgActivities.BeginDuty:
+                        case TgActivities.Drive:
                             {
                                 return DisplaySettings.StatusWorkColour;
                             }
@@ -498,8 +505,6 @@ namespace TM.SignIn.Worker
                             {
                                 return DisplaySettings.StatusPoaColour;
                             }
-                        // Drive has no case of its own, so a driving worker is shown in the
-                        // finished colour.
                         default:
                             {
                                 return DisplaySettings.StatusFinishedColour;
