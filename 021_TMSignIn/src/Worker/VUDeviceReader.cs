@@ -544,9 +544,9 @@ namespace TM.SignIn.Worker
                 // local path, which is why an empty file name is passed to the import.
                 x = this.vuListener.Valnenix.DigiDevice.DownloadFile(vuFile.DirectoryItem);
                 if (vuFile.FileType == VUDeviceFileType.VehicleDataFile) {
-                    if (import.ImportVehicleFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), string.Empty, date) == null) { return; }
+                    if (import.ImportVehicleFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.Valnenix.DeviceType.ToString(), string.Empty, date) == null) { return; }
                 } else if (vuFile.FileType == VUDeviceFileType.DriverCardFile) {
-                    if (import.ImportDriverFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), string.Empty, date) == null) { return; }
+                    if (import.ImportDriverFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.Valnenix.DeviceType.ToString(), string.Empty, date) == null) { return; }
                 }
 
                 int copyNumber;
