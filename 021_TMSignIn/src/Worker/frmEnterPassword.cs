@@ -623,10 +623,19 @@ namespace TM.SignIn.Worker
             // runs on the UI thread, so the keypad freezes for up to that long.
             as_server.Timeout = 5000;
 
-            // A timeout or network fault throws out of this call. Nothing here catches it, so it
-            // reaches the Enter click handler uncaught.
-            TMClientLoginResponse response = as_server.UserLogin(code, password, ClientSettings.AppName,
-                tmCompany.CompanyCode, tmSettings.ClientID);
+            // A timeout or network fault throws out of this call. It is caught here, shown to the
+            // member as a message, and counted as a failure.
+            TMClientLoginResponse response;
+            try
+            {
+                response = as_server.UserLogin(code, password, ClientSettings.AppName,
+                    tmCompany.CompanyCode, tmSettings.ClientID);
+            }
+            catch (Exception ex)
+            {
+                VelvoVex.Controls.MessageBox.rrMessageBox.Show(ex.Message, this.Text);
+                return false;
+            }
 
             // A null response counts as a failure, but it leaves the typed password in place and
             // shows no error message.
