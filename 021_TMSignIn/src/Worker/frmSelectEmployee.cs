@@ -432,7 +432,13 @@ namespace TM.SignIn.Worker
                     ((EmployeeSelect)ctrl).EmployeeSelected -= new EmployeeSignInHandler(this.EmployeeSelected);
                 }
             }
+            Control[] old = new Control[panel.Controls.Count];
+            panel.Controls.CopyTo(old, 0);
             panel.Controls.Clear();
+            foreach (Control ctrl in old)
+            {
+                ctrl.Dispose();
+            }
         }
         #endregion
 
