@@ -124,7 +124,7 @@ namespace TM.SignIn.Worker
             // btnAardvarck
             // 
             this.btnAardvarck.BackColor = SystemColors.ControlLightLight;
-            // BackColor and TextColour set here are only design-time defaults. LoadDisplaySettings
+            // ButtonColour and TextColour set here are only design-time defaults. LoadDisplaySettings
             // replaces them once the form is built.
             this.btnAardvarck.ButtonColour = Color.Orange;
             this.btnAardvarck.Font = new System.Drawing.Font(((Object)(CscProperties.Obtain("F7EDC48CB2DC6822410BDA520D"))).ToString(), 22.64097F, System.Drawing.FontStyle.Bold);
@@ -632,59 +632,59 @@ namespace TM.SignIn.Worker
         /// </summary>
         private void LoadDisplaySettings()
         {
-            btnAardvarck.BackColor = DisplaySettings.ButtonColour;
+            btnAardvarck.ButtonColour = DisplaySettings.ButtonColour;
             btnAardvarck.TextColour = DisplaySettings.ButtonTextColour;
-            btnButterfly.BackColor = DisplaySettings.ButtonColour;
+            btnButterfly.ButtonColour = DisplaySettings.ButtonColour;
             btnButterfly.TextColour = DisplaySettings.ButtonTextColour;
-            btnCat.BackColor = DisplaySettings.ButtonColour;
+            btnCat.ButtonColour = DisplaySettings.ButtonColour;
             btnCat.TextColour = DisplaySettings.ButtonTextColour;
-            btnDog.BackColor = DisplaySettings.ButtonColour;
+            btnDog.ButtonColour = DisplaySettings.ButtonColour;
             btnDog.TextColour = DisplaySettings.ButtonTextColour;
-            btnEarth.BackColor = DisplaySettings.ButtonColour;
+            btnEarth.ButtonColour = DisplaySettings.ButtonColour;
             btnEarth.TextColour = DisplaySettings.ButtonTextColour;
-            btnFrog.BackColor = DisplaySettings.ButtonColour;
+            btnFrog.ButtonColour = DisplaySettings.ButtonColour;
             btnFrog.TextColour = DisplaySettings.ButtonTextColour;
-            btnLion.BackColor = DisplaySettings.ButtonColour;
+            btnLion.ButtonColour = DisplaySettings.ButtonColour;
             btnLion.TextColour = DisplaySettings.ButtonTextColour;
-            btnKite.BackColor = DisplaySettings.ButtonColour;
+            btnKite.ButtonColour = DisplaySettings.ButtonColour;
             btnKite.TextColour = DisplaySettings.ButtonTextColour;
-            btnJet.BackColor = DisplaySettings.ButtonColour;
+            btnJet.ButtonColour = DisplaySettings.ButtonColour;
             btnJet.TextColour = DisplaySettings.ButtonTextColour;
-            btnInsect.BackColor = DisplaySettings.ButtonColour;
+            btnInsect.ButtonColour = DisplaySettings.ButtonColour;
             btnInsect.TextColour = DisplaySettings.ButtonTextColour;
-            btnHouse.BackColor = DisplaySettings.ButtonColour;
+            btnHouse.ButtonColour = DisplaySettings.ButtonColour;
             btnHouse.TextColour = DisplaySettings.ButtonTextColour;
-            btnGoat.BackColor = DisplaySettings.ButtonColour;
+            btnGoat.ButtonColour = DisplaySettings.ButtonColour;
             btnGoat.TextColour = DisplaySettings.ButtonTextColour;
-            btnRat.BackColor = DisplaySettings.ButtonColour;
+            btnRat.ButtonColour = DisplaySettings.ButtonColour;
             btnRat.TextColour = DisplaySettings.ButtonTextColour;
-            btnQant.BackColor = DisplaySettings.ButtonColour;
+            btnQant.ButtonColour = DisplaySettings.ButtonColour;
             btnQant.TextColour = DisplaySettings.ButtonTextColour;
-            btnPuppy.BackColor = DisplaySettings.ButtonColour;
+            btnPuppy.ButtonColour = DisplaySettings.ButtonColour;
             btnPuppy.TextColour = DisplaySettings.ButtonTextColour;
-            btnOtter.BackColor = DisplaySettings.ButtonColour;
+            btnOtter.ButtonColour = DisplaySettings.ButtonColour;
             btnOtter.TextColour = DisplaySettings.ButtonTextColour;
-            btnNest.BackColor = DisplaySettings.ButtonColour;
+            btnNest.ButtonColour = DisplaySettings.ButtonColour;
             btnNest.TextColour = DisplaySettings.ButtonTextColour;
-            btnMonkey.BackColor = DisplaySettings.ButtonColour;
+            btnMonkey.ButtonColour = DisplaySettings.ButtonColour;
             btnMonkey.TextColour = DisplaySettings.ButtonTextColour;
-            btnXray.BackColor = DisplaySettings.ButtonColour;
+            btnXray.ButtonColour = DisplaySettings.ButtonColour;
             btnXray.TextColour = DisplaySettings.ButtonTextColour;
-            btnWeasel.BackColor = DisplaySettings.ButtonColour;
+            btnWeasel.ButtonColour = DisplaySettings.ButtonColour;
             btnWeasel.TextColour = DisplaySettings.ButtonTextColour;
-            btnVulture.BackColor = DisplaySettings.ButtonColour;
+            btnVulture.ButtonColour = DisplaySettings.ButtonColour;
             btnVulture.TextColour = DisplaySettings.ButtonTextColour;
-            btnUnicorn.BackColor = DisplaySettings.ButtonColour;
+            btnUnicorn.ButtonColour = DisplaySettings.ButtonColour;
             btnUnicorn.TextColour = DisplaySettings.ButtonTextColour;
-            btnTiger.BackColor = DisplaySettings.ButtonColour;
+            btnTiger.ButtonColour = DisplaySettings.ButtonColour;
             btnTiger.TextColour = DisplaySettings.ButtonTextColour;
-            btnSnake.BackColor = DisplaySettings.ButtonColour;
+            btnSnake.ButtonColour = DisplaySettings.ButtonColour;
             btnSnake.TextColour = DisplaySettings.ButtonTextColour;
-            btnYak.BackColor = DisplaySettings.ButtonColour;
+            btnYak.ButtonColour = DisplaySettings.ButtonColour;
             btnYak.TextColour = DisplaySettings.ButtonTextColour;
-            btnZebra.BackColor = DisplaySettings.ButtonColour;
+            btnZebra.ButtonColour = DisplaySettings.ButtonColour;
             btnZebra.TextColour = DisplaySettings.ButtonTextColour;
-            btnYacht.BackColor = DisplaySettings.ButtonColour;
+            btnYacht.ButtonColour = DisplaySettings.ButtonColour;
             btnYacht.TextColour = DisplaySettings.ButtonTextColour;
         }
 
