@@ -492,8 +492,8 @@ namespace TM.SignIn
         }
 
         /// <summary>
-        /// Fills two columns under the company header, using the same pairing as the signed-in
-        /// list. It runs last, so nothing below it needs repositioning.
+        /// Fills two columns under lblCompanies (the signed-out header), using the same pairing as
+        /// the signed-in list. It runs last, so nothing below it needs repositioning.
         /// </summary>
         private void ShowSignedOutDrivers()
         {
@@ -547,8 +547,8 @@ namespace TM.SignIn
 
         /// <summary>
         /// Lists one company per row, with its name in the left column and its licence in the
-        /// right. The rows start under the signed-out header, and the company header is moved below
-        /// them.
+        /// right. The rows start under lblSignedOut, which SetLanguage titles as the companies, and
+        /// lblCompanies, titled as the signed-out drivers, is moved below them.
         /// </summary>
         private void ShowCompanies()
         {
@@ -650,17 +650,15 @@ namespace TM.SignIn
         private void btnBottom_Click(object sender, EventArgs e)
         {
             int height = this.pnlMain.Height;
-            // DisplayRectangle.Y is zero or negative once the panel is scrolled. Setting
-            // AutoScrollPosition takes positive values, and Windows Forms clamps them to the
-            // scrollable range.
-            int offset = 0 - this.pnlMain.DisplayRectangle.Y - height;
+            // DisplayRectangle.Height is the whole scrollable height. AutoScrollPosition takes
+            // positive values, and Windows Forms clamps them to the scrollable range.
+            int offset = this.pnlMain.DisplayRectangle.Height - height;
             this.pnlMain.AutoScrollPosition = new Point(0, offset);
         }
 
         private void btnTop_Click(object sender, EventArgs e)
         {
-            int height = this.pnlMain.Height - this.pnlMain.DisplayRectangle.Y;
-            this.pnlMain.AutoScrollPosition = new Point(0, height);
+            this.pnlMain.AutoScrollPosition = new Point(0, 0);
         }
 
         private void SetLanguage()
@@ -669,8 +667,8 @@ namespace TM.SignIn
             // field names.
             this.Text = Language.GetText("N:31;E:31;F:   Former la zi", "View all");
             this.btnBottom.Text = Language.GetText("N:31;E:31;F:Jos", "Bottom");
-            this.lblCompanies.Text = Language.GetText("N:31;E:31;F:Companii:", "Companies:");
-            this.lblSignedOut.Text = Language.GetText("N:31;E:31;F:Parti inactive", "Drivers signed out");
+            this.lblCompanies.Text = Language.GetText("N:31;E:31;F:Parti inactive", "Drivers signed out");
+            this.lblSignedOut.Text = Language.GetText("N:31;E:31;F:Companii:", "Companies:");
             this.btnPrint.Text = Language.GetText("N:31;E:31;F:Listare", "Print");
             this.btnBack.Text = Language.GetText("N:31;E:31;F:Revenire", "Back");
             this.lblSignedIn.Text = Language.GetText("N:31;E:31;F:Parti active", "Drivers signed in");
