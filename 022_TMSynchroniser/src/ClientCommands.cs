@@ -79,7 +79,24 @@ namespace TM.Synchroniser
                     m_syncProgress.MinorDescription = VelvoVex.Language.GetText("Client Commands", "Reporting results");
                 }
 
-                m_access.UpdateTGClientCommandResult(TM.Server.ws.Sync.SessionId, results);
+                while (true)
+                {
+                    try
+                    {
+                        m_access.UpdateTGClientCommandResult(TM.Server.ws.Sync.SessionId, results);
+                        break;
+                    }
+                    catch (Exception uploadExp)
+                    {
+                        string uploadError;
+                        TM.Server.ws.Sync.HandleException(uploadExp, m_reportExceptionToServer, out uploadError, out retry);
+                        if (!retry)
+                        {
+                            m_syncLog.LogError(procedureName, uploadError, uploadExp);
+                            return;
+                        }
+                    }
+                }
                 VelvoVex.ClientSettings.Log.LogEvent("Client Command Results Sent - Count = " + commandsProcd.ToString());
 
                 if (m_syncProgress != null)
