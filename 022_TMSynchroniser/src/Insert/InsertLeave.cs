@@ -57,7 +57,8 @@ namespace TM.Synchroniser.Insert
                     sSql += VelvoVex.CommonFunctions.DateTimeToString(leave.last_update) + ",0)";
                 }
 
-                sqlTrans.ExecuteNoReturn(sSql);
+                if (!sqlTrans.ExecuteNoReturn(sSql))
+                    return false;
 
                 return true;
             }
