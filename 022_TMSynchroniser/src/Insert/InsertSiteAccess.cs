@@ -107,7 +107,7 @@ namespace TM.Synchroniser.Insert
                     sSql += SqlFunc.SqlValue(siteAccess.domain.ToLower()) + ",";
                     sSql += SqlFunc.SqlValue(siteAccess.comp_code) + ",";
 					sSql += lnSiteNo + ",";
-                    sSql += VelvoVex.CommonFunctions.DateTimeToString(siteAccess.created) + ",0)";
+                    sSql += "'" + VelvoVex.CommonFunctions.DateTimeToString(siteAccess.created) + "',0)";
                 }
 
 				return sqlTrans.ExecuteNoReturn(sSql);
