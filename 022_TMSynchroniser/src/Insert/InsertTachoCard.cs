@@ -194,7 +194,7 @@ namespace TM.Synchroniser.Insert
                 card_issue.CardIssueDate = new DateTime?(tgCardIssue.cardIssueDate);
                 card_issue.CardValidityBegin = new DateTime?(tgCardIssue.cardValidityBegin);
                 card_issue.CardExpiryDate = new DateTime?(tgCardIssue.cardExpiryDate);
-                card_issue.VUManuAddress = tgCardIssue.vuManuName;
+                card_issue.VUManuName = tgCardIssue.vuManuName;
                 card_issue.VUManuAddress = tgCardIssue.vuManuAddress;
                 card_issue.VUManuDate = tgCardIssue.vuManuDate;
                 card_issue.VUPartNumber = tgCardIssue.vuPartNumber;
