@@ -293,7 +293,7 @@ namespace TM.Synchroniser.Log
                 "(CASE WHEN (request=0 OR transferred=0) THEN 0 "+
                 "       ELSE (request-transferred)*getTransferRate(request-transferred, 'seconds')  "+
                 "  END)  AS transferelapsed,"+
-                "database AS `database`, " +
+                "`database` AS `database`, " +
                 "sqlcall AS sqlcall, " +
                 "comment AS comment " +
                 "FROM rt.sync_log ";
