@@ -204,6 +204,7 @@ namespace TM.Synchroniser.Sync
                         m_TGServer.SelectCustomerContractArray(TM.Server.ws.Sync.SessionId, lastSyncDate,
                         Synchroniser.DownloadLimit, start_position);
                     start_position += server_contracts.Length;
+                    if (server_contracts.Length == 0) break;
 
                     foreach (TGCustomerContract server_contract in server_contracts)
                     {
@@ -330,6 +331,10 @@ namespace TM.Synchroniser.Sync
                     {
                         server_contract.sectorRecId = 
                             tmCache.GetMarketSectorRecId(master.fSectorLkRecId.ToInt32(), m_SqlCon);
+                    }
+                    else
+                    {
+                        server_contract.sectorRecId = new TGCustomerContract().sectorRecId;
                     }
 
                     // write record to the server
@@ -487,6 +492,7 @@ namespace TM.Synchroniser.Sync
                         int[] server_recids = m_TGServer.SelectCustomerContractRecIDArray(TM.Server.ws.Sync.SessionId,
                             TM.Server.wsData.NullDate, Synchroniser.DownloadKeyLimit, server_index);
                         server_index += server_recids.Length;
+                        if (server_recids.Length == 0) break;
 
                         foreach (int server_recid in server_recids)
                         {
