@@ -162,6 +162,7 @@ namespace TM.Synchroniser.Sync
                     WMDepartment[] trailers = 
                         m_TGServer.SelectDepartmentArray(TM.Server.ws.Sync.SessionId, lastSyncDate, Synchroniser.DownloadLimit, server_position);
                     server_position += trailers.Length;
+                    if (trailers.Length == 0) break;
                     foreach (WMDepartment trailer in trailers)
                     {
                         SyncError insert_error;
@@ -429,6 +430,7 @@ namespace TM.Synchroniser.Sync
                             m_TGServer.SelectDepartmentIdArray(TM.Server.ws.Sync.SessionId, TM.Server.wsData.NullDate,
                             Synchroniser.DownloadKeyLimit, server_current_index_value);
                         server_current_index_value += server_recIds.Length;
+                        if (server_recIds.Length == 0) break;
 
                         // Server ids found in the client list are removed from it. Whatever
                         // remains afterwards exists only among the client's deleted rows and is
@@ -538,12 +540,14 @@ namespace TM.Synchroniser.Sync
         {
             string del_sql;
             List<DepartmentInfo> sub_departments = new List<DepartmentInfo>();
+            List<string> sub_letters = new List<string>();
+            List<int> sub_codes = new List<int>();
 
             try
             {
                 // The children are read into a list and the reader is closed before recursing, so
                 // each nested call can open its own query on the same connection.
-                del_sql = "SELECT ID, LK_RecordID, LK_Parent, Lft FROM Department WHERE LK_Parent = " + local_id.ToString();
+                del_sql = "SELECT ID, LK_RecordID, LK_Parent, Lft, CompanyLetter, OnlineCode FROM Department WHERE LK_Parent = " + local_id.ToString();
                 VelvoVex.SQL.rrDbDataReader dr = sql.Query(del_sql);
                 while (dr.Read())
                 {
@@ -553,17 +557,21 @@ namespace TM.Synchroniser.Sync
                     info.LkParent = dr[2].ToString();
                     info.Lft = dr.GetInt32(3);
                     sub_departments.Add(info);
+                    sub_letters.Add(dr.GetInt64(4).ToString());
+                    sub_codes.Add(dr.GetInt32(5));
                 }
                 dr.Close();
 
                 // Children are handled before the parent, and any child failure stops the delete
                 // before the parent's rows are touched.
+                int sub_index = 0;
                 foreach (DepartmentInfo sub_department in sub_departments)
                 {
-                    if (!DeleteDepartment(sql, sub_department.LkDeptId, sub_department.LkParent, sub_department.Lft, sub_department.DeptId))
+                    if (!DeleteDepartment(sql, sub_department.DeptId, sub_letters[sub_index], sub_codes[sub_index], sub_department.LkDeptId))
                     {
                         return false;
                     }
+                    sub_index++;
                 }
 
                 // People and vehicles are detached with -1 rather than deleted, and only within
