@@ -200,10 +200,11 @@ namespace TM.Synchroniser.Sync
 					_SynchroniserProgress.TotalMinorActions = total + 1;
 				}
 
-				// readInAmount is both the paging offset and the loop guard. If the server returns
-				// fewer rows than total and then an empty page, this loop never ends.
+				// readInAmount is both the paging offset and the loop guard. An empty page, when the
+				// server returns fewer rows than total, ends this loop.
 				while ( total > readInAmount )
 				{
+					int pageStart = readInAmount;
 					foreach ( TGLeave serverRecord in _TGAccess.SelectTgLeaveArray( ws.Sync.SessionId, lastSyncDate, _LastSync, Synchroniser.DownloadLimit, readInAmount ) )
 					{
 						readInAmount++;
@@ -223,6 +224,7 @@ namespace TM.Synchroniser.Sync
 						}
 						else { _SynchroniserLog.LogError( syncError ); return false; }
 					}
+					if ( readInAmount == pageStart ) { break; }
 				}
 				ClientSettings.Log.LogEvent( "Inserted " + inserted.ToString() + " TGLeaves" );
 				_SynchroniserLog.LogDownloaded_Leave( inserted );
@@ -286,7 +288,7 @@ namespace TM.Synchroniser.Sync
 				sql = "SELECT count(*) FROM leave ";
 				sql += "WHERE comp_code = ";
 				sql += "'" + tmCompany.CompanyCode + "'";
-				sql += " and lastupdate < ";
+				sql += " and lastupdate <= ";
 				sql += "'" + CommonFunctions.DateToString( _LastSync ) + "'";
 				
 				clientTotal = sqlTrans.QueryInt32( sql );
@@ -317,7 +319,7 @@ namespace TM.Synchroniser.Sync
 					sql = "SELECT leave_id FROM leave ";
 					sql += "WHERE comp_code = ";
 					sql += "'" + tmCompany.CompanyCode + "'";
-					sql += " and lastupdate < ";
+					sql += " and lastupdate <= ";
 					sql += "'" + CommonFunctions.DateToString( _LastSync ) + "'";
 					
 
@@ -341,6 +343,7 @@ namespace TM.Synchroniser.Sync
 
 					while ( total > readInAmount )
 					{
+						int pageStart = readInAmount;
 						foreach ( int serverId in _TGAccess.SelectTgLeaveIdArray( ws.Sync.SessionId, wsData.NullDate, _LastSync, Synchroniser.DownloadKeyLimit, readInAmount ) )
 						{
 							readInAmount++;
@@ -361,6 +364,7 @@ namespace TM.Synchroniser.Sync
 								_SynchroniserProgress.CurrentMinorAction++;
 							}
 						}
+						if ( readInAmount == pageStart ) { break; }
 					}
 
 					if ( _SynchroniserProgress != null )

@@ -347,6 +347,7 @@ namespace TM.Synchroniser.Sync
                 // are 0, 100 and 200.
                 while (tcount > rc)
                 {
+                    int pageStart = rc;
                     foreach (WTDSiteAccess wtdSite in tgAccess.SelectSiteAccessArray(ServerSync.SessionId, e, Synchroniser.DownloadLimit, rc, ServerSync.STATUS_ACTIVE))
                     {
                         rc++;
@@ -369,6 +370,7 @@ namespace TM.Synchroniser.Sync
                             return false;
                         }
                     }
+                    if (rc == pageStart) break;
                 }
 
                 ClientSettings.Log.LogEvent("[File: SyncSite.cs] Updated " + icount + " site deletions from server");
@@ -619,10 +621,11 @@ namespace TM.Synchroniser.Sync
                     }
 
                     // Pages are requested from offset iloc until the server count is reached; iloc
-                    // only advances per returned row, so a page that comes back empty before the
-                    // count is met asks for the same offset again.
+                    // only advances per returned row, and a page that comes back empty before the
+                    // count is met ends the loop.
                     while (serverCount > iloc)
                     {
+                        int pageStart = iloc;
                         foreach (WTDSiteAccess siteAccess in tgAccess.SelectSiteAccessArray(ServerSync.SessionId, wsData.NullDate, Synchroniser.DownloadLimit, iloc, ServerSync.STATUS_ACTIVE))
                         {
                             iloc++;
@@ -644,6 +647,7 @@ namespace TM.Synchroniser.Sync
                                 progress.CurrentMinorAction++;
                             }
                         }
+                        if (iloc == pageStart) break;
                     }
 
                     if (progress != null)

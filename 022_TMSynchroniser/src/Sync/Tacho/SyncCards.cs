@@ -215,6 +215,7 @@ namespace TM.Synchroniser.Sync.Tacho
 
                 while (total > position)
                 {
+                    int pageStart = position;
                     var cards = tgAccess.SelectCardCompArray(ws.Sync.SessionId, lastCardComp.LastUpdate, lastCardComp.RRID, lastCardComp.SiteNo, position, PageSize);
 
                     foreach (TGCardComp item in cards.cards)
@@ -237,6 +238,7 @@ namespace TM.Synchroniser.Sync.Tacho
                         if (progress != null)
                             progress.CurrentMinorAction++;
                     }
+                    if (position == pageStart) break;
                 }
 
                 VelvoVex.ClientSettings.Log.LogEvent(l.aw(218108388) + skipCount.ToString() + l.aw(218162170));
@@ -293,6 +295,7 @@ namespace TM.Synchroniser.Sync.Tacho
 
                 while (total > position)
                 {
+                    int pageStart = position;
                     var cards = tgAccess.SelectCardIssueArray(ws.Sync.SessionId, lastCardIssue.RRID, lastCardIssue.SiteNo, position, PageSize, lastCardIssue.LastUpdate);
 
                     foreach (TGCardIssue item in cards.cards)
@@ -316,6 +319,7 @@ namespace TM.Synchroniser.Sync.Tacho
                         if (progress != null)
                             progress.CurrentMinorAction++;
                     }
+                    if (position == pageStart) break;
                 }
 
                 VelvoVex.ClientSettings.Log.LogEvent(l.aw(218108388) + skipCount.ToString() + l.aw(218162062));
@@ -751,6 +755,7 @@ namespace TM.Synchroniser.Sync.Tacho
                     //loop through the list of web service cards
                     while (dbCount > sCount)
                     {
+                        int pageStart = sCount;
                         var DBCount = tgAccess.SelectCardCompList(ws.Sync.SessionId, wsData.NullDate, 0, 0, sCount, PageSize);
 
                         foreach (object item in DBCount)
@@ -765,6 +770,7 @@ namespace TM.Synchroniser.Sync.Tacho
                             if (progress != null)
                                 progress.CurrentMinorAction++;
                         }
+                        if (sCount == pageStart) break;
                     }
 
                     //now we have our data lets run through this
@@ -979,6 +985,7 @@ namespace TM.Synchroniser.Sync.Tacho
                     //loop through the list of web service cardissues
                     while (dbCount > sCount)
                     {
+                        int pageStart = sCount;
                         var DBCount = tgAccess.SelectCardIssueIdList(ws.Sync.SessionId, 0, 0, sCount, PageSize, wsData.NullDate);
 
                         foreach (int iID in DBCount)
@@ -994,6 +1001,7 @@ namespace TM.Synchroniser.Sync.Tacho
                             if (progress != null)
                                 progress.CurrentMinorAction++;
                         }
+                        if (sCount == pageStart) break;
                     }
 
 
