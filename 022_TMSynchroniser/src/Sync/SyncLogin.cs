@@ -185,10 +185,11 @@ namespace TM.Synchroniser.Sync
 					_SynchroniserProgress.TotalMinorActions = total + 1;
 				}
 
-				// Paging advances by the number of records actually returned. A page that comes
-				// back short and empty before total is reached would keep this loop running.
+				// Paging advances by the number of records actually returned. An empty page
+				// before total is reached ends this loop.
 				while ( total > readInAmount )
 				{
+					int pageStart = readInAmount;
 					foreach ( WMLogin serverWMLogin in _TGAccess.SelectLoginArray( ws.Sync.SessionId, logintype, status, lastSyncDate, Synchroniser.DownloadLimit, readInAmount ) )
 					{
 						readInAmount++;
@@ -207,6 +208,7 @@ namespace TM.Synchroniser.Sync
 						}
 						else { _SynchroniserLog.LogError( syncError ); return false; }
 					}
+					if ( readInAmount == pageStart ) { break; }
 				}
 				ClientSettings.Log.LogEvent( "Inserted " + inserted.ToString() + " Logins" );
 
@@ -440,6 +442,7 @@ namespace TM.Synchroniser.Sync
                                         
                     while (total > readInAmount)
                     {
+                        int pageStart = readInAmount;
                         // The page size is fixed at 500 here rather than taken from
                         // Synchroniser.DownloadKeyLimit.
                         foreach (WMLoginCode serverId in _TGAccess.SelectLoginCodeArray(ws.Sync.SessionId, logintype, status, wsData.NullDate, 500, readInAmount))
@@ -463,6 +466,7 @@ namespace TM.Synchroniser.Sync
                                 _SynchroniserProgress.CurrentMinorAction++;
                             }
                         }
+                        if (readInAmount == pageStart) { break; }
                     }
 
                     if (_SynchroniserProgress != null)
