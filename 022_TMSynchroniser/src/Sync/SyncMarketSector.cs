@@ -196,11 +196,15 @@ namespace TM.Synchroniser.Sync
 
                 // Pages through the server's changes since lastSyncDate, at most DownloadLimit per
                 // call, using recCounter as the offset. The loop ends once as many records have
-                // arrived as the count said. An empty page would keep it going if the server count
-                // is higher than what it returns.
+                // arrived as the count said, or when a page comes back empty because the server
+                // returns fewer records than its count.
                 while (recCount > recCounter)
                 {
                     TGMarketSector[] mtypes = serverconnection.SelectMarketSectorArray(ws.Sync.SessionId, lastSyncDate, Synchroniser.DownloadLimit, recCounter);//Call the web service..
+                    if (mtypes.Length == 0)
+                    {
+                        break;
+                    }
                     recCounter += mtypes.Length;//Increment the loop count
 
                     foreach (TGMarketSector mtype in mtypes)
@@ -475,8 +479,10 @@ namespace TM.Synchroniser.Sync
                     // 100 and 200.
                     if (storedServerCount > recCounter)
                     {
+                        int pageStart;
                         do
                         {
+                            pageStart = recCounter;
                             foreach (int ni in serverconnection.SelectMarketSectorRecIdArray(ws.Sync.SessionId, wsData.NullDate, Synchroniser.DownloadKeyLimit, recCounter))
                             {
                                 recCounter++;
@@ -498,7 +504,7 @@ namespace TM.Synchroniser.Sync
                                 }
                             }
                         }
-                        while (storedServerCount > recCounter);
+                        while (storedServerCount > recCounter && recCounter > pageStart);
                     }
                     if (syncPro != null)
                     {
