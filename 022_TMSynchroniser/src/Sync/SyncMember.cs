@@ -546,6 +546,7 @@ namespace TM.Synchroniser.Sync
                 // once per key received.
                 while (numServer > start)
                 {
+                    int pageStart = start;
                     foreach (int key in m_Access.SelectMemberCodeArray(TM.Server.ws.Sync.SessionId,
                         wsData.NullDate, Synchroniser.DownloadKeyLimit, start))
                     {
@@ -561,6 +562,11 @@ namespace TM.Synchroniser.Sync
 
                         if (m_syncprogress != null) m_syncprogress.CurrentMinorAction++;
                     }
+
+                    // An empty page means the server has no further keys, even if its count is
+                    // higher.
+                    if (start == pageStart)
+                        break;
                 }
 
                 if (m_syncprogress != null)
