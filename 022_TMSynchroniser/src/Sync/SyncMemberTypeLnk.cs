@@ -187,6 +187,7 @@ namespace TM.Synchroniser.Sync
                 // work through blocks of 100 rows.
                 while (totalRecords > i)
                 {
+                    int pageStart = i;
                     foreach (WMMemberTypeLnk _row in this.webTGAccess.SelectMemberTypeLnkArray(TM.Server.ws.Sync.SessionId, syncscope, lastsynctime, 100, i))
                     {
                         i++;
@@ -205,6 +206,7 @@ namespace TM.Synchroniser.Sync
                             this.synclog.LogError(error); return false;
                         }
                     }
+                    if (i == pageStart) break;
                 }
                 ClientSettings.Log.LogEvent("InsertAmendedMemberType: Processed " + insertCount.ToString() + " records");
                 if (syncprogress != null) {syncprogress.CurrentMinorAction++;}
@@ -425,6 +427,7 @@ namespace TM.Synchroniser.Sync
                     // delete and newServerIds {4} to insert.
                     while (cpServerRows > i)
                     {
+                        int pageStart = i;
                         foreach (int serverId in this.webTGAccess.SelectMemberTypeLnkIdArray(TM.Server.ws.Sync.SessionId, syncscope, TM.Server.wsData.NullDate, 100, i))
                         {
                             i++;
@@ -441,6 +444,7 @@ namespace TM.Synchroniser.Sync
 
                             if (syncprogress != null) { syncprogress.CurrentMinorAction++; }
                         }
+                        if (i == pageStart) break;
                     }
 
                     if (syncprogress != null)
