@@ -184,9 +184,10 @@ namespace TM.Synchroniser.Sync
 
                 // The paging offset is the running count of received records. For example, 250
                 // records with a limit of 100 are fetched at offsets 0, 100 and 200. If the server
-                // returns an empty page before the count is reached, this loop never ends.
+                // returns an empty page before the count is reached, the loop stops there.
                 while (downloadCounter < processCount)
                 {
+                    int pageStart = downloadCounter;
                     foreach (WMSiteArea sa in _WS.SelectSiteAreaArray(ws.Sync.SessionId, lastSync, TM.Synchroniser.Synchroniser.DownloadLimit, downloadCounter))
                     {
                         downloadCounter += 1;
@@ -211,6 +212,11 @@ namespace TM.Synchroniser.Sync
                             _Log.LogError(syncErr);
                             return false;
                         }
+                    }
+
+                    if (downloadCounter == pageStart)
+                    {
+                        break;
                     }
                 }
 
@@ -256,7 +262,7 @@ namespace TM.Synchroniser.Sync
 
             string esql = "SELECT RecId";
             esql += " FROM SiteArea";
-            esql += " WHERE CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode);
+            esql += " WHERE CompanyCode = " + SqlString(_CompanyCode);
             // The RecIds are read into a list and the reader is closed before any record is
             // opened, so the reader is not held open while records are locked and committed.
             esql += VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
@@ -277,9 +283,9 @@ namespace TM.Synchroniser.Sync
             {
                 try
                 {
-                    // The same siteArea instance is reused for every record. Its regionRecId is
-                    // only set when a link exists, so a record without a region can carry over the
-                    // previous record's region.
+                    // A fresh siteArea instance is built for every record. Its regionRecId is
+                    // only set when a link exists.
+                    siteArea = new WMSiteArea();
                     rrDbFilterCollection filters = new rrDbFilterCollection(_MySql);
                     filters.Add("RecId", wrecId, "SiteArea");
 
@@ -337,6 +343,10 @@ namespace TM.Synchroniser.Sync
                         _WS = new TGAccess_S();
                         // A retry starts again with a fresh RecId query, so records already sent
                         // are sent again.
+                        if (objSiteArea != null)
+                        {
+                            objSiteArea.DbRollback();
+                        }
                         return UpdateClient(sqlTrans);
                     }
 
@@ -385,12 +395,11 @@ namespace TM.Synchroniser.Sync
                     _Progress.TotalMinorActions = 3;
                 }
 
-                string sql = "SELECT RecId";
+                string sql = "SELECT COUNT(RecId)";
                 sql += " FROM SiteArea";
-                sql += " WHERE CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode) + " AND RecId < 0";
-                sql += VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
+                sql += " WHERE CompanyCode = " + SqlString(_CompanyCode) + " AND RecId < 0";
 
-                // QueryInt32 reads a single integer from this RecId query. The value decides
+                // QueryInt32 reads the count of local negative RecIds. The value decides
                 // whether the scan below is needed.
                 siteAreaRecordsCount = sqlTrans.QueryInt32(sql);
 
@@ -417,7 +426,7 @@ namespace TM.Synchroniser.Sync
 
                     sql = "SELECT RecId";
                     sql += " FROM SiteArea";
-                    sql += " WHERE CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode) + " AND RecId < 0";
+                    sql += " WHERE CompanyCode = " + SqlString(_CompanyCode) + " AND RecId < 0";
                     sql += VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
 
                     VelvoVex.SQL.rrDbDataReader read2 = sqlTrans.Query(sql);
@@ -443,6 +452,7 @@ namespace TM.Synchroniser.Sync
                     // local match are collected in recIdFoundList.
                     while (recIdCount < processCount)
                     {
+                        int pageStart = recIdCount;
                         foreach (int recId in _WS.SelectSiteAreaRecIdArray(ws.Sync.SessionId, wsData.NullDate,
                                                     TM.Synchroniser.Synchroniser.DownloadKeyLimit, recIdCount))
                         {
@@ -462,6 +472,7 @@ namespace TM.Synchroniser.Sync
                                 _Progress.CurrentMinorAction++;
                             }
                         }
+                        if (recIdCount == pageStart) break;
                     }
 
                     if (_Progress != null)
@@ -553,7 +564,7 @@ namespace TM.Synchroniser.Sync
             DateTime lastDateTime = wsData.NullDate;
 
             string sql = "SELECT LastLocalUpdate";
-            sql += " FROM SyncControl WHERE LocalSiteCode = 1 AND CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode);
+            sql += " FROM SyncControl WHERE LocalSiteCode = 1 AND CompanyCode = " + SqlString(_CompanyCode);
             sql += " AND SyncPart = " + TM.Settings.SyncPart.SiteArea.ToString();
 
             VelvoVex.SQL.rrDbDataReader sqlReader = SqlTrans.Query(sql);
