@@ -171,10 +171,11 @@ namespace TM.Synchroniser.Sync
                     _Progress.TotalMinorActions = processCount + 1;
                 }
 
-                // The offset is the number of records received so far. This loop relies on the
-                // server filling each page until processCount records have arrived.
+                // The offset is the number of records received so far. The loop also stops when a
+                // page comes back empty.
                 while (downloadCounter < processCount)
                 {
+                    int pageStart = downloadCounter;
                     foreach (WMSiteRegion sr in _WS.SelectSiteRegionArray(ws.Sync.SessionId, lastSync, TM.Synchroniser.Synchroniser.DownloadLimit, downloadCounter))
                     {
                         downloadCounter += 1;
@@ -200,6 +201,7 @@ namespace TM.Synchroniser.Sync
                             return false;
                         }
                     }
+                    if (downloadCounter == pageStart) break;
                 }
 
                 ClientSettings.Log.LogEvent(Language.GetText(LangModule.SyncSE, "5") + SRDelIns.ToString() + Language.GetText(LangModule.SyncSE, "11"));//Site Region deletes check: 0 site region added (or updated) on the server
@@ -242,7 +244,7 @@ namespace TM.Synchroniser.Sync
 
             string sql = "SELECT RecId";
             sql += " FROM SiteRegion";
-            sql += " WHERE CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode) + VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
+            sql += " WHERE CompanyCode = " + SqlString(_CompanyCode) + VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
 
             // The reader is closed before records are opened for locking, so it is not held open
             // while rows are locked and committed.
@@ -366,10 +368,9 @@ namespace TM.Synchroniser.Sync
                     _Progress.TotalMinorActions = 3;
                 }
 
-                string sql = "SELECT RecId";
+                string sql = "SELECT COUNT(*)";
                 sql += " FROM SiteRegion";
-                sql += " WHERE CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode) + " AND RecId < 0";
-                sql += VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
+                sql += " WHERE CompanyCode = " + SqlString(_CompanyCode) + " AND RecId < 0";
 
                 // This count covers only negative RecIds. The list built below covers all RecIds
                 // of the company, so the two can differ even when nothing is out of step.
@@ -398,7 +399,7 @@ namespace TM.Synchroniser.Sync
 
                     sql = "SELECT RecId";
                     sql += " FROM SiteRegion";
-                    sql += " WHERE CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode) + VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
+                    sql += " WHERE CompanyCode = " + SqlString(_CompanyCode) + VelvoVex.Data.CommandOption.OPLOCK.OptionSqlString(sqlTrans);
 
                     VelvoVex.SQL.rrDbDataReader read2 = sqlTrans.Query(sql);
                     while (read2.Read())
@@ -422,6 +423,7 @@ namespace TM.Synchroniser.Sync
                     // local regions the server did not return.
                     while (recIdCount < processCount)
                     {
+                        int pageStart = recIdCount;
                         foreach (int recId in _WS.SelectSiteRegionRecIDArray(ws.Sync.SessionId, wsData.NullDate,
                                                     TM.Synchroniser.Synchroniser.DownloadKeyLimit, recIdCount))
                         {
@@ -441,6 +443,7 @@ namespace TM.Synchroniser.Sync
                                 _Progress.CurrentMinorAction++;
                             }
                         }
+                        if (recIdCount == pageStart) break;
                     }
 
                     if (_Progress != null)
@@ -479,7 +482,7 @@ namespace TM.Synchroniser.Sync
                     // failed insert ends the step.
                     foreach (int recId in recIdFoundList)
                     {
-                        siteRegion = _WS.SelectSiteRegion(ws.Sync.SessionId, TM.Settings.tmCompany.CompanyCode, recId);
+                        siteRegion = _WS.SelectSiteRegion(ws.Sync.SessionId, _CompanyCode, recId);
 
                         SyncError syncErr;
 
@@ -561,7 +564,7 @@ namespace TM.Synchroniser.Sync
             DateTime lastDateTime = wsData.NullDate;
 
             string sql = "SELECT LastLocalUpdate";
-            sql += " FROM SyncControl WHERE LocalSiteCode = 1 AND CompanyCode = " + SqlString(TM.Settings.tmCompany.CompanyCode);
+            sql += " FROM SyncControl WHERE LocalSiteCode = 1 AND CompanyCode = " + SqlString(_CompanyCode);
             sql += " AND SyncPart = " + TM.Settings.SyncPart.SiteRegion.ToString();
 
             VelvoVex.SQL.rrDbDataReader sqlReader = SqlTrans.Query(sql);
