@@ -216,11 +216,12 @@ namespace TM.Synchroniser.Sync
                 // just in case there is a large amount of updates
                 while (rec_count > start_rec)
                 {
+                    int pageStart = start_rec;
                     foreach (WMSite newSite in m_webserv.SelectSiteArray(ws.Sync.SessionId, timestampz, Synchroniser.DownloadLimit, start_rec, true))
                     {
                         // Counts every returned record, including deleted ones, so the next page
                         // offset advances past them too. If a page comes back empty while
-                        // start_rec is still below rec_count, the while loop never ends.
+                        // start_rec is still below rec_count, the while loop ends.
                         start_rec++;
 
                         // if the site is deleted on the server then delete it
@@ -268,6 +269,7 @@ namespace TM.Synchroniser.Sync
                             return false;
                         }
                     }
+                    if (start_rec == pageStart) break;
                 }
                 ClientSettings.Log.LogEvent("download_sites: Inserted " + inserted.ToString() + " new sites");
 
@@ -345,8 +347,8 @@ namespace TM.Synchroniser.Sync
                     // load the site that was found to be updated
                     rrDbFilterCollection tmFilters = new rrDbFilterCollection(this.m_sqlCon);
 
-                    // The filter is on in_Site_No, while the list holds in_SiteDet_LkNo values.
-                    tmFilters.Add("in_Site_No", i, CLIENT_SITES_TABLE);
+                    // The filter is on in_SiteDet_LkNo, matching the values held in the list.
+                    tmFilters.Add("in_SiteDet_LkNo", i, CLIENT_SITES_TABLE);
 
                     tmSite = new rrDataObjectSite(
                         m_sqlCon,
@@ -367,6 +369,7 @@ namespace TM.Synchroniser.Sync
                     }
 
                     // database wrapper
+                    serverSite = new WMSite();
                     serverSite.site_no = wsData.GetInt32(tmSite.fSiteNo);
                     serverSite.comp_code = tmSite.fCompanyCode.ToString();
                     serverSite.name = tmSite.fName.ToString();
@@ -392,9 +395,8 @@ namespace TM.Synchroniser.Sync
                     // returned value replaces it locally at the line after the call.
                     serverSite.last_update = wsData.GetDateTime(tmSite.fLastUpdate);
 
-                    // Optional links are only sent when set. Otherwise the shared serverSite
-                    // object keeps whatever the previous iteration assigned, because it is created
-                    // once outside the loop.
+                    // Optional links are only sent when set. Otherwise they keep the defaults of
+                    // the fresh serverSite object created for this site.
                     if (!tmSite.fContact1.ValueIsEmpty)
                         serverSite.contact_1 = tmSite.fContact1.ToInt32();
 
@@ -571,6 +573,7 @@ namespace TM.Synchroniser.Sync
                     // outer loop
                     while (server_count > start_rec)
                     {
+                        int pageStart = start_rec;
                         // Pages of Synchroniser.DownloadKeyLimit site numbers. Matched numbers are
                         // removed from client_site_nos, so afterwards that list holds only
                         // local-only sites. Contains and Remove are linear, so the cost grows with
@@ -596,6 +599,7 @@ namespace TM.Synchroniser.Sync
                             if (m_syncprogress != null)
                                 m_syncprogress.CurrentMinorAction++;
                         }
+                        if (start_rec == pageStart) break;
                     }
 
                     // now if there are any items left in the client
