@@ -212,6 +212,8 @@ namespace TM.Synchroniser.Sync
                 while (count > recordNo)
                 {
                     vehicles = mWService.SelectVehicleArray(ws.Sync.SessionId, lastUpdate, mRecordOffset, recordNo, mRecordCount).vehicles;
+                    if (vehicles == null || vehicles.Length == 0)
+                        break;
 
                     // for each member
                     foreach (WebService4.TGVehicle vehicle in vehicles)
@@ -427,7 +429,11 @@ namespace TM.Synchroniser.Sync
                     // A retry starts the upload from the first pending row. Rows already committed
                     // are no longer pending, so they are not sent twice.
                     if (retry)
+                    {
+                        if (lockVehicle != null)
+                            lockVehicle.DbRollback();
                         return synchroniseUpdatesToRemote(syncTrans);
+                    }
                     else
                     {// audit the log that the update failed
                         mLog.LogError(routineName, errMsg, err);
@@ -555,9 +561,10 @@ namespace TM.Synchroniser.Sync
 
                     // Paging uses the running count of codes received as the offset, so each
                     // request asks for the next mRecordCount codes. If a page comes back empty
-                    // while the server count is still higher, the loop never ends.
+                    // while the server count is still higher, the loop ends.
                     while (noOfRecordsOnServer> noOfUniquesOnServer)
                     {
+                        int pageStart = noOfUniquesOnServer;
                         foreach (string veh_code in mWService.SelectVehicleCodeArray(ws.Sync.SessionId, noOfUniquesOnServer, mRecordCount))
                         {
 
@@ -576,6 +583,8 @@ namespace TM.Synchroniser.Sync
                                 mProgress.CurrentMinorAction++;
                             }
                         }
+                        if (noOfUniquesOnServer == pageStart)
+                            break;
 
                     }
 
