@@ -238,10 +238,10 @@ namespace TM.Synchroniser.Sync
                     mSyncProgress.TotalMinorActions = (total + 1);
                 }
                 // startrec grows once per record received, so it serves as the next page offset.
-                // If the server returns fewer records than total and then an empty page, this loop
-                // never ends.
+                // If the server returns fewer records than total, an empty page ends this loop.
                 while (total > startrec)
                 {
+                    int pageStart = startrec;
                     foreach (WMVisit commit in mWsdl.SelectVisitArray
                         (TM.Server.ws.Sync.SessionId
                         , mMinDate
@@ -281,6 +281,7 @@ namespace TM.Synchroniser.Sync
                             mSyncProgress.CurrentMinorAction++;
                         }
                     }
+                    if (startrec == pageStart) break;
                 }
                 ClientSettings.Log.LogEvent("There are " + visits.ToString() + " visit records downloaded.");
 
@@ -330,6 +331,7 @@ namespace TM.Synchroniser.Sync
                 }
                 while (total > startrec)
                 {
+                    int pageStart = startrec;
 
                     foreach (WMVisitPeople commit in mWsdl.SelectVisitPeopleArray(TM.Server.ws.Sync.SessionId
                                 , mMinDate
@@ -356,6 +358,7 @@ namespace TM.Synchroniser.Sync
                             mSyncProgress.CurrentMinorAction++;
                         }
                     }
+                    if (startrec == pageStart) break;
                 }
                 ClientSettings.Log.LogEvent("There are " + visits.ToString() + " visit persons downloaded.");
 
@@ -403,6 +406,7 @@ namespace TM.Synchroniser.Sync
                 }
                 while (total > startrec)
                 {
+                    int pageStart = startrec;
                     foreach (WMVisitLog commit in mWsdl.SelectVisitLogArray(TM.Server.ws.Sync.SessionId
                                 , mMinDate
                                 , mMaxDate
@@ -430,6 +434,7 @@ namespace TM.Synchroniser.Sync
                             mSyncProgress.CurrentMinorAction++;
                         }
                     }
+                    if (startrec == pageStart) break;
                 }
                 ClientSettings.Log.LogEvent("There are " + visits.ToString() + " visit logs downloaded.");
 
@@ -802,7 +807,7 @@ namespace TM.Synchroniser.Sync
 
         /// <summary>
         /// Pushes local deletions of this site's visits. When the server accepts a delete, the
-        /// local company row is removed. Otherwise the visit and its company are only flagged as
+        /// local visit and company rows are removed. Otherwise the visit and its company are only flagged as
         /// deleted and stamped with the current UTC time.
         /// </summary>
         private bool DownloadVisitsDel(VelvoVex.SQL.SqlConnection sqlTrans)
@@ -843,8 +848,9 @@ namespace TM.Synchroniser.Sync
                 {
                     if (this.mWsdl.DeleteVisit(TM.Server.ws.Sync.SessionId, commit))
                     {
-                        // Only the company row is deleted here, and the visit row is left as it
-                        // is.
+                        // The visit row is deleted first, then its company row.
+                        sqlSelect = "DELETE FROM Visit WHERE hd_ID = " + commit.visit_id.ToString();
+                        sqlTrans.ExecuteNoReturn(sqlSelect);
                         sqlSelect = "DELETE FROM Comps WHERE comp_id = " + commit.comp_id.ToString();
                         sqlTrans.ExecuteNoReturn(sqlSelect);
                     }
@@ -972,9 +978,10 @@ namespace TM.Synchroniser.Sync
                     // loop, rec2d holds only local ids that the server no longer returned.
                     while (total > startrec)
                     {
+                        int pageStart = startrec;
                         // startrec counts every id received so far, so it is both the paging
                         // offset and the loop's stop test. An empty page with total still above
-                        // startrec would request the same offset again.
+                        // startrec ends the loop.
                         foreach (int id in mWsdl.SelectVisitIdArray(TM.Server.ws.Sync.SessionId
                                     , mMinDate
                                     , mMaxDate
@@ -996,6 +1003,7 @@ namespace TM.Synchroniser.Sync
                                 mSyncProgress.CurrentMinorAction++;
                             }
                         }
+                        if (startrec == pageStart) break;
                     }
                     if (mSyncProgress != null)
                     {
@@ -1136,6 +1144,7 @@ namespace TM.Synchroniser.Sync
                     // local-only ids, and removes holds server-only ids to insert.
                     while (total > startrec)
                     {
+                        int pageStart = startrec;
                         foreach (int id in mWsdl.SelectVisitPeopleIdArray(TM.Server.ws.Sync.SessionId
                                     , mMinDate
                                     , mMaxDate
@@ -1157,6 +1166,7 @@ namespace TM.Synchroniser.Sync
                                 mSyncProgress.CurrentMinorAction++;
                             }
                         }
+                        if (startrec == pageStart) break;
                     }
                     if (mSyncProgress != null)
                     {
