@@ -162,7 +162,7 @@ namespace TM.Synchroniser.Sync
         /// <summary>
         /// Despite its name this pass copies server rows into the office database. Rows are fetched
         /// in pages of Synchroniser.DownloadLimit starting at the number already processed, until
-        /// the count taken at the start is reached.
+        /// the count taken at the start is reached or the server returns an empty page.
         /// </summary>
         private bool Upload(SqlConnection sqlTrans, DateTime dtLastSync)
         {
@@ -184,11 +184,12 @@ namespace TM.Synchroniser.Sync
                 if (SyncProgress != null)
                     SyncProgress.TotalMinorActions = iNum + 1;
 
-                // If the server returns fewer rows than it counted, an empty page leaves
-                // iProcessed unchanged and this loop does not end.
+                // If the server returns fewer rows than it counted, an empty page ends the loop.
                 while (iNum > iProcessed)
                 {
                     WMWorkerOpts[] worker = this.pDraTGService.SelectWorkerOptsArray(ws.Sync.SessionId, ignoreAccessChecks, ignoreAccessReferences, dtLastSync, Synchroniser.DownloadLimit, iProcessed);
+                    if (worker.Length == 0)
+                        break;
 
                     foreach (WMWorkerOpts opts in worker)
                     {
@@ -460,6 +461,8 @@ namespace TM.Synchroniser.Sync
                         // Paged with DownloadKeyLimit, a separate limit from the row pages in
                         // Upload.
                         WMWorkerOptsUser[] users = pDraTGService.SelectWorkerOptsUserArray(ws.Sync.SessionId, ignoreAccessChecks, ignoreAccessReferences, wsData.NullDate, Synchroniser.DownloadKeyLimit, iProcessed);
+                        if (users.Length == 0)
+                            break;
 
                         foreach (WMWorkerOptsUser serverUser in users)
                         {
