@@ -185,7 +185,6 @@ namespace TM.Synchroniser.Sync
                 sql += "FROM Members AS M ";
                 sql += "WHERE (M.Cancelled = 'N') ";
                 sql += "AND (M.CompanyCode = '" + SqlEscape(tmCompany.CompanyCode) + "')";
-                sql += "ORDER BY M.LastName,M.FirstName";
 
                 idr = sqlTrans.Query(sql);
                 if (idr.Read())
@@ -276,14 +275,14 @@ namespace TM.Synchroniser.Sync
                             }
                             else if (sqltime == LastAtTimeDate)
                             {
-                                // In the same minute, a different country code means a separate
+                                // In the same minute, a different record type means a separate
                                 // activity, so it is stored as its own line.
-                                if (LastRecType != mls.rcode)
+                                if (LastRecType != mls.recType)
                                 {
                                     InsertNewStoryLine(sqlTrans, LocalMemberCode, mls);
                                     CountTimesDown++;
                                 }
-                                else if (sqltime == LastAtTimeDate && LastRecType == mls.rcode && WTDLastLkCode == 0)
+                                else if (sqltime == LastAtTimeDate && LastRecType == mls.recType && WTDLastLkCode == 0)
                                 {
                                     sql = "UPDATE tbWtdLkCode ";
                                     sql = sql + "SET TimeRecordsLkCode = " + mls.recID.ToString() + " ";
@@ -358,7 +357,7 @@ namespace TM.Synchroniser.Sync
                 sql = sql + "WTDDate='" + CommonFunctions.DateTimeToString(mls.atTimeDate) + "',";
                 sql = sql + "WTDOnDuty='" + mls.onDuty.ToString() + "',";
                 sql = sql + "Country='" + SqlEscape(mls.rcode) + "' ";
-                sql = sql + "WHERE TimeRecordsLkCode = " + lastTimeLkCode.ToString();
+                sql = sql + "WHERE WtdLkCode = " + lastTimeLkCode.ToString();
                 sqlTrans.ExecuteNoReturn(sql);
             }
             else
@@ -383,7 +382,7 @@ namespace TM.Synchroniser.Sync
             // next update local last story table too !!!
 
             sql = "UPDATE Members ";
-            sql = sql + "SET WtdSrcStoryLkCode = " + lastTimeLkCode.ToString() + "";
+            sql = sql + "SET WtdSrcStoryLkCode = " + mls.recID.ToString() + "";
             sql = sql + " WHERE Cancelled = 'N' AND MemberCode = " + localMemberCode.ToString();
             sqlTrans.ExecuteNoReturn(sql);
 
@@ -419,7 +418,7 @@ namespace TM.Synchroniser.Sync
 
             while (idr.Read())
             {
-                int lkCode = idr.GetInt32(0);
+                int lkCode = (int)idr.GetInt64(0);
                 DateTime time = idr.GetDateTime(1);
                 WTDActivty activity = WtdNewTime.GetWtdActivity(idr.GetString(2));
                 string methcod = idr.GetString(3);
