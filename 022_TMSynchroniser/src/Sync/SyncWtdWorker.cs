@@ -178,6 +178,7 @@ public class SyncWtdWorker
 				//Download workers
 				while(numRecords > numRecordsDownloaded)
 				{
+					int numBefore = numRecordsDownloaded;
 					// The offset is the number of records consumed so far. Each call fetches up to
 					// DownloadLimit records starting after those already handled.
 					foreach (WTDWorker worker in _access.SelectWtdWorkerArray(TM.Server.ws.Sync.SessionId,dtSynchroniserLastUpdate, Synchroniser.DownloadLimit, numRecordsDownloaded,true))
@@ -215,6 +216,8 @@ public class SyncWtdWorker
 							}
 						}
 					}
+					if (numRecordsDownloaded == numBefore)
+						break;
 				}
 
 				VelvoVex.ClientSettings.Log.LogEvent(
@@ -477,6 +480,9 @@ public class SyncWtdWorker
 
 					reader.Close();
 
+					// Local rows hold lk codes, so they are converted to member codes to match the server.
+					for (int i = 0; i < localIDs.Count; i++)
+						localIDs[i] = tmCache.GetMemberCode(localIDs[i], sqlTrans);
 
 					if (_syncprogress != null)
 					{
@@ -489,6 +495,7 @@ public class SyncWtdWorker
 
 					while(numRecordsServer > numRecordsDownloaded)
 					{
+						int numBefore = numRecordsDownloaded;
 						foreach (int memcode in _access.SelectWtdWorkerMemCodeArray(
 							         TM.Server.ws.Sync.SessionId,
 							         wsData.NullDate,
@@ -509,6 +516,8 @@ public class SyncWtdWorker
 							if (_syncprogress != null)
 								_syncprogress.CurrentMinorAction++;
 						}
+						if (numRecordsDownloaded == numBefore)
+							break;
 					}
 
 
@@ -587,7 +596,7 @@ public class SyncWtdWorker
 		}
 
 		/// <summary>
-		/// Removes the worker's Absence_Members rows, found by converting the member code to its lk
+		/// Removes the worker's Absence_Members rows and WTD_Workers row, found by converting the member code to its lk
 		/// code. Errors are logged and reported as false, and this method never retries.
 		/// </summary>
 		private bool DeleteWorker(SqlConnection sqlTrans, int workerID)
@@ -601,6 +610,8 @@ public class SyncWtdWorker
 			{
                 lkCode = tmCache.GetMemberLkCode(workerID, sqlTrans);
                 string cmd = string.Format(@"delete from Absence_Members where LK_Member_Code = '{0}';", lkCode.ToString());
+				sqlTrans.ExecuteNoReturn(cmd);
+				cmd = string.Format(@"delete from WTD_Workers where lk_mem_code = '{0}';", lkCode.ToString());
 				sqlTrans.ExecuteNoReturn(cmd);
 
 				ret = true;
