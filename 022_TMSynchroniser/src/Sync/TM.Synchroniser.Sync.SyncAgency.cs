@@ -260,9 +260,10 @@ namespace TM.Synchroniser.Sync
 
 				// The server returns pages of at most DownloadLimit records starting at itemIndex,
 				// and itemIndex advances once per record received. If the server returns an empty
-				// page before count is reached, this loop never ends.
+				// page before count is reached, this loop stops.
 				while (count > itemIndex)
 				{
+					int pageStart = itemIndex;
 					foreach (TM.Server.WebService4.TgAgency recsArr in m_syncService.SelectAgencyArray(TM.Server.ws.Sync.SessionId, lastSync, Synchroniser.DownloadLimit, itemIndex))
 					{
 						itemIndex += 1;
@@ -290,6 +291,10 @@ namespace TM.Synchroniser.Sync
 
 							return false;
 						}
+					}
+					if (itemIndex == pageStart)
+					{
+						break;
 					}
 				}
 
@@ -550,6 +555,7 @@ namespace TM.Synchroniser.Sync
 					sql = "select recId ";
 					sql += "from agency ";
 					sql += "where companyCode = " + TM.Settings.tmCompany.CompanyCode;
+					sql += " and recId > 0";
 
 					dr = b.Query(sql);
 
@@ -573,6 +579,7 @@ namespace TM.Synchroniser.Sync
 
 					while (idx > itemIndex)
 					{
+						int pageStart = itemIndex;
 						foreach (int recId in m_syncService.SelectAgencyIdArray(TM.Server.ws.Sync.SessionId, wsData.NullDate, Synchroniser.DownloadKeyLimit, itemIndex))
 						{
 							itemIndex += 1;
@@ -593,6 +600,10 @@ namespace TM.Synchroniser.Sync
 							{
 								m_syncProgress.CurrentMinorAction++;
 							}
+						}
+						if (itemIndex == pageStart)
+						{
+							break;
 						}
 					}
 
