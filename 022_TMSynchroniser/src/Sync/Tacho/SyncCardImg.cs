@@ -132,38 +132,38 @@ namespace TM.Synchroniser.Sync.Tacho {
 				int iFileSize = reader.GetInt32(5);
 				int iLkMemberCode;
 				string strLkVUSerialNo;
-				string strLkVehicleRegNo = reader.GetString(16);
+				string strLkVehicleRegNo = reader.GetString(7);
 				TachoTypes eTachoType = TachoEnums.GetTachoType(reader.GetString(8));
 				DateTime dtmReadFromSource = wsData.NullDate;
-				if (!reader.IsDBNull(14))
-					dtmReadFromSource = reader.GetDateTime(14);
+				if (!reader.IsDBNull(17))
+					dtmReadFromSource = reader.GetDateTime(17);
 
 				// The buffer size comes from file_size, which defaults to 0, so a null size gives
 				// an empty array and GetBytes copies nothing.
 				byte[] bitsData = new byte[iFileSize];
-				reader.GetBytes(4, 0, bitsData, 0, iFileSize);
+				reader.GetBytes(3, 0, bitsData, 0, iFileSize);
 
 				bool driverNotPresent = reader.GetBoolean(10);
-				string strFileContainerName = reader.GetString(11);
-				TachoDataSources tudSource = TachoEnums.GetTachoDataSource(reader.GetString(12));
-				int siteUserAgencyOn = reader.GetInt32(13);
-				int iWeightSystemGranularity = reader.GetInt32(15);
-				DateTime? dtOutsideUS = SqlFunc.ReadNullDate(reader, 17);
-				DateTime? dtOutsideEU = SqlFunc.ReadNullDate(reader, 18);
+				string strFileContainerName = reader.GetString(9);
+				TachoDataSources tudSource = TachoEnums.GetTachoDataSource(reader.GetString(11));
+				int siteUserAgencyOn = reader.GetInt32(12);
+				int iWeightSystemGranularity = reader.GetInt32(14);
+				DateTime? dtOutsideUS = SqlFunc.ReadNullDate(reader, 16);
+				DateTime? dtOutsideEU = SqlFunc.ReadNullDate(reader, 17);
 
 				// get the image object
 				switch (eTachoType) {
 					case TachoTypes.Driver:
 						iLkMemberCode = 0;
-						if (!reader.IsDBNull(6))
-							iLkMemberCode = reader.GetInt32(6);
+						if (!reader.IsDBNull(4))
+							iLkMemberCode = reader.GetInt32(4);
 						DriverCardImage newmemberitem = new DriverCardImage(msqlcon, iRecordId, iLkRecordId, dtmRead, strFileData, bitsData, driverNotPresent, iLkMemberCode, eTachoType, strFileContainerName, tudSource, siteUserAgencyOn, dtmReadFromSource, strLkVehicleRegNo, dtOutsideUS, dtOutsideEU, iWeightSystemGranularity);
 							mlist.Add(newmemberitem);
 						break;
 					case TachoTypes.Vehicle:
 						strLkVUSerialNo = string.Empty;
-						if (!reader.IsDBNull(9))
-							strLkVUSerialNo = reader.GetString(9);
+						if (!reader.IsDBNull(6))
+							strLkVUSerialNo = reader.GetString(6);
 						VehicleUnitImage newvehicleitem = new VehicleUnitImage(msqlcon, iRecordId, iLkRecordId, dtmRead, strFileData, bitsData, driverNotPresent, strLkVUSerialNo, eTachoType, strFileContainerName, tudSource, siteUserAgencyOn, dtmReadFromSource, strLkVehicleRegNo, dtOutsideUS, dtOutsideEU, iWeightSystemGranularity);
 							mlist.Add(newvehicleitem);
 						break;
@@ -177,6 +177,7 @@ namespace TM.Synchroniser.Sync.Tacho {
 			string strErrorMessage = string.Empty;
 			string strMessageHeader = LID.MessageMemberUploadError;
 			string strPleaseEnter = string.Empty;
+			int iDone = 0;
 			try {
 				if (mProgressIcon != null)
 					mProgressIcon.TotalMinorActions = mlist.Count + 1;
@@ -229,6 +230,7 @@ namespace TM.Synchroniser.Sync.Tacho {
 					if (mProgressIcon != null)
 						mProgressIcon.CurrentMinorAction++;
 					mRowsSynchronised++;
+					iDone++;
 				}
 				if (mProgressIcon != null)
 					mProgressIcon.CurrentMinorAction++;
@@ -237,8 +239,9 @@ namespace TM.Synchroniser.Sync.Tacho {
 				bool blnExecutedRecoveryAction;
 				TM.Server.ws.Sync.HandleException(ex, msilentmode, out strErrorMessage, out blnExecutedRecoveryAction);
 				if (blnExecutedRecoveryAction) {
-					// A retry after recovery walks mlist again from its first item, and
-					// mRowsSynchronised keeps the count it had already reached.
+					// Items already handled are dropped from mlist, so the retry starts at the
+					// first item not yet handled, and mRowsSynchronised keeps its count.
+					mlist.RemoveRange(0, iDone);
 					blnReturn = synchronise_images();
 				} else {
 					mlog.LogError(strMessageHeader, strErrorMessage, ex);
