@@ -194,7 +194,13 @@ namespace TM.Synchroniser.Sync.Tacho
                             // The RRID check runs before the member-code check, so an unresolved
                             // RRID skips the chart while a missing member code aborts the whole
                             // pass through the catch.
-                            if (nLkRRID == 0) continue;
+                            if (nLkRRID == 0)
+                            {
+                                img.ReleaseLock();
+                                img.Dispose();
+                                img = null;
+                                continue;
+                            }
                             if (nMemCode == 0) throw new Exception(Language.GetText("Analogue Image description",
                                 "Analogue Image cannot be uploaded to the server as it has no Member Code"));
                         }
@@ -443,10 +449,10 @@ namespace TM.Synchroniser.Sync.Tacho
                             // make log entry for upload
                             UploadLog uploaded = new UploadLog(sync.SqlCon);
                             string sCardNo = cardIssueManager.GetMemberCardNo(((long)img.LkMemberCode));
-                            // The cast to DateTime throws if StartDutyDate is null, and that
-                            // aborts the pass after the server insert has already been made.
+                            // A null StartDutyDate comes through tmConvert.ToDateTime, so the log
+                            // entry is still written after the server insert has been made.
                             uploaded.AddToLog(UploadTypes.Chart, sCardNo, img.DriverName, img.VehicleRegistration,
-                                img.FileFormat, (DateTime)(img.StartDutyDate), img.Scanned, img.ScannedBy, img.ClientVersion,
+                                img.FileFormat, tmConvert.ToDateTime(img.StartDutyDate), img.Scanned, img.ScannedBy, img.ClientVersion,
                                 img.DataSource.ToString());
 
                             //remove from local
