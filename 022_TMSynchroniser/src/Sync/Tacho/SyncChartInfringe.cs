@@ -135,8 +135,8 @@ namespace TM.Synchroniser.Sync.Tacho
                 nSize = accessInfo.SelectInfringementListCountChartMl(ws.Sync.SessionId, lastDateTime);
                 if (syncprogress != null) syncprogress.TotalMinorActions = nSize + 1;
 
-                // nStart rises once per row returned. If a page comes back empty while nStart is
-                // still below nSize, the loop never ends.
+                // nStart rises once per row returned. An empty page ends the loop, even if nStart
+                // is still below nSize.
                 while (nSize > nStart)
                 {
                     nLimit = Synchroniser.DownloadLimit;
@@ -144,6 +144,8 @@ namespace TM.Synchroniser.Sync.Tacho
                     // Fetch and insert the infringements from the master database
                     TGChartInfringeMl[] listInfringement;
                     listInfringement = accessInfo.SelectInfringementListChartMl(ws.Sync.SessionId, lastDateTime, nStart, nLimit);
+                    if (listInfringement == null || listInfringement.Length == 0)
+                        break;
 
                     foreach (TGChartInfringeMl tgrow in listInfringement)
                     {
