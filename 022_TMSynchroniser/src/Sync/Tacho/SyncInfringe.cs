@@ -138,13 +138,15 @@ namespace TM.Synchroniser.Sync.Tacho
                 nSize = accessInfo.SelectInfringementListCountMl(ws.Sync.SessionId, lastDateTime);
                 if (syncprogress != null) syncprogress.TotalMinorActions = nSize + 1;
 
-                // Pages are fixed at 30 rows. nStart rises per returned row, so an empty page
-                // while nStart is still below nSize makes this loop spin forever.
+                // Pages are fixed at 30 rows. nStart rises per returned row, and an empty page
+                // ends the loop.
                 while (nSize > nStart)
                 {
                     // Fetch and insert the infringements from the master database
                     TGInfringeMl[] listInfringement;
                     listInfringement = accessInfo.SelectInfringementListMl(ws.Sync.SessionId, lastDateTime, nStart, 30).infringe_list;
+                    if (listInfringement.Length == 0)
+                        break;
 
                     foreach (TGInfringeMl tgrow in listInfringement)
                     {
