@@ -784,11 +784,18 @@ namespace TM.Synchroniser
       }
       catch (Exception e)
       {
-        // syncLog is null if the exception is thrown before it is created, and this call would
-        // then throw. There is also no finally block, so the lock and the running state are left
-        // as they are.
-        syncLog.LogError("SignInSyncing", e.Message, e);
+        // syncLog is null if the exception is thrown before it is created, so it is only written
+        // when it exists. The finally block releases the lock and clears the running state.
+        if (syncLog != null)
+          syncLog.LogError("SignInSyncing", e.Message, e);
+        RollbackTransaction();
         return false;
+      }
+      finally
+      {
+        SyncState.SetSyncRunning(false);
+
+        DevicePIDUnLock();
       }
     }
 

@@ -61,6 +61,18 @@ namespace TM.Tests
 			Assert.False(status.SyncRunning);
 		}
 
+		// The sign-in run claims the device lock, then stops at a failing step: the lock is let go.
+		[Fact]
+		public void SignInRunThatFailsReleasesTheDeviceLock()
+		{
+			Utilities.IllegalExitRoutine(link.SqlCon, false);
+			Synchroniser.Synchroniser sync = new Synchroniser.Synchroniser(link.SqlCon, new SynchroniserStatus(link, true));
+
+			Assert.False(sync.RunSignInSynchroniser(RunBy.Scheduler, null));
+
+			Assert.Equal(0, link.SqlCon.QueryInt32("SELECT count(*)::integer FROM devicelock WHERE remote1 <> 0"));
+		}
+
 		[Fact]
 		public void SchedulerRunsASyncOnlyWhenItsIntervalHasPassedAndNoSyncSince()
 		{
