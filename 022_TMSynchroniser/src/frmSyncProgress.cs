@@ -293,7 +293,10 @@ namespace TM.Synchroniser
                 if (this.running == true)
                 {
                     bool setOnline = this.m_syncStatus.Online;
-                    this.m_synchroniser.Abort();
+                    if (this.m_synchroniser != null)
+                    {
+                        this.m_synchroniser.Abort();
+                    }
                     this.m_thread.Abort();
                     if (this.m_synchroniser != null && this.m_synchroniser.Running)
                     {
