@@ -146,7 +146,7 @@ namespace TM.Tacho.Card
 			{
 				CardListenerLog.Log("Listener State: " + listener.ThreadState);
 				// A thread that is stopped, or sleeping between polls, is dropped and replaced. A
-				// sleeping one still runs until it sees abortThread.
+				// sleeping one exits when it wakes and finds it is no longer the listener.
 				if (listener.ThreadState == System.Threading.ThreadState.Stopped
 					|| listener.ThreadState == System.Threading.ThreadState.WaitSleepJoin)
 				{
@@ -232,7 +232,7 @@ namespace TM.Tacho.Card
 		            // Loop while thread is active
             try
             {
-                while (!abortThread)
+                while (!abortThread && Thread.CurrentThread == listener)
                 {
                     isListening = true;
                     try
