@@ -84,7 +84,7 @@ namespace TM.Tacho.Digital
                                             Language.GetText(LID.AssociateWorker, 2), Buttons.YesNo);
                 if (res == rrDialogResult.Yes)
                 {
-                    newDriver = AddSelectedDriver((long)tmSession.UserLkMemCode);
+                    this.m_NewDriver = AddSelectedDriver((long)tmSession.UserLkMemCode);
                 }
                 else
                 {
@@ -369,8 +369,8 @@ namespace TM.Tacho.Digital
             this.m_Surname = Settings.tmFunctions.CleanName(m_DriverId.CardHolderName.HolderSurname.Val);
 
             this.m_esIdNumber.Text = this.m_CardId.CardNumber.Val;
-            this.m_esSurname.Text = this.m_FirstName;
-            this.m_esFirstName.Text = this.m_Surname;
+            this.m_esSurname.Text = this.m_Surname;
+            this.m_esFirstName.Text = this.m_FirstName;
             // CardHolderBirthDate is converted field by field. An invalid combination, such as
             // month 0 or 31 February, makes the DateTime constructor throw
             // ArgumentOutOfRangeException, and nothing here catches it.
