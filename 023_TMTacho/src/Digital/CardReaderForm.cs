@@ -1693,12 +1693,12 @@ namespace TM.Tacho.Digital
                 if (!this._isCardGen2)
                 {
                     Console.WriteLine(p.co(1222189335));
-                    this.UpdateLog(p.co(1222193304));
+                    this.BeginInvoke(new Action<string>(UpdateLog), p.co(1222193304));
                 }
                 else
                 {
                     Console.WriteLine(p.co(1222189369));
-                    this.UpdateLog(p.co(1222193312));
+                    this.BeginInvoke(new Action<string>(UpdateLog), p.co(1222193312));
                 }
                 tachocard.CloseCard();
             }
