@@ -115,8 +115,8 @@ namespace TM.Tacho.Digital
 
 				// Walks from newest to oldest. When an activity starts at or before the current
 				// day's midnight, it is still in force at that midnight. A copy stamped at
-				// midnight opens the current day, and the record itself goes into the previous day
-				// at its real time.
+				// midnight opens the current day and each earlier day it covers whole, and the record
+				// itself goes into the day it started at its real time.
 				for( int item = styList.Count - 1; item >= 0; item-- )
 				{
 					if( styList[ item ] is Activity )
@@ -128,9 +128,12 @@ namespace TM.Tacho.Digital
 						}
 						else
 						{
-							activityArray[ day ].Add( RecordCopy( end, styList[ item ] ) );
-							++day;
-							end = end.AddDays( -1 );
+							while( ( dt <= end ) && ( day < noRecords ) )
+							{
+								activityArray[ day ].Add( RecordCopy( end, styList[ item ] ) );
+								++day;
+								end = end.AddDays( -1 );
+							}
 
 							if( day >= noRecords )
 							{
