@@ -298,8 +298,8 @@ namespace TM.Tacho.Digital
 				// week rest symbols
 				if(thisWeek(t))
 				{ 
-					this.labLongDaysThisWeekBox.Text = tmFunctions.FormatTimeSpanMin(dhc.DriveAvailableFortnight,false);
-					this.weekRestBox.Text = dhc.LongDaysWorkedThisWeek.ToString();
+					this.labLongDaysThisWeekBox.Text = dhc.LongDaysWorkedThisWeek.ToString();
+					this.weekRestBox.Text = tmFunctions.FormatTimeSpanMin(dhc.DriveAvailableFortnight,false);
 					this.label10Box.Text = dhc.ShortDayRestTakenThisWeek.ToString();
 					this.DriveAvailableFortnightBox.Text = tmFunctions.FormatTimeSpanMin(dhc.WeekRestRequiredThisWeek,false);
 				}
