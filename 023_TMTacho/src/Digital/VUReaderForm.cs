@@ -204,6 +204,7 @@ namespace TM.Tacho.Digital
          this.searchButton.TabIndex = 13;
          this.searchButton.Text = "Search...";
          this.searchButton.UseVisualStyleBackColor = true;
+         this.searchButton.Click += new EventHandler(this.searchButton_Click);
 
          this.clearButton.BackColor = SystemColors.Control;
          this.clearButton.Cursor = Cursors.Hand;
@@ -393,6 +394,11 @@ namespace TM.Tacho.Digital
       }
 
       private void clearButton_Click(object sender, EventArgs e)
+      {
+         this.ClearLog();
+      }
+
+      private void searchButton_Click(object sender, EventArgs e)
       {
          // The port returned by the search is stored for later use.
          this.comPort = VUComPortConfigForm.SearchForVUComPort();
