@@ -153,6 +153,28 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void NightOutCorrectionTurnsAWorkRunAcrossMidnightToRest_BetweenADutyEndAndADutyBegin()
+		{
+			Linkage l = DatabaseTests.Connect();
+			tmCompany.AutoCorrectNightOut = true;
+			try
+			{
+				// Day 1: rest, driving at 08:00, rest at 12:00, work from 20:00; day 2: the work goes on to 06:00 (600 minutes), then rest.
+				byte[] file = CardWithDays(T.Day, new[] { (0, 0), (3, 480), (0, 720), (2, 1200) }, new[] { (2, 0), (0, 360) });
+				var calc = new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, TM.Objects.Tacho.DriverCardImage.ParseDriverCard(file));
+				var stories = calc.ActivityList.Cast<TM.Tacho.Story.StoryBase>().ToList();
+				Assert.Equal(new[] { "521", "521" }, stories.Where(s => s.RecType == TM.Tacho.Story.StoryRecordTypes.Activity
+					&& s.AtTimeDate > T.Day.AddHours(20) && s.AtTimeDate < T.Day.AddHours(30)).Select(s => s.C0));
+				Assert.Equal(new[] { "e", "b" }, stories.Where(s => s.RecType == TM.Tacho.Story.StoryRecordTypes.PlaceDaily).Select(s => s.C0));
+			}
+			finally
+			{
+				tmCompany.AutoCorrectNightOut = false;
+				l.SqlCon.Close();
+			}
+		}
+
+		[Fact]
 		public void EmploymentMapOfAStoredCardShowsItsActivityDaysFromTheLocalDatabase()
 		{
 			Linkage l = Driver();

@@ -229,10 +229,12 @@ namespace TM.Tacho.Driver
 						}
 						else
 						{
-							if (!int.TryParse(storyBase.C5, out length))
+							int activityLength;
+							if (!int.TryParse(storyBase.C5, out activityLength))
 							{
 								Console.WriteLine("Activity Length length=0" + storyBase.C5);
 							}
+							length += activityLength;
 							runActivities.Add(storyBase);
 						}
 					}
@@ -442,9 +444,9 @@ namespace TM.Tacho.Driver
 		DateTime atTimeDate;
 		foreach (m marker in markers)
 		{
-			// Seconds are truncated to the minute, then end markers land on :14 and begin markers
-			// on :09, so within the same minute a begin sorts before an end: a marker at 07:59:59
-			// becomes 07:59:14 for an end or 07:59:09 for a begin.
+			// Seconds are truncated to the minute, then begin markers land on :14 and end markers
+			// on :09, so within the same minute an end sorts before a begin: a marker at 07:59:59
+			// becomes 07:59:14 for a begin or 07:59:09 for an end.
 			atTimeDate = marker.bf.AddSeconds((double)(-(double)marker.bf.Second));
 			if (marker.bg)
 			{
@@ -454,7 +456,7 @@ namespace TM.Tacho.Driver
 			{
 				atTimeDate = atTimeDate.AddSeconds(9.0);
 			}
-			string entry = marker.bg ? "e" : "b";
+			string entry = marker.bg ? "b" : "e";
 			this.AddPlaceDaily(atTimeDate, entry, marker.bg);
 		}
 		this.storyList.Sort();
@@ -926,7 +928,7 @@ namespace TM.Tacho.Driver
 			AfterSecondMarker
 		}
 		/// <summary>
-		/// A duty marker: bg true ends duty, false begins it, at time bf.
+		/// A duty marker: bg true begins duty, false ends it, at time bf.
 		/// </summary>
 		private sealed class m
 		{
