@@ -159,8 +159,8 @@ namespace TM.Tacho.Driver
 			Console.WriteLine("Modified Query: " + ts.TotalMilliseconds.ToString());
 
 			dtsta = DateTime.Now;
-			// Closes the convert( call opened above, with binary as the target type.
-			Query += ",binary)";
+			// Closes the data literal, the convert( call opened above with binary as the target type, and the values list.
+			Query += "',binary))";
             L.SqlCon.ExecuteNoReturn(Query);
             ts = DateTime.Now.Subtract(dtsta);
 			Console.WriteLine("ExecuteNoReturn: " + ts.TotalMilliseconds.ToString());
