@@ -492,6 +492,8 @@ namespace TM.Tacho.RemoteDownload
 				{
 					tmMessage.LogError(ex, "RemoteDownloadForm::ReadRemoteDownloadCompanyCard(Byte[] atr)");
 				}
+				
+				throw;
 			}
 			finally
 			{
