@@ -166,6 +166,17 @@ namespace TM.Tests
 			return timer;
 		}
 
+		// A scanned chart with one work event at 08:00, saved and read back from the database.
+		static AnalogueImage StoredChart(Linkage l)
+		{
+			var ms = new MemoryStream();
+			new Bitmap(8, 8).Save(ms, ImageFormat.Tiff);
+			AnalogueImage chart = AnalogueImage.CreateFromScanner(l.SqlCon, false, ms.ToArray(), "tiff", "2.3.3", TachoDataSources.scanner, "Folder Scanner");
+			chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 8, 0, 0), AnalogueEventModes.Work, ActivityStates.DriverSingle);
+			Assert.True(chart.SaveToLocalDb());
+			return AnalogueImage.CreateFromDatabase(l.SqlCon, chart.LkRecordId);
+		}
+
 		[Fact]
 		public void EventEditedOnAChartIsSavedAndReadBack()
 		{
@@ -173,13 +184,7 @@ namespace TM.Tests
 			var server = Server();
 			try
 			{
-				var ms = new MemoryStream();
-				new Bitmap(8, 8).Save(ms, ImageFormat.Tiff);
-				AnalogueImage chart = AnalogueImage.CreateFromScanner(l.SqlCon, false, ms.ToArray(), "tiff", "2.3.3", TachoDataSources.scanner, "Folder Scanner");
-				chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 8, 0, 0), AnalogueEventModes.Work, ActivityStates.DriverSingle);
-				Assert.True(chart.SaveToLocalDb());
-
-				chart = AnalogueImage.CreateFromDatabase(l.SqlCon, chart.LkRecordId);
+				AnalogueImage chart = StoredChart(l);
 				Assert.True(chart.GetLock());
 				var list = new TachoChartEventList();
 				list.SetLinkage(l);
@@ -215,13 +220,7 @@ namespace TM.Tests
 			var server = Server();
 			try
 			{
-				var ms = new MemoryStream();
-				new Bitmap(8, 8).Save(ms, ImageFormat.Tiff);
-				AnalogueImage chart = AnalogueImage.CreateFromScanner(l.SqlCon, false, ms.ToArray(), "tiff", "2.3.3", TachoDataSources.scanner, "Folder Scanner");
-				chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 8, 0, 0), AnalogueEventModes.Work, ActivityStates.DriverSingle);
-				Assert.True(chart.SaveToLocalDb());
-
-				chart = AnalogueImage.CreateFromDatabase(l.SqlCon, chart.LkRecordId);
+				AnalogueImage chart = StoredChart(l);
 				int stored = chart.Events.Count;
 				Assert.True(stored > 0);
 				chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 10, 0, 0), AnalogueEventModes.Driving, ActivityStates.DriverSingle);

@@ -377,17 +377,16 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ReportDriverAbsence
 
                         for (var day = date; day <= lastDate; day = day.AddDays(1))
                         {
-
-                        // The same vehicle can appear more than once on one day. GetAllVehs and
-                        // the any-match test above absorb this.
-                        if (ascRet.ContainsKey(day))
-                        {
-                            ascRet[day].Add(veh);
-                        }
-                        else
-                        {
-                            ascRet.Add(day, new List<Vehicle>() { veh });
-                        }
+                            // The same vehicle can appear more than once on one day. GetAllVehs and
+                            // the any-match test above absorb this.
+                            if (ascRet.ContainsKey(day))
+                            {
+                                ascRet[day].Add(veh);
+                            }
+                            else
+                            {
+                                ascRet.Add(day, new List<Vehicle>() { veh });
+                            }
                         }
                     }
                 }

@@ -70,7 +70,7 @@ namespace VelvoVex.SQL
 			}
 			targetDir = targetDir + "\\" + pwdFile;
 			StreamWriter pw = new StreamWriter(targetDir);
-			pw.WriteLine("*:*:*:*:" + password);
+			pw.WriteLine("*:*:*:*:" + password.Replace("\\", "\\\\").Replace(":", "\\:"));
 			pw.WriteLine("");
 			pw.Close();
 		}

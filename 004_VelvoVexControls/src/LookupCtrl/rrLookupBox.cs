@@ -1440,7 +1440,6 @@ namespace VelvoVex.Controls.LookupCtrl
             string TableName = LDbD.SqlFromTable;
 
             string sqlWhere = string.Empty;
-            int WheresAdded = 1;
             #region Add WHERES
             // Each condition asks the owner for its values through the event. Multiple values
             // become "field IN ('a', 'b')". An empty list adds nothing for that field, and no
@@ -1502,7 +1501,6 @@ namespace VelvoVex.Controls.LookupCtrl
                         sqlWhere += separator + ldc.LookupField + " = '" + EscapeQuotes(condValue) + "' ";
                     #endregion
                 }
-                WheresAdded++;
             }
             #endregion
             return (sqlWhere);
