@@ -44,20 +44,20 @@ namespace TM.Tacho
         /// or updating software versions and is held by the tachograph equipment 
         /// manufacturer to control tachograph software. 
         /// </summary>
-        ManufacturingCard = 0x06,
+        ManufacturingCard = 0x05,
 
         /// <summary>
         /// The vehicle unit and motion sensor share this code space with the cards.
         /// </summary>
-        VehicleUnit = 0x7,
+        VehicleUnit = 0x6,
 
-        MotionSensor = 0x8,
+        MotionSensor = 0x7,
 
         // the names the sign-in kiosk (021) reads a card's type by: a driver card is the digital
-        // card it reads; 0x05 is a code the annex leaves unused, 0xFF no card type at all
+        // card it reads; 0xFE is a code the annex leaves unused, 0xFF no card type at all
         Digital = DriverCard,
         Unknown = Reserved,
-        GB_Digital = 0x05,
+        GB_Digital = 0xFE,
         NON_Tacho = 0xFF
     }
 }
