@@ -126,7 +126,6 @@ namespace TM.Tacho.Vehicle
                         {
                             MS.Dispose();
                         }
-                        ReadCount++;
                     }
                     catch (Exception ex)
                     {
@@ -372,6 +371,7 @@ namespace TM.Tacho.Vehicle
             mr.Close();
 
             OnReadInfo("  " + Language.GetText("TM.Tacho.Vehicle.ReadVehicleUnit.VuInfo", "VUDriverCount", myLastName));
+            ReadCount++;
 
         }
 
@@ -490,6 +490,7 @@ namespace TM.Tacho.Vehicle
             mr.Close();
 
             OnReadInfo("  " + Language.GetText("TM.Tacho.Vehicle.ReadVehicleUnit.VuInfo", "VUDriverCount", myLastName));
+            ReadCount++;
         }
 
         #endregion ProcessGenn
