@@ -251,6 +251,28 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void VehicleStatusCheckShowsASiteLinkThatHasNoComment()
+		{
+			Linkage l = DatabaseTests.Connect();
+			tmCompany.CompanyCode = "P023";
+			try
+			{
+				// The vehicle left its site yesterday; its site link row holds no comment (null).
+				l.SqlCon.ExecuteNoReturn("INSERT INTO lkvehsit (lk_company, lk_site, lk_veh, date_left) VALUES ('P023', 92301, 'V923', now() - interval '1 day')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO vehicle (veh_code, veh_reg, veh_make, veh_model) VALUES ('V923', 'AB12CDE', 'MAN', 'TGX')");
+				l.SqlCon.ExecuteNoReturn("INSERT INTO stdsite (lk_company, lk_site, site_name) VALUES ('P023', 92301, 'Depot')");
+				Assert.Equal(new[] { "rtTsPanel2" }, Due(() => TM.Tacho.Vehicle.VehicleStatusCheck.PerformCheck(l.SqlCon, "V923")));
+			}
+			finally
+			{
+				foreach (string t in new[] { "lkvehsit WHERE lk_veh", "vehicle WHERE veh_code" })
+					l.SqlCon.ExecuteNoReturn("DELETE FROM " + t + " = 'V923'");
+				l.SqlCon.ExecuteNoReturn("DELETE FROM stdsite WHERE lk_company = 'P023'");
+				l.SqlCon.Close();
+			}
+		}
+
+		[Fact]
 		public void DriverCardReadThroughTheReaderGivesItsFileImage_StoredForItsDriver()
 		{
 			Linkage l = Driver();

@@ -179,14 +179,14 @@ namespace TM.Tacho.Vehicle
               rtVehMake.Text = dr.GetString(1);// veh_make;
               rtVehModel.Text = dr.GetString(2);//veh_model;
               rtSiteName.Text = dr.GetString(3);//site_name;
-              // Only the leaving date is checked for DBNull; the text box stays empty when it is
-              // null.
+              // The leaving date and the comment are checked for DBNull; the text box stays empty
+              // when either is null.
               if (!dr.IsDBNull(4))
               {
                   rtDateLeft.Text = dr.GetDateTime(4).ToString();
 
               }
-              rtComment.Text = dr.GetString(5);
+              rtComment.Text = dr.IsDBNull(5) ? string.Empty : dr.GetString(5);
           }
 
           dr.Close();
