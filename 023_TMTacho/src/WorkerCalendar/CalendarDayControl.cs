@@ -757,7 +757,7 @@ namespace TM.Tacho.WorkerCalendar
 
         private void MenuSick_Click(object sender, EventArgs e)
         {
-            this.InsertLeave("holiday");
+            this.InsertLeave("sick");
         }
 
         private void MenuLate_Click(object sender, EventArgs e)
