@@ -1024,10 +1024,10 @@ namespace TM.Tacho.WorkerCalendar
       // The end of the range is the last day of the month. For example, if the start is 1 March,
       // the end is 31 March.
       srchEnd = temp.AddDays( -1 );
-      // When a DateTime's Kind is Unspecified, ToLocalTime treats it as UTC. That means the search
-      // bounds are shifted by the local UTC offset before they are sent.
-      srchStart = srchStart.ToLocalTime();
-      srchEnd = srchEnd.ToLocalTime();
+      // The search bounds are kept as plain calendar dates, so they are not shifted by the local
+      // UTC offset before they are sent.
+      srchStart = DateTime.SpecifyKind( srchStart, DateTimeKind.Unspecified );
+      srchEnd = DateTime.SpecifyKind( srchEnd, DateTimeKind.Unspecified );
       string exceptionResult;
       string handledMessage = null;
       bool workerPropagation = false;
