@@ -754,25 +754,25 @@ namespace TM.Tacho.WorkerCalendar
 					e.Graphics.DrawString(cardStatus, fDayFont, bBlack, RectDrv, SFMiddle);
 				}
 
-				// Draw the rest time.
-				saBuffer = FormatTime(restTime);
-				// The rows are drawn as rest, available, work and driving, at a fixed x of 25 to
-				// leave room for the symbols at the left.
-				e.Graphics.DrawString(saBuffer, fDayFont, bBlack, iSY, iRH);
-				iRH = iRH + iTH + iSH;
-
-				// Draw the available time.
-				saBuffer = FormatTime(availableTime);
-				e.Graphics.DrawString(saBuffer, fDayFont, bBlack, iSY, iRH);
-				iRH = iRH + iTH + iSH;
-
 				// Draw the work time.
 				saBuffer = FormatTime(workTime);
+				// The rows are drawn as work, driving, rest and available, at a fixed x of 25 to
+				// leave room for the symbols at the left.
 				e.Graphics.DrawString(saBuffer, fDayFont, bBlack, iSY, iRH);
 				iRH = iRH + iTH + iSH;
 
 				// Draw the driving time.
 				saBuffer = FormatTime(drivingTime);
+				e.Graphics.DrawString(saBuffer, fDayFont, bBlack, iSY, iRH);
+				iRH = iRH + iTH + iSH;
+
+				// Draw the rest time.
+				saBuffer = FormatTime(restTime);
+				e.Graphics.DrawString(saBuffer, fDayFont, bBlack, iSY, iRH);
+				iRH = iRH + iTH + iSH;
+
+				// Draw the available time.
+				saBuffer = FormatTime(availableTime);
 				e.Graphics.DrawString(saBuffer, fDayFont, bBlack, iSY, iRH);
 				iRH = iRH + iTH + iSH;
 			}
@@ -1178,7 +1178,7 @@ namespace TM.Tacho.WorkerCalendar
 		private void menuAbsentSick_Click(object sender, System.EventArgs e)
 		{
 			// Call the method to apply the leave.
-			ApplyLeave("V");	// Absent (Sick)
+			ApplyLeave("H");	// Absent (Sick)
 		} //------------------------------------*/
 
 
@@ -1202,7 +1202,7 @@ namespace TM.Tacho.WorkerCalendar
 		private void menuAbsentVocational_Click(object sender, System.EventArgs e)
 		{
 			// Call the method to apply the leave.
-			ApplyLeave("U");	// Absent (Vocational)
+			ApplyLeave("I");	// Absent (Vocational)
 		} //------------------------------------*/
 
 
@@ -1214,7 +1214,7 @@ namespace TM.Tacho.WorkerCalendar
 		private void menuOnCallVoluntary_Click(object sender, System.EventArgs e)
 		{
 			// Call the method to apply the leave.
-			ApplyLeave("S");	// On Call (Voluntary)
+			ApplyLeave("W");	// On Call (Voluntary)
 		} //------------------------------------*/
 
 
