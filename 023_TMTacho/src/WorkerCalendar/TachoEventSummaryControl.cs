@@ -184,6 +184,7 @@ namespace TM.Tacho.WorkerCalendar
         public void SetTachoEvent(StorySummary stysum)
         {
             storySum = stysum;
+            Invalidate();
 
             if (stysum == null)
                 return;
