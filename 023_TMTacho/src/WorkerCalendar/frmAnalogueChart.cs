@@ -29,6 +29,7 @@ namespace TM.Tacho.WorkerCalendar
 		private TGChartCF mCFData = null;
 		private TGChartActivity[] mActivity = null;
 		private int mChartID = -1;
+		private bool mReanalyseSaved = false;
 		
 		private int mLkMemberCode = 0;
 		
@@ -954,9 +955,9 @@ namespace TM.Tacho.WorkerCalendar
 				r = mLink.SqlCon.Query(query);
 				if(r.Read())
 				{
-					mNotAddress = r.GetString(0);
-					// The query returns three columns but only the first two are read.
-					mNotNumber = r.GetString(1);
+					mNotAddress = r.GetString(1);
+					// The query returns three columns; the member name in the first is not used here.
+					mNotNumber = r.GetString(2);
 				}
 				r.Close();
 			}
@@ -1005,8 +1006,12 @@ namespace TM.Tacho.WorkerCalendar
 
 			try
 			{
-				// The stream is disposed as soon as the bitmap is built.
-				return new Bitmap(ms);
+				// The pixels are copied into a bitmap of their own, so the stream can be disposed
+				// as soon as the bitmap is built.
+				using(Bitmap b = new Bitmap(ms))
+				{
+					return new Bitmap(b);
+				}
 			}
 			finally
 			{
@@ -1029,13 +1034,15 @@ namespace TM.Tacho.WorkerCalendar
 
 			try
 			{
-				Bitmap b = new Bitmap(ms);
-				// Only a multi-page image has a reverse side; page index 1 is the second page. A
-				// single-page bitmap is returned as null here and is never disposed.
-				if(b.GetFrameCount(FrameDimension.Page) > 1)
+				using(Bitmap b = new Bitmap(ms))
 				{
-					b.SelectActiveFrame(FrameDimension.Page, 1);
-					return b;
+					// Only a multi-page image has a reverse side; page index 1 is the second page,
+					// copied into a bitmap of its own as the front is.
+					if(b.GetFrameCount(FrameDimension.Page) > 1)
+					{
+						b.SelectActiveFrame(FrameDimension.Page, 1);
+						return new Bitmap(b);
+					}
 				}
 			}
 			finally
@@ -1107,7 +1114,7 @@ namespace TM.Tacho.WorkerCalendar
 			if(this.mCFData != null)
 			{
 				this.txtDutyDate.Text = mCFData.startDuty.ToLocalTime().ToShortDateString();
-				this.txtTimeZone.Text = mImage.chart_timezone;
+				this.txtTimeZone.Text = mImage != null ? mImage.chart_timezone : string.Empty;
 				this.txtStartPlace.Text = mCFData.startPlace;
 				this.txtEndPlace.Text = mCFData.endPlace;
 				this.txtStartOdometer.Text = mCFData.startOdometer.ToString();
@@ -1118,14 +1125,16 @@ namespace TM.Tacho.WorkerCalendar
 				this.txtSite.Text = mCentreField;
 				this.txtNotAddress.Text = mNotAddress;
 				this.txtNotNumber.Text = mNotNumber;
-				this.txtScannedAtServer.Text = mImage.scannerName;
+				this.txtScannedAtServer.Text = mImage != null ? mImage.scannerName : string.Empty;
 			}
 			if (this.mFlags != null)
 			{
-				// The scanned fields come from the image, but only the flags are checked for null
-				// before using them.
-				this.txtScannedAt.Text =  mImage.scanned.ToLocalTime().ToString();
-				this.txtScannedBy.Text = mImage.scannedBy;
+				// The scanned fields come from the image, so they are only filled when there is one.
+				if (mImage != null)
+				{
+					this.txtScannedAt.Text =  mImage.scanned.ToLocalTime().ToString();
+					this.txtScannedBy.Text = mImage.scannedBy;
+				}
 				
 				this.txtAnalysedAt.Text = mFlags.analysed.ToLocalTime().ToString();
 				this.txtAnalysedBy.Text = mFlags.analysedBy;
@@ -1233,12 +1242,14 @@ namespace TM.Tacho.WorkerCalendar
 		/// <param name="isOriginal"></param>
 		private void DoImage(bool isOriginal)
 		{
-			// The previous image is disposed before a new one is assigned. The image given is one
-			// of the two member bitmaps, so switching sides disposes the bitmap the other side
-			// will then reuse.
+			// The previous image is disposed before a new one is assigned, unless it is one of
+			// the two member bitmaps, which are kept for reuse when switching sides.
 			if(rrPicDisc.Image != null)
 			{
-				rrPicDisc.Image.Dispose();
+				if(rrPicDisc.Image != this.mBitmapOriginal && rrPicDisc.Image != this.mBitmapOriginalRev)
+				{
+					rrPicDisc.Image.Dispose();
+				}
 				rrPicDisc.Image = null;
 			}
 
@@ -1413,14 +1424,14 @@ namespace TM.Tacho.WorkerCalendar
 
 							arcWidth = (float)dates.TotalMinutes * fDegPerMin;
 							pe.Graphics.DrawArc(pen, arcArea, start, arcWidth);
-							// Activities of any other kind draw nothing and do not move the start,
-							// so the arcs after them close up and shift earlier round the disc.
 							start = start + arcWidth;
 
 							break;
 						
 						default:
-
+							// Activities of any other kind draw nothing but still move the start
+							// on by their length.
+							start += (float)a.t.Subtract(prev.t).TotalMinutes * fDegPerMin;
 							break;
 					}
 					prev = a;
@@ -1539,7 +1550,10 @@ namespace TM.Tacho.WorkerCalendar
 					}
 					// The new chart is saved locally before the old one is deleted on the server,
 					// so a failed delete leaves both.
-					chart.SaveToLocalDb();
+					if(!mReanalyseSaved)
+					{
+						mReanalyseSaved = chart.SaveToLocalDb();
+					}
 					
 					client.DeleteChartData(Main.SessionId, mChartID);
 
@@ -1567,6 +1581,9 @@ namespace TM.Tacho.WorkerCalendar
 				}
 				finally
 				{
+					// The saved copy only stands for the reruns after a fresh login; a later click
+					// saves its own.
+					mReanalyseSaved = false;
 					this.Cursor = Cursors.Default;
 				}
 			}
@@ -1590,8 +1607,11 @@ namespace TM.Tacho.WorkerCalendar
 			name += "_";
 
 			// The file name is the member name without spaces or hyphens, an underscore and the
-			// duty date, so a start of 3 March gives a name ending _20XX0303.ac3 for that year.
-			name += mCFData.startDuty.Date.ToString("yyyyMMdd");
+			// duty date when there is one, so a start of 3 March gives a name ending _20XX0303.ac3 for that year.
+			if(mCFData != null)
+			{
+				name += mCFData.startDuty.Date.ToString("yyyyMMdd");
+			}
 			name += ".ac3";
 			dlg.FileName = name;
 
