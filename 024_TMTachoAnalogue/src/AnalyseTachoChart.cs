@@ -56,8 +56,9 @@ namespace TM.Tacho.Analogue
 				else
 				{
 					System.IO.MemoryStream ms = new System.IO.MemoryStream(ai.FileData);
+					// GDI+ reads the bitmap from its stream while it is used, so the stream is
+					// not closed here; a copy would lose the scan's resolution the analysis needs.
 					bm = (System.Drawing.Bitmap)System.Drawing.Image.FromStream(ms);
-					ms.Close();
 				}
 
 				TachoDiskImage tdi = new TachoDiskImage(bm);
