@@ -1345,6 +1345,7 @@ namespace TM.Tacho.Analogue
             {
                 // Cancel closing if we are waiting to save.
                 e.Cancel = true;
+                return;
             }
             this.anImg.ReleaseLock();
         }

@@ -214,6 +214,36 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void AnalyserKeepsItsLockWhileClosingIsCancelled()
+		{
+			Linkage l = DatabaseTests.Connect();
+			var server = Server();
+			try
+			{
+				AnalogueImage chart = StoredChart(l);
+				using (var form = new ChartAnalyseForm(l, chart))
+				{
+					form.Show();
+					Assert.True(chart.GotLock);
+					chart.Events.InsertNewEvent(new DateTime(1900, 1, 1, 10, 0, 0), AnalogueEventModes.Driving, ActivityStates.DriverSingle);
+					ControlsTests.WhenShown<VelvoVex.Controls.MessageBox.rrMessageBox>(box => ((System.Windows.Forms.Button)box.Controls.Find("btn03", true)[0]).PerformClick());   // save the changes? Cancel
+					form.Close();
+					Assert.True(form.Visible);
+					Assert.True(chart.GotLock);   // the edits stay open, so no one else may take the chart
+					((System.Windows.Forms.Button)form.Controls.Find("btnCancel", true)[0]).PerformClick();
+					Assert.False(chart.GotLock);
+				}
+			}
+			finally
+			{
+				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
+				TM.Settings.tmCompany.CompanyCode = string.Empty;
+				server.Dispose();
+				l.SqlCon.Close();
+			}
+		}
+
+		[Fact]
 		public void UndoOnAStoredChartGivesBackItsStoredEvents()
 		{
 			Linkage l = DatabaseTests.Connect();
