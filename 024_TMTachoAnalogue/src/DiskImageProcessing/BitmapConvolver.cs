@@ -359,9 +359,9 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                                 {
                                     sourcex -= copy.width;
                                 }
+                                xValue += xEdge.bits[sourcey][sourcex];
+                                yValue += yEdge.bits[sourcey][sourcex];
                             }
-                            xValue += xEdge.bits[y][x];
-                            yValue += yEdge.bits[y][x];
                         }
                     }
                     int xx = xValue * xValue;
