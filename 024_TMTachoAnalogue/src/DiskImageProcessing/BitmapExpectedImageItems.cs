@@ -160,7 +160,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                             int xBase1=bilHigh.actualLocation.X - bilHigh.originalExpectedLocation.X;
                             int xBase2=bilLow.actualLocation.X - bilLow.originalExpectedLocation.X - xBase1;
 
-                            int xActualWidth=bilLow.actualLocation.X - bilHigh.actualLocation.X;
+                            int xActualWidth=bilLow.originalExpectedLocation.X - bilHigh.originalExpectedLocation.X;
 
                             // A zero span would divide by zero, so in that case the item keeps its
                             // current expected location.
@@ -172,7 +172,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                                     xActualWidth+=width;
                                 }
 
-                                int ox=bil.originalExpectedLocation.X - bilHigh.actualLocation.X;
+                                int ox=bil.originalExpectedLocation.X - bilHigh.originalExpectedLocation.X;
                                 if (ox<0) {
                                     ox+=width;
                                 }
