@@ -247,6 +247,9 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                 Point p=(Point)pixelStack.Pop();
                 int x2=p.X;
                 int y2=p.Y;
+                if (getRegionLabel(x2,y2)!=0) {
+                    continue;
+                }
                 setRegionLabel(x2,y2,label);
                 br.pixelCount++;
 
@@ -439,6 +442,9 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                 Point p=(Point)pixelStack.Pop();
                 int x0=p.X;
                 int y0=p.Y;
+                if (getRegionLabel(x0,y0)!=0) {
+                    continue;
+                }
                 setRegionLabel (x0,y0,label);
                 region.pixelCount++;
                 int xl=nextLeft(x0);
@@ -566,6 +572,9 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                             Point p=(Point)pixelStack.Pop();
                             int x0=p.X;
                             int y0=p.Y;
+                            if (getRegionLabel(x0,y0)!=0) {
+                                continue;
+                            }
                             int xleft=nextLeft(x0);
                             int xright=nextRight(x0);
                             int yup=nextUp(y0);
@@ -575,7 +584,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                                 br.pixelCount++;
                             }
                             else {
-                                br.pixelCount+=sourceBits[y][x];
+                                br.pixelCount+=sourceBits[y0][x0];
                             }
                             // The fill is 8-connected, so diagonal neighbours join the region as
                             // well.
