@@ -86,7 +86,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
         }
 
         internal static BitmapArray get2x1Hole () {
-            BitmapArray mask=new BitmapArray (3,3);
+            BitmapArray mask=new BitmapArray (3,4);
             mask.bits[0][0]=1;
             mask.bits[0][1]=1;
             mask.bits[0][2]=1;
@@ -103,7 +103,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
         }
 
         internal static BitmapArray get1x2Hole () {
-            BitmapArray mask=new BitmapArray (3,3);
+            BitmapArray mask=new BitmapArray (4,3);
             mask.bits[0][0]=1;
             mask.bits[0][1]=1;
             mask.bits[0][2]=1;
@@ -111,7 +111,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
             mask.bits[1][0]=1;
             mask.bits[1][1]=0;
             mask.bits[1][2]=0;
-            mask.bits[1][2]=1;
+            mask.bits[1][3]=1;
             mask.bits[2][0]=1;
             mask.bits[2][1]=1;
             mask.bits[2][2]=1;
