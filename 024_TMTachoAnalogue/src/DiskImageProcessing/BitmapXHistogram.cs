@@ -49,8 +49,10 @@ namespace TM.Tacho.Analogue.DiskImageProcessing {
                     if (filter(p)) {
                         countHere++;
                     }
-                    else if (countHere>count[x]) {
-                        count[x]=countHere;
+                    else {
+                        if (countHere>count[x]) {
+                            count[x]=countHere;
+                        }
                         countHere=0;
                     }
                 }
