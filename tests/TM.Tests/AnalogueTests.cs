@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using TM.Objects.Tacho;
 using TM.Tacho.Analogue;
+using TM.Tacho.Analogue.DiskImageProcessing;
 using VelvoVex;
 using Xunit;
 
@@ -148,6 +149,19 @@ namespace TM.Tests
 				server.Dispose();
 				l.SqlCon.Close();
 			}
+		}
+
+		[Fact]
+		public void ShortInterruptionsBetweenRestsAreMergedIntoTheRest()
+		{
+			var tda = new TachoDiskAnalysis();
+			int[] minutes = { 0, 360, 370, 480, 490, 540, 720, 780, 790, 1440 };   // rest and driving by turns
+			for (int i = 0; i + 1 < minutes.Length; i++)
+				tda.addPeriod(i % 2 == 0 ? TachoDiskAnalysis.Mode.Rest : TachoDiskAnalysis.Mode.Driving, minutes[i] * 60, minutes[i + 1] * 60);
+			TachoDiskAnalysis.shortestValidPeriod = 45 * 60;
+			tda.fixForPresentation();
+			Assert.Equal(new[] { "Rest 0 540", "Driving 540 720", "Rest 720 1440" },
+				tda.analysisPeriods.Cast<TachoDiskAnalysisPeriod>().Select(p => p.mode + " " + p.start / 60 + " " + p.finish / 60));
 		}
 
 		/// <summary>Answers the dialog that opens next: the controls named get their values, then OK.</summary>

@@ -265,9 +265,10 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
 						// The first period grows to cover each following Rest or Break before that
 						// period is removed.
 						first.finish = p.finish;
-						// After a removal, ic still advances, so the entry that moved into
-						// position ic is not examined.
+						// After a removal, ic steps back, so the entry that moved into
+						// position ic is examined.
 						analysisPeriods.RemoveAt( ic );
+						ic--;
 						}
 					}
 				else
@@ -413,9 +414,11 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
 								for ( int i=m-restStart; i > 0; i-- )
 									analysisPeriods.RemoveAt( restStart+1 );
 								// Scanning starts again from the front, and the increment makes it
-								// resume at index 1.
-								m = 0;
+								// resume at index 0.
+								m = -1;
 								}
+							else
+								m--;
 							state = 0;
 							}
 						break;
