@@ -19,7 +19,7 @@ namespace TM.Tests
 	public class AnalogueTests
 	{
 		const int Dpi = 200;
-		const double MidnightAngle = 0.5;   // the disc is turned: midnight is not at the top
+		static double MidnightAngle = 0.5;   // the disc is turned: midnight is not at the top
 
 		/// <summary>A point of the disc at a time of day (seconds) and a radius, clockwise from midnight.</summary>
 		static PointF At(PointF c, double seconds, double r)
@@ -162,6 +162,32 @@ namespace TM.Tests
 			tda.fixForPresentation();
 			Assert.Equal(new[] { "Rest 0 540", "Driving 540 720", "Rest 720 1440" },
 				tda.analysisPeriods.Cast<TachoDiskAnalysisPeriod>().Select(p => p.mode + " " + p.start / 60 + " " + p.finish / 60));
+		}
+
+		[Fact]
+		public void UprightChartWithoutCentreMarkIsTimedByItsPear()
+		{
+			// Upright, noon is at the bottom, where the unwrapped pear image starts and ends; the
+			// pear points just before noon, and the nearest hour mark is found across that end.
+			MidnightAngle = Math.PI;
+			try
+			{
+				Bitmap chart = DrawChart((6 * 3600, 9 * 3600, 14));
+				var c = new PointF(chart.Width / 2f, chart.Height / 2f);
+				float r = 4.8225f * Dpi / 2;
+				using (Graphics g = Graphics.FromImage(chart))
+				{
+					g.FillEllipse(Brushes.White, c.X - 0.48f * r, c.Y - 0.48f * r, 0.96f * r, 0.96f * r);   // no centre mark
+					g.FillEllipse(Brushes.Black, c.X - 0.2f * r, c.Y - 0.2f * r, 0.4f * r, 0.4f * r);
+					g.FillPolygon(Brushes.Black, new[] { At(c, 41400, 0.18 * r), At(c, 42600, 0.28 * r), At(c, 45000, 0.18 * r) });
+				}
+				var driving = new TachoDiskImage(chart).analyze().analysisPeriods.Cast<TachoDiskAnalysisPeriod>().First(p => p.mode == TachoDiskAnalysis.Mode.Driving);
+				Assert.Equal(6.0, Math.Round(driving.start / 3600.0, 1));
+			}
+			finally
+			{
+				MidnightAngle = 0.5;
+			}
 		}
 
 		/// <summary>Answers the dialog that opens next: the controls named get their values, then OK.</summary>

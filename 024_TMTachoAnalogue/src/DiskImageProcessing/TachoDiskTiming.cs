@@ -56,8 +56,8 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             double h = System.Math.PI * properties.diskSize * source.dpi * properties.polarSampleFactor;
             this.timingWidth = (int)System.Math.Floor(h);
             // Rounds the width up to a multiple of 288, so a day of 1440 minutes splits evenly
-            // into 5-minute steps; 1000 becomes (288000+287)/288 = 1000, 1001 becomes 1002.
-            this.timingWidth = ((this.timingWidth * 288) + 287) / 288;
+            // into 5-minute steps; 1000 becomes 1152, 1152 stays 1152.
+            this.timingWidth = ((this.timingWidth + 287) / 288) * 288;
             this.intervalMinutes = properties.edgeTimingIntervalWidth;
             this.intervalCount = 1440 / intervalMinutes;
             this.perHourIntervalCount = 60 / intervalMinutes;
@@ -313,13 +313,15 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         {
             double ratio = findTopOfPear();
             // Converts the pear angle into a column of the edge polar image, then picks the
-            // nearest hour offset; the distance does not wrap past 0.
+            // nearest hour offset; the distance wraps around the circle.
             int indexByPear = (int)System.Math.Floor(ratio * timingWidth / (2 * System.Math.PI)); // Find the index
             int minDiff = this.timingWidth;
             int h12ByPear = 0;
             for (int i = 0; i < 24; ++i)
             {
                 int diff = System.Math.Abs(indexByPear - hourOffset[i]);
+                if (diff > this.timingWidth - diff)
+                    diff = this.timingWidth - diff;
                 if (diff < minDiff)
                 {
                     minDiff = diff;
@@ -371,7 +373,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                         int c = bits[y][colIndex];
                         if (!isBlack(c))
                         {
-                            if (y >= currentMinCount)
+                            if (peaerPolarHeight - y + 1 >= currentMinCount)
                             {
                                 break;
                             }
