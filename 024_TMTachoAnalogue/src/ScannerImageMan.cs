@@ -789,10 +789,10 @@ namespace TM.Tacho.Analogue
 					}
 
                     Console.WriteLine("Scanner : Check is online");
-					// The online result is cached after the first real query. Any value above -1
-					// counts as a decided state, so once Online or Offline is stored the device is
-					// not asked again until the session is gone or an exception resets the state.
-					if ((int)isOnline > -1)
+					// Only an Online result is cached, so once Online is stored the device is not
+					// asked again until the session is gone or an exception resets the state. An
+					// Offline result is queried again on the next call.
+					if (isOnline == ScannerOnline.Online)
 					{
 	                    Console.WriteLine(" - use cached result : " + isOnline.ToString());
 

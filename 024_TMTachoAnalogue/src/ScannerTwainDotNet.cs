@@ -626,9 +626,9 @@ namespace TM.Tacho.Analogue
         }
 
         /// <summary>
-        /// The result is cached after the first successful query; it is reset to Unknown only when
-        /// there is no session, so a scanner switched off later still reads as online until the
-        /// session is gone.
+        /// An online result is cached after the first successful query; it is reset to Unknown only
+        /// when there is no session, so a scanner switched off later still reads as online until the
+        /// session is gone. An offline result is queried again on the next call.
         /// </summary>
         public bool IsOnline
         {
@@ -642,9 +642,8 @@ namespace TM.Tacho.Analogue
                         return false;
                     }
                     Console.WriteLine("Scanner : Check is online");
-                    // Any value above -1 counts as a cached answer, so ScannerOnline.Unknown must
-                    // stay negative for the device to be queried.
-                    if ((int)this.isOnline > -1)
+                    // Only an Online answer is cached; Unknown and Offline query the device.
+                    if (this.isOnline == ScannerOnline.Online)
                     {
                         Console.WriteLine(" - use cached result : " + this.isOnline.ToString());
                         if (this.isOnline == ScannerOnline.Online)

@@ -190,6 +190,30 @@ namespace TM.Tests
 			}
 		}
 
+		[Fact]
+		public void ScannerSwitchedOnAfterLoadingScans()
+		{
+			Linkage l = DatabaseTests.Connect();
+			string folder = Path.Combine(Path.GetTempPath(), "p024-off-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("SCANNER_FOLDER", folder);   // no folder yet: switched off
+			try
+			{
+				using (var scanner = new ScannerImageMan(null, l.SqlCon, "Folder Scanner"))
+				{
+					scanner.LoadScanner();
+					Directory.CreateDirectory(folder);
+					new Bitmap(8, 8).Save(Path.Combine(folder, "chart1.tif"), ImageFormat.Tiff);
+					Assert.True(scanner.Scan());
+					Assert.Equal(1, scanner.ImageCount);
+				}
+			}
+			finally
+			{
+				if (Directory.Exists(folder)) Directory.Delete(folder, true);
+				l.SqlCon.Close();
+			}
+		}
+
 		/// <summary>Answers the dialog that opens next: the controls named get their values, then OK.</summary>
 		static System.Windows.Forms.Timer Answer(Action<System.Windows.Forms.Form> fill)
 		{
