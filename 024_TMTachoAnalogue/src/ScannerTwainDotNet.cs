@@ -230,8 +230,11 @@ namespace TM.Tacho.Analogue
                     TwainLog.Log();
 
                     // If the Twain constructor itself threw, twainSession is still null here and
-                    // this call throws out of the catch block.
-                    this.twainSession.CloseSession();
+                    // there is no session to close.
+                    if (this.twainSession != null)
+                    {
+                        this.twainSession.CloseSession();
+                    }
                     this.twainSession = null;
                 }
             }
@@ -811,7 +814,7 @@ namespace TM.Tacho.Analogue
 
                     // Read after all capabilities are set, so the flag handed to ImageCollection
                     // reflects the final driver state.
-                    this.duplexSet = this.DuplexEnabled;
+                    this.duplexSet = this.scannerSettings.ScanDuplex && this.DuplexEnabled;
                     this.scanner_set = true;
 
                     Console.WriteLine("Scanner.setProperties : Complete");

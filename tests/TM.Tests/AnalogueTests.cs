@@ -214,6 +214,32 @@ namespace TM.Tests
 			}
 		}
 
+		[Fact]
+		public void SingleSidedChartsOnADuplexScannerAreNotPaired()
+		{
+			Linkage l = DatabaseTests.Connect();
+			string folder = Path.Combine(Path.GetTempPath(), "p024-duplex-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			Environment.SetEnvironmentVariable("SCANNER_FOLDER", folder);
+			try
+			{
+				new Bitmap(8, 8).Save(Path.Combine(folder, "chart1.tif"), ImageFormat.Tiff);
+				new Bitmap(8, 8).Save(Path.Combine(folder, "chart2.tif"), ImageFormat.Tiff);
+				using (var scanner = new ScannerTwainDotNet(null, l.SqlCon, "Folder Scanner"))
+				{
+					scanner.LoadScanner();
+					scanner.Duplex = true;   // the scanner can scan both sides; its settings ask for one
+					Assert.True(scanner.Scan());
+					Assert.Equal(2, scanner.Images.TachoCount);
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				l.SqlCon.Close();
+			}
+		}
+
 		/// <summary>Answers the dialog that opens next: the controls named get their values, then OK.</summary>
 		static System.Windows.Forms.Timer Answer(Action<System.Windows.Forms.Form> fill)
 		{
