@@ -187,8 +187,9 @@ namespace TM.Tacho.Analogue
         protected override void OnPaint( PaintEventArgs e )
         {
             // The colour is taken from the event on every paint, so a change of mode shows on the
-            // next repaint. This assumes aEvent is set; it is not checked for null here.
-            setBackColour();
+            // next repaint. Until an event is set the current BackColor is kept.
+            if( aEvent != null )
+                setBackColour();
 			base.OnPaint( e );
             paintBorder( e.Graphics );
             paintData( e.Graphics );
@@ -438,26 +439,28 @@ namespace TM.Tacho.Analogue
 					break;
 				case Keys.Home:
 					{
-						// tceList is not checked for null here, unlike in EditEvent.
-						tceList.SelectFirstControl();
+						// Without a list these keys do nothing, as in EditEvent.
+						if( tceList != null )
+							tceList.SelectFirstControl();
 						break;
 					}
 				case Keys.End:
 					{
-						tceList.SelectLastControl();
+						if( tceList != null )
+							tceList.SelectLastControl();
 						break;
 					}
 				case Keys.Up:
 					{
 						// Ctrl+Up and Ctrl+Down jump to the ends of the list; plain arrow keys are
 						// only passed on to the base class.
-						if( e.Control )
+						if( e.Control && tceList != null )
 							tceList.SelectFirstControl();
 						break;
 					}
 				case Keys.Down:
 					{
-						if( e.Control )
+						if( e.Control && tceList != null )
 							tceList.SelectLastControl();
 						break;
 					}

@@ -335,19 +335,20 @@ namespace TM.Tacho.Analogue
 			switch(e.KeyCode)
 			{
 				case System.Windows.Forms.Keys.Home:
-					// tvcList is used without a null check here, so key handling assumes
-					// SetVehicleList has already been called.
-					tvcList.SelectFirstControl();
+					// Without a list these keys do nothing.
+					if (tvcList != null)
+						tvcList.SelectFirstControl();
 					break;
 				case System.Windows.Forms.Keys.End:
-					tvcList.SelectLastControl();
+					if (tvcList != null)
+						tvcList.SelectLastControl();
 					break;
 				case System.Windows.Forms.Keys.Up:
-					if (e.Control)
+					if (e.Control && tvcList != null)
 						tvcList.SelectFirstControl();
 					break;
 				case System.Windows.Forms.Keys.Down:
-					if (e.Control)
+					if (e.Control && tvcList != null)
 						tvcList.SelectLastControl();
 					break;
 			}
