@@ -53,6 +53,7 @@ namespace TM.Tacho.Analogue {
 			this.btnClose.Name = "btnClose";
 			this.btnClose.TabIndex = 1;
 			this.btnClose.Text = "Close";
+			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 			// 
 			// frmChartGuide
 			// 
@@ -75,6 +76,10 @@ namespace TM.Tacho.Analogue {
 		/// </summary>
 		private void frmChartGuide_setLanguageText() {
 			chkDontShow.Text = VelvoVex.Language.GetText("tacho.anlg.frmchrtgd.nshow.guid", "Please don't show this guide again.");
+		}
+
+		private void btnClose_Click(object sender, System.EventArgs e) {
+			this.Close();
 		}
 	}
 }
