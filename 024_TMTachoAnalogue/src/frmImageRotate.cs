@@ -411,7 +411,7 @@ namespace TM.Tacho.Analogue
             using (Graphics g = Graphics.FromImage(destBitmap))
             {
                 PointF pfCentre = new PointF((float)(width / 2.0), (float)(heigth / 2.0));
-                PointF pfStart = new PointF(0, 0);
+                PointF pfStart = new PointF((float)((width - oldWidth) / 2.0), (float)((heigth - oldHeight) / 2.0));
                 // rotate at new point
                 mat.Reset();
                 // Rotates about the centre of the new bitmap, not the origin. Rotating about the
