@@ -92,6 +92,15 @@ namespace TM.Tests
 			return server;
 		}
 
+		/// <summary>Ends a test that used <see cref="Server"/>: the company's charts are deleted, the company and the stand-in let go.</summary>
+		static void EndChartTest(Linkage l, TM.Stubs.TGServer server)
+		{
+			l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
+			TM.Settings.tmCompany.CompanyCode = string.Empty;
+			server.Dispose();
+			l.SqlCon.Close();
+		}
+
 		[Fact]
 		public void ChartIsScannedStoredListedAndAnalysedIntoItsActivities()
 		{
@@ -114,10 +123,7 @@ namespace TM.Tests
 			finally
 			{
 				Directory.Delete(folder, true);
-				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
-				TM.Settings.tmCompany.CompanyCode = string.Empty;
-				server.Dispose();
-				l.SqlCon.Close();
+				EndChartTest(l, server);
 			}
 		}
 	
@@ -296,10 +302,7 @@ namespace TM.Tests
 			}
 			finally
 			{
-				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
-				TM.Settings.tmCompany.CompanyCode = string.Empty;
-				server.Dispose();
-				l.SqlCon.Close();
+				EndChartTest(l, server);
 			}
 		}
 
@@ -326,10 +329,7 @@ namespace TM.Tests
 			}
 			finally
 			{
-				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
-				TM.Settings.tmCompany.CompanyCode = string.Empty;
-				server.Dispose();
-				l.SqlCon.Close();
+				EndChartTest(l, server);
 			}
 		}
 
@@ -349,10 +349,7 @@ namespace TM.Tests
 			}
 			finally
 			{
-				l.SqlCon.ExecuteNoReturn("DELETE FROM at_chart_img WHERE comp_code = 'P024'");
-				TM.Settings.tmCompany.CompanyCode = string.Empty;
-				server.Dispose();
-				l.SqlCon.Close();
+				EndChartTest(l, server);
 			}
 		}
 	}
