@@ -229,7 +229,7 @@ namespace TM.Tests
 			Form menu = null;
 			WhenShown<TM.SignIn.frmMenu>(m => { menu = m; m.Close(); });
 
-			// The menu's close asks the synchroniser's ItemsToSync, whose first-commit SQL is T-SQL
+			// The menu's close asks the synchroniser's ItemsToSync, whose SQL is T-SQL
 			// ("with (NOLOCK)"): on PostgreSQL it throws there, after the menu has run.
 			Assert.Throws<VelvoVex.SQL.rrSQLException>(() => start.LoadSignInMode());
 
