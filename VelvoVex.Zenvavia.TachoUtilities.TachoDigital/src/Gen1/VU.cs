@@ -98,9 +98,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                 // Counts every pass, including ones that add no transfer, so TrepType.Pos is the
                 // 1-based pass number.
                 trepseq++;
-                var k = r.ReadByte();
+                var headerByte = r.ReadByte();
                 VUTrepID fileId = 0;
-                if (k == VUFileHeaderByte)
+                if (headerByte == VUFileHeaderByte)
                     fileId = (VUTrepID) r.ReadByte();
                 else
                 {
@@ -108,27 +108,27 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                     long recStartPos = r.Position;
                     try
                     {
-                        while (k != VUFileHeaderByte || !Enum.IsDefined(typeof (VUTrepID), fileId))
+                        while (headerByte != VUFileHeaderByte || !Enum.IsDefined(typeof (VUTrepID), fileId))
                         {
                             r.Position += 255;
-                            k = r.ReadByte();
-                            if (k == VUFileHeaderByte)
+                            headerByte = r.ReadByte();
+                            if (headerByte == VUFileHeaderByte)
                                 fileId = (VUTrepID) r.ReadByte();
                         }
                     }
                     catch (Exception)
                     {
                         r.Position = recStartPos;
-                        while (k != VUFileHeaderByte || !Enum.IsDefined(typeof (VUTrepID), fileId))
+                        while (headerByte != VUFileHeaderByte || !Enum.IsDefined(typeof (VUTrepID), fileId))
                         {
-                            k = r.ReadByte();
-                            if (k == VUFileHeaderByte)
+                            headerByte = r.ReadByte();
+                            if (headerByte == VUFileHeaderByte)
                                 fileId = (VUTrepID) r.ReadByte();
                         }
                     }
                 }
 
-                if (k != VUFileHeaderByte)
+                if (headerByte != VUFileHeaderByte)
                     throw new DigitalTachoException("Not a VU file - wrong header");
                 // Reached when a 0x76 is directly followed by an undefined ID; the whole read
                 // stops.

@@ -57,9 +57,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
             vu.VuTreps = new ArrayList();
             // Counts loop passes from 1 and is stored as TrepType.Pos. Passes that produce no
             // section also advance it.
-            var num=0;
+            var trepseq=0;
             while (r.Position < r.Length) {
-                num++;
+                trepseq++;
                 var b = r.ReadByte();
                 // Zero stays the ID whenever no header byte is found at this position.
                 var vuFileID = (VUTrepID) 0;
@@ -127,7 +127,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                             trep = VuTrepOverview.Read(r, readSig, vuFileID);
                             whole.VuTrepTypes.Add(new TrepType
                             {
-                                Pos = num,
+                                Pos = trepseq,
                                 TypeName = "VuTrepOverview"
                             });
                             break;
@@ -139,7 +139,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                             trep = new VuTrepActivities(VuTrepActivity.Read(r, readSig, vuFileID));
                             whole.VuTrepTypes.Add(new TrepType
                             {
-                                Pos = num,
+                                Pos = trepseq,
                                 TypeName = "VuTrepActivity"
                             });
                             break;
@@ -151,7 +151,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                             trep = VuTrepEventsFaults.Read(r, readSig);
                             whole.VuTrepTypes.Add(new TrepType
                             {
-                                Pos = num,
+                                Pos = trepseq,
                                 TypeName = "VuTrepEventsFaults"
                             });
                             break;
@@ -162,7 +162,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                             trep = VuTrepDetailedSpeed.Read(r, readSig);
                             whole.VuTrepTypes.Add(new TrepType
                             {
-                                Pos = num,
+                                Pos = trepseq,
                                 TypeName = "VuTrepDetailedSpeed"
                             });
                             break;
@@ -174,7 +174,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                             trep = VuTrepTechnicalData.Read(r, readSig, vuFileID);
                             whole.VuTrepTypes.Add(new TrepType
                             {
-                                Pos = num,
+                                Pos = trepseq,
                                 TypeName = "VuTrepTechnicalData"
                             });
                             break;
@@ -183,7 +183,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                             trep = VuTrepCardDownload.Read(imageFlags, r, readSig);
                             whole.VuTrepTypes.Add(new TrepType
                             {
-                                Pos = num,
+                                Pos = trepseq,
                                 TypeName = "VuTrepCardDownload"
                             });
                             break;
