@@ -50,14 +50,14 @@ namespace telvavel.dh.dh
             get
             {
                 // Starts at zero, so an empty collection yields 0.
-                uint i = new uint();
+                uint bits = new uint();
                 foreach( Message a in al )
                 {
                   // ORs each alarm's flag bits together; duplicates collapse into one bit. The
                   // cast to uint drops any bits above 32, which no current EAlarm value uses.
-                  i |= (uint)a.message;
+                  bits |= (uint)a.message;
                 }
-                return i;
+                return bits;
             }
         }
 

@@ -36,14 +36,14 @@ public class PeriodEndLog : System.Collections.IEnumerable
     /// </summary>
     public void remove(DateTime dt0, DateTime dt1)
     {
-        ArrayList al2 = new ArrayList();
+        ArrayList alKept = new ArrayList();
         foreach(PeriodEnd be in al)
         {
             if(be.dtEnd >= dt0 && be.dtEnd <= dt1)
                 continue;
-            al2.Add(be);
+            alKept.Add(be);
         }
-        al = al2;
+        al = alKept;
     }
 
     public IEnumerator GetEnumerator()

@@ -110,32 +110,32 @@ namespace telvavel.dh.dh_07
 
 		public override string ToString()
 		{
-			string ln = (this.iLength>=Const.cMinWeeklyRest.iValue?"regu":"redu");
-			string wc = string.Empty;
+			string sType = (this.iLength>=Const.cMinWeeklyRest.iValue?"regu":"redu");
+			string sComp = string.Empty;
 			switch (eWeekCompensation)
 			{
 				case EWeekCompensation.na:
-					wc = "---";
+					sComp = "---";
 					break;
 				case EWeekCompensation.unmatched:
-					wc = "not";
+					sComp = "not";
 					break;
 				case EWeekCompensation.matched:
-					wc = "yes";
+					sComp = "yes";
 					break;
 				case EWeekCompensation.infringe:
-					wc = "inf";
+					sComp = "inf";
 					break;
 			}
-			string ll = string.Format("{0:00}:{1:00}", iLength/60, iLength%60);
+			string sLength = string.Format("{0:00}:{1:00}", iLength/60, iLength%60);
 			return "<R dt=\"" + dtTime.ToString("yyyy-MM-dd HH:mm")
 				+ "\" l=\"" + iLength.ToString()
-				+ "\" lh=\"" + ll
-				+ "\" t=\"" + ln
+				+ "\" lh=\"" + sLength
+				+ "\" t=\"" + sType
 				+ "\" used=\"" + (bUsedForWeeklyRest?"1":"0")
 				+ "\" compAcc=\"" + (bCompensationAccounted?"1":"0")
 				+ "\" old=\"" + (bOld?"1":"0")
-				+ "\" comp=\"" + wc
+				+ "\" comp=\"" + sComp
 				+ "\" t=\"" + iTime
 				+ "\" a=\"" + activityExternal
 				+ "\">";

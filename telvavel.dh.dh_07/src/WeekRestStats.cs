@@ -37,20 +37,20 @@ namespace telvavel.dh.dh_07
 		{
 			get
 			{
-				int nn = 0;
-				int tt = 0;
+				int iCount = 0;
+				int iTotal = 0;
 				foreach (telvavel.dh.dh.TWeekRestStats wrs in this.al)
 				{
-					tt += wrs.weekRestLength;
-					nn++;
+					iTotal += wrs.weekRestLength;
+					iCount++;
 				} // foreach (rt.dh.dh.TWeekRestStats wrs in this.al)
 
-				if (nn == 0)
+				if (iCount == 0)
 				{
 					return 0;
 				}
 				// Integer division truncates; 0 is returned when empty.
-				return (int)tt/nn;
+				return (int)iTotal/iCount;
 			}
 		}
 
@@ -82,8 +82,8 @@ namespace telvavel.dh.dh_07
 		{
 			get
 			{
-				int nn = 0;
-				int tt = 0;
+				int iCount = 0;
+				int iTotal = 0;
 				DateTime dtLast = DateTime.MinValue;
 
 				// Assumes entries are in start order; a negative gap is still counted.
@@ -105,15 +105,15 @@ namespace telvavel.dh.dh_07
 					}
 
 					//else:
-					tt += (int)ts.TotalMinutes;
-					nn++;
+					iTotal += (int)ts.TotalMinutes;
+					iCount++;
 				} // end of foreach
 
-				if (nn == 0)
+				if (iCount == 0)
 				{
 					return 0;
 				}
-				return tt/nn;
+				return iTotal/iCount;
 			} //end of get	
 		} // end of prop
 	} // end of class
