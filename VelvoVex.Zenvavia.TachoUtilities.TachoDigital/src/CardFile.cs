@@ -38,7 +38,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 
         public static CardFile Read(PackedAlignedReader r)
         {
-            CardFileID id = (CardFileID)(ushort)r.ReadUInt16();
+            CardFileID id = (CardFileID)r.ReadUInt16();
 
             byte appendix = r.ReadByte();
 

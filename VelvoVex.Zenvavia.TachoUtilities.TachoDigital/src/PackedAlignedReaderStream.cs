@@ -77,7 +77,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
 		{
 			byte b1 = ReadByte(); byte b2 = ReadByte(); byte b3 = ReadByte(); byte b4 = ReadByte();
 			// Big-endian, with the same result as the cyclic reader.
-			UInt32 v = (UInt32)((((byte)b1) << 24) | (((byte)b2) << 16) | (((byte)b3) << 8) | (((byte)b4) << 0));
+			UInt32 v = (UInt32)((b1 << 24) | (b2 << 16) | (b3 << 8) | (b4 << 0));
 			return v;
 		}
 

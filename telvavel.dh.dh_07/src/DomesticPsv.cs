@@ -71,7 +71,7 @@ namespace telvavel.dh.dh_07
 			// activity is counted.
 			if (drive != EDrive.Break && main.lastDrive.eNormal == EDrive.Break)
 			{
-				int iNightRest = (int)main.activityLengthLast.iNormal;
+				int iNightRest = main.activityLengthLast.iNormal;
 				if (iNightRest >= Const.cDomesticPsvDayRestLong.iValue)
 				{
 					endDay(iNightRest);

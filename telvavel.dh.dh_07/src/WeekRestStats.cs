@@ -50,7 +50,7 @@ namespace telvavel.dh.dh_07
 					return 0;
 				}
 				// Integer division truncates; 0 is returned when empty.
-				return (int)iTotal/iCount;
+				return iTotal/iCount;
 			}
 		}
 

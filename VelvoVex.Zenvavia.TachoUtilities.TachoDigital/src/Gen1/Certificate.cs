@@ -33,7 +33,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
         {
             Certificate certificate = new Certificate();
             // Fixed 194-byte block with no length prefix, so the read consumes exactly that much.
-            certificate.Val = (byte[])(r.ReadBytes(194));
+            certificate.Val = r.ReadBytes(194);
             return certificate;
         }
     }

@@ -22,7 +22,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
         /// </summary>
         public static  CertificateHolderAuthorisation Read (PackedAlignedReader r) {
             CertificateHolderAuthorisation certificateHolderAuthorisation = new CertificateHolderAuthorisation ();
-            certificateHolderAuthorisation.TachographApplicationID = (byte[])(r.ReadBytes (6));
+            certificateHolderAuthorisation.TachographApplicationID = r.ReadBytes (6);
             certificateHolderAuthorisation.EquipmentType = EquipmentType.Read (r);
             return certificateHolderAuthorisation;
         }

@@ -28,7 +28,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.ParseHeader {
 		string				_licenceNumber = string.Empty;
 		string				_licenceAuthority = string.Empty;
 		int?				_licenceNation	= null;
-		byte				_regNation = (byte)0;
+		byte				_regNation = 0;
 		string				_regNo = string.Empty;
 		string				_vin = string.Empty;
 

@@ -22,7 +22,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared {
 		/// </summary>
 		public static OdometerShort Read (PackedAlignedReader r)		{
 			var odo = new OdometerShort () {
-				Val = (uint) r.ReadUInt24()
+				Val = r.ReadUInt24()
 			};
 			if (odo.Val == 0xFFFFFF) {
 				odo.Val = null;

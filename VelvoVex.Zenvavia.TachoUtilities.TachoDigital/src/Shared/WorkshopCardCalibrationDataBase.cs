@@ -51,7 +51,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
 		public virtual void Read(PackedAlignedReader r, int noOfRecords)
 		{
 			// Reads only the total count and newest-record pointer; noOfRecords is not used here.
-			CalibrationTotalNumber = (ushort) r.ReadUInt16();
+			CalibrationTotalNumber = r.ReadUInt16();
 			CalibrationPointerNewestRecord = r.ReadByte();
 		}
 		#endregion

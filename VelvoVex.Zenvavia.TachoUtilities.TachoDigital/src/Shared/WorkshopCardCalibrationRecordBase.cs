@@ -121,9 +121,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
 			VehicleIdentificationNumber = r.ReadString(17, 1);
 			VehicleRegistration = VehicleRegistrationIdentification.Read(r);
 			// These are read as 16-bit values and stored as ushort, so values from 0 to 65535 fit.
-			WVehicleCharacteristicConstant = (ushort) r.ReadUInt16();
-			KConstantOfRecordingEquipment = (ushort) r.ReadUInt16();
-			LTyreCircumference = (ushort) r.ReadUInt16();
+			WVehicleCharacteristicConstant = r.ReadUInt16();
+			KConstantOfRecordingEquipment = r.ReadUInt16();
+			LTyreCircumference = r.ReadUInt16();
 			// Unlike the VU calibration record, the tyre size is not trimmed, so any padding stays
 			// in the string.
 			TyreSize = r.ReadString(15, 1);
