@@ -75,8 +75,8 @@ namespace telvavel.dh.dh_07
 		/// </summary>
 		public static Const cMinValidRestPeriod=new Const("min_valid_rest_period", CONST_MIN_VALID_REST_PERIOD);
 		public static Const cMaxDrivePeriod=new Const("max_driver_period", CONST_MAX_DRIVER_PERIOD);
-		public static Const cMinPeriodBread1=new Const("min_period_break_1", CONST_MIN_PERIOD_BREAK_1);
-		public static Const cMinPeriodBread2=new Const("min_period_break_2", CONST_MIN_PERIOD_BREAK_2);
+		public static Const cMinPeriodBreak1=new Const("min_period_break_1", CONST_MIN_PERIOD_BREAK_1);
+		public static Const cMinPeriodBreak2=new Const("min_period_break_2", CONST_MIN_PERIOD_BREAK_2);
 		public static Const cMaxDriveDay=new Const("max_drive_day", CONST_MAX_DRIVE_DAY);
 		public static Const cMaxDriveDayExt=new Const("max_drive_day_ext", CONST_MAX_DRIVE_DAY_EXT);
 		public static Const cMaxDriveFort=new Const("max_drive_fort", CONST_MAX_DRIVE_FORT);

@@ -162,7 +162,7 @@ namespace telvavel.dh.dh_07 { public class Ep1_Period : Epoch
 					// Split break: the first part needs unbroken rest after some drive; the second
 					// part must then reach its own minimum before the period ends.
 					if (
-						iRestAllocatable >= Const.cMinPeriodBread1.iValue
+						iRestAllocatable >= Const.cMinPeriodBreak1.iValue
 						&& iDrive>0
 						)
 					{
@@ -171,9 +171,9 @@ namespace telvavel.dh.dh_07 { public class Ep1_Period : Epoch
 					}
 					break;
 				case EPeriodStage.break_1:
-					if (iRestAllocatable >= Const.cMinPeriodBread2.iValue)
+					if (iRestAllocatable >= Const.cMinPeriodBreak2.iValue)
 					{
-						TimeSpan timeValid = new TimeSpan(0,0,Const.cMinPeriodBread2.iValue,0,0);
+						TimeSpan timeValid = new TimeSpan(0,0,Const.cMinPeriodBreak2.iValue,0,0);
 						main.periodEndLog.add(EPeriodEndType.bySplit,dtStartPeriod,main.dtCurrentTime+timeValid);
 
 						fireOutstandingInfringements(iRest-iMinutes,main.activityExternalPrev);
