@@ -51,9 +51,9 @@ namespace telvavel.dh.dh_07
 			}
 		}
 
-		private static String t2t(int t)
+		private static String formatMinutes(int iMinutes)
 		{
-			TimeSpan ts=new TimeSpan(0, 0, t, 0, 0);
+			TimeSpan ts=new TimeSpan(0, 0, iMinutes, 0, 0);
 			// TotalHours is used so durations past a day still print, e.g. 1500 minutes gives
 			// "25:00".
 			return String.Format("{0:00}:{1:00}", (int) ts.TotalHours, ts.Minutes);
@@ -78,7 +78,7 @@ namespace telvavel.dh.dh_07
 
 			string s;
 			s="<Act act=\"{0}\" len=\"{1,4}\" len_h=\"{2}\" len_orig=\"{3,4}\" len_orig_h=\"{4}\" t_start=\"{5,5}\"";
-			s=String.Format(s, sAct, iTime, t2t(iTime), iOrigTime, t2t(iOrigTime), iStartTime);
+			s=String.Format(s, sAct, iTime, formatMinutes(iTime), iOrigTime, formatMinutes(iOrigTime), iStartTime);
 
 			if (bLong)
 			{
