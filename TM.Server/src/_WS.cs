@@ -71,15 +71,15 @@ namespace TM.Server {
                         TM.Server.WebService4.TGAccess_S wsAcess = new TM.Server.WebService4.TGAccess_S();
                         TM.Server.WebService4.TSessionDetail TSessionDetail = new WebService4.TSessionDetail();
 
-                        string t;
+                        string sessionIdText;
                         string soapUser = TM.Settings.tmCompany.SoapUser;
                         string soapPassWord = TM.Settings.tmCompany.SoapPassword;
 
                         TSessionDetail = GetTSessionDetail();
                         if (TM.Settings.tmSettings.ClientID <= 0) {
                             //Invalid Client... create one
-                            t = wsEncryption.decrypt(wsAcess.SessionRegister(soapUser), soapPassWord);
-                            this.mvarSessionId = Convert.ToUInt64(t);
+                            sessionIdText = wsEncryption.decrypt(wsAcess.SessionRegister(soapUser), soapPassWord);
+                            this.mvarSessionId = Convert.ToUInt64(sessionIdText);
 
                             HashCode(); //  request+1                   
 
@@ -88,9 +88,9 @@ namespace TM.Server {
                         } else {
                             //it is valid, so log it on 
                             TSessionDetail.client_id = TM.Settings.tmSettings.ClientID;
-                            t = wsEncryption.decrypt(wsAcess.SessionRegisterDetail(soapUser, TSessionDetail), soapPassWord);
+                            sessionIdText = wsEncryption.decrypt(wsAcess.SessionRegisterDetail(soapUser, TSessionDetail), soapPassWord);
 
-                            this.mvarSessionId = Convert.ToUInt64(t);
+                            this.mvarSessionId = Convert.ToUInt64(sessionIdText);
 
                             HashCode(); //  request+1
                         }

@@ -54,29 +54,29 @@ namespace TM.Server
 			{
 				lock (lockException)
 				{
-					string str = DateTime.Now.ToString();
+					string logDate = DateTime.Now.ToString();
 					// An exception with the same message in the same second is reported only once.
 					// An empty message repeated within that second is dropped as well.
 					if (x == null)
 						return;
 					else if (x is System.Threading.ThreadAbortException)
 						return;
-					else if (str == LastLogDate && x.Message == LastLogMessage)
+					else if (logDate == LastLogDate && x.Message == LastLogMessage)
 						return;
-					else if (str == LastLogDate && x.Message == string.Empty)
+					else if (logDate == LastLogDate && x.Message == string.Empty)
 						return;
 					else
 					{
-						string str2 = string.Empty;
+						string detailedTrace = string.Empty;
 						if (x is VelvoVex.SQL.rrSQLException)
 						{
 							VelvoVex.SQL.rrSQLException sqlException = (VelvoVex.SQL.rrSQLException)x;
-							str2 += "SQL:";
-							str2 += Environment.NewLine;
-							str2 += sqlException.SQL;
-							str2 += Environment.NewLine;
+							detailedTrace += "SQL:";
+							detailedTrace += Environment.NewLine;
+							detailedTrace += sqlException.SQL;
+							detailedTrace += Environment.NewLine;
 						}
-						str2 += x.StackTrace;
+						detailedTrace += x.StackTrace;
 						Exception temp = x.InnerException;
 						// Only inner exceptions that have their own inner exception are appended,
 						// and only if their message differs from the outer one. The innermost
@@ -87,11 +87,11 @@ namespace TM.Server
 							{
 								if (x.Message != temp.Message)
 								{
-									str2 += Environment.NewLine;
-									str2 += Environment.NewLine;
-									str2 += "---------------------" + Environment.NewLine;
-									str2 += temp.Message + Environment.NewLine;
-									str2 += temp.StackTrace;
+									detailedTrace += Environment.NewLine;
+									detailedTrace += Environment.NewLine;
+									detailedTrace += "---------------------" + Environment.NewLine;
+									detailedTrace += temp.Message + Environment.NewLine;
+									detailedTrace += temp.StackTrace;
 								}
 							}
 							temp = temp.InnerException;
@@ -106,12 +106,12 @@ namespace TM.Server
 							strError += "... (truncated)";
 						}
 
-						LogError(strError, str2, x.GetType().Name, location, compCode, WebService4.EExceptLevel.error);
+						LogError(strError, detailedTrace, x.GetType().Name, location, compCode, WebService4.EExceptLevel.error);
 
 						// These values are updated only after a send attempt, and the send
 						// swallows its own failures. A failed report therefore still suppresses
 						// repeats within the same second.
-						LastLogDate = str;
+						LastLogDate = logDate;
 						LastLogMessage = x.Message;
 					}
 				}
