@@ -350,9 +350,9 @@ namespace TM.Objects.Tacho
             insStr += "'" + endOdo.ToString() + "',";
             insStr += "'" + actualDistance.ToString() + "')";
 
-            bool bo = sqlCon.ExecuteNoReturn(insStr);
+            bool ok = sqlCon.ExecuteNoReturn(insStr);
 
-            if (bo) //INSERT was successful so get the insert ID and save the hashcode for change comparison
+            if (ok) //INSERT was successful so get the insert ID and save the hashcode for change comparison
             {
                 // The new id is read only after a successful insert; from then on Save updates
                 // this row instead of inserting again.
@@ -360,7 +360,7 @@ namespace TM.Objects.Tacho
                 hashCode = getHash();
             }
 
-            return bo;
+            return ok;
         }
 
         bool updateDatabase()
@@ -381,14 +381,14 @@ namespace TM.Objects.Tacho
 
             updStr += "WHERE lk_rec_id = '" + LkRecId.ToString() + "'";
 
-            bool bo = sqlCon.ExecuteNoReturn(updStr);
+            bool ok = sqlCon.ExecuteNoReturn(updStr);
 
-            if (bo) //UPDATE was successful so save the hashcode for change comparison
+            if (ok) //UPDATE was successful so save the hashcode for change comparison
             {
                 hashCode = getHash();
             }
 
-            return bo;
+            return ok;
         }
 
         bool deleteDatabase()
@@ -396,16 +396,16 @@ namespace TM.Objects.Tacho
             string delStr = "DELETE FROM at_chart_vehicles ";
             delStr += "WHERE lk_rec_id = '" + LkRecId.ToString() + "'";
 
-            bool bo = sqlCon.ExecuteNoReturn(delStr);
+            bool ok = sqlCon.ExecuteNoReturn(delStr);
 
-            if (bo == true) //DELETE was successful so set the LkRecId to zero
+            if (ok == true) //DELETE was successful so set the LkRecId to zero
             {
                 // Returning to zero makes InDatabase false, so a second Save of the deleted
                 // vehicle does nothing.
                 lk_rec_id = 0;
             }
 
-            return bo;
+            return ok;
         }
 
         /// <summary>

@@ -65,21 +65,21 @@ namespace TM.Objects.Tacho
 		}
 
 		/// <summary>
-		/// Crops both pages and writes them as one TIFF to the path f3. Errors are written to the
+		/// Crops both pages and writes them as one TIFF to the path fileName. Errors are written to the
 		/// console and swallowed, so the caller cannot tell whether the file was written.
 		/// </summary>
-		public void process(Image i1, Image i2, string f3)
+		public void process(Image page1, Image page2, string fileName)
 		{
 			Console.WriteLine("Start process image at " + DateTime.Now.ToLongTimeString());
 			try
 			{
-				// i1 must be a Bitmap; when the cast gives null, crop8 throws and the catch below
+				// page1 must be a Bitmap; when the cast gives null, crop8 throws and the catch below
 				// logs it.
-				Bitmap bmTiffPage1 = crop8 ( i1 as Bitmap);
+				Bitmap bmTiffPage1 = crop8 ( page1 as Bitmap);
 				Bitmap bmTiffPage2 = null;
-				if (i2 != null)
+				if (page2 != null)
 				{
-					bmTiffPage2 = crop8 ( i2 as Bitmap );
+					bmTiffPage2 = crop8 ( page2 as Bitmap );
 				}
 
 				
@@ -87,7 +87,7 @@ namespace TM.Objects.Tacho
 				// Save the first and second images
 				if (tifEncoderInfo != null)
 				{
-					bmTiffPage1.Save ( f3, tifEncoderInfo, tifEncoderParametersPage1 );
+					bmTiffPage1.Save ( fileName, tifEncoderInfo, tifEncoderParametersPage1 );
 					if ( bmTiffPage2 != null )
 					{
 						// The second page is appended through the first page's bitmap, which owns
@@ -150,7 +150,7 @@ namespace TM.Objects.Tacho
 		/// Same as process, but writes to a MemoryStream and returns null on any error. When no
 		/// TIFF encoder was found, the stream comes back empty instead of null.
 		/// </summary>
-		public MemoryStream Process(Image i1, Image i2)
+		public MemoryStream Process(Image page1, Image page2)
 		{
 		    Console.WriteLine("Start process image at " + DateTime.Now.ToLongTimeString());
 
@@ -158,11 +158,11 @@ namespace TM.Objects.Tacho
 
 			try
 			{
-				Bitmap bmTiffPage1 = crop8 ( i1 as Bitmap);
+				Bitmap bmTiffPage1 = crop8 ( page1 as Bitmap);
 				Bitmap bmTiffPage2 = null;
-				if (i2 != null)
+				if (page2 != null)
 				{
-					bmTiffPage2 = crop8 ( i2 as Bitmap );
+					bmTiffPage2 = crop8 ( page2 as Bitmap );
 				}
 
 				
@@ -415,11 +415,11 @@ namespace TM.Objects.Tacho
 					origImg.Save(side1, ImageFormat.Tiff);
 
 
-					Image i1 = new Bitmap(side0);
-					Image i2 = new Bitmap(side1);
+					Image side0Image = new Bitmap(side0);
+					Image side1Image = new Bitmap(side1);
 					
 					// Page order is swapped on purpose: the second page is passed first.
-					return Process(i2,i1);
+					return Process(side1Image,side0Image);
 				}
 
 				return null;
