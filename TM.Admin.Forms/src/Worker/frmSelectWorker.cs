@@ -393,32 +393,32 @@ namespace TM.Admin.Forms.Worker
             InitializeColumnStyles();
 		}
 
-        private void cboActiveStatus_SelectedIndexChanged(object e, System.EventArgs xs)
+        private void cboActiveStatus_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             RefreshList();
 		}
 
-        private void txtMemberRef_TextChanged(object e, System.EventArgs xs)
+        private void txtMemberRef_TextChanged(object sender, System.EventArgs e)
         {
             RefreshList();
 		}
 
-        private void txtMemberName_TextChanged(object e, System.EventArgs xs)
+        private void txtMemberName_TextChanged(object sender, System.EventArgs e)
         {
             RefreshList();
 		}
 
-        private void cboSite_SelectedIndexChanged(object e, System.EventArgs xs)
+        private void cboSite_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             RefreshList();
 		}
 
-        private void cboDepartment_SelectedIndexChanged(object e, System.EventArgs xs)
+        private void cboDepartment_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             RefreshList();
 		}
 
-        private void cboCardStatus_SelectedIndexChanged(object e, System.EventArgs xs)
+        private void cboCardStatus_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             RefreshList();
 		}
