@@ -295,16 +295,16 @@ namespace TM.Admin.Forms
 
 						// The client's last session with the server, shown as LastSynch is.
 						dr["Server"] = this.GetTime(client.lastSession);
-						dr["CompanyID"] = this.GetMemberName((int)client.memCode); 
+						dr["CompanyID"] = this.GetMemberName(client.memCode); 
 						dr["Version"] = client.clientVersion;                      
 						dr["LastSynch"] = this.GetTime(client.lastSync);                         
-						dr["chartCount"] = (int)client.unaditedChartCount; 
+						dr["chartCount"] = client.unaditedChartCount; 
 						dr["os"] = client.osName;                      
 						dr["osVersion"] = client.osVersion;                  
 						dr["ipAddress"] = client.ipAddress;                  
 						dr["PCName"] = client.pcName;                    
 						dr["descript"] = client.descript;                   
-						dr["tally"] = (int)client.tally;
+						dr["tally"] = client.tally;
 						
 						dt.Rows.Add(dr);
 					}

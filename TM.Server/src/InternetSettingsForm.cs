@@ -686,8 +686,8 @@ namespace TM.Server
 
       // The timeout is stored in milliseconds and shown in seconds, for example 45000 shows as 45.
       // Stored values at or below Minimum * 1000, which is 10000, show the minimum of 10.
-      if ( (decimal)TMProxy.IctWebServiceTimeOut > NumericWebServiceTimeOut.Minimum * 1000 )
-        NumericWebServiceTimeOut.Value = (decimal)(TMProxy.IctWebServiceTimeOut / 1000);
+      if ( TMProxy.IctWebServiceTimeOut > NumericWebServiceTimeOut.Minimum * 1000 )
+        NumericWebServiceTimeOut.Value = TMProxy.IctWebServiceTimeOut / 1000;
       else
         NumericWebServiceTimeOut.Value = NumericWebServiceTimeOut.Minimum;
 

@@ -392,7 +392,7 @@ namespace TM.Admin.Forms.Company
 			// ReferencePeriod is stored seven times larger than the number shown, and btnOK_Click
 			// multiplies by 7 again. For example, 182 shows as 26 and saves back as 182. Integer
 			// division drops any remainder, so 185 also shows as 26 and saves as 182.
-			this.numDayHours.Value = (int)(wtdc.ReferencePeriod/7);
+			this.numDayHours.Value = wtdc.ReferencePeriod/7;
 			// The picker's check box records whether a start date exists. Leaving it unchecked
 			// saves null.
 			this.dateTimePicker1.Checked = wtdc.ReferencePeriodDate.HasValue;

@@ -2519,7 +2519,7 @@ namespace TM.Objects.Tacho
                     // Event times are held relative to 1900-01-01, and DaysOffset moves them onto
                     // the chart date before the UTC conversion. With DaysOffset 10, an event at
                     // 1900-01-01 08:00 becomes 1900-01-11 08:00.
-                    drivePeriod.start = evt.EventTime.AddDays((double)this.DaysOffset);
+                    drivePeriod.start = evt.EventTime.AddDays(this.DaysOffset);
                     drivePeriod.start = drivePeriod.start.ToUniversalTime();
                     drivePeriod.end = drivePeriod.start.Add(evt.Length);
                     driveList.Add(drivePeriod);

@@ -279,14 +279,14 @@ namespace TM.Objects.Tacho
 				int bytePosition = 0;
 				// Scan0 is read as one run of Height * stride bytes. That holds for a positive
 				// stride, where rows include their padding bytes.
-				for ( int hh = 0; hh < (int) bitmapData.Height ; hh ++ )
+				for ( int hh = 0; hh < bitmapData.Height ; hh ++ )
 				{
 					int countInLine = 0;
 					for ( int ss = 0; ss < stride; ss ++ )
 					{
 						// In a 1 bpp indexed image, set bits are normally the white palette entry,
 						// so a non-zero byte is a byte with at least one white pixel.
-						if ( Marshal.ReadByte ( bitmapBuffer, (int) bytePosition ) != 0 )
+						if ( Marshal.ReadByte ( bitmapBuffer, bytePosition ) != 0 )
 						{
 							verticals[ss] ++;
 							countInLine ++;
