@@ -6,7 +6,7 @@ using System.Web.Services.Protocols;
 
 namespace TM.Server {
     /// <summary>
-    /// The string table that the first commit calls and does not hold. It decodes nothing: a
+    /// The string table that the code calls and no other file holds. It decodes nothing: a
     /// proxy method gets its own name back (less Begin/Async), which is the SOAP operation name
     /// that SoapHttpClientProtocol needs; any other caller gets the number as text.
     /// </summary>
