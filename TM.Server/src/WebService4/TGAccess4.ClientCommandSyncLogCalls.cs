@@ -569,9 +569,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectValnenixVUDeviceArrayOperationCompleted(object arg) {
-            if ((this.xk != null)) {
+            if ((this.selectValnenixVUDeviceArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xk(this, new SelectValnenixVUDeviceArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectValnenixVUDeviceArrayCompletedHandler(this, new SelectValnenixVUDeviceArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -628,9 +628,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnCheckTMClientVersionOperationCompleted(object arg) {
-            if ((this.xl != null)) {
+            if ((this.checkTMClientVersionCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xl(this, new CheckTMClientVersionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.checkTMClientVersionCompletedHandler(this, new CheckTMClientVersionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -703,9 +703,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnInsertAnonymousImageOperationCompleted(object arg) {
-            if ((this.xm != null)) {
+            if ((this.insertAnonymousImageCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xm(this, new InsertAnonymousImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAnonymousImageCompletedHandler(this, new InsertAnonymousImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -29,12 +29,12 @@ namespace TM.Server.WebService4 {
         /// the call.
         /// </summary>
         private void OnInsertAmendMarketSectorOperationCompleted(object arg) {
-            if ((this.xz != null)) {
+            if ((this.insertAmendMarketSectorCompletedHandler != null)) {
                 // InvokeAsync always hands this callback an InvokeCompletedEventArgs, so the cast
                 // holds. Results, Error, Cancelled and UserState are copied through as they are,
                 // so one handler can tell overlapping calls apart by UserState.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xz(this, new InsertAmendMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendMarketSectorCompletedHandler(this, new InsertAmendMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -104,9 +104,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorOperationCompleted(object arg) {
-            if ((this.ya != null)) {
+            if ((this.selectMarketSectorCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ya(this, new SelectMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectMarketSectorCompletedHandler(this, new SelectMarketSectorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -164,9 +164,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorRecIdArrayOperationCompleted(object arg) {
-            if ((this.yb != null)) {
+            if ((this.selectMarketSectorRecIdArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yb(this, new SelectMarketSectorRecIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectMarketSectorRecIdArrayCompletedHandler(this, new SelectMarketSectorRecIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -219,9 +219,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorArrayOperationCompleted(object arg) {
-            if ((this.yc != null)) {
+            if ((this.selectMarketSectorArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yc(this, new SelectMarketSectorArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectMarketSectorArrayCompletedHandler(this, new SelectMarketSectorArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -273,9 +273,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectMarketSectorArrayCountOperationCompleted(object arg) {
-            if ((this.yd != null)) {
+            if ((this.selectMarketSectorArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yd(this, new SelectMarketSectorArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectMarketSectorArrayCountCompletedHandler(this, new SelectMarketSectorArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -333,9 +333,9 @@ namespace TM.Server.WebService4 {
         /// InsertAmendCustomerContractCompleted.
         /// </summary>
         private void OnInsertAmendCustomerContractOperationCompleted(object arg) {
-            if ((this.ye != null)) {
+            if ((this.insertAmendCustomerContractCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ye(this, new InsertAmendCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendCustomerContractCompletedHandler(this, new InsertAmendCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -382,9 +382,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractOperationCompleted(object arg) {
-            if ((this.yf != null)) {
+            if ((this.selectCustomerContractCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yf(this, new SelectCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCustomerContractCompletedHandler(this, new SelectCustomerContractCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -437,9 +437,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractRecIDArrayOperationCompleted(object arg) {
-            if ((this.yg != null)) {
+            if ((this.selectCustomerContractRecIDArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yg(this, new SelectCustomerContractRecIDArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCustomerContractRecIDArrayCompletedHandler(this, new SelectCustomerContractRecIDArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -490,9 +490,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractArrayOperationCompleted(object arg) {
-            if ((this.yh != null)) {
+            if ((this.selectCustomerContractArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yh(this, new SelectCustomerContractArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCustomerContractArrayCompletedHandler(this, new SelectCustomerContractArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -538,9 +538,9 @@ namespace TM.Server.WebService4 {
         }
         
         private void OnSelectCustomerContractArrayCountOperationCompleted(object arg) {
-            if ((this.yi != null)) {
+            if ((this.selectCustomerContractArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yi(this, new SelectCustomerContractArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCustomerContractArrayCountCompletedHandler(this, new SelectCustomerContractArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -607,9 +607,9 @@ namespace TM.Server.WebService4 {
         /// any error are discarded.
         /// </summary>
         private void OnSelectUserPermisionProfileListOperationCompleted(object arg) {
-            if ((this.yj != null)) {
+            if ((this.selectUserPermisionProfileListCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.yj(this, new SelectUserPermisionProfileListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectUserPermisionProfileListCompletedHandler(this, new SelectUserPermisionProfileListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

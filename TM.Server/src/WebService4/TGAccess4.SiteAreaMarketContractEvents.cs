@@ -7,229 +7,229 @@ namespace TM.Server.WebService4 {
     public partial class TGAccess4 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         // The backing fields of the events below, which no file declared.
-        private SelectValnenixVUDeviceArrayCompletedEventHandler xk;
+        private SelectValnenixVUDeviceArrayCompletedEventHandler selectValnenixVUDeviceArrayCompletedHandler;
         
-        private CheckTMClientVersionCompletedEventHandler xl;
+        private CheckTMClientVersionCompletedEventHandler checkTMClientVersionCompletedHandler;
         
-        private InsertAnonymousImageCompletedEventHandler xm;
+        private InsertAnonymousImageCompletedEventHandler insertAnonymousImageCompletedHandler;
         
-        private InsertMemberFeedbackCompletedEventHandler xn;
+        private InsertMemberFeedbackCompletedEventHandler insertMemberFeedbackCompletedHandler;
         
-        private SelectMemberFeedbackCompletedEventHandler xo;
+        private SelectMemberFeedbackCompletedEventHandler selectMemberFeedbackCompletedHandler;
         
-        private InsertAmendSiteAreaCompletedEventHandler xp;
+        private InsertAmendSiteAreaCompletedEventHandler insertAmendSiteAreaCompletedHandler;
         
-        private SelectSiteAreaCompletedEventHandler xq;
+        private SelectSiteAreaCompletedEventHandler selectSiteAreaCompletedHandler;
         
-        private SelectSiteAreaRecIdArrayCompletedEventHandler xr;
+        private SelectSiteAreaRecIdArrayCompletedEventHandler selectSiteAreaRecIdArrayCompletedHandler;
         
-        private SelectSiteAreaArrayCompletedEventHandler xs;
+        private SelectSiteAreaArrayCompletedEventHandler selectSiteAreaArrayCompletedHandler;
         
-        private SelectSiteAreaArrayCountCompletedEventHandler xt;
+        private SelectSiteAreaArrayCountCompletedEventHandler selectSiteAreaArrayCountCompletedHandler;
         
-        private InsertAmendSiteRegionCompletedEventHandler xu;
+        private InsertAmendSiteRegionCompletedEventHandler insertAmendSiteRegionCompletedHandler;
         
-        private SelectSiteRegionCompletedEventHandler xv;
+        private SelectSiteRegionCompletedEventHandler selectSiteRegionCompletedHandler;
         
-        private SelectSiteRegionRecIDArrayCompletedEventHandler xw;
+        private SelectSiteRegionRecIDArrayCompletedEventHandler selectSiteRegionRecIDArrayCompletedHandler;
         
-        private SelectSiteRegionArrayCompletedEventHandler xx;
+        private SelectSiteRegionArrayCompletedEventHandler selectSiteRegionArrayCompletedHandler;
         
-        private SelectSiteRegionArrayCountCompletedEventHandler xy;
+        private SelectSiteRegionArrayCountCompletedEventHandler selectSiteRegionArrayCountCompletedHandler;
         
-        private InsertAmendMarketSectorCompletedEventHandler xz;
+        private InsertAmendMarketSectorCompletedEventHandler insertAmendMarketSectorCompletedHandler;
         
-        private SelectMarketSectorCompletedEventHandler ya;
+        private SelectMarketSectorCompletedEventHandler selectMarketSectorCompletedHandler;
         
-        private SelectMarketSectorRecIdArrayCompletedEventHandler yb;
+        private SelectMarketSectorRecIdArrayCompletedEventHandler selectMarketSectorRecIdArrayCompletedHandler;
         
-        private SelectMarketSectorArrayCompletedEventHandler yc;
+        private SelectMarketSectorArrayCompletedEventHandler selectMarketSectorArrayCompletedHandler;
         
-        private SelectMarketSectorArrayCountCompletedEventHandler yd;
+        private SelectMarketSectorArrayCountCompletedEventHandler selectMarketSectorArrayCountCompletedHandler;
         
-        private InsertAmendCustomerContractCompletedEventHandler ye;
+        private InsertAmendCustomerContractCompletedEventHandler insertAmendCustomerContractCompletedHandler;
         
-        private SelectCustomerContractCompletedEventHandler yf;
+        private SelectCustomerContractCompletedEventHandler selectCustomerContractCompletedHandler;
         
-        private SelectCustomerContractRecIDArrayCompletedEventHandler yg;
+        private SelectCustomerContractRecIDArrayCompletedEventHandler selectCustomerContractRecIDArrayCompletedHandler;
         
-        private SelectCustomerContractArrayCompletedEventHandler yh;
+        private SelectCustomerContractArrayCompletedEventHandler selectCustomerContractArrayCompletedHandler;
         
-        private SelectCustomerContractArrayCountCompletedEventHandler yi;
+        private SelectCustomerContractArrayCountCompletedEventHandler selectCustomerContractArrayCountCompletedHandler;
         
-        private SelectUserPermisionProfileListCompletedEventHandler yj;
+        private SelectUserPermisionProfileListCompletedEventHandler selectUserPermisionProfileListCompletedHandler;
         
         /// <remarks/>
         public event SelectValnenixVUDeviceArrayCompletedEventHandler SelectValnenixVUDeviceArrayCompleted {
-            // Subscribing appends the handler to the delegate stored in xk. A completion for this
+            // Subscribing appends the handler to the delegate stored in selectValnenixVUDeviceArrayCompletedHandler. A completion for this
             // call reaches only the handlers stored there, so add and remove must both name the
             // same field.
-            add { xk += value; }
-            // Removing a handler that was never added leaves xk unchanged and throws nothing. If a
+            add { selectValnenixVUDeviceArrayCompletedHandler += value; }
+            // Removing a handler that was never added leaves selectValnenixVUDeviceArrayCompletedHandler unchanged and throws nothing. If a
             // handler was added twice, one remove drops only its last occurrence, so the other
             // copy still runs.
-            remove { xk -= value; }
+            remove { selectValnenixVUDeviceArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event CheckTMClientVersionCompletedEventHandler CheckTMClientVersionCompleted {
-            // Each event stores its handlers in its own field, here xl. Two events sharing a field
+            // Each event stores its handlers in its own field, here checkTMClientVersionCompletedHandler. Two events sharing a field
             // would make both fire for each other's completions.
-            add { xl += value; }
-            // Removing the last handler sets xl back to null. An event with no handlers then has a
+            add { checkTMClientVersionCompletedHandler += value; }
+            // Removing the last handler sets checkTMClientVersionCompletedHandler back to null. An event with no handlers then has a
             // null field, not an empty list.
-            remove { xl -= value; }
+            remove { checkTMClientVersionCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAnonymousImageCompletedEventHandler InsertAnonymousImageCompleted {
             // Adding the same handler twice makes it run twice for one upload completion.
-            add { xm += value; }
-            remove { xm -= value; }
+            add { insertAnonymousImageCompletedHandler += value; }
+            remove { insertAnonymousImageCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertMemberFeedbackCompletedEventHandler InsertMemberFeedbackCompleted {
-            add { xn += value; }
-            remove { xn -= value; }
+            add { insertMemberFeedbackCompletedHandler += value; }
+            remove { insertMemberFeedbackCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMemberFeedbackCompletedEventHandler SelectMemberFeedbackCompleted {
-            add { xo += value; }
-            remove { xo -= value; }
+            add { selectMemberFeedbackCompletedHandler += value; }
+            remove { selectMemberFeedbackCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAmendSiteAreaCompletedEventHandler InsertAmendSiteAreaCompleted {
             // Insert and select events for site areas use separate fields. Handlers for the insert
             // call do not receive select results.
-            add { xp += value; }
-            remove { xp -= value; }
+            add { insertAmendSiteAreaCompletedHandler += value; }
+            remove { insertAmendSiteAreaCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteAreaCompletedEventHandler SelectSiteAreaCompleted {
-            add { xq += value; }
-            remove { xq -= value; }
+            add { selectSiteAreaCompletedHandler += value; }
+            remove { selectSiteAreaCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteAreaRecIdArrayCompletedEventHandler SelectSiteAreaRecIdArrayCompleted {
-            add { xr += value; }
-            remove { xr -= value; }
+            add { selectSiteAreaRecIdArrayCompletedHandler += value; }
+            remove { selectSiteAreaRecIdArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteAreaArrayCompletedEventHandler SelectSiteAreaArrayCompleted {
-            add { xs += value; }
-            remove { xs -= value; }
+            add { selectSiteAreaArrayCompletedHandler += value; }
+            remove { selectSiteAreaArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteAreaArrayCountCompletedEventHandler SelectSiteAreaArrayCountCompleted {
             // The count lookup has its own field, so a count handler is not invoked by the array
             // lookup, and the reverse also holds.
-            add { xt += value; }
-            remove { xt -= value; }
+            add { selectSiteAreaArrayCountCompletedHandler += value; }
+            remove { selectSiteAreaArrayCountCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAmendSiteRegionCompletedEventHandler InsertAmendSiteRegionCompleted {
-            add { xu += value; }
-            remove { xu -= value; }
+            add { insertAmendSiteRegionCompletedHandler += value; }
+            remove { insertAmendSiteRegionCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteRegionCompletedEventHandler SelectSiteRegionCompleted {
-            add { xv += value; }
-            remove { xv -= value; }
+            add { selectSiteRegionCompletedHandler += value; }
+            remove { selectSiteRegionCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteRegionRecIDArrayCompletedEventHandler SelectSiteRegionRecIDArrayCompleted {
-            add { xw += value; }
-            remove { xw -= value; }
+            add { selectSiteRegionRecIDArrayCompletedHandler += value; }
+            remove { selectSiteRegionRecIDArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteRegionArrayCompletedEventHandler SelectSiteRegionArrayCompleted {
-            add { xx += value; }
-            remove { xx -= value; }
+            add { selectSiteRegionArrayCompletedHandler += value; }
+            remove { selectSiteRegionArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectSiteRegionArrayCountCompletedEventHandler SelectSiteRegionArrayCountCompleted {
-            add { xy += value; }
-            remove { xy -= value; }
+            add { selectSiteRegionArrayCountCompletedHandler += value; }
+            remove { selectSiteRegionArrayCountCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAmendMarketSectorCompletedEventHandler InsertAmendMarketSectorCompleted {
-            add { xz += value; }
-            remove { xz -= value; }
+            add { insertAmendMarketSectorCompletedHandler += value; }
+            remove { insertAmendMarketSectorCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMarketSectorCompletedEventHandler SelectMarketSectorCompleted {
-            add { ya += value; }
-            remove { ya -= value; }
+            add { selectMarketSectorCompletedHandler += value; }
+            remove { selectMarketSectorCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMarketSectorRecIdArrayCompletedEventHandler SelectMarketSectorRecIdArrayCompleted {
-            add { yb += value; }
-            remove { yb -= value; }
+            add { selectMarketSectorRecIdArrayCompletedHandler += value; }
+            remove { selectMarketSectorRecIdArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMarketSectorArrayCompletedEventHandler SelectMarketSectorArrayCompleted {
-            add { yc += value; }
-            remove { yc -= value; }
+            add { selectMarketSectorArrayCompletedHandler += value; }
+            remove { selectMarketSectorArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMarketSectorArrayCountCompletedEventHandler SelectMarketSectorArrayCountCompleted {
-            add { yd += value; }
-            remove { yd -= value; }
+            add { selectMarketSectorArrayCountCompletedHandler += value; }
+            remove { selectMarketSectorArrayCountCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAmendCustomerContractCompletedEventHandler InsertAmendCustomerContractCompleted {
-            add { ye += value; }
-            remove { ye -= value; }
+            add { insertAmendCustomerContractCompletedHandler += value; }
+            remove { insertAmendCustomerContractCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectCustomerContractCompletedEventHandler SelectCustomerContractCompleted {
-            add { yf += value; }
-            remove { yf -= value; }
+            add { selectCustomerContractCompletedHandler += value; }
+            remove { selectCustomerContractCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectCustomerContractRecIDArrayCompletedEventHandler SelectCustomerContractRecIDArrayCompleted {
-            add { yg += value; }
-            remove { yg -= value; }
+            add { selectCustomerContractRecIDArrayCompletedHandler += value; }
+            remove { selectCustomerContractRecIDArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectCustomerContractArrayCompletedEventHandler SelectCustomerContractArrayCompleted {
-            add { yh += value; }
-            remove { yh -= value; }
+            add { selectCustomerContractArrayCompletedHandler += value; }
+            remove { selectCustomerContractArrayCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectCustomerContractArrayCountCompletedEventHandler SelectCustomerContractArrayCountCompleted {
-            add { yi += value; }
-            remove { yi -= value; }
+            add { selectCustomerContractArrayCountCompletedHandler += value; }
+            remove { selectCustomerContractArrayCountCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectUserPermisionProfileListCompletedEventHandler SelectUserPermisionProfileListCompleted {
             // The event name and its handler type keep the spelling "Permision" as they stand.
             // Renaming either changes the name that subscribers compile against.
-            add { yj += value; }
-            remove { yj -= value; }
+            add { selectUserPermisionProfileListCompletedHandler += value; }
+            remove { selectUserPermisionProfileListCompletedHandler -= value; }
         }
     }
 }

@@ -52,12 +52,12 @@ namespace TM.Server.WebService4 {
         /// failures matter.
         /// </summary>
         private void OnInsertMemberFeedbackOperationCompleted(object arg) {
-            if ((this.xn != null)) {
+            if ((this.insertMemberFeedbackCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are copied across unchanged. The new
                 // args object is built even when Error is set, so the handler has to check Error
                 // before reading the result.
-                this.xn(this, new InsertMemberFeedbackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertMemberFeedbackCompletedHandler(this, new InsertMemberFeedbackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -115,9 +115,9 @@ namespace TM.Server.WebService4 {
         /// SelectMemberFeedbackAsync are discarded.
         /// </summary>
         private void OnSelectMemberFeedbackOperationCompleted(object arg) {
-            if ((this.xo != null)) {
+            if ((this.selectMemberFeedbackCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xo(this, new SelectMemberFeedbackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectMemberFeedbackCompletedHandler(this, new SelectMemberFeedbackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -169,9 +169,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnInsertAmendSiteAreaOperationCompleted(object arg) {
-            if ((this.xp != null)) {
+            if ((this.insertAmendSiteAreaCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xp(this, new InsertAmendSiteAreaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendSiteAreaCompletedHandler(this, new InsertAmendSiteAreaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -225,9 +225,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteAreaOperationCompleted(object arg) {
-            if ((this.xq != null)) {
+            if ((this.selectSiteAreaCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xq(this, new SelectSiteAreaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteAreaCompletedHandler(this, new SelectSiteAreaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -285,9 +285,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteAreaRecIdArrayOperationCompleted(object arg) {
-            if ((this.xr != null)) {
+            if ((this.selectSiteAreaRecIdArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xr(this, new SelectSiteAreaRecIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteAreaRecIdArrayCompletedHandler(this, new SelectSiteAreaRecIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -343,9 +343,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteAreaArrayOperationCompleted(object arg) {
-            if ((this.xs != null)) {
+            if ((this.selectSiteAreaArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xs(this, new SelectSiteAreaArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteAreaArrayCompletedHandler(this, new SelectSiteAreaArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -397,9 +397,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteAreaArrayCountOperationCompleted(object arg) {
-            if ((this.xt != null)) {
+            if ((this.selectSiteAreaArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xt(this, new SelectSiteAreaArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteAreaArrayCountCompletedHandler(this, new SelectSiteAreaArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -451,9 +451,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnInsertAmendSiteRegionOperationCompleted(object arg) {
-            if ((this.xu != null)) {
+            if ((this.insertAmendSiteRegionCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xu(this, new InsertAmendSiteRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendSiteRegionCompletedHandler(this, new InsertAmendSiteRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -505,9 +505,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteRegionOperationCompleted(object arg) {
-            if ((this.xv != null)) {
+            if ((this.selectSiteRegionCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xv(this, new SelectSiteRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteRegionCompletedHandler(this, new SelectSiteRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -563,9 +563,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteRegionRecIDArrayOperationCompleted(object arg) {
-            if ((this.xw != null)) {
+            if ((this.selectSiteRegionRecIDArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xw(this, new SelectSiteRegionRecIDArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteRegionRecIDArrayCompletedHandler(this, new SelectSiteRegionRecIDArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -620,9 +620,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteRegionArrayOperationCompleted(object arg) {
-            if ((this.xx != null)) {
+            if ((this.selectSiteRegionArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xx(this, new SelectSiteRegionArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteRegionArrayCompletedHandler(this, new SelectSiteRegionArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -674,9 +674,9 @@ namespace TM.Server.WebService4 {
         /// Completion is dropped without notice when the member checked here is null.
         /// </summary>
         private void OnSelectSiteRegionArrayCountOperationCompleted(object arg) {
-            if ((this.xy != null)) {
+            if ((this.selectSiteRegionArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xy(this, new SelectSiteRegionArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSiteRegionArrayCountCompletedHandler(this, new SelectSiteRegionArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
