@@ -12,91 +12,91 @@ using TM.Server.WebService4;
 
         /// <remarks/>
         public event GetMinimumTMClientVersionCompletedEventHandler GetMinimumTMClientVersionCompleted {
-            // The event only forwards to the pa field. Delegate.Combine accepts a null field, so
+            // The event only forwards to the getMinimumTMClientVersionCompletedHandler field. Delegate.Combine accepts a null field, so
             // adding the first handler needs no check. Removing a handler that was never added
             // leaves the field unchanged.
-            add { this.pa += value; }
-            remove { this.pa -= value; }
+            add { this.getMinimumTMClientVersionCompletedHandler += value; }
+            remove { this.getMinimumTMClientVersionCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event GetRequiredTMClientVersionCompletedEventHandler GetRequiredTMClientVersionCompleted {
-            add { this.pb += value; }
-            remove { this.pb -= value; }
+            add { this.getRequiredTMClientVersionCompletedHandler += value; }
+            remove { this.getRequiredTMClientVersionCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event UpdateWorkerOutOfOfficeCompletedEventHandler UpdateWorkerOutOfOfficeCompleted {
-            add { this.pc += value; }
-            remove { this.pc -= value; }
+            add { this.updateWorkerOutOfOfficeCompletedHandler += value; }
+            remove { this.updateWorkerOutOfOfficeCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMembersLatestStoryCountCompletedEventHandler SelectMembersLatestStoryCountCompleted {
-            add { this.pd += value; }
-            remove { this.pd -= value; }
+            add { this.selectMembersLatestStoryCountCompletedHandler += value; }
+            remove { this.selectMembersLatestStoryCountCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectMembersLatestStoryListCompletedEventHandler SelectMembersLatestStoryListCompleted {
-            add { this.pe += value; }
-            remove { this.pe -= value; }
+            add { this.selectMembersLatestStoryListCompletedHandler += value; }
+            remove { this.selectMembersLatestStoryListCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertWtdTimeCompletedEventHandler InsertWtdTimeCompleted {
-            add { this.pf += value; }
-            remove { this.pf -= value; }
+            add { this.insertWtdTimeCompletedHandler += value; }
+            remove { this.insertWtdTimeCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAmendTGLeaveCompletedEventHandler InsertAmendTGLeaveCompleted {
-            add { this.pg += value; }
-            remove { this.pg -= value; }
+            add { this.insertAmendTGLeaveCompletedHandler += value; }
+            remove { this.insertAmendTGLeaveCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event RemoveTGLeaveCompletedEventHandler RemoveTGLeaveCompleted {
-            add { this.ph += value; }
-            remove { this.ph -= value; }
+            add { this.removeTGLeaveCompletedHandler += value; }
+            remove { this.removeTGLeaveCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectTGLeaveListCompletedEventHandler SelectTGLeaveListCompleted {
-            add { this.pi += value; }
-            remove { this.pi -= value; }
+            add { this.selectTGLeaveListCompletedHandler += value; }
+            remove { this.selectTGLeaveListCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event InsertAmendTGCommentCompletedEventHandler InsertAmendTGCommentCompleted {
-            add { this.pj += value; }
-            remove { this.pj -= value; }
+            add { this.insertAmendTGCommentCompletedHandler += value; }
+            remove { this.insertAmendTGCommentCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event RemoveTGCommentCompletedEventHandler RemoveTGCommentCompleted {
-            add { this.pk += value; }
-            remove { this.pk -= value; }
+            add { this.removeTGCommentCompletedHandler += value; }
+            remove { this.removeTGCommentCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectTGCommentListCompletedEventHandler SelectTGCommentListCompleted {
-            add { this.pl += value; }
-            remove { this.pl -= value; }
+            add { this.selectTGCommentListCompletedHandler += value; }
+            remove { this.selectTGCommentListCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event SelectTGWorkerSummaryCompletedEventHandler SelectTGWorkerSummaryCompleted {
-            add { this.pm += value; }
-            remove { this.pm -= value; }
+            add { this.selectTGWorkerSummaryCompletedHandler += value; }
+            remove { this.selectTGWorkerSummaryCompletedHandler -= value; }
         }
         
         /// <remarks/>
         public event testWorkingCompletedEventHandler testWorkingCompleted {
-            // As with the other events, subscribers are kept in the pn field. Raising the event
-            // therefore depends on code that reads pn.
-            add { this.pn += value; }
-            remove { this.pn -= value; }
+            // As with the other events, subscribers are kept in the testWorkingCompletedHandler field. Raising the event
+            // therefore depends on code that reads testWorkingCompletedHandler.
+            add { this.testWorkingCompletedHandler += value; }
+            remove { this.testWorkingCompletedHandler -= value; }
         }
 
         /// <remarks/>

@@ -79,11 +79,11 @@ namespace TM.Server.WebService3 {
         private void OnSelectAgencyIdArrayOperationCompleted(object arg) {
             // When this field is null the completion is dropped without notice, and that includes
             // any Error from the call, so a failed request leaves no trace.
-            if ((this.nj != null)) {
+            if ((this.selectAgencyIdArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled are passed on unchanged. The typed result should be read
                 // only when Error is null and Cancelled is false.
-                this.nj(this, new SelectAgencyIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectAgencyIdArrayCompletedHandler(this, new SelectAgencyIdArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -136,9 +136,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectAgencyArrayOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nk != null)) {
+            if ((this.selectAgencyArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nk(this, new SelectAgencyArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectAgencyArrayCompletedHandler(this, new SelectAgencyArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -183,9 +183,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectAgencyArrayCountOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nl != null)) {
+            if ((this.selectAgencyArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nl(this, new SelectAgencyArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectAgencyArrayCountCompletedHandler(this, new SelectAgencyArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -231,9 +231,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectSyncStatsOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nm != null)) {
+            if ((this.selectSyncStatsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nm(this, new SelectSyncStatsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectSyncStatsCompletedHandler(this, new SelectSyncStatsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -291,9 +291,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectStoryListCountOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nn != null)) {
+            if ((this.selectStoryListCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nn(this, new SelectStoryListCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectStoryListCountCompletedHandler(this, new SelectStoryListCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -357,9 +357,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectStoryListOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.no != null)) {
+            if ((this.selectStoryListCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.no(this, new SelectStoryListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectStoryListCompletedHandler(this, new SelectStoryListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -425,9 +425,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectStorySummaryListOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.np != null)) {
+            if ((this.selectStorySummaryListCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.np(this, new SelectStorySummaryListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectStorySummaryListCompletedHandler(this, new SelectStorySummaryListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -480,9 +480,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectStorySummaryOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nq != null)) {
+            if ((this.selectStorySummaryCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nq(this, new SelectStorySummaryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectStorySummaryCompletedHandler(this, new SelectStorySummaryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -527,9 +527,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectInfringementListCountOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nr != null)) {
+            if ((this.selectInfringementListCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nr(this, new SelectInfringementListCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListCountCompletedHandler(this, new SelectInfringementListCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -573,9 +573,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectInfringementListCountMlOperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.ns != null)) {
+            if ((this.selectInfringementListCountMlCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ns(this, new SelectInfringementListCountMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListCountMlCompletedHandler(this, new SelectInfringementListCountMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -618,9 +618,9 @@ namespace TM.Server.WebService3 {
         
         private void OnSelectInfringementListCountMl07OperationCompleted(object arg) {
             // When this field is null, completions and their errors are discarded.
-            if ((this.nt != null)) {
+            if ((this.selectInfringementListCountMl07CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nt(this, new SelectInfringementListCountMl07CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListCountMl07CompletedHandler(this, new SelectInfringementListCountMl07CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -10,339 +10,339 @@ public partial class TGAccess3 : System.Web.Services.Protocols.SoapHttpClientPro
 
     /// <summary>
     /// Explicit accessors keep each event's subscribers in its own backing field, so this event's
-    /// list is in mv. The field stays null until the first handler is added.
+    /// list is in selectCardIssueArrayCountCompletedHandler. The field stays null until the first handler is added.
     /// </summary>
     public event SelectCardIssueArrayCountCompletedEventHandler SelectCardIssueArrayCountCompleted {
         add {
-            // Delegate.Combine returns the added handler itself when mv is null. Adding the same
+            // Delegate.Combine returns the added handler itself when selectCardIssueArrayCountCompletedHandler is null. Adding the same
             // handler twice puts it in the list twice, so it then runs twice per notice.
-            this.mv = ((SelectCardIssueArrayCountCompletedEventHandler)(System.Delegate.Combine(this.mv, value)));
+            this.selectCardIssueArrayCountCompletedHandler = ((SelectCardIssueArrayCountCompletedEventHandler)(System.Delegate.Combine(this.selectCardIssueArrayCountCompletedHandler, value)));
         }
         remove {
             // Delegate.Remove takes out only the last matching entry, so a handler added twice
-            // needs two removals. A handler that was never added leaves mv unchanged. Removing the
-            // last handler sets mv back to null.
-            this.mv = ((SelectCardIssueArrayCountCompletedEventHandler)(System.Delegate.Remove(this.mv, value)));
+            // needs two removals. A handler that was never added leaves selectCardIssueArrayCountCompletedHandler unchanged. Removing the
+            // last handler sets selectCardIssueArrayCountCompletedHandler back to null.
+            this.selectCardIssueArrayCountCompletedHandler = ((SelectCardIssueArrayCountCompletedEventHandler)(System.Delegate.Remove(this.selectCardIssueArrayCountCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field mw. Combine and Remove return the base Delegate
+    /// This follows the same pattern with field selectCardIssueArrayCompletedHandler. Combine and Remove return the base Delegate
     /// type, so the cast back to the handler type is needed before the result can be stored.
     /// </summary>
     public event SelectCardIssueArrayCompletedEventHandler SelectCardIssueArrayCompleted {
         add {
-            this.mw = ((SelectCardIssueArrayCompletedEventHandler)(System.Delegate.Combine(this.mw, value)));
+            this.selectCardIssueArrayCompletedHandler = ((SelectCardIssueArrayCompletedEventHandler)(System.Delegate.Combine(this.selectCardIssueArrayCompletedHandler, value)));
         }
         remove {
-            this.mw = ((SelectCardIssueArrayCompletedEventHandler)(System.Delegate.Remove(this.mw, value)));
+            this.selectCardIssueArrayCompletedHandler = ((SelectCardIssueArrayCompletedEventHandler)(System.Delegate.Remove(this.selectCardIssueArrayCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field mx. A null value passed to add or remove leaves the
+    /// This follows the same pattern with field selectCardIssueIdListCompletedHandler. A null value passed to add or remove leaves the
     /// field unchanged.
     /// </summary>
     public event SelectCardIssueIdListCompletedEventHandler SelectCardIssueIdListCompleted {
         add {
-            this.mx = ((SelectCardIssueIdListCompletedEventHandler)(System.Delegate.Combine(this.mx, value)));
+            this.selectCardIssueIdListCompletedHandler = ((SelectCardIssueIdListCompletedEventHandler)(System.Delegate.Combine(this.selectCardIssueIdListCompletedHandler, value)));
         }
         remove {
-            this.mx = ((SelectCardIssueIdListCompletedEventHandler)(System.Delegate.Remove(this.mx, value)));
+            this.selectCardIssueIdListCompletedHandler = ((SelectCardIssueIdListCompletedEventHandler)(System.Delegate.Remove(this.selectCardIssueIdListCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field my. Delegates are immutable, so each add or remove
+    /// This follows the same pattern with field selectCardIssueCompletedHandler. Delegates are immutable, so each add or remove
     /// builds a new list and assigns it to the field. A copy read earlier keeps its old set of
     /// handlers.
     /// </summary>
     public event SelectCardIssueCompletedEventHandler SelectCardIssueCompleted {
         add {
-            this.my = ((SelectCardIssueCompletedEventHandler)(System.Delegate.Combine(this.my, value)));
+            this.selectCardIssueCompletedHandler = ((SelectCardIssueCompletedEventHandler)(System.Delegate.Combine(this.selectCardIssueCompletedHandler, value)));
         }
         remove {
-            this.my = ((SelectCardIssueCompletedEventHandler)(System.Delegate.Remove(this.my, value)));
+            this.selectCardIssueCompletedHandler = ((SelectCardIssueCompletedEventHandler)(System.Delegate.Remove(this.selectCardIssueCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field mz.
+    /// This follows the same pattern with field selectCardArrayCountCompletedHandler.
     /// </summary>
     public event SelectCardArrayCountCompletedEventHandler SelectCardArrayCountCompleted {
         add {
-            this.mz = ((SelectCardArrayCountCompletedEventHandler)(System.Delegate.Combine(this.mz, value)));
+            this.selectCardArrayCountCompletedHandler = ((SelectCardArrayCountCompletedEventHandler)(System.Delegate.Combine(this.selectCardArrayCountCompletedHandler, value)));
         }
         remove {
-            this.mz = ((SelectCardArrayCountCompletedEventHandler)(System.Delegate.Remove(this.mz, value)));
+            this.selectCardArrayCountCompletedHandler = ((SelectCardArrayCountCompletedEventHandler)(System.Delegate.Remove(this.selectCardArrayCountCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field na.
+    /// This follows the same pattern with field selectCardArrayCompletedHandler.
     /// </summary>
     public event SelectCardArrayCompletedEventHandler SelectCardArrayCompleted {
         add {
-            this.na = ((SelectCardArrayCompletedEventHandler)(System.Delegate.Combine(this.na, value)));
+            this.selectCardArrayCompletedHandler = ((SelectCardArrayCompletedEventHandler)(System.Delegate.Combine(this.selectCardArrayCompletedHandler, value)));
         }
         remove {
-            this.na = ((SelectCardArrayCompletedEventHandler)(System.Delegate.Remove(this.na, value)));
+            this.selectCardArrayCompletedHandler = ((SelectCardArrayCompletedEventHandler)(System.Delegate.Remove(this.selectCardArrayCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nb.
+    /// This follows the same pattern with field selectVehicleArrayCountCompletedHandler.
     /// </summary>
     public event SelectVehicleArrayCountCompletedEventHandler SelectVehicleArrayCountCompleted {
         add {
-            this.nb = ((SelectVehicleArrayCountCompletedEventHandler)(System.Delegate.Combine(this.nb, value)));
+            this.selectVehicleArrayCountCompletedHandler = ((SelectVehicleArrayCountCompletedEventHandler)(System.Delegate.Combine(this.selectVehicleArrayCountCompletedHandler, value)));
         }
         remove {
-            this.nb = ((SelectVehicleArrayCountCompletedEventHandler)(System.Delegate.Remove(this.nb, value)));
+            this.selectVehicleArrayCountCompletedHandler = ((SelectVehicleArrayCountCompletedEventHandler)(System.Delegate.Remove(this.selectVehicleArrayCountCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nc.
+    /// This follows the same pattern with field selectVehicleCompletedHandler.
     /// </summary>
     public event SelectVehicleCompletedEventHandler SelectVehicleCompleted {
         add {
-            this.nc = ((SelectVehicleCompletedEventHandler)(System.Delegate.Combine(this.nc, value)));
+            this.selectVehicleCompletedHandler = ((SelectVehicleCompletedEventHandler)(System.Delegate.Combine(this.selectVehicleCompletedHandler, value)));
         }
         remove {
-            this.nc = ((SelectVehicleCompletedEventHandler)(System.Delegate.Remove(this.nc, value)));
+            this.selectVehicleCompletedHandler = ((SelectVehicleCompletedEventHandler)(System.Delegate.Remove(this.selectVehicleCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nd.
+    /// This follows the same pattern with field selectVehicleCodeArrayCompletedHandler.
     /// </summary>
     public event SelectVehicleCodeArrayCompletedEventHandler SelectVehicleCodeArrayCompleted {
         add {
-            this.nd = ((SelectVehicleCodeArrayCompletedEventHandler)(System.Delegate.Combine(this.nd, value)));
+            this.selectVehicleCodeArrayCompletedHandler = ((SelectVehicleCodeArrayCompletedEventHandler)(System.Delegate.Combine(this.selectVehicleCodeArrayCompletedHandler, value)));
         }
         remove {
-            this.nd = ((SelectVehicleCodeArrayCompletedEventHandler)(System.Delegate.Remove(this.nd, value)));
+            this.selectVehicleCodeArrayCompletedHandler = ((SelectVehicleCodeArrayCompletedEventHandler)(System.Delegate.Remove(this.selectVehicleCodeArrayCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field ne.
+    /// This follows the same pattern with field selectVehicleArrayCompletedHandler.
     /// </summary>
     public event SelectVehicleArrayCompletedEventHandler SelectVehicleArrayCompleted {
         add {
-            this.ne = ((SelectVehicleArrayCompletedEventHandler)(System.Delegate.Combine(this.ne, value)));
+            this.selectVehicleArrayCompletedHandler = ((SelectVehicleArrayCompletedEventHandler)(System.Delegate.Combine(this.selectVehicleArrayCompletedHandler, value)));
         }
         remove {
-            this.ne = ((SelectVehicleArrayCompletedEventHandler)(System.Delegate.Remove(this.ne, value)));
+            this.selectVehicleArrayCompletedHandler = ((SelectVehicleArrayCompletedEventHandler)(System.Delegate.Remove(this.selectVehicleArrayCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nf, for notices about vehicle inserts or
+    /// This follows the same pattern with field insertAmendVehicleCompletedHandler, for notices about vehicle inserts or
     /// amendments.
     /// </summary>
     public event InsertAmendVehicleCompletedEventHandler InsertAmendVehicleCompleted {
         add {
-            this.nf = ((InsertAmendVehicleCompletedEventHandler)(System.Delegate.Combine(this.nf, value)));
+            this.insertAmendVehicleCompletedHandler = ((InsertAmendVehicleCompletedEventHandler)(System.Delegate.Combine(this.insertAmendVehicleCompletedHandler, value)));
         }
         remove {
-            this.nf = ((InsertAmendVehicleCompletedEventHandler)(System.Delegate.Remove(this.nf, value)));
+            this.insertAmendVehicleCompletedHandler = ((InsertAmendVehicleCompletedEventHandler)(System.Delegate.Remove(this.insertAmendVehicleCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field ng. It is separate from
+    /// This follows the same pattern with field insertAmendVehicle2CompletedHandler. It is separate from
     /// InsertAmendVehicleCompleted, so a subscriber to one event gets no notices for the other.
     /// </summary>
     public event InsertAmendVehicle2CompletedEventHandler InsertAmendVehicle2Completed {
         add {
-            this.ng = ((InsertAmendVehicle2CompletedEventHandler)(System.Delegate.Combine(this.ng, value)));
+            this.insertAmendVehicle2CompletedHandler = ((InsertAmendVehicle2CompletedEventHandler)(System.Delegate.Combine(this.insertAmendVehicle2CompletedHandler, value)));
         }
         remove {
-            this.ng = ((InsertAmendVehicle2CompletedEventHandler)(System.Delegate.Remove(this.ng, value)));
+            this.insertAmendVehicle2CompletedHandler = ((InsertAmendVehicle2CompletedEventHandler)(System.Delegate.Remove(this.insertAmendVehicle2CompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nh, for notices about agency inserts or amendments.
+    /// This follows the same pattern with field insertAmendAgencyCompletedHandler, for notices about agency inserts or amendments.
     /// </summary>
     public event InsertAmendAgencyCompletedEventHandler InsertAmendAgencyCompleted {
         add {
-            this.nh = ((InsertAmendAgencyCompletedEventHandler)(System.Delegate.Combine(this.nh, value)));
+            this.insertAmendAgencyCompletedHandler = ((InsertAmendAgencyCompletedEventHandler)(System.Delegate.Combine(this.insertAmendAgencyCompletedHandler, value)));
         }
         remove {
-            this.nh = ((InsertAmendAgencyCompletedEventHandler)(System.Delegate.Remove(this.nh, value)));
+            this.insertAmendAgencyCompletedHandler = ((InsertAmendAgencyCompletedEventHandler)(System.Delegate.Remove(this.insertAmendAgencyCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field ni.
+    /// This follows the same pattern with field selectAgencyCompletedHandler.
     /// </summary>
     public event SelectAgencyCompletedEventHandler SelectAgencyCompleted {
         add {
-            this.ni = ((SelectAgencyCompletedEventHandler)(System.Delegate.Combine(this.ni, value)));
+            this.selectAgencyCompletedHandler = ((SelectAgencyCompletedEventHandler)(System.Delegate.Combine(this.selectAgencyCompletedHandler, value)));
         }
         remove {
-            this.ni = ((SelectAgencyCompletedEventHandler)(System.Delegate.Remove(this.ni, value)));
+            this.selectAgencyCompletedHandler = ((SelectAgencyCompletedEventHandler)(System.Delegate.Remove(this.selectAgencyCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nj.
+    /// This follows the same pattern with field selectAgencyIdArrayCompletedHandler.
     /// </summary>
     public event SelectAgencyIdArrayCompletedEventHandler SelectAgencyIdArrayCompleted {
         add {
-            this.nj = ((SelectAgencyIdArrayCompletedEventHandler)(System.Delegate.Combine(this.nj, value)));
+            this.selectAgencyIdArrayCompletedHandler = ((SelectAgencyIdArrayCompletedEventHandler)(System.Delegate.Combine(this.selectAgencyIdArrayCompletedHandler, value)));
         }
         remove {
-            this.nj = ((SelectAgencyIdArrayCompletedEventHandler)(System.Delegate.Remove(this.nj, value)));
+            this.selectAgencyIdArrayCompletedHandler = ((SelectAgencyIdArrayCompletedEventHandler)(System.Delegate.Remove(this.selectAgencyIdArrayCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nk.
+    /// This follows the same pattern with field selectAgencyArrayCompletedHandler.
     /// </summary>
     public event SelectAgencyArrayCompletedEventHandler SelectAgencyArrayCompleted {
         add {
-            this.nk = ((SelectAgencyArrayCompletedEventHandler)(System.Delegate.Combine(this.nk, value)));
+            this.selectAgencyArrayCompletedHandler = ((SelectAgencyArrayCompletedEventHandler)(System.Delegate.Combine(this.selectAgencyArrayCompletedHandler, value)));
         }
         remove {
-            this.nk = ((SelectAgencyArrayCompletedEventHandler)(System.Delegate.Remove(this.nk, value)));
+            this.selectAgencyArrayCompletedHandler = ((SelectAgencyArrayCompletedEventHandler)(System.Delegate.Remove(this.selectAgencyArrayCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nl.
+    /// This follows the same pattern with field selectAgencyArrayCountCompletedHandler.
     /// </summary>
     public event SelectAgencyArrayCountCompletedEventHandler SelectAgencyArrayCountCompleted {
         add {
-            this.nl = ((SelectAgencyArrayCountCompletedEventHandler)(System.Delegate.Combine(this.nl, value)));
+            this.selectAgencyArrayCountCompletedHandler = ((SelectAgencyArrayCountCompletedEventHandler)(System.Delegate.Combine(this.selectAgencyArrayCountCompletedHandler, value)));
         }
         remove {
-            this.nl = ((SelectAgencyArrayCountCompletedEventHandler)(System.Delegate.Remove(this.nl, value)));
+            this.selectAgencyArrayCountCompletedHandler = ((SelectAgencyArrayCountCompletedEventHandler)(System.Delegate.Remove(this.selectAgencyArrayCountCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nm.
+    /// This follows the same pattern with field selectSyncStatsCompletedHandler.
     /// </summary>
     public event SelectSyncStatsCompletedEventHandler SelectSyncStatsCompleted {
         add {
-            this.nm = ((SelectSyncStatsCompletedEventHandler)(System.Delegate.Combine(this.nm, value)));
+            this.selectSyncStatsCompletedHandler = ((SelectSyncStatsCompletedEventHandler)(System.Delegate.Combine(this.selectSyncStatsCompletedHandler, value)));
         }
         remove {
-            this.nm = ((SelectSyncStatsCompletedEventHandler)(System.Delegate.Remove(this.nm, value)));
+            this.selectSyncStatsCompletedHandler = ((SelectSyncStatsCompletedEventHandler)(System.Delegate.Remove(this.selectSyncStatsCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nn.
+    /// This follows the same pattern with field selectStoryListCountCompletedHandler.
     /// </summary>
     public event SelectStoryListCountCompletedEventHandler SelectStoryListCountCompleted {
         add {
-            this.nn = ((SelectStoryListCountCompletedEventHandler)(System.Delegate.Combine(this.nn, value)));
+            this.selectStoryListCountCompletedHandler = ((SelectStoryListCountCompletedEventHandler)(System.Delegate.Combine(this.selectStoryListCountCompletedHandler, value)));
         }
         remove {
-            this.nn = ((SelectStoryListCountCompletedEventHandler)(System.Delegate.Remove(this.nn, value)));
+            this.selectStoryListCountCompletedHandler = ((SelectStoryListCountCompletedEventHandler)(System.Delegate.Remove(this.selectStoryListCountCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field no.
+    /// This follows the same pattern with field selectStoryListCompletedHandler.
     /// </summary>
     public event SelectStoryListCompletedEventHandler SelectStoryListCompleted {
         add {
-            this.no = ((SelectStoryListCompletedEventHandler)(System.Delegate.Combine(this.no, value)));
+            this.selectStoryListCompletedHandler = ((SelectStoryListCompletedEventHandler)(System.Delegate.Combine(this.selectStoryListCompletedHandler, value)));
         }
         remove {
-            this.no = ((SelectStoryListCompletedEventHandler)(System.Delegate.Remove(this.no, value)));
+            this.selectStoryListCompletedHandler = ((SelectStoryListCompletedEventHandler)(System.Delegate.Remove(this.selectStoryListCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field np.
+    /// This follows the same pattern with field selectStorySummaryListCompletedHandler.
     /// </summary>
     public event SelectStorySummaryListCompletedEventHandler SelectStorySummaryListCompleted {
         add {
-            this.np = ((SelectStorySummaryListCompletedEventHandler)(System.Delegate.Combine(this.np, value)));
+            this.selectStorySummaryListCompletedHandler = ((SelectStorySummaryListCompletedEventHandler)(System.Delegate.Combine(this.selectStorySummaryListCompletedHandler, value)));
         }
         remove {
-            this.np = ((SelectStorySummaryListCompletedEventHandler)(System.Delegate.Remove(this.np, value)));
+            this.selectStorySummaryListCompletedHandler = ((SelectStorySummaryListCompletedEventHandler)(System.Delegate.Remove(this.selectStorySummaryListCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nq.
+    /// This follows the same pattern with field selectStorySummaryCompletedHandler.
     /// </summary>
     public event SelectStorySummaryCompletedEventHandler SelectStorySummaryCompleted {
         add {
-            this.nq = ((SelectStorySummaryCompletedEventHandler)(System.Delegate.Combine(this.nq, value)));
+            this.selectStorySummaryCompletedHandler = ((SelectStorySummaryCompletedEventHandler)(System.Delegate.Combine(this.selectStorySummaryCompletedHandler, value)));
         }
         remove {
-            this.nq = ((SelectStorySummaryCompletedEventHandler)(System.Delegate.Remove(this.nq, value)));
+            this.selectStorySummaryCompletedHandler = ((SelectStorySummaryCompletedEventHandler)(System.Delegate.Remove(this.selectStorySummaryCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nr.
+    /// This follows the same pattern with field selectInfringementListCountCompletedHandler.
     /// </summary>
     public event SelectInfringementListCountCompletedEventHandler SelectInfringementListCountCompleted {
         add {
-            this.nr = ((SelectInfringementListCountCompletedEventHandler)(System.Delegate.Combine(this.nr, value)));
+            this.selectInfringementListCountCompletedHandler = ((SelectInfringementListCountCompletedEventHandler)(System.Delegate.Combine(this.selectInfringementListCountCompletedHandler, value)));
         }
         remove {
-            this.nr = ((SelectInfringementListCountCompletedEventHandler)(System.Delegate.Remove(this.nr, value)));
+            this.selectInfringementListCountCompletedHandler = ((SelectInfringementListCountCompletedEventHandler)(System.Delegate.Remove(this.selectInfringementListCountCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field ns. It is separate from
+    /// This follows the same pattern with field selectInfringementListCountMlCompletedHandler. It is separate from
     /// SelectInfringementListCountCompleted.
     /// </summary>
     public event SelectInfringementListCountMlCompletedEventHandler SelectInfringementListCountMlCompleted {
         add {
-            this.ns = ((SelectInfringementListCountMlCompletedEventHandler)(System.Delegate.Combine(this.ns, value)));
+            this.selectInfringementListCountMlCompletedHandler = ((SelectInfringementListCountMlCompletedEventHandler)(System.Delegate.Combine(this.selectInfringementListCountMlCompletedHandler, value)));
         }
         remove {
-            this.ns = ((SelectInfringementListCountMlCompletedEventHandler)(System.Delegate.Remove(this.ns, value)));
+            this.selectInfringementListCountMlCompletedHandler = ((SelectInfringementListCountMlCompletedEventHandler)(System.Delegate.Remove(this.selectInfringementListCountMlCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nt. It is separate from the Ml variant above.
+    /// This follows the same pattern with field selectInfringementListCountMl07CompletedHandler. It is separate from the Ml variant above.
     /// </summary>
     public event SelectInfringementListCountMl07CompletedEventHandler SelectInfringementListCountMl07Completed {
         add {
-            this.nt = ((SelectInfringementListCountMl07CompletedEventHandler)(System.Delegate.Combine(this.nt, value)));
+            this.selectInfringementListCountMl07CompletedHandler = ((SelectInfringementListCountMl07CompletedEventHandler)(System.Delegate.Combine(this.selectInfringementListCountMl07CompletedHandler, value)));
         }
         remove {
-            this.nt = ((SelectInfringementListCountMl07CompletedEventHandler)(System.Delegate.Remove(this.nt, value)));
+            this.selectInfringementListCountMl07CompletedHandler = ((SelectInfringementListCountMl07CompletedEventHandler)(System.Delegate.Remove(this.selectInfringementListCountMl07CompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nu.
+    /// This follows the same pattern with field selectInfringementListCountChartCompletedHandler.
     /// </summary>
     public event SelectInfringementListCountChartCompletedEventHandler SelectInfringementListCountChartCompleted {
         add {
-            this.nu = ((SelectInfringementListCountChartCompletedEventHandler)(System.Delegate.Combine(this.nu, value)));
+            this.selectInfringementListCountChartCompletedHandler = ((SelectInfringementListCountChartCompletedEventHandler)(System.Delegate.Combine(this.selectInfringementListCountChartCompletedHandler, value)));
         }
         remove {
-            this.nu = ((SelectInfringementListCountChartCompletedEventHandler)(System.Delegate.Remove(this.nu, value)));
+            this.selectInfringementListCountChartCompletedHandler = ((SelectInfringementListCountChartCompletedEventHandler)(System.Delegate.Remove(this.selectInfringementListCountChartCompletedHandler, value)));
         }
     }
     
     /// <summary>
-    /// This follows the same pattern with field nv. Each event has a field of its own, so two
+    /// This follows the same pattern with field selectInfringementListCountChartMlCompletedHandler. Each event has a field of its own, so two
     /// events that share a field would fire each other's subscribers.
     /// </summary>
     public event SelectInfringementListCountChartMlCompletedEventHandler SelectInfringementListCountChartMlCompleted {
         add {
-            this.nv = ((SelectInfringementListCountChartMlCompletedEventHandler)(System.Delegate.Combine(this.nv, value)));
+            this.selectInfringementListCountChartMlCompletedHandler = ((SelectInfringementListCountChartMlCompletedEventHandler)(System.Delegate.Combine(this.selectInfringementListCountChartMlCompletedHandler, value)));
         }
         remove {
-            this.nv = ((SelectInfringementListCountChartMlCompletedEventHandler)(System.Delegate.Remove(this.nv, value)));
+            this.selectInfringementListCountChartMlCompletedHandler = ((SelectInfringementListCountChartMlCompletedEventHandler)(System.Delegate.Remove(this.selectInfringementListCountChartMlCompletedHandler, value)));
         }
     }
 }

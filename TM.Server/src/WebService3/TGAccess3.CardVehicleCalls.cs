@@ -37,9 +37,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueArrayOperationCompleted(object arg) {
-            if ((this.mw != null)) {
+            if ((this.selectCardIssueArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mw(this, new SelectCardIssueArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardIssueArrayCompletedHandler(this, new SelectCardIssueArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -96,9 +96,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueIdListOperationCompleted(object arg) {
-            if ((this.mx != null)) {
+            if ((this.selectCardIssueIdListCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mx(this, new SelectCardIssueIdListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardIssueIdListCompletedHandler(this, new SelectCardIssueIdListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -143,9 +143,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueOperationCompleted(object arg) {
-            if ((this.my != null)) {
+            if ((this.selectCardIssueCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.my(this, new SelectCardIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardIssueCompletedHandler(this, new SelectCardIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -193,9 +193,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardArrayCountOperationCompleted(object arg) {
-            if ((this.mz != null)) {
+            if ((this.selectCardArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mz(this, new SelectCardArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardArrayCountCompletedHandler(this, new SelectCardArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -249,9 +249,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardArrayOperationCompleted(object arg) {
-            if ((this.na != null)) {
+            if ((this.selectCardArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.na(this, new SelectCardArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardArrayCompletedHandler(this, new SelectCardArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -299,9 +299,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleArrayCountOperationCompleted(object arg) {
-            if ((this.nb != null)) {
+            if ((this.selectVehicleArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nb(this, new SelectVehicleArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectVehicleArrayCountCompletedHandler(this, new SelectVehicleArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -346,9 +346,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleOperationCompleted(object arg) {
-            if ((this.nc != null)) {
+            if ((this.selectVehicleCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nc(this, new SelectVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectVehicleCompletedHandler(this, new SelectVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -396,9 +396,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleCodeArrayOperationCompleted(object arg) {
-            if ((this.nd != null)) {
+            if ((this.selectVehicleCodeArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nd(this, new SelectVehicleCodeArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectVehicleCodeArrayCompletedHandler(this, new SelectVehicleCodeArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -452,9 +452,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectVehicleArrayOperationCompleted(object arg) {
-            if ((this.ne != null)) {
+            if ((this.selectVehicleArrayCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ne(this, new SelectVehicleArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectVehicleArrayCompletedHandler(this, new SelectVehicleArrayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -499,9 +499,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendVehicleOperationCompleted(object arg) {
-            if ((this.nf != null)) {
+            if ((this.insertAmendVehicleCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nf(this, new InsertAmendVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendVehicleCompletedHandler(this, new InsertAmendVehicleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -546,9 +546,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendVehicle2OperationCompleted(object arg) {
-            if ((this.ng != null)) {
+            if ((this.insertAmendVehicle2CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ng(this, new InsertAmendVehicle2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendVehicle2CompletedHandler(this, new InsertAmendVehicle2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -593,9 +593,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertAmendAgencyOperationCompleted(object arg) {
-            if ((this.nh != null)) {
+            if ((this.insertAmendAgencyCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nh(this, new InsertAmendAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.insertAmendAgencyCompletedHandler(this, new InsertAmendAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -640,9 +640,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectAgencyOperationCompleted(object arg) {
-            if ((this.ni != null)) {
+            if ((this.selectAgencyCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ni(this, new SelectAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectAgencyCompletedHandler(this, new SelectAgencyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

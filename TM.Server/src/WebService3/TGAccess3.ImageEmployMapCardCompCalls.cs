@@ -286,7 +286,7 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnInsertCardImageOperationCompleted(object arg) {
-            // When mo is null, the outcome of the upload, including Error, is not reported
+            // When insertCardImageCompletedHandler is null, the outcome of the upload, including Error, is not reported
             // anywhere.
             if ((this.insertCardImageCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
@@ -723,10 +723,10 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectCardIssueArrayCountOperationCompleted(object arg) {
-            // If mv is null the count and any Error are discarded.
-            if ((this.mv != null)) {
+            // If selectCardIssueArrayCountCompletedHandler is null the count and any Error are discarded.
+            if ((this.selectCardIssueArrayCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mv(this, new SelectCardIssueArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectCardIssueArrayCountCompletedHandler(this, new SelectCardIssueArrayCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

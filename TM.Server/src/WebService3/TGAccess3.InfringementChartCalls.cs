@@ -14,9 +14,9 @@ namespace TM.Server.WebService3 {
         /// dropped silently, and any error only reaches callers through the event args.
         /// </summary>
         private void OnSelectInfringementListCountChartOperationCompleted(object arg) {
-            if ((this.nu != null)) {
+            if ((this.selectInfringementListCountChartCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nu(this, new SelectInfringementListCountChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListCountChartCompletedHandler(this, new SelectInfringementListCountChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -89,11 +89,11 @@ namespace TM.Server.WebService3 {
         private void OnSelectInfringementListCountChartMlOperationCompleted(object arg) {
             // With no subscriber, the result and any error are dropped silently. A caller that
             // needs to see failures must subscribe before starting the call.
-            if ((this.nv != null)) {
+            if ((this.selectInfringementListCountChartMlCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The result is not read here. The event args read it from Results, which rethrows
                 // the stored error if the call failed or was cancelled.
-                this.nv(this, new SelectInfringementListCountChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListCountChartMlCompletedHandler(this, new SelectInfringementListCountChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -163,9 +163,9 @@ namespace TM.Server.WebService3 {
         /// discarded.
         /// </summary>
         private void OnSelectInfringementListOperationCompleted(object arg) {
-            if ((this.nw != null)) {
+            if ((this.selectInfringementListCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nw(this, new SelectInfringementListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListCompletedHandler(this, new SelectInfringementListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -221,9 +221,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListMlOperationCompleted(object arg) {
-            if ((this.nx != null)) {
+            if ((this.selectInfringementListMlCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nx(this, new SelectInfringementListMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListMlCompletedHandler(this, new SelectInfringementListMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -278,9 +278,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListMl07OperationCompleted(object arg) {
-            if ((this.ny != null)) {
+            if ((this.selectInfringementListMl07CompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ny(this, new SelectInfringementListMl07CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListMl07CompletedHandler(this, new SelectInfringementListMl07CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -333,9 +333,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListChartOperationCompleted(object arg) {
-            if ((this.nz != null)) {
+            if ((this.selectInfringementListChartCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nz(this, new SelectInfringementListChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListChartCompletedHandler(this, new SelectInfringementListChartCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -388,9 +388,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectInfringementListChartMlOperationCompleted(object arg) {
-            if ((this.oa != null)) {
+            if ((this.selectInfringementListChartMlCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oa(this, new SelectInfringementListChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectInfringementListChartMlCompletedHandler(this, new SelectInfringementListChartMlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -437,11 +437,11 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnDeleteChartDataOperationCompleted(object arg) {
-            if ((this.ob != null)) {
+            if ((this.deleteChartDataCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Plain AsyncCompletedEventArgs is used because there is no return value. Handlers
                 // must check Error themselves, since nothing rethrows it for them.
-                this.ob(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deleteChartDataCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -492,9 +492,9 @@ namespace TM.Server.WebService3 {
         /// Carries no result. With no subscriber, a failed move goes unnoticed.
         /// </summary>
         private void OnMoveChartDataOperationCompleted(object arg) {
-            if ((this.oc != null)) {
+            if ((this.moveChartDataCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oc(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.moveChartDataCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -542,9 +542,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectChartImageOperationCompleted(object arg) {
-            if ((this.od != null)) {
+            if ((this.selectChartImageCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.od(this, new SelectChartImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectChartImageCompletedHandler(this, new SelectChartImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -591,9 +591,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectChartFlagsOperationCompleted(object arg) {
-            if ((this.oe != null)) {
+            if ((this.selectChartFlagsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oe(this, new SelectChartFlagsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectChartFlagsCompletedHandler(this, new SelectChartFlagsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -643,10 +643,10 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnUpdateChartFlagsOperationCompleted(object arg) {
-            if ((this.of != null)) {
+            if ((this.updateChartFlagsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // A void operation, so only the error, cancellation and user state are reported.
-                this.of(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.updateChartFlagsCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -693,9 +693,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnSelectChartCFOperationCompleted(object arg) {
-            if ((this.og != null)) {
+            if ((this.selectChartCFCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.og(this, new SelectChartCFCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.selectChartCFCompletedHandler(this, new SelectChartCFCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -745,9 +745,9 @@ namespace TM.Server.WebService3 {
         }
         
         private void OnUpdateChartCFOperationCompleted(object arg) {
-            if ((this.oh != null)) {
+            if ((this.updateChartCFCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oh(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.updateChartCFCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -12,13 +12,13 @@ namespace TM.Server.WebService3 {
             add {
                 // Adding a handler twice means it runs twice per completion. Remove takes off only
                 // the last matching copy.
-                nw += value;
+                selectInfringementListCompletedHandler += value;
             }
             remove {
                 // Removing a handler that was never added leaves the field unchanged and throws
                 // nothing. Removing the last handler sets the field back to null, so any code that
                 // raises this event must check for null first.
-                nw -= value;
+                selectInfringementListCompletedHandler -= value;
             }
         }
         /// <summary>
@@ -27,10 +27,10 @@ namespace TM.Server.WebService3 {
         /// </summary>
         public event SelectInfringementListMlCompletedEventHandler SelectInfringementListMlCompleted {
             add {
-                nx += value;
+                selectInfringementListMlCompletedHandler += value;
             }
             remove {
-                nx -= value;
+                selectInfringementListMlCompletedHandler -= value;
             }
         }
         /// <summary>
@@ -40,210 +40,210 @@ namespace TM.Server.WebService3 {
         /// </summary>
         public event SelectInfringementListMl07CompletedEventHandler SelectInfringementListMl07Completed {
             add {
-                ny += value;
+                selectInfringementListMl07CompletedHandler += value;
             }
             remove {
-                ny -= value;
+                selectInfringementListMl07CompletedHandler -= value;
             }
         }
         public event SelectInfringementListChartCompletedEventHandler SelectInfringementListChartCompleted {
             add {
-                nz += value;
+                selectInfringementListChartCompletedHandler += value;
             }
             remove {
-                nz -= value;
+                selectInfringementListChartCompletedHandler -= value;
             }
         }
         public event SelectInfringementListChartMlCompletedEventHandler SelectInfringementListChartMlCompleted {
             add {
-                oa += value;
+                selectInfringementListChartMlCompletedHandler += value;
             }
             remove {
-                oa -= value;
+                selectInfringementListChartMlCompletedHandler -= value;
             }
         }
         public event DeleteChartDataCompletedEventHandler DeleteChartDataCompleted {
             add {
-                ob += value;
+                deleteChartDataCompletedHandler += value;
             }
             remove {
-                ob -= value;
+                deleteChartDataCompletedHandler -= value;
             }
         }
         public event MoveChartDataCompletedEventHandler MoveChartDataCompleted {
             add {
-                oc += value;
+                moveChartDataCompletedHandler += value;
             }
             remove {
-                oc -= value;
+                moveChartDataCompletedHandler -= value;
             }
         }
         public event SelectChartImageCompletedEventHandler SelectChartImageCompleted {
             add {
-                od += value;
+                selectChartImageCompletedHandler += value;
             }
             remove {
-                od -= value;
+                selectChartImageCompletedHandler -= value;
             }
         }
         public event SelectChartFlagsCompletedEventHandler SelectChartFlagsCompleted {
             add {
-                oe += value;
+                selectChartFlagsCompletedHandler += value;
             }
             remove {
-                oe -= value;
+                selectChartFlagsCompletedHandler -= value;
             }
         }
         public event UpdateChartFlagsCompletedEventHandler UpdateChartFlagsCompleted {
             add {
-                of += value;
+                updateChartFlagsCompletedHandler += value;
             }
             remove {
-                of -= value;
+                updateChartFlagsCompletedHandler -= value;
             }
         }
         public event SelectChartCFCompletedEventHandler SelectChartCFCompleted {
             add {
-                og += value;
+                selectChartCFCompletedHandler += value;
             }
             remove {
-                og -= value;
+                selectChartCFCompletedHandler -= value;
             }
         }
         public event UpdateChartCFCompletedEventHandler UpdateChartCFCompleted {
             add {
-                oh += value;
+                updateChartCFCompletedHandler += value;
             }
             remove {
-                oh -= value;
+                updateChartCFCompletedHandler -= value;
             }
         }
         public event ChangeCardNoCompletedEventHandler ChangeCardNoCompleted {
             add {
-                oi += value;
+                changeCardNoCompletedHandler += value;
             }
             remove {
-                oi -= value;
+                changeCardNoCompletedHandler -= value;
             }
         }
         public event SelectChartActivitiesCompletedEventHandler SelectChartActivitiesCompleted {
             add {
-                oj += value;
+                selectChartActivitiesCompletedHandler += value;
             }
             remove {
-                oj -= value;
+                selectChartActivitiesCompletedHandler -= value;
             }
         }
         public event IsActivityDataDrvCompletedEventHandler IsActivityDataDrvCompleted {
             add {
-                ok += value;
+                isActivityDataDrvCompletedHandler += value;
             }
             remove {
-                ok -= value;
+                isActivityDataDrvCompletedHandler -= value;
             }
         }
         public event IsActivityDataRangeDrvCompletedEventHandler IsActivityDataRangeDrvCompleted {
             add {
-                ol += value;
+                isActivityDataRangeDrvCompletedHandler += value;
             }
             remove {
-                ol -= value;
+                isActivityDataRangeDrvCompletedHandler -= value;
             }
         }
         public event IsActivityDataVehCompletedEventHandler IsActivityDataVehCompleted {
             add {
-                om += value;
+                isActivityDataVehCompletedHandler += value;
             }
             remove {
-                om -= value;
+                isActivityDataVehCompletedHandler -= value;
             }
         }
         /// <summary>
-        /// The backing field name skips from om to oo. Keep each event paired with its current
+        /// Keep each event paired with its current
         /// field, since swapping two fields would send completions to the wrong subscribers without
         /// any compile error.
         /// </summary>
         public event IsActivityDataRangeVehCompletedEventHandler IsActivityDataRangeVehCompleted {
             add {
-                oo += value;
+                isActivityDataRangeVehCompletedHandler += value;
             }
             remove {
-                oo -= value;
+                isActivityDataRangeVehCompletedHandler -= value;
             }
         }
         public event InsertChartActivitiesCompletedEventHandler InsertChartActivitiesCompleted {
             add {
-                op += value;
+                insertChartActivitiesCompletedHandler += value;
             }
             remove {
-                op -= value;
+                insertChartActivitiesCompletedHandler -= value;
             }
         }
         public event InsertChartAllCompletedEventHandler InsertChartAllCompleted {
             add {
-                oq += value;
+                insertChartAllCompletedHandler += value;
             }
             remove {
-                oq -= value;
+                insertChartAllCompletedHandler -= value;
             }
         }
         /// <summary>
-        /// The field names skip from oq to os in the same way, and the same pairing rule applies.
+        /// The same pairing rule applies.
         /// </summary>
         public event GetServerStatusCompletedEventHandler GetServerStatusCompleted {
             add {
-                os += value;
+                getServerStatusCompletedHandler += value;
             }
             remove {
-                os -= value;
+                getServerStatusCompletedHandler -= value;
             }
         }
         public event AddClientExceptionsCompletedEventHandler AddClientExceptionsCompleted {
             add {
-                ot += value;
+                addClientExceptionsCompletedHandler += value;
             }
             remove {
-                ot -= value;
+                addClientExceptionsCompletedHandler -= value;
             }
         }
         public event IsAcceptingDataCompletedEventHandler IsAcceptingDataCompleted {
             add {
-                ou += value;
+                isAcceptingDataCompletedHandler += value;
             }
             remove {
-                ou -= value;
+                isAcceptingDataCompletedHandler -= value;
             }
         }
         public event SelectMicroliseUnknownListCompletedEventHandler SelectMicroliseUnknownListCompleted {
             add {
-                ov += value;
+                selectMicroliseUnknownListCompletedHandler += value;
             }
             remove {
-                ov -= value;
+                selectMicroliseUnknownListCompletedHandler -= value;
             }
         }
         public event SelectMicroliseUnknownCountCompletedEventHandler SelectMicroliseUnknownCountCompleted {
             add {
-                ow += value;
+                selectMicroliseUnknownCountCompletedHandler += value;
             }
             remove {
-                ow -= value;
+                selectMicroliseUnknownCountCompletedHandler -= value;
             }
         }
         public event SelectMicroliseImageCompletedEventHandler SelectMicroliseImageCompleted {
             add {
-                ox += value;
+                selectMicroliseImageCompletedHandler += value;
             }
             remove {
-                ox -= value;
+                selectMicroliseImageCompletedHandler -= value;
             }
         }
         public event SetMicroliseImageCompleteCompletedEventHandler SetMicroliseImageCompleteCompleted {
             add {
-                oy += value;
+                setMicroliseImageCompleteCompletedHandler += value;
             }
             remove {
-                oy -= value;
+                setMicroliseImageCompleteCompletedHandler -= value;
             }
         }
         /// <summary>
@@ -253,10 +253,10 @@ namespace TM.Server.WebService3 {
         /// </summary>
         public event GetLatestTMClientVersionCompletedEventHandler GetLatestTMClientVersionCompleted {
             add {
-                oz += value;
+                getLatestTMClientVersionCompletedHandler += value;
             }
             remove {
-                oz -= value;
+                getLatestTMClientVersionCompletedHandler -= value;
             }
         }
     }
