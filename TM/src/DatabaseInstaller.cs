@@ -185,8 +185,8 @@ namespace TM
 								
 				bool databaseExists = false;
 				bool tablesExist = false;
-				bool userExists = false;
-				bool userExists2 = false;
+				bool dbaUserExists = false;
+				bool webUserExists = false;
 				
 				string scriptFile = Path.Combine(Application.StartupPath, "db");
 				scriptFile = Path.Combine(scriptFile, DbFileName);
@@ -222,8 +222,8 @@ namespace TM
 					if(!isOk) return false;
 				}	
 			
-				userExists = checkUserExists(PgCon, rrDbaUser);
-				userExists2 = checkUserExists(PgCon, rtWebUser);
+				dbaUserExists = checkUserExists(PgCon, rrDbaUser);
+				webUserExists = checkUserExists(PgCon, rtWebUser);
 				databaseExists = checkDatabaseExists(PgCon, database);
 				if(databaseExists)
 				{
@@ -242,9 +242,9 @@ namespace TM
 				{
 					if(tablesExist)
 					{
-						if(userExists)
+						if(dbaUserExists)
 						{
-							if(userExists2)
+							if(webUserExists)
 							{
 								return true;
 							}
@@ -267,7 +267,7 @@ namespace TM
 				
 				// rr_dba must exist before the next block, because it connects as rr_dba to create
 				// the database and the rt_web role.
-				if(!userExists)
+				if(!dbaUserExists)
 				{
 					EventLog.LogEvent("Create rr_dba User");
 					DatabaseAdministration databaseAdministration = new DatabaseAdministration(server, pgUser, encrypt.Decrypt(pass), true);
@@ -276,7 +276,7 @@ namespace TM
 					databaseAdministration.Disconnect();
 				}
 				
-				if(!databaseExists || !userExists2)
+				if(!databaseExists || !webUserExists)
 				{
 					pass = VelvoVex.CommonFunctions.Base8StringToByte(rrDbaPassword);
                     DatabaseAdministration databaseAdministration = new DatabaseAdministration(server, rrDbaUser, encrypt.Decrypt(pass), true);
@@ -285,7 +285,7 @@ namespace TM
 						EventLog.LogEvent("Create rt_web_local Database");
 						databaseAdministration.CreateNewDatabase(database);
 					}
-					if(!userExists2)
+					if(!webUserExists)
 					{
 						EventLog.LogEvent("Create rt_web user");
 						pass = VelvoVex.CommonFunctions.Base8StringToByte(rtWebPassword);

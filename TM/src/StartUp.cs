@@ -488,7 +488,7 @@ namespace TM
 			SqlConnection sqlCon;
 
 			Encryptor enc = new Encryptor();
-			byte[] msg = CommonFunctions.Base8StringToByte(ClientSettings.sDBAPass);
+			byte[] pass = CommonFunctions.Base8StringToByte(ClientSettings.sDBAPass);
 
 			try
 			{
@@ -499,7 +499,7 @@ namespace TM
 				// A false return without an exception falls through to the failure log, no dialog.
 				if (l.SqlCon.Connect(
 					ClientSettings.sDBAUser, 
-					enc.Decrypt(msg), 
+					enc.Decrypt(pass), 
 					ClientSettings.Server, 
 					ClientSettings.Database,
 					ClientSettings.DatabaseTimeout))
@@ -523,7 +523,7 @@ namespace TM
 
 					new frmConnect(
 									ClientSettings.sDBAUser, 
-									enc.Decrypt(msg), 
+									enc.Decrypt(pass), 
 									ClientSettings.Database, 
 									ClientSettings.Server, 
 									ref sqlCon, out ok);
