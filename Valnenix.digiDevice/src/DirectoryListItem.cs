@@ -72,20 +72,20 @@ namespace Valnenix.digiDevice
 						int i = 3;
 						do
 						{
-							bool flag = false;
+							bool found = false;
 							int j = 1;
 							do
 							{
 								if ((int) name[14 + j] == i)
 								{
 									this._TREPs = this._TREPs + i.ToString();
-									flag = true;
+									found = true;
 									break;
 								}
 								j = j + 1;
 							}
 							while (j <= 4);
-							if (!flag)
+							if (!found)
 								this._TREPs = this._TREPs + "_";
 							i = i + 1;
 						}
@@ -110,8 +110,8 @@ namespace Valnenix.digiDevice
 						// In the other layout, bytes 14, 15, 18, 19 and 20 are flags for digits 1
 						// to 5 (nonzero means present). Bytes 16-17 are not flags; they hold the
 						// day count.
-						object[] objArray = {RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[20] != 0, "5", "_"))};
-						this._TREPs = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(objArray[0], objArray[1]), objArray[2]), objArray[3]), objArray[4]));
+						object[] trepDigits = {RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[20] != 0, "5", "_"))};
+						this._TREPs = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(trepDigits[0], trepDigits[1]), trepDigits[2]), trepDigits[3]), trepDigits[4]));
 						this._daysOfActivity = Valnenix.System.ByteArray.ToInt16(name, 16);
 					}
 					break;
@@ -169,7 +169,7 @@ namespace Valnenix.digiDevice
 		{
 			get
 			{
-				global::System.Collections.ArrayList myErrors;
+				global::System.Collections.ArrayList contentNames;
 				global::System.Type enumType;
 				byte value;
 				global::System.Collections.IEnumerator enumerator = null;
@@ -188,7 +188,7 @@ namespace Valnenix.digiDevice
 					case Valnenix.Files.Types.Calibrations:
 					case Valnenix.Files.Types.Firmware:
 						enumType = typeof(Firmware.Contents);
-						myErrors = new global::System.Collections.ArrayList();
+						contentNames = new global::System.Collections.ArrayList();
 						try
 						{
 							enumerator = Enum.GetValues(enumType).GetEnumerator();
@@ -198,7 +198,7 @@ namespace Valnenix.digiDevice
 								// A flag matches only if all of its bits are set, so a zero-valued
 								// member always matches.
 								if ((this._contents & value) == value)
-									myErrors.Add(this.SpaceOnUpper(Enum.GetName(enumType, value)));
+									contentNames.Add(this.SpaceOnUpper(Enum.GetName(enumType, value)));
 							}
 						}
 						finally
@@ -206,7 +206,7 @@ namespace Valnenix.digiDevice
 							if (enumerator is global::System.IDisposable)
 								(enumerator as global::System.IDisposable).Dispose();
 						}
-						return Strings.Join(myErrors.ToArray(), ", ");
+						return Strings.Join(contentNames.ToArray(), ", ");
 					default:
 						return "";
 				}
@@ -280,9 +280,9 @@ namespace Valnenix.digiDevice
 		{
 			string functionReturnValue = null;
 			functionReturnValue = "";
-			int num = checked(value.Length - 1);
+			int lastIndex = checked(value.Length - 1);
 			int index = 0;
-			while (index <= num)
+			while (index <= lastIndex)
 			{
 				char character = value[index];
 				if (character >= 'A' && character <= 'Z')

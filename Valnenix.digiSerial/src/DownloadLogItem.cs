@@ -52,18 +52,18 @@ namespace Valnenix.digiSerial
 					// example, 3,4,0 gives "1, 3, 4".
 					if ((name[14] & 128) == 128)
 					{
-						global::System.Collections.ArrayList myErrors = new global::System.Collections.ArrayList();
-						myErrors.Add("1");
+						global::System.Collections.ArrayList trepNumbers = new global::System.Collections.ArrayList();
+						trepNumbers.Add("1");
 						int i = 1;
 						do
 						{
 							if ((int) name[14 + i] == 0)
 								break;
-							myErrors.Add(name[14 + i].ToString());
+							trepNumbers.Add(name[14 + i].ToString());
 							i = i + 1;
 						}
 						while (i <= 4);
-						this._TREPs = Strings.Join(myErrors.ToArray(), ", ");
+						this._TREPs = Strings.Join(trepNumbers.ToArray(), ", ");
 						// The day count is forced to zero so that Contents shows only the list.
 						this._daysOfActivity = 0;
 					}
@@ -71,8 +71,8 @@ namespace Valnenix.digiSerial
 					{
 						// Flag layout as in DirectoryListItem: bytes 14, 15, 18, 19 and 20 mark
 						// digits 1 to 5, and bytes 16-17 hold the day count.
-						object[] objArray = {RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[20] != 0, "5", "_"))};
-						this._TREPs = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(objArray[0], objArray[1]), objArray[2]), objArray[3]), objArray[4]));
+						object[] trepDigits = {RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[20] != 0, "5", "_"))};
+						this._TREPs = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(trepDigits[0], trepDigits[1]), trepDigits[2]), trepDigits[3]), trepDigits[4]));
 						this._daysOfActivity = Valnenix.System.ByteArray.ToInt16(name, 16);
 					}
 					break;
