@@ -19,18 +19,18 @@ public class NamingConventions : global::System.Collections.ArrayList
 		Add(new NamingConvention(1, My.Resources.Resources.NamingConvention1));
 		Add(new NamingConvention(2, My.Resources.Resources.NamingConvention2));
 
-		int l = 0;
-		string t = "";
+		int id = 0;
+		string name = "";
 		
 		for (int i = 0; i < b.Length; i++) {
-			if (l == 0) {
-				l = (int)b[i];
+			if (id == 0) {
+				id = b[i];
 			} else {
 				if (b[i] == 0) {
-					Add(new NamingConvention(l, t));
-					l = 0; t = "";
+					Add(new NamingConvention(id, name));
+					id = 0; name = "";
 				} else {
-					t += ByteArray.ToOctetString(b, i, 1);
+					name += ByteArray.ToOctetString(b, i, 1);
 				}
 			}
 		}

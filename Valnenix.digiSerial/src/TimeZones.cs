@@ -18,18 +18,18 @@ public class TimeZones : global::System.Collections.ArrayList
 		Add(new TimeZone(2, My.Resources.Resources.TimeZone2));
 		Add(new TimeZone(3, My.Resources.Resources.TimeZone3));
 
-		int l = 0;
-		string t = "";
+		int id = 0;
+		string name = "";
 		
 		for (int i = 0; i < b.Length; i++) {
-			if (l == 0) {
-				l = (int)b[i];
+			if (id == 0) {
+				id = b[i];
 			} else {
 				if (b[i] == 0) {
-					Add(new TimeZone(l, t));
-					l = 0; t = "";
+					Add(new TimeZone(id, name));
+					id = 0; name = "";
 				} else {
-					t += ByteArray.ToOctetString(b, i, 1);
+					name += ByteArray.ToOctetString(b, i, 1);
 				}
 			}
 		}
