@@ -54,7 +54,7 @@ namespace AlleDex
         /// <summary>
         /// The combined length
         /// </summary>
-        private uint _length2;
+        private uint _combinedLength;
         /// <summary>
         /// The TREP delivered value
         /// </summary>
@@ -190,7 +190,7 @@ namespace AlleDex
                     _lengthHighByte = (byte)stream.ReadByte();
                     _lengthLowByte = (byte)stream.ReadByte();
                     // The high byte comes first: 0x01 then 0x2C gives 300.
-                    _length2 = ((uint)_lengthHighByte * 256 + _lengthLowByte);
+                    _combinedLength = ((uint)_lengthHighByte * 256 + _lengthLowByte);
                     pktLength -= 2;
                 }
             }
@@ -241,7 +241,7 @@ namespace AlleDex
             }
             // The length bytes are included only when their combined value is nonzero, which
             // mirrors how they were read.
-            if (_length2 > 0)
+            if (_combinedLength > 0)
             {
                 lb.Add(_lengthHighByte);
                 lb.Add(_lengthLowByte);
@@ -274,7 +274,7 @@ namespace AlleDex
                 {
                     lb.Add(_trepByte);
                 }
-                if (_length2 > 0)
+                if (_combinedLength > 0)
                 {
                     lb.Add(_lengthHighByte);
                     lb.Add(_lengthLowByte);

@@ -17,14 +17,14 @@ namespace AlleDex
                 _strDefaultResponse = "All OK";
             }
 
-            private string _bResponse = string.Empty;
+            private string _strResponse = string.Empty;
             private char[] buffer = new char[1];
 		    
             public bluResponseReader(Stream stream, blu2iResponse responseCode)
 		    {
                 Console.WriteLine("blu2iResponse: ");
 
-                _bResponse = string.Empty;
+                _strResponse = string.Empty;
 
                 if (responseCode != blu2iResponse.NONE)
                 {
@@ -49,14 +49,14 @@ namespace AlleDex
 					}
 					catch (Exception e)
 					{
-						_bResponse = "NOT OK: " + e.ToString();
+						_strResponse = "NOT OK: " + e.ToString();
 					}
 					finally
 					{
 						// restore the original timeout
 						stream.ReadTimeout = nOldTimeout;
 
-						Console.WriteLine("ResponseString: " + _bResponse);
+						Console.WriteLine("ResponseString: " + _strResponse);
 					}
                 }
             }
@@ -68,7 +68,7 @@ namespace AlleDex
 
 		    public string Response
 		    {
-		        get { return _bResponse; }
+		        get { return _strResponse; }
 		    }
 
 
@@ -124,9 +124,9 @@ namespace AlleDex
                         bSuccess = true;
                     }
 
-				    _bResponse = strMessage;
+				    _strResponse = strMessage;
 
-				    Console.WriteLine("ResponseString: " + _bResponse);
+				    Console.WriteLine("ResponseString: " + _strResponse);
 			    }
 			    else
 			    {
@@ -136,7 +136,7 @@ namespace AlleDex
 				    }
                     else
                     {
-                        _bResponse = "NO RESPONSE";
+                        _strResponse = "NO RESPONSE";
                     }
 			    }
 
@@ -145,7 +145,7 @@ namespace AlleDex
 
             public override string ToString()
             {
-                return _bResponse;
+                return _strResponse;
             }
 		}
 }
