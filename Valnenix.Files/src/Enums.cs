@@ -96,7 +96,7 @@ namespace Valnenix.Files
         PortableFirmware = 11,
         UpgradeFirmware = 14,
         LastKnownGoodFirmware = 15,
-        // The names the digiSerial part (016) uses; the first commit gives no number for VUDownload,
+        // The names the digiSerial part (016) uses; no number is known for VUDownload,
         // Calibrations, Database_Update or Controller_Activities, so they take unused ones.
         Card_Identification = DriverCard,
         Driver_Activities = VehicleUnit,

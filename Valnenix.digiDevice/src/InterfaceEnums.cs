@@ -49,7 +49,7 @@ namespace Valnenix.digiDevice
 		digidleex = 18,
 		digivu2 = 19,
 		// The names part 013 uses: the digiVU read terminal, digiVU2 and digiFob Pro, a debug
-		// device (no number in the first commit: an unused one) and an unknown device.
+		// device (no known number: an unused one) and an unknown device.
 		digiVU = digivu,
 		CardReader = digivu,
 		digiVU2 = digivu2,

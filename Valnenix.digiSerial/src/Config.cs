@@ -24,7 +24,7 @@ namespace Valnenix.digiSerial
             DeviceNetwork = 65,
             Modem = 66,
             ModemNetworks = 67,
-            ModemNetwork1 = 80, // first of twelve; the first commit gives no number, 80-91 are unused
+            ModemNetwork1 = 80, // first of twelve; no number is known, 80-91 are unused
             Proxy = 79,
             ModemNetworkInfo = 112
         }
