@@ -103,16 +103,16 @@ namespace Valnenix.digiSerial
 
             // Skips the first 4 and last 2 bytes of the reply, leaving only the text of the scan
             // lines.
-            string str = ByteArray.ToOctetString(ReceivedBytes, 4, ReceivedBytes.Length - 6);
-            var strarr = Strings.Split(str, "\r\n");
-            foreach (string data in strarr)
+            string scanText = ByteArray.ToOctetString(ReceivedBytes, 4, ReceivedBytes.Length - 6);
+            var scanLines = Strings.Split(scanText, "\r\n");
+            foreach (string data in scanLines)
             {
                 try
                 {
-                    var arr = Strings.Split(data, ",");
-                    list.Add(new WiFiScan(Conversions.ToBoolean(arr[1]),
-                                          Conversions.ToBoolean(arr[3]),
-                                          Strings.Replace(arr[4], "\"", ""))); // remove double quote
+                    var fields = Strings.Split(data, ",");
+                    list.Add(new WiFiScan(Conversions.ToBoolean(fields[1]),
+                                          Conversions.ToBoolean(fields[3]),
+                                          Strings.Replace(fields[4], "\"", ""))); // remove double quote
                 }
                 catch (Exception)
                 {
@@ -124,7 +124,7 @@ namespace Valnenix.digiSerial
 
         public List<DirectoryListItem> DirectoryList()
         {
-            int[] arr;
+            int[] fileIDs;
             int len;
             var list = new List<DirectoryListItem>();
             // 5 tenths, a half-second wait for the directory reply.
@@ -135,13 +135,13 @@ namespace Valnenix.digiSerial
             // The directory reply is one byte per file ID; they are copied out because each
             // FlashFileEntry request below replaces ReceivedBytes.
             len = ReceivedBytes.Length;
-            arr = new int[len - 1 + 1];
-            Array.Copy(ReceivedBytes, arr, len);
-            var loopTo1 = arr.Length - 1;
+            fileIDs = new int[len - 1 + 1];
+            Array.Copy(ReceivedBytes, fileIDs, len);
+            var loopTo1 = fileIDs.Length - 1;
             for (int i = 0; i <= loopTo1; i++)
             {
-                serialPort.FlashFileEntry(arr[i]);
-                list.Add(new DirectoryListItem(arr[i],
+                serialPort.FlashFileEntry(fileIDs[i]);
+                list.Add(new DirectoryListItem(fileIDs[i],
                                                     ReceivedBytes[0],
                                                     (int)ByteArray.ToUInt24(ReceivedBytes, 1),
                                                     ByteArray.ToTimeReal(ReceivedBytes, 4),
@@ -189,11 +189,11 @@ namespace Valnenix.digiSerial
                     break;
                 do
                 {
-                    byte[] arr = ByteArray.Subbyte(ReceivedBytes, item, 32);
-                    list.Add(new DownloadLogItem(arr[0],
-                                                        (int)ByteArray.ToUInt24(arr, 1),
-                                                        ByteArray.ToTimeReal(arr, 4),
-                                                        ByteArray.Subbyte(arr, 8, 24)));
+                    byte[] record = ByteArray.Subbyte(ReceivedBytes, item, 32);
+                    list.Add(new DownloadLogItem(record[0],
+                                                        (int)ByteArray.ToUInt24(record, 1),
+                                                        ByteArray.ToTimeReal(record, 4),
+                                                        ByteArray.Subbyte(record, 8, 24)));
                     item += 32;
                 }
                 while (item != size);
@@ -234,7 +234,7 @@ namespace Valnenix.digiSerial
 
         public void DownloadFile(int file, int size, string filename)
         {
-            int[] arr;
+            int[] blocks;
             int len;
             int current = 0;
             // Progress counts 256-byte chunks; at least 1 so a file under 256 bytes still has a
@@ -246,8 +246,8 @@ namespace Valnenix.digiSerial
             serialPort.FlashFileBlocks(file);
             len = ReceivedBytes.Length;
             // Block numbers are copied out before the FlashFileRead calls overwrite ReceivedBytes.
-            arr = new int[len - 1 + 1];
-            Array.Copy(ReceivedBytes, arr, len);
+            blocks = new int[len - 1 + 1];
+            Array.Copy(ReceivedBytes, blocks, len);
             string tmp = Path.Combine(Path.GetTempPath(), MyProject.Application.Info.ProductName);
             string tmpFile = Path.Combine(tmp, "download.bin");
             // The temp folder is wiped and recreated so no earlier partial download is left
@@ -256,14 +256,14 @@ namespace Valnenix.digiSerial
                 Directory.Delete(tmp, true);
             Directory.CreateDirectory(tmp);
             {
-                var withBlock = new BinaryWriter(File.Open(tmpFile, FileMode.Create, FileAccess.Write, FileShare.None));
+                var writer = new BinaryWriter(File.Open(tmpFile, FileMode.Create, FileAccess.Write, FileShare.None));
                 try
                 {
                     int idxBlock = 0;
                     int idxBytes = 0;
                     do
                     {
-                        serialPort.FlashFileRead(arr[idxBlock], idxBytes);
+                        serialPort.FlashFileRead(blocks[idxBlock], idxBytes);
                         // Each block holds 256 chunks of 256 bytes, 65536 bytes. Example: size 600
                         // writes chunks 0 and 1 (512 bytes), then chunk 2 would end at 768 > 600,
                         // so only 600 % 256 = 88 bytes are written.
@@ -271,10 +271,10 @@ namespace Valnenix.digiSerial
                         {
                             // When size is an exact multiple of 256, size % 256 is 0, so the last
                             // chunk is written as empty.
-                            withBlock.Write(serialPort.ReceivedBytes, 0, size % 256);
+                            writer.Write(serialPort.ReceivedBytes, 0, size % 256);
                             break;
                         }
-                        withBlock.Write(serialPort.ReceivedBytes);
+                        writer.Write(serialPort.ReceivedBytes);
                         idxBytes += 1;
                         if (idxBytes == 256)
                         {
@@ -284,13 +284,13 @@ namespace Valnenix.digiSerial
                         if (ProgressEvent is object)
                             ProgressEvent(this, new ProgressEventArgs(current, total, idxBytes + idxBlock * 256));
                     }
-                    while (idxBlock != arr.Length);
-                    withBlock.Close();
+                    while (idxBlock != blocks.Length);
+                    writer.Close();
                 }
                 finally
                 {
-                    if (withBlock is object)
-                        ((IDisposable)withBlock).Dispose();
+                    if (writer is object)
+                        ((IDisposable)writer).Dispose();
                 }
             }
             // The finished file replaces any existing target only after the whole download
@@ -305,7 +305,7 @@ namespace Valnenix.digiSerial
         public void DownloadFile(int file, int size, ref byte[] data)
         {
             int len;
-            int[] arr;
+            int[] blocks;
             var bytes = new ByteArray(0);
             int current = 0;
             int total = Math.Max(size / 256, 1);
@@ -314,13 +314,13 @@ namespace Valnenix.digiSerial
                 ProgressEvent(this, new ProgressEventArgs(current, total, 0));
             serialPort.FlashFileBlocks(file);
             len = ReceivedBytes.Length;
-            arr = new int[len - 1 + 1];
-            Array.Copy(ReceivedBytes, arr, len);
+            blocks = new int[len - 1 + 1];
+            Array.Copy(ReceivedBytes, blocks, len);
             int idxBlock = 0;
             int idxBytes = 0;
             do
             {
-                serialPort.FlashFileRead(arr[idxBlock], idxBytes);
+                serialPort.FlashFileRead(blocks[idxBlock], idxBytes);
                 if (idxBlock * 65536 + (idxBytes + 1) * 256 > size)
                 {
                     bytes.Append(serialPort.ReceivedBytes, size % 256);
@@ -336,7 +336,7 @@ namespace Valnenix.digiSerial
                 if (ProgressEvent is object)
                     ProgressEvent(this, new ProgressEventArgs(current, total, idxBytes + idxBlock * 256));
             }
-            while (idxBlock != arr.Length);
+            while (idxBlock != blocks.Length);
             data = bytes.ToBytes();
         }
 
@@ -354,7 +354,7 @@ namespace Valnenix.digiSerial
                 Directory.Delete(tmp, true);
             Directory.CreateDirectory(tmp);
             {
-                var withBlock = new BinaryWriter(File.Open(tmpFile, FileMode.Create, FileAccess.Write, FileShare.None));
+                var writer = new BinaryWriter(File.Open(tmpFile, FileMode.Create, FileAccess.Write, FileShare.None));
                 try
                 {
                     int idxBytes = 0;
@@ -371,10 +371,10 @@ namespace Valnenix.digiSerial
                     {
                         if ((idxBytes + 1) * 256 > length)
                         {
-                            withBlock.Write(serialPort.ReceivedBytes, 0, length % 256);
+                            writer.Write(serialPort.ReceivedBytes, 0, length % 256);
                             break;
                         }
-                        withBlock.Write(serialPort.ReceivedBytes);
+                        writer.Write(serialPort.ReceivedBytes);
                         idxBytes += 1;
                         if (ProgressEvent is object)
                             ProgressEvent(this, new ProgressEventArgs(current, total, idxBytes));
@@ -384,12 +384,12 @@ namespace Valnenix.digiSerial
                             break;
                         serialPort.FlashFileRead(file, 128 + idxBytes);
                     }
-                    withBlock.Close();
+                    writer.Close();
                 }
                 finally
                 {
-                    if (withBlock is object)
-                        ((IDisposable)withBlock).Dispose();
+                    if (writer is object)
+                        ((IDisposable)writer).Dispose();
                 }
             }
             File.Copy(tmpFile, filename, true);
@@ -404,7 +404,7 @@ namespace Valnenix.digiSerial
         public int UploadFile(string filename, string serialNumber)
         {
             int block;
-            int[] arr;
+            int[] blocks;
             int len;
             int current;
             int total;
@@ -443,28 +443,28 @@ namespace Valnenix.digiSerial
                     throw new MemoryFullException((int)freeBytes, (int)stream.Length);
                 serialPort.FlashFileCreate(filename);
                 len = ReceivedBytes.Length;
-                arr = new int[len - 1 + 1];
-                Array.Copy(ReceivedBytes, arr, len);
-                block = arr[0];
+                blocks = new int[len - 1 + 1];
+                Array.Copy(ReceivedBytes, blocks, len);
+                block = blocks[0];
                 current = 0;
                 // Progress counts 256-byte chunks, +1 for the final partial chunk.
                 total = (int)(stream.Length / 256 + 1);
                 if (ProgressEvent is object)
                     ProgressEvent(this, new ProgressEventArgs(current, total, 0));
                 {
-                    var withBlock = new BinaryReader(stream);
+                    var reader = new BinaryReader(stream);
                     {
                         int idxBlock = 0;
                         int idxBytes = 0;
                         while (true)
                         {
                             var bytes = new byte[256];
-                            int readBytes = withBlock.Read(bytes, 0, 256);
+                            int readBytes = reader.Read(bytes, 0, 256);
                             if (readBytes == 0)
                                 break;
                             // Trims the last short read so only real file bytes are sent.
                             bytes = (byte[])Utils.CopyArray(bytes, new byte[readBytes - 1 + 1]);
-                            serialPort.FlashFilePut(arr[idxBlock], idxBytes, bytes);
+                            serialPort.FlashFilePut(blocks[idxBlock], idxBytes, bytes);
                             idxBytes += 1;
                             // After 256 chunks the next block from the allocation reply is used.
                             if (idxBytes == 256)
@@ -475,7 +475,7 @@ namespace Valnenix.digiSerial
                             if (ProgressEvent is object)
                                 ProgressEvent(this, new ProgressEventArgs(current, total, idxBytes + idxBlock * 256));
                         }
-                        withBlock.Close();
+                        reader.Close();
                     }
                 }
             }
