@@ -96,7 +96,7 @@ namespace Valnenix.digiSerial
 		/// The second value is fileSize/65536+1 blocks. An exact multiple such as 65536 gives 2,
 		/// while DirectoryListItem.Blocks gives 1 for that size.
 		/// </summary>
-		public MemoryFullException(int freeBlocks, int fileSize) : base(string.Format(My.Resources.Resources.MemoryNearlyFull, freeBlocks, checked(fileSize / 65536 + 1)))
+		public MemoryFullException(int freeBlocks, int fileSize) : base(string.Format(My.Resources.Resources.MemoryNearlyFull, freeBlocks, checked(fileSize / Memory.BlockSize + 1)))
 		{
 		}
 	}

@@ -267,7 +267,7 @@ namespace Valnenix.digiSerial
                         // Each block holds 256 chunks of 256 bytes, 65536 bytes. Example: size 600
                         // writes chunks 0 and 1 (512 bytes), then chunk 2 would end at 768 > 600,
                         // so only 600 % 256 = 88 bytes are written.
-                        if (idxBlock * 65536 + (idxBytes + 1) * 256 > size)
+                        if (idxBlock * Memory.BlockSize + (idxBytes + 1) * Memory.PageSize > size)
                         {
                             // When size is an exact multiple of 256, size % 256 is 0, so the last
                             // chunk is written as empty.
@@ -321,7 +321,7 @@ namespace Valnenix.digiSerial
             do
             {
                 serialPort.FlashFileRead(blocks[idxBlock], idxBytes);
-                if (idxBlock * 65536 + (idxBytes + 1) * 256 > size)
+                if (idxBlock * Memory.BlockSize + (idxBytes + 1) * Memory.PageSize > size)
                 {
                     bytes.Append(serialPort.ReceivedBytes, size % 256);
                     break;
@@ -359,7 +359,7 @@ namespace Valnenix.digiSerial
                 {
                     int idxBytes = 0;
                     // Analysis data is read from chunk index 128 onward within the file.
-                    serialPort.FlashFileRead(file, 128 + idxBytes);
+                    serialPort.FlashFileRead(file, Memory.AnalysisFilePageOffset + idxBytes);
                     // Byte 3 of the first chunk gives the data length in 128-byte units less one.
                     // Example: 5 gives (5+1)*128 = 768 bytes in (5+2)/2 = 3 chunks.
                     int idxOffset = ReceivedBytes[3];
@@ -382,7 +382,7 @@ namespace Valnenix.digiSerial
                         // halves.
                         if (idxBytes == (idxOffset + 2) / 2)
                             break;
-                        serialPort.FlashFileRead(file, 128 + idxBytes);
+                        serialPort.FlashFileRead(file, Memory.AnalysisFilePageOffset + idxBytes);
                     }
                     writer.Close();
                 }
@@ -437,9 +437,9 @@ namespace Valnenix.digiSerial
             {
                 // A file may use at most 127 blocks; the +1 rounds up, so an exact 64 KB multiple
                 // is counted one block higher.
-                if (stream.Length / 65536 + 1 > 127)
+                if (stream.Length / Memory.BlockSize + 1 > Memory.MaxBlocksPerFile)
                     throw new FileSizeExceededException();
-                if (stream.Length / 65536 + 1 > freeBytes)
+                if (stream.Length / Memory.BlockSize + 1 > freeBytes)
                     throw new MemoryFullException((int)freeBytes, (int)stream.Length);
                 serialPort.FlashFileCreate(filename);
                 len = ReceivedBytes.Length;
