@@ -102,9 +102,9 @@ namespace Zenvavia.Model
             get { return localNew; }
         }
 
-        void SetLocalNew(bool ln1)
+        void SetLocalNew(bool value)
         {
-            localNew = ln1;
+            localNew = value;
         }
 
         /// <summary>
