@@ -76,7 +76,7 @@ namespace Valnenix.digiDevice
 							int j = 1;
 							do
 							{
-								if ((int) name[14 + j] == i)
+								if (name[14 + j] == i)
 								{
 									this._TREPs = this._TREPs + i.ToString();
 									found = true;
@@ -95,7 +95,7 @@ namespace Valnenix.digiDevice
 						{
 							// Values above 5 are appended after " +", so extra bytes 7 and 9 turn
 							// "123_5" into "123_5 +7, 9".
-							if ((int) name[14 + k] > 5)
+							if (name[14 + k] > 5)
 								myErrors.Add(name[14 + k]);
 							k = k + 1;
 						}
@@ -110,7 +110,7 @@ namespace Valnenix.digiDevice
 						// In the other layout, bytes 14, 15, 18, 19 and 20 are flags for digits 1
 						// to 5 (nonzero means present). Bytes 16-17 are not flags; they hold the
 						// day count.
-						object[] trepDigits = {RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[20] != 0, "5", "_"))};
+						object[] trepDigits = {RuntimeHelpers.GetObjectValue(Interaction.IIf(name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[20] != 0, "5", "_"))};
 						this._TREPs = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(trepDigits[0], trepDigits[1]), trepDigits[2]), trepDigits[3]), trepDigits[4]));
 						this._daysOfActivity = Valnenix.System.ByteArray.ToInt16(name, 16);
 					}

@@ -57,7 +57,7 @@ namespace Valnenix.digiSerial
 						int i = 1;
 						do
 						{
-							if ((int) name[14 + i] == 0)
+							if (name[14 + i] == 0)
 								break;
 							trepNumbers.Add(name[14 + i].ToString());
 							i = i + 1;
@@ -71,7 +71,7 @@ namespace Valnenix.digiSerial
 					{
 						// Flag layout as in DirectoryListItem: bytes 14, 15, 18, 19 and 20 mark
 						// digits 1 to 5, and bytes 16-17 hold the day count.
-						object[] trepDigits = {RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf((int) name[20] != 0, "5", "_"))};
+						object[] trepDigits = {RuntimeHelpers.GetObjectValue(Interaction.IIf(name[14] != 0, "1", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[15] != 0, "2", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[18] != 0, "3", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[19] != 0, "4", "_")), RuntimeHelpers.GetObjectValue(Interaction.IIf(name[20] != 0, "5", "_"))};
 						this._TREPs = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(trepDigits[0], trepDigits[1]), trepDigits[2]), trepDigits[3]), trepDigits[4]));
 						this._daysOfActivity = Valnenix.System.ByteArray.ToInt16(name, 16);
 					}

@@ -233,24 +233,24 @@ namespace Valnenix.digiSerial
 
         internal void ConfigRead(Config.Sections section)
         {
-            byte[] data = { (byte)((int)section) };
+            byte[] data = { (byte)section };
             Send((byte)(Instructions.Config.Read), data);
         }
 
         internal void ConfigRead(Config.IndexedSections section, int index)
         {
-            byte[] data = { (byte)((int)section), (byte)(index) };
+            byte[] data = { (byte)section, (byte)(index) };
             Send((byte)(Instructions.Config.Read), data);
         }
 
         internal void ConfigWrite(Config.Sections section, byte[] data)
         {
-            Send((byte)(Instructions.Config.Write), ByteArray.Concat(new byte[] { (byte)((int)section) }, data));
+            Send((byte)(Instructions.Config.Write), ByteArray.Concat(new byte[] { (byte)section }, data));
         }
 
         internal void ConfigWrite(Config.IndexedSections section, int index, byte[] data)
         {
-            Send((byte)(Instructions.Config.Write), ByteArray.Concat(new byte[] { (byte)((int)section), (byte)(index) }, data));
+            Send((byte)(Instructions.Config.Write), ByteArray.Concat(new byte[] { (byte)section, (byte)(index) }, data));
         }
 
         internal void ConfigTimeZones()
@@ -438,7 +438,7 @@ namespace Valnenix.digiSerial
             int checkSum = 0;
             foreach (byte b in buffer)
             {
-                checkSum = (checkSum + (int)b) % 256;
+                checkSum = (checkSum + b) % 256;
             }
             return (byte)checkSum;
         }
