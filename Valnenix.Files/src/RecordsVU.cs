@@ -753,13 +753,13 @@ namespace Valnenix.Files
         /// </summary>
         public byte[] GetDeviceFileHeader(TimeReal downloadDate)
         {
-            Encoding l1 = Encoding.GetEncoding("iso-8859-1");
+            Encoding latin1 = Encoding.GetEncoding("iso-8859-1");
             ByteArray data = new ByteArray(60);
 
             data.SetRange(0, ByteArray.FromTimeReal(downloadDate));
             // Trim drops the field's padding. ISO-8859-1 gives one byte per character, so a
             // 14-character number fills bytes 4-17 exactly.
-            data.SetRange(4, l1.GetBytes((this.VehicleIdentification.vehicleRegistrationNumber ?? "").Trim()));
+            data.SetRange(4, latin1.GetBytes((this.VehicleIdentification.vehicleRegistrationNumber ?? "").Trim()));
             if (Technical)
             {
                 // 0x81 marks a technical download. The included-TREP list is then written from 19,
