@@ -659,14 +659,14 @@ namespace Zenvavia.VUTools
             Application.DoEvents();
         }
 
-        void button2_Click(object sender, EventArgs e)
+        void lbHeader_Click(object sender, EventArgs e)
         {
         }
 
         /// <summary>
         /// opens Dialog to check the DigiTool Status
         /// </summary>
-        void button3_Click(object sender, EventArgs e)
+        void button2_Click(object sender, EventArgs e)
         {
             VUDeviceListenerStatusForm.LoadVUListenerStatus(this.VUListener, this.SqlCon);
         }
@@ -897,7 +897,7 @@ namespace Zenvavia.VUTools
             this.lbHeader.TabIndex = 0;
             this.lbHeader.Text = " Profitool";
             this.lbHeader.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbHeader.Click += new System.EventHandler(this.button2_Click);
+            this.lbHeader.Click += new System.EventHandler(this.lbHeader_Click);
             // 
             // btClose
             // 
@@ -1404,7 +1404,7 @@ namespace Zenvavia.VUTools
             this.button2.TabIndex = 10;
             this.button2.Text = "Detail";
             this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button3_Click);
+            this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
             // VUDeviceForm
             // 
