@@ -38,7 +38,7 @@ namespace Zenvavia.VUTools
             this.pbIcon.Size = new System.Drawing.Size(16, 16);
             this.pbIcon.TabIndex = 0;
             this.pbIcon.TabStop = false;
-            this.pbIcon.Click += new System.EventHandler(this.lblDriverName_Click);
+            this.pbIcon.Click += new System.EventHandler(this.pbIcon_Click);
             // 
             // lblImageId
             // 

@@ -74,7 +74,7 @@ namespace Zenvavia.VUTools
 
         }
 
-        private void lblDriverName_Click(object sender, EventArgs e)
+        private void pbIcon_Click(object sender, EventArgs e)
         {
 
         }

@@ -197,7 +197,7 @@ namespace Zenvavia.VUTools
 			vuListener.ValnenixToolDetected -= new DigiDeviceConnectionHandler(vuListener_ValnenixToolDetected1);
 			vuListener.ValnenixToolRemoved -= new EventHandler(vuListener_ValnenixToolDetected1);
 		}
-		private void lblInstallerResult_Click(object sender, EventArgs e)
+		private void lblValnenixService_Click(object sender, EventArgs e)
 		{
 		}
 
@@ -239,7 +239,7 @@ namespace Zenvavia.VUTools
 			fileImporter.ShowDialog();
 		}
 
-		private void lblFeedback_Click(object sender, EventArgs e)
+		private void grpConnection_Enter(object sender, EventArgs e)
 		{
 
 		}
@@ -395,7 +395,7 @@ namespace Zenvavia.VUTools
 			this.grpConnection.TabIndex = 6;
 			this.grpConnection.TabStop = false;
 			this.grpConnection.Text = "";
-			this.grpConnection.Enter += new System.EventHandler(this.lblFeedback_Click);
+			this.grpConnection.Enter += new System.EventHandler(this.grpConnection_Enter);
 			// 
 			// lblListening
 			// 
@@ -455,7 +455,7 @@ namespace Zenvavia.VUTools
 			this.lblValnenixService.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.lblValnenixService.UseMnemonic = false;
 			this.lblValnenixService.Visible = false;
-			this.lblValnenixService.Click += new System.EventHandler(this.lblInstallerResult_Click);
+			this.lblValnenixService.Click += new System.EventHandler(this.lblValnenixService_Click);
 			// 
 			// VUDeviceListenerStatusForm
 			// 
