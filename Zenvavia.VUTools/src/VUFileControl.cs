@@ -94,7 +94,7 @@ namespace Zenvavia.VUTools
 			vuFile.Marked = chkSelect.Checked;
         }
 
-        private void VUDeviceFileControl_Load(object sender, EventArgs e)
+        private void VUFileControl_Load(object sender, EventArgs e)
         {
         }
 
@@ -451,7 +451,7 @@ namespace Zenvavia.VUTools
 			this.Font = new System.Drawing.Font(Control.DefaultFont.FontFamily, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.Name = "VUFileControl";
 			this.Size = new System.Drawing.Size(773, 22);
-			this.Load += new System.EventHandler(this.VUDeviceFileControl_Load);
+			this.Load += new System.EventHandler(this.VUFileControl_Load);
 			this.Click += new System.EventHandler(this.VUFileControl_Click);
 			((System.ComponentModel.ISupportInitialize)(this.picTachoImage)).EndInit();
 			this.cmsFile.ResumeLayout(false);
