@@ -161,14 +161,14 @@ namespace TM.Synchroniser {
         /// stops asking for another attempt. If it gives up, serverSyncLog stays null.
         /// </summary>
         void __CreateSyncLogIdServer(RunBy rBy, SyncTypes syncType) {
-            string sx = null;
-            bool b = false;
+            string message = null;
+            bool tryAgain = false;
             try {
                 TGAccess_S server = new TGAccess_S();
                 serverSyncLog = server.SyncLogCreate(Sync.SessionId, syncType.ToString(), rBy.ToString());
             } catch (Exception x) {
-                Sync.HandleException(x, silentMode, ref sx, ref b);
-                if (b) { __CreateSyncLogIdServer(rBy, syncType); }
+                Sync.HandleException(x, silentMode, ref message, ref tryAgain);
+                if (tryAgain) { __CreateSyncLogIdServer(rBy, syncType); }
             }
         }
 
@@ -456,29 +456,29 @@ namespace TM.Synchroniser {
         /// same way as the server log creation, always in silent mode.
         /// </summary>
         public void UpdateServerLogSyncFailed(int chartCount,int digitalCount){
-            string sx = null;
-            bool x = false;
+            string message = null;
+            bool tryAgain = false;
             try {
                 if (WebServerInfo.CheckServerIsUp() == false) return;
                 TGAccess_S server = new TGAccess_S();
                 server.SessionUpdateSyncFail(Sync.SessionId, chartCount,digitalCount);
-            } catch (Exception x2) {
-                Sync.HandleException(x2, true, ref sx, ref x);
-                if (x) { UpdateServerLogSyncFailed(chartCount,digitalCount); }
+            } catch (Exception x) {
+                Sync.HandleException(x, true, ref message, ref tryAgain);
+                if (tryAgain) { UpdateServerLogSyncFailed(chartCount,digitalCount); }
             }
         }
         /// <summary>
         /// Same retry pattern as UpdateServerLogSyncFailed, but without the server-up check.
         /// </summary>
         public void UpdateServerLogSyncComplete(int chartCount, int digitalCount) {
-            string sx = null;
-            bool x = false;
+            string message = null;
+            bool tryAgain = false;
             try {
                 TGAccess_S server = new TGAccess_S();
                 server.SessionUpdateSyncPass(Sync.SessionId, chartCount, digitalCount);
-            } catch (Exception x2) {
-                Sync.HandleException(x2, true, ref sx, ref x);
-                if (x) { UpdateServerLogSyncComplete(chartCount, digitalCount); }
+            } catch (Exception x) {
+                Sync.HandleException(x, true, ref message, ref tryAgain);
+                if (tryAgain) { UpdateServerLogSyncComplete(chartCount, digitalCount); }
             }
         }
         public Exception ErrorException {
