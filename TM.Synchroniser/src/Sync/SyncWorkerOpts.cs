@@ -68,8 +68,8 @@ namespace TM.Synchroniser.Sync
         /// </summary>
         public bool Synchronise(SqlConnection sqlTrans)
         {
-            string sTemp = null;
-            bool bTemp = false;
+            string message = null;
+            bool tryAgain = false;
 
             string cFunction = "SyncWorkerOpts.Synchronise";
             DateTime dtStart = DateTime.Now;
@@ -117,17 +117,17 @@ namespace TM.Synchroniser.Sync
             }
             catch (Exception ex)
             {
-                // HandleException decides through bTemp whether to retry; a retry reruns every
+                // HandleException decides through tryAgain whether to retry; a retry reruns every
                 // pass from the start, and the counters are not reset, so a retried run can report
                 // more than one attempt's work.
-                ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref bTemp);
-                if (bTemp)
+                ws.Sync.HandleException(ex, fSilentMode, ref message, ref tryAgain);
+                if (tryAgain)
                 {
                     return Synchronise(sqlTrans);
                 }
                 else
                 {
-                    this.Log.LogError(cFunction, sTemp, ex);
+                    this.Log.LogError(cFunction, message, ex);
                     return false;
                 }
             }
@@ -166,8 +166,8 @@ namespace TM.Synchroniser.Sync
         /// </summary>
         private bool Upload(SqlConnection sqlTrans, DateTime dtLastSync)
         {
-            string sTemp = null;
-            bool bTemp = false;
+            string message = null;
+            bool tryAgain = false;
 
             string cFunction = "SyncWorkerOpts.Upload";
 
@@ -223,8 +223,8 @@ namespace TM.Synchroniser.Sync
             }
             catch (System.Exception ex)
             {
-                ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref bTemp);
-                if (bTemp)
+                ws.Sync.HandleException(ex, fSilentMode, ref message, ref tryAgain);
+                if (tryAgain)
                 {
                     // A retry reads again from offset zero with the same watermark, so rows
                     // inserted before the failure are inserted again.
@@ -232,7 +232,7 @@ namespace TM.Synchroniser.Sync
                 }
                 else
                 {
-                    this.Log.LogError(cFunction, sTemp, ex);
+                    this.Log.LogError(cFunction, message, ex);
                     return false;
                 }
             }
@@ -245,8 +245,8 @@ namespace TM.Synchroniser.Sync
         /// </summary>
         private bool Download(SqlConnection sqlTrans)
         {
-            string sTemp = null;
-            bool bTemp = false;
+            string message = null;
+            bool tryAgain = false;
 
             string cFunction = "SyncWorkerOpts.Download";
 
@@ -339,8 +339,8 @@ namespace TM.Synchroniser.Sync
                 }
                 catch (System.Exception ex)
                 {
-                    ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref bTemp);
-                    if (bTemp)
+                    ws.Sync.HandleException(ex, fSilentMode, ref message, ref tryAgain);
+                    if (tryAgain)
                     {
                         // A retry restarts from the query, so rows already committed are no longer
                         // flagged and are not sent twice.
@@ -348,7 +348,7 @@ namespace TM.Synchroniser.Sync
                     }
                     else
                     {
-                        this.Log.LogError(cFunction, sTemp, ex);
+                        this.Log.LogError(cFunction, message, ex);
 
                         if (dataObj != null)
                             dataObj.DbRollback();
@@ -373,7 +373,7 @@ namespace TM.Synchroniser.Sync
         private bool SendUpdates(SqlConnection sqlTrans)
         {
             string sTemp = null;
-            bool bTemp = false;
+            bool tryAgain = false;
 
             string cFunction = "Synchroniser.SendUpdates";
             int iRecChanged = 0;
@@ -539,8 +539,8 @@ namespace TM.Synchroniser.Sync
             }
             catch (System.Exception ex)
             {
-                ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref bTemp);
-                if (bTemp)
+                ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref tryAgain);
+                if (tryAgain)
                 {
                     return this.SendUpdates(sqlTrans);
                 }

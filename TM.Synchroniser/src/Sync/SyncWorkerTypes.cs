@@ -43,8 +43,8 @@ namespace TM.Synchroniser.Sync
 
         public bool Synchronise(SqlConnection sqlTrans)
         {
-            string sTemp = null;
-            bool bTemp = false;
+            string message = null;
+            bool tryAgain = false;
 
             DateTime dtStart = DateTime.Now;
 
@@ -71,8 +71,8 @@ namespace TM.Synchroniser.Sync
             }
             catch (Exception ex)
             {
-                ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref bTemp);
-                if (bTemp)
+                ws.Sync.HandleException(ex, fSilentMode, ref message, ref tryAgain);
+                if (tryAgain)
                 {
                     // A retry reruns the whole pass, and fSvrDownloaded is not reset, so earlier
                     // attempts still count.
@@ -80,7 +80,7 @@ namespace TM.Synchroniser.Sync
                 }
                 else
                 {
-                    this.Log.LogError("SyncWorkerTypes.Synchronise", sTemp, ex);
+                    this.Log.LogError("SyncWorkerTypes.Synchronise", message, ex);
                     return false;
                 }
             }
@@ -107,8 +107,8 @@ namespace TM.Synchroniser.Sync
 
         private bool Download(SqlConnection sqlTrans, DateTime dtLastSync)
         {
-            string sTemp = null;
-            bool bTemp = false;
+            string message = null;
+            bool tryAgain = false;
 
             string cFunction = "SyncWorkerTypes.Download";
             
@@ -157,8 +157,8 @@ namespace TM.Synchroniser.Sync
             }
             catch (System.Exception ex)
             {
-                ws.Sync.HandleException(ex, fSilentMode, ref sTemp, ref bTemp);
-                if (bTemp)
+                ws.Sync.HandleException(ex, fSilentMode, ref message, ref tryAgain);
+                if (tryAgain)
                 {
                     // The retry fetches the whole list again from the same date, so types already
                     // inserted are inserted again.
@@ -166,7 +166,7 @@ namespace TM.Synchroniser.Sync
                 }
                 else
                 {
-                    this.Log.LogError(cFunction, sTemp, ex);
+                    this.Log.LogError(cFunction, message, ex);
                     return false;
                 }
             }
