@@ -319,7 +319,7 @@ namespace TM.Synchroniser.Sync
             WMSite serverSite = new WMSite();
 
             // query
-            string q = "SELECT in_SiteDet_LkNo FROM WMSiteDet WHERE bo_Updated = 1 " +
+            string sql = "SELECT in_SiteDet_LkNo FROM WMSiteDet WHERE bo_Updated = 1 " +
                        " AND st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
 
             // well this is typing intensive but does the trick
@@ -327,7 +327,7 @@ namespace TM.Synchroniser.Sync
 
             // The keys are read into a list and the reader is closed before the loop, because each
             // site object below opens its own access on the same connections.
-            rrDbDataReader r = sqlTrans.Query(q);
+            rrDbDataReader r = sqlTrans.Query(sql);
 
             while (r.Read())
                 site_nos.Add(r.GetInt32(0));
@@ -509,15 +509,15 @@ namespace TM.Synchroniser.Sync
                 }
 
                 // get count from client
-                string q = "SELECT COUNT(1)";
+                string sql = "SELECT COUNT(1)";
 
-                q += " FROM WMSiteDet";
+                sql += " FROM WMSiteDet";
 
-                q += " WHERE WMSiteDet.st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
+                sql += " WHERE WMSiteDet.st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
 
-                q += " AND WMSiteDet.by_Deleted = 0";
+                sql += " AND WMSiteDet.by_Deleted = 0";
 
-                client_count = sqlCon.QueryInt32(q);
+                client_count = sqlCon.QueryInt32(sql);
 
                 // update the sync form
                 if (m_syncprogress != null)
@@ -540,17 +540,17 @@ namespace TM.Synchroniser.Sync
                         m_syncprogress.TotalMinorActions = client_count;
                     }
 
-                    q = "SELECT WMSiteDet.in_Site_No";
+                    sql = "SELECT WMSiteDet.in_Site_No";
 
-                    q += " FROM WMSiteDet";
+                    sql += " FROM WMSiteDet";
 
                     // limit with current company
-                    q += " WHERE WMSiteDet.st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
+                    sql += " WHERE WMSiteDet.st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
 
                     // ignore deleted
-                    q += " AND WMSiteDet.by_Deleted = 0";
+                    sql += " AND WMSiteDet.by_Deleted = 0";
 
-                    rrDbDataReader r = sqlCon.Query(q);
+                    rrDbDataReader r = sqlCon.Query(sql);
 
                     while (r.Read())
                     {
@@ -711,17 +711,17 @@ namespace TM.Synchroniser.Sync
         /// </summary>
         private bool DeleteSite(SqlConnection sqlCon, int site_lk_no, int site_no)
         {
-            string u;
+            string sql;
             int site_ref = 0;
 
             try
             {
                 // Look up the site record.
-                u  = "SELECT in_SiteDet_LkNo FROM WMSiteDet ";
-                u += "WHERE WMSiteDet.st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "' ";
-                u += "AND   WMSiteDet.in_SiteDet_LkNo = " + site_lk_no.ToString();
+                sql  = "SELECT in_SiteDet_LkNo FROM WMSiteDet ";
+                sql += "WHERE WMSiteDet.st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "' ";
+                sql += "AND   WMSiteDet.in_SiteDet_LkNo = " + site_lk_no.ToString();
 
-                rrDbDataReader rdr = sqlCon.Query(u);
+                rrDbDataReader rdr = sqlCon.Query(sql);
                     
                 if (rdr.Read())
                     site_ref = rdr.GetInt32(0);
@@ -737,19 +737,19 @@ namespace TM.Synchroniser.Sync
 
                 // The number found in WMSiteDet is matched against in_WorkDet_LkNo, and the site
                 // lookup number against the workshop column.
-                u  = "DELETE FROM TMWork WHERE in_WorkDet_LkNo = '" + site_ref.ToString() + "' ";
-                u += "AND in_WorkshopDet_LkNo = " + site_lk_no.ToString();
+                sql  = "DELETE FROM TMWork WHERE in_WorkDet_LkNo = '" + site_ref.ToString() + "' ";
+                sql += "AND in_WorkshopDet_LkNo = " + site_lk_no.ToString();
 
-                sqlCon.ExecuteNoReturn(u);
+                sqlCon.ExecuteNoReturn(sql);
 
-                u  = "DELETE FROM WKWorkDet WHERE in_WorkDet_LkNo = '" + site_ref.ToString() + "' ";
-                u += "AND in_WorkshopDet_LkNo = " + site_lk_no.ToString();
+                sql  = "DELETE FROM WKWorkDet WHERE in_WorkDet_LkNo = '" + site_ref.ToString() + "' ";
+                sql += "AND in_WorkshopDet_LkNo = " + site_lk_no.ToString();
 
-                sqlCon.ExecuteNoReturn(u);
+                sqlCon.ExecuteNoReturn(sql);
 
-                u  = "DELETE FROM WKWorkshopDet WHERE in_WorkshopDet_LkNo = " + site_lk_no.ToString();
+                sql  = "DELETE FROM WKWorkshopDet WHERE in_WorkshopDet_LkNo = " + site_lk_no.ToString();
 
-                sqlCon.ExecuteNoReturn(u);
+                sqlCon.ExecuteNoReturn(sql);
 
                 // Clear site from cache
                 tmCache.CleanSiteCache(site_lk_no, site_no);
@@ -773,14 +773,14 @@ namespace TM.Synchroniser.Sync
             DateTime ret = wsData.NullDate;
 
             // query
-            string q = "SELECT last_download";
+            string sql = "SELECT last_download";
 
             // locate the record
-            q += " FROM CMSyncDet";
-            q += " WHERE st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
+            sql += " FROM CMSyncDet";
+            sql += " WHERE st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
 
             // return a datareader
-            rrDbDataReader r = sqlCon.Query(q);
+            rrDbDataReader r = sqlCon.Query(sql);
 
             if (r.Read())
             {

@@ -257,14 +257,14 @@ namespace TM.Synchroniser.Sync
             ValnenixDigiDeviceLog collection = null;
 
             // query
-            string q = "SELECT st_device_serial_no FROM TDDevice WHERE by_Updated = 1"  + 
+            string sql = "SELECT st_device_serial_no FROM TDDevice WHERE by_Updated = 1"  + 
                        " AND st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
 
             // well this is typing intensive but does the trick
             List<string> serialNos = new List<string>();
 
             // The reader is closed before the loop because each device log reopens its own access.
-            rrDbDataReader r = sqlTrans.Query(q);
+            rrDbDataReader r = sqlTrans.Query(sql);
 
             while (r.Read())
                 serialNos.Add(r.GetString(0));
@@ -344,14 +344,14 @@ namespace TM.Synchroniser.Sync
             DateTime ret = wsData.NullDate;
 
             // query
-            string q = "SELECT last_download";
+            string sql = "SELECT last_download";
 
             // locate the record
-            q += " FROM CMSyncDet";
-            q += " WHERE st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
+            sql += " FROM CMSyncDet";
+            sql += " WHERE st_Company_Code = '" + SqlText(tmCompany.CompanyCode) + "'";
 
             // return a datareader
-            rrDbDataReader r = sqlCon.Query(q);
+            rrDbDataReader r = sqlCon.Query(sql);
 
             if (r.Read())
             {
