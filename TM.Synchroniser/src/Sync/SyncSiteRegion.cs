@@ -238,7 +238,7 @@ namespace TM.Synchroniser.Sync
             string description = null;
             bool tryAgain = false;
             string errorTitle = Language.GetText(LangModule.Sync, "9");
-            int SADelIns = 0;
+            int iSREdiEdi = 0;
             List<int> recIdList = new List<int>();
             WMSiteRegion siteRegion = new WMSiteRegion();
 
@@ -303,7 +303,7 @@ namespace TM.Synchroniser.Sync
                         _Progress.CurrentMinorAction++;
                     }
 
-                    SADelIns += 1;
+                    iSREdiEdi += 1;
                     _iDelSREdi += 1;
                 }
                 catch (Exception ex)
@@ -327,7 +327,7 @@ namespace TM.Synchroniser.Sync
                 }
             }
 
-            ClientSettings.Log.LogEvent(Language.GetText(LangModule.SyncSE, "8") + SADelIns.ToString());//Site Region insert check: 0 site region updated on the server
+            ClientSettings.Log.LogEvent(Language.GetText(LangModule.SyncSE, "8") + iSREdiEdi.ToString());//Site Region insert check: 0 site region updated on the server
 
             if (_Progress != null)
             {

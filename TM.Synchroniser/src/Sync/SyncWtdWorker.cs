@@ -632,7 +632,7 @@ public class SyncWtdWorker
 		private DateTime GetLastUpdate(SqlConnection sqlTrans)
 		{
 			// NullDate is returned when the company has no workers or every last_update is null.
-			DateTime ldt = wsData.NullDate;
+			DateTime lastUpdate = wsData.NullDate;
 
 			string cmd;
 			cmd = "select max(last_update) ";
@@ -642,10 +642,10 @@ public class SyncWtdWorker
 
 			rrDbDataReader reader = sqlTrans.Query(cmd);
 			if (reader.Read() && !reader.IsDBNull(0))
-				ldt = reader.GetDateTime(0);
+				lastUpdate = reader.GetDateTime(0);
 
 			reader.Close();
-			return ldt;
+			return lastUpdate;
 		}
 
 		private static string SqlEscape(string value)
