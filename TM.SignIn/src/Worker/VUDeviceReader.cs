@@ -628,7 +628,7 @@ namespace TM.SignIn.Worker
             this.pnlHeader.Height = HeaderHeight;
             this.pnlFooter.Height = HeaderHeight;
             int buttonHeight = (int)((float)HeaderHeight / 100 * headerbuttonHeightPercentage);
-            int buttonWidth = (int)((float)ClientWidth / 100 * headerButtonWidthPercentage);
+            int buttonWidth = (int)(ClientWidth / 100 * headerButtonWidthPercentage);
             int buttonTopPos = (HeaderHeight - buttonHeight) / 2;
             this.btnMenu.Size = new Size(buttonWidth, buttonHeight);
             this.btnMenu.Location = new Point(buttonTopPos, buttonTopPos);

@@ -292,8 +292,8 @@ namespace TM.SignIn.Worker
 
                 esi = new EmployeeSignIn(lk);
 
-                esi.MemberCode = (int)dr.GetInt32(0);
-                esi.LkMemberCode = (int)dr.GetInt32(1);
+                esi.MemberCode = dr.GetInt32(0);
+                esi.LkMemberCode = dr.GetInt32(1);
                 esi.Surname = dr.GetString(2);
                 esi.Firstname = dr.GetString(3);
                 esi.SiteName = dr.GetString(4);

@@ -62,7 +62,7 @@ namespace TM.Synchroniser.Insert
                 {
                     TM.Objects.Tacho.DriverCardIssueManager driverCards = new TM.Objects.Tacho.DriverCardIssueManager(sqlTrans);
                     int memCode = tmCache.GetMemberLkCode(tg_card_comp.memCode, sqlTrans);
-                    string existingCardNo = driverCards.GetMemberCardNo((long)memCode);
+                    string existingCardNo = driverCards.GetMemberCardNo(memCode);
                     if (existingCardNo != string.Empty)
                     {
                         // A member who already has a DRIVER card keeps it, and this card is
@@ -116,10 +116,9 @@ namespace TM.Synchroniser.Insert
                     tmMessage.LogWarning("Synchroniser", "Only shared cards can have Vehicles registered to them. Ignoring message from server → Card '" + tg_card_comp.cardNo + "' in comp '" + tg_card_comp.compCode, "Synchroniser", "Synchroniser");
                     return true;
                 }
-                int? num = memCode;
                 // A member code that maps to local code 0 means the member is not yet stored
                 // locally; the sync is restarted so it can be written first.
-                if (num.GetValueOrDefault() == 0 && num.HasValue && string.IsNullOrEmpty(tg_card_comp.vehCode))
+                if (memCode.GetValueOrDefault() == 0 && memCode.HasValue && string.IsNullOrEmpty(tg_card_comp.vehCode))
                 {
                     string category = "Synchroniser";
                     string message = "Card '" + tg_card_comp.cardNo + "' in comp '" + tg_card_comp.compCode;
