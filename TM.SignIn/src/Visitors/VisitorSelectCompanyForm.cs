@@ -291,18 +291,18 @@ namespace TM.SignIn.Visitors
 		private DataTable GetCompanies()
 		{
 			string companyCode = tmCompany.CompanyCode;
-			string vr = "";
-			vr += "SELECT SharedComps.LK_CompsId,";
-			vr += " Comps.CompanyName";
-			vr += " FROM ((SharedComps";
-			vr += " INNER JOIN Comps ON SharedComps.LK_CompsId = Comps.LK_CompsId)";
-			vr += " LEFT JOIN UserLics ON SharedComps.LK_CompsId = UserLics.LK_CompsId)";
+			string sql = "";
+			sql += "SELECT SharedComps.LK_CompsId,";
+			sql += " Comps.CompanyName";
+			sql += " FROM ((SharedComps";
+			sql += " INNER JOIN Comps ON SharedComps.LK_CompsId = Comps.LK_CompsId)";
+			sql += " LEFT JOIN UserLics ON SharedComps.LK_CompsId = UserLics.LK_CompsId)";
 			// Single quotes are doubled so a code containing a quote stays inside the SQL string
 			// literal.
-			vr = vr + " WHERE (Comps.CompanyCode = '" + (companyCode == null ? null : companyCode.Replace("'", "''")) + "')";
-			vr += " ORDER BY Comps.CompanyName";
-			vr += ";";
-			return linkage.SqlCon.QueryAsDataTable(vr);
+			sql = sql + " WHERE (Comps.CompanyCode = '" + (companyCode == null ? null : companyCode.Replace("'", "''")) + "')";
+			sql += " ORDER BY Comps.CompanyName";
+			sql += ";";
+			return linkage.SqlCon.QueryAsDataTable(sql);
 		}
 		private void AddCompanyItem(int index, long companyId, string companyName, bool shade)
 		{
@@ -543,13 +543,13 @@ namespace TM.SignIn.Visitors
 		}
 		private void btnAnotherCompany_Click(object sender, EventArgs e)
 		{
-			long lr;
+			long lkCompsId;
 			// Both forms show modally from their constructors. The name form opens only for a
 			// positive id, and this form closes either way.
-			new VisitorEnterCompanyForm(linkage, GetFormInfo, out lr);
-			if (lr > 0)
+			new VisitorEnterCompanyForm(linkage, GetFormInfo, out lkCompsId);
+			if (lkCompsId > 0)
 			{
-				new VisitorEnterNameForm(linkage, GetFormInfo, lr);
+				new VisitorEnterNameForm(linkage, GetFormInfo, lkCompsId);
 			}
 			Close();
 		}

@@ -480,19 +480,19 @@ namespace TM.SignIn.Worker
                 string acrhivePath;
                 FileStream fs;
                 string file;
-                byte[] x;
+                byte[] fileData;
                 DigitalFileImport import = new DigitalFileImport(link.SqlCon);
                 fs = new FileStream(vuFile.FileName, FileMode.Open, FileAccess.Read);
-                x = new byte[fs.Length];
+                fileData = new byte[fs.Length];
                 // The whole file is read into memory in one block, with its length cast to int.
-                fs.Read(x, 0, (int)fs.Length);
+                fs.Read(fileData, 0, (int)fs.Length);
                 fs.Close();
                 if (vuFile.FileType == VUDeviceFileType.VehicleDataFile) {
                     // A null result from the import stops here. The file then stays on the device
                     // and its control stays in the list, so it can be tried again.
-                    if (import.ImportVehicleFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName, null) == null) { return; }
+                    if (import.ImportVehicleFile(fileData, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName, null) == null) { return; }
                 } else if (vuFile.FileType == VUDeviceFileType.DriverCardFile) {
-                    if (import.ImportDriverFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName, null) == null) { return; }
+                    if (import.ImportDriverFile(fileData, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.VUTool.DeviceType.ToString(), vuFile.FileName, null) == null) { return; }
                 }
 
                 int copyNumber;
@@ -535,18 +535,18 @@ namespace TM.SignIn.Worker
             try {
                 string acrhivePath;
                 string file;
-                byte[] x;
+                byte[] fileData;
                 DigitalFileImport import = new DigitalFileImport(link.SqlCon);
                 // The cast throws if the directory item has no download date. The catch below then
                 // shows the error and nothing is imported.
                 DateTime date = (DateTime)vuFile.DirectoryItem.DownloadDate;
                 // Valnenix files are downloaded as bytes from the device rather than read from a
                 // local path, which is why an empty file name is passed to the import.
-                x = this.vuListener.Valnenix.DigiDevice.DownloadFile(vuFile.DirectoryItem);
+                fileData = this.vuListener.Valnenix.DigiDevice.DownloadFile(vuFile.DirectoryItem);
                 if (vuFile.FileType == VUDeviceFileType.VehicleDataFile) {
-                    if (import.ImportVehicleFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.Valnenix.DeviceType.ToString(), string.Empty, date) == null) { return; }
+                    if (import.ImportVehicleFile(fileData, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.Valnenix.DeviceType.ToString(), string.Empty, date) == null) { return; }
                 } else if (vuFile.FileType == VUDeviceFileType.DriverCardFile) {
-                    if (import.ImportDriverFile(x, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.Valnenix.DeviceType.ToString(), string.Empty, date) == null) { return; }
+                    if (import.ImportDriverFile(fileData, TM.Objects.Tacho.TachoDataSources.Tacho_VU, vuListener.Valnenix.DeviceType.ToString(), string.Empty, date) == null) { return; }
                 }
 
                 int copyNumber;
@@ -568,7 +568,7 @@ namespace TM.SignIn.Worker
                     // local source file to copy.
                     FileStream fs = new System.IO.FileStream(acrhivePath, FileMode.Create);
                     BinaryWriter bw = new BinaryWriter(fs);
-                    bw.Write(x);
+                    bw.Write(fileData);
                     bw.Close();
                     fs.Close();
                 }
