@@ -1077,7 +1077,7 @@ namespace TM.SignIn
 
         #endregion
 
-        private void Close_Click(object e, System.EventArgs a)
+        private void Close_Click(object sender, System.EventArgs e)
         {
             Close();
         }
@@ -1086,7 +1086,7 @@ namespace TM.SignIn
         /// Confirms the typed name. An empty entry is ignored and the window stays open. Otherwise
         /// the window closes after the attempt, whether it succeeds or fails.
         /// </summary>
-        private void DriverName_Click(object e, System.EventArgs a)
+        private void DriverName_Click(object sender, System.EventArgs e)
         {
             if (lbl_Code.Text == string.Empty) { return; }
 
@@ -1203,107 +1203,107 @@ namespace TM.SignIn
         /// <summary>
         /// Each letter handler passes the lower-case letter. Card_Number_Num decides the case.
         /// </summary>
-        private void Click_A(object e, System.EventArgs a)
+        private void Click_A(object sender, System.EventArgs e)
         {
             Card_Number_Num("a");
         }
-        private void Click_B(object e, System.EventArgs a)
+        private void Click_B(object sender, System.EventArgs e)
         {
             Card_Number_Num("b");
         }
-        private void Click_C(object e, System.EventArgs a)
+        private void Click_C(object sender, System.EventArgs e)
         {
             Card_Number_Num("c");
         }
-        private void Click_D(object e, System.EventArgs a)
+        private void Click_D(object sender, System.EventArgs e)
         {
             Card_Number_Num("d");
         }
-        private void Click_E(object e, System.EventArgs a)
+        private void Click_E(object sender, System.EventArgs e)
         {
             Card_Number_Num("e");
         }
-        private void Click_F(object e, System.EventArgs a)
+        private void Click_F(object sender, System.EventArgs e)
         {
             Card_Number_Num("f");
         }
-        private void Click_G(object e, System.EventArgs a)
+        private void Click_G(object sender, System.EventArgs e)
         {
             Card_Number_Num("g");
         }
-        private void Click_H(object e, System.EventArgs a)
+        private void Click_H(object sender, System.EventArgs e)
         {
             Card_Number_Num("h");
         }
-        private void Click_I(object e, System.EventArgs a)
+        private void Click_I(object sender, System.EventArgs e)
         {
             Card_Number_Num("i");
         }
-        private void Click_J(object e, System.EventArgs a)
+        private void Click_J(object sender, System.EventArgs e)
         {
             Card_Number_Num("j");
         }
-        private void Click_K(object e, System.EventArgs a)
+        private void Click_K(object sender, System.EventArgs e)
         {
             Card_Number_Num("k");
         }
-        private void Click_L(object e, System.EventArgs a)
+        private void Click_L(object sender, System.EventArgs e)
         {
             Card_Number_Num("l");
         }
-        private void Click_M(object e, System.EventArgs a)
+        private void Click_M(object sender, System.EventArgs e)
         {
             Card_Number_Num("m");
         }
-        private void Click_N(object e, System.EventArgs a)
+        private void Click_N(object sender, System.EventArgs e)
         {
             Card_Number_Num("n");
         }
-        private void Click_O(object e, System.EventArgs a)
+        private void Click_O(object sender, System.EventArgs e)
         {
             Card_Number_Num("o");
         }
-        private void Click_P(object e, System.EventArgs a)
+        private void Click_P(object sender, System.EventArgs e)
         {
             Card_Number_Num("p");
         }
-        private void Click_Q(object e, System.EventArgs a)
+        private void Click_Q(object sender, System.EventArgs e)
         {
             Card_Number_Num("q");
         }
-        private void Click_R(object e, System.EventArgs a)
+        private void Click_R(object sender, System.EventArgs e)
         {
             Card_Number_Num("r");
         }
-        private void Click_S(object e, System.EventArgs a)
+        private void Click_S(object sender, System.EventArgs e)
         {
             Card_Number_Num("s");
         }
-        private void Click_T(object e, System.EventArgs a)
+        private void Click_T(object sender, System.EventArgs e)
         {
             Card_Number_Num("t");
         }
-        private void Click_U(object e, System.EventArgs a)
+        private void Click_U(object sender, System.EventArgs e)
         {
             Card_Number_Num("u");
         }
-        private void Click_V(object e, System.EventArgs a)
+        private void Click_V(object sender, System.EventArgs e)
         {
             Card_Number_Num("v");
         }
-        private void Click_W(object e, System.EventArgs a)
+        private void Click_W(object sender, System.EventArgs e)
         {
             Card_Number_Num("w");
         }
-        private void Click_X(object e, System.EventArgs a)
+        private void Click_X(object sender, System.EventArgs e)
         {
             Card_Number_Num("x");
         }
-        private void Click_Y(object e, System.EventArgs a)
+        private void Click_Y(object sender, System.EventArgs e)
         {
             Card_Number_Num("y");
         }
-        private void Click_Z(object e, System.EventArgs a)
+        private void Click_Z(object sender, System.EventArgs e)
         {
             Card_Number_Num("z");
         }
@@ -1314,27 +1314,27 @@ namespace TM.SignIn
         /// Punctuation and space are appended as they are. They are never case-mapped, and only a
         /// space makes the next letter a capital.
         /// </summary>
-        private void ONSpace_Click(object e, System.EventArgs a)
+        private void ONSpace_Click(object sender, System.EventArgs e)
         {
             lbl_Code.Text += SPACE;
         }
 
-        private void Click_Hyphen(object e, System.EventArgs a)
+        private void Click_Hyphen(object sender, System.EventArgs e)
         {
             lbl_Code.Text += HYPHEN;
         }
 
-        private void Click_Apostrophe(object e, System.EventArgs a)
+        private void Click_Apostrophe(object sender, System.EventArgs e)
         {
             lbl_Code.Text += APOSTROPHE;
         }
 
-        private void Click_FullStop(object e, System.EventArgs a)
+        private void Click_FullStop(object sender, System.EventArgs e)
         {
             lbl_Code.Text += FULL_STOP;
         }
 
-        private void ONBACK_Click(object e, System.EventArgs a)
+        private void ONBACK_Click(object sender, System.EventArgs e)
         {
             // Backspace on an empty entry does nothing, which avoids Remove(-1, 1).
             if (lbl_Code.Text.Length > 0)
