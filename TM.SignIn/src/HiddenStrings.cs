@@ -1,5 +1,5 @@
-// The string tables that frmEmployeeOptions, frmWorkersABC and VisitorEnterCompanyForm call and no
-// first-commit file holds. They decode nothing: each hands back text made from its own argument.
+// The string tables that frmEmployeeOptions, frmWorkersABC and VisitorEnterCompanyForm call.
+// They decode nothing: each hands back text made from its own argument.
 
 namespace TM.SignIn.Worker
 {

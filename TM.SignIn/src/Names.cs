@@ -1,4 +1,4 @@
-// The language ids and table names that the sign-in screens use and no first-commit file holds.
+// The language ids and table names that the sign-in screens use.
 // A token is only a distinct, stable key for the language dictionary: every text falls back to the
 // default its caller passes.
 

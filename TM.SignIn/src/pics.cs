@@ -1,8 +1,7 @@
 namespace TM.SignIn
 {
     /// <summary>
-    /// The images the kiosk screens show, from pics.resx (blank placeholders: the first commit
-    /// ships no art).
+    /// The images the kiosk screens show, from pics.resx (blank placeholders).
     /// </summary>
     internal class pics
     {

@@ -1,7 +1,7 @@
 using System;
 using VelvoVex.SQL;
 
-// The tables of names that the sync classes use and no first-commit file holds: language ids for
+// The tables of names that the sync classes use: language ids for
 // the language dictionary (each text falls back to the default the caller passes, so an id is only
 // a distinct, stable number), SQL fragments, and the local table and column names.
 
