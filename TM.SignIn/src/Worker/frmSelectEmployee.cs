@@ -342,30 +342,30 @@ namespace TM.SignIn.Worker
 
             System.Drawing.Size autosize = calculateSize();
 
-            int v = 0;int h = 0;
+            int y = 0;int x = 0;
 
             foreach (EmployeeSignIn es in employee)
             {
                 EmployeeSelect ctrl = new EmployeeSelect();
                 ctrl.Size = autosize;
                 ctrl.Name = "EmployeeSelect_" + es.LkMemberCode.ToString();
-                ctrl.Location = new System.Drawing.Point(h, v);
+                ctrl.Location = new System.Drawing.Point(x, y);
                 ctrl.SetEmployeeDetails(es);
                 ctrl.EmployeeSelected += new EmployeeSignInHandler(this.EmployeeSelected);
 
                 panel.Controls.Add(ctrl);
                 
-                v = v + autosize.Height;
+                y = y + autosize.Height;
 
                 // Tiles fill a column from the top and start a new column when the next tile would
                 // not fit. Once no whole column fits across, the loop stops. Results past that
                 // point are not shown, but lblResult still counts them.
-                if ((v + autosize.Height) > panel.Height)
+                if ((y + autosize.Height) > panel.Height)
                 {
-                    h = h + autosize.Width;
-                    v = 0;
+                    x = x + autosize.Width;
+                    y = 0;
 
-                    if ((h + autosize.Width) > panel.Width)
+                    if ((x + autosize.Width) > panel.Width)
                     {
                         break;
                     }
@@ -484,7 +484,7 @@ namespace TM.SignIn.Worker
         private void setAutoLocation()
         {
             if (!this.BaseFormLoaded) { return; }
-            int v, h, width;
+            int y, x, width;
 
             float client_width = (float)(this.ClientRectangle.Width);
             // The header height is header_percent of the client height, and the buttons are
@@ -497,17 +497,17 @@ namespace TM.SignIn.Worker
 
             width = (int)((client_width / 100f) * header_lbl_width_percent);
 
-            v = (header_height - header_btn_height) / 2;
+            y = (header_height - header_btn_height) / 2;
 
-            h = v;
+            x = y;
 
-            rrButton9.Location = new System.Drawing.Point(h, v);
+            rrButton9.Location = new System.Drawing.Point(x, y);
             rrButton9.Size = new System.Drawing.Size(width, header_btn_height);
             // The left margin equals the vertical margin, and the search label starts one margin
             // after the button. The label is twice the button's width.
-            h = h + v + width;
+            x = x + y + width;
 
-            lblSearch.Location = new System.Drawing.Point(h, v);
+            lblSearch.Location = new System.Drawing.Point(x, y);
             lblSearch.Size = new System.Drawing.Size(width * 2, header_btn_height);                        
 
             kb.Height = kb.RecommendedHeight;
