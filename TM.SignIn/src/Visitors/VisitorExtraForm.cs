@@ -1850,19 +1850,19 @@ namespace TM.SignIn.Visitors
             w = (int)(width / 100f * m_PercentCarRegLabelWidth);
             // The Outlet percentage sets the textbox height, and CarRegLabelHeight sets its top,
             // as the next lines use them. For 473: height 28, top 77.
-            int h2 = (int)(height / 100f * m_PercentOutletHeight);
-            int h3 = (int)(height / 100f * m_PercentCarRegLabelHeight);
+            int carRegHeight = (int)(height / 100f * m_PercentOutletHeight);
+            int carRegTop = (int)(height / 100f * m_PercentCarRegLabelHeight);
             left = ((int)width - w) / 2;
             //
-            textBoxCarReg.Size = new Size(w, h2);
-            textBoxCarReg.Location = new Point(left, h3);
+            textBoxCarReg.Size = new Size(w, carRegHeight);
+            textBoxCarReg.Location = new Point(left, carRegTop);
             // Keyboard
             temp = (int)(height / 100f * m_PercentControlVertSpacing);
             // One key side, as a percentage of panel width, serves as both key width and key
             // height, so keys stay square. For an 803-wide panel: h = 44 and the gap h4 = 20.
             h = (int)(width / 100f * m_PercentControlHorzSpacing);
             int h4 = (int)(width / 100f * m_PercentControlHorzGap);
-            int h5 = (int)(width / 100f * m_PercentTextboxWidth);
+            int spaceWidth = (int)(width / 100f * m_PercentTextboxWidth);
             int top0 = temp;
             // Digits
             left = (panelVisitorExtra.Width - (h * 10 + h4 * 9)) / 2;
@@ -1997,10 +1997,10 @@ namespace TM.SignIn.Visitors
             m_ButtonDeleteNumber.Size = new Size(h, h);
             m_ButtonDeleteNumber.Location = new Point(left, top0);
             top0 += h + h4;
-            // The space bar is h5 wide (803 * 53.012% gives 425) and one key high, centred under
+            // The space bar is spaceWidth wide (803 * 53.012% gives 425) and one key high, centred under
             // the rows.
-            left = (panelVisitorExtra.Width - h5) / 2;
-            m_btnSpace.Size = new Size(h5, h);
+            left = (panelVisitorExtra.Width - spaceWidth) / 2;
+            m_btnSpace.Size = new Size(spaceWidth, h);
             m_btnSpace.Location = new Point(left, top0);
         }
 
