@@ -499,7 +499,7 @@ namespace TM.Synchroniser.Sync
 
 			ArrayList clis = new ArrayList();
 
-			ArrayList toDel = new ArrayList();
+			ArrayList serverOnlyIds = new ArrayList();
 
 			int deleted = 0;
 
@@ -550,7 +550,7 @@ namespace TM.Synchroniser.Sync
 					}
 
 					clis = new ArrayList();
-					toDel = new ArrayList();
+					serverOnlyIds = new ArrayList();
 
 					sql = "select recId ";
 					sql += "from agency ";
@@ -585,7 +585,7 @@ namespace TM.Synchroniser.Sync
 							itemIndex += 1;
 
 							// Any id found on both sides is struck off the local list. What
-							// remains in clis exists only locally, and toDel holds ids the server
+							// remains in clis exists only locally, and serverOnlyIds holds ids the server
 							// has that are missing locally.
 							if (clis.Contains(recId))
 							{
@@ -593,7 +593,7 @@ namespace TM.Synchroniser.Sync
 							}
 							else
 							{
-								toDel.Add(recId);
+								serverOnlyIds.Add(recId);
 							}
 
 							if (m_syncProgress != null)
@@ -615,9 +615,9 @@ namespace TM.Synchroniser.Sync
 
 					// Local rows the server does not know about are flagged through deleteRec
 					// rather than physically deleted.
-					foreach (int index2 in clis)
+					foreach (int recId in clis)
 					{
-						if (!deleteRec(b, index2))
+						if (!deleteRec(b, recId))
 						{
 							return false;
 						}
@@ -635,14 +635,14 @@ namespace TM.Synchroniser.Sync
 					if (m_syncProgress != null)
 					{
 						m_syncProgress.MinorDescription = overallLoc + Language.GetText(", Checking missed records");
-						m_syncProgress.TotalMinorActions = toDel.Count + 1;
+						m_syncProgress.TotalMinorActions = serverOnlyIds.Count + 1;
 					}
 
-					// Despite its name, toDel holds records that were missed locally. Each one is
+					// serverOnlyIds holds records that were missed locally. Each one is
 					// fetched singly from the server and inserted.
-					foreach (int index2 in toDel)
+					foreach (int recId in serverOnlyIds)
 					{
-						TM.Server.WebService4.TgAgency agency = m_syncService.SelectAgency(TM.Server.ws.Sync.SessionId, index2);
+						TM.Server.WebService4.TgAgency agency = m_syncService.SelectAgency(TM.Server.ws.Sync.SessionId, recId);
 
 						SyncError se;
 
