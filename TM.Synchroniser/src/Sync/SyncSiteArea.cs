@@ -483,13 +483,13 @@ namespace TM.Synchroniser.Sync
 
                     foreach (int recId in recIdList)
                     {
-                        int ProcessCount = 0;
-                        // Despite its name, this holds the link RecId from the cache. Zero or a
+                        int lkRecId = 0;
+                        // This holds the link RecId from the cache. Zero or a
                         // negative value means there is no link to clear.
-                        ProcessCount = TM.Settings.tmCache.GetSiteAreaLkRecId(recId, sqlTrans);
-                        if (ProcessCount > 0)
+                        lkRecId = TM.Settings.tmCache.GetSiteAreaLkRecId(recId, sqlTrans);
+                        if (lkRecId > 0)
                         {
-                            if (!DeleteSiteAreaLink(sqlTrans, ProcessCount))
+                            if (!DeleteSiteAreaLink(sqlTrans, lkRecId))
                             {
                                 read2.Close();
                                 return false;

@@ -454,13 +454,13 @@ namespace TM.Synchroniser.Sync
 
                     foreach (int recId in recIdList)
                     {
-                        int ProcessCount = 0;
-                        // Despite its name, this is the cached link RecId. Only a positive value
+                        int lkRecId = 0;
+                        // This is the cached link RecId. Only a positive value
                         // causes links to be cleared.
-                        ProcessCount = TM.Settings.tmCache.GetSiteRegionLkRecId(recId, sqlTrans);
-                        if (ProcessCount > 0)
+                        lkRecId = TM.Settings.tmCache.GetSiteRegionLkRecId(recId, sqlTrans);
+                        if (lkRecId > 0)
                         {
-                            if (!DeleteSiteRegionLink(sqlTrans, ProcessCount))
+                            if (!DeleteSiteRegionLink(sqlTrans, lkRecId))
                             {
                                 read2.Close();
                                 return false;
