@@ -88,7 +88,7 @@ namespace TM.SignIn.Worker
         private const int   mcMinimumWidth = 288;
         private const int   mcMinimumHeight = 392;
 
-        private const float mcPanelSizePercentageX = 40.816f;
+        private const float mcPanelTopPercentageY = 40.816f;
         private const float mcPanelSizePercentageX2 = 55.556f;
         private const float mcPanelSizePercentageY = 55.102f;
         private const float mcButtonSizePercentage = 30;
@@ -781,9 +781,8 @@ namespace TM.SignIn.Worker
                 // gaps, the same as the height budget minus one button and one gap.
                 panelwid = panhei2 - butsep1 - butsiz;
             }
-            // The keypad top comes from a constant whose name says X, but it is used as a fraction
-            // of the panel height.
-            int panelY = (int)(panHei / 100f * mcPanelSizePercentageX);
+            // The keypad top is a fraction of the panel height.
+            int panelY = (int)(panHei / 100f * mcPanelTopPercentageY);
             int x = ((int)panWid - panelwid) / 2;
             btn0.Size = new Size(butsiz, butsiz);
             btn1.Size = new Size(butsiz, butsiz);
