@@ -1171,11 +1171,11 @@ namespace TM.SignIn
         /// or straight after a space. Example: typing "john smith" gives "John Smith". Hyphen,
         /// apostrophe and full stop do not trigger capitals, so "o'neil" gives "O'neil".
         /// </summary>
-        private void Card_Number_Num(string num)
+        private void AddLetter(string letter)
         {
             if (isCaps)
             {
-                num = num.ToUpper();
+                letter = letter.ToUpper();
             }
             else if (autoFirstLetterCaps)
             {
@@ -1184,128 +1184,128 @@ namespace TM.SignIn
                 // Substring(len - 1, 1), which needs len >= 1.
                 if (len == 0)
                 {
-                    num = num.ToUpper();
+                    letter = letter.ToUpper();
                 }
                 else
                 {
                     if (lbl_Code.Text.Substring(len - 1, 1) == SPACE)
                     {
-                        num = num.ToUpper();
+                        letter = letter.ToUpper();
                     }
                 }
 
             }
-            lbl_Code.Text += num;
+            lbl_Code.Text += letter;
         }
 
 
 
         /// <summary>
-        /// Each letter handler passes the lower-case letter. Card_Number_Num decides the case.
+        /// Each letter handler passes the lower-case letter. AddLetter decides the case.
         /// </summary>
         private void Click_A(object sender, System.EventArgs e)
         {
-            Card_Number_Num("a");
+            AddLetter("a");
         }
         private void Click_B(object sender, System.EventArgs e)
         {
-            Card_Number_Num("b");
+            AddLetter("b");
         }
         private void Click_C(object sender, System.EventArgs e)
         {
-            Card_Number_Num("c");
+            AddLetter("c");
         }
         private void Click_D(object sender, System.EventArgs e)
         {
-            Card_Number_Num("d");
+            AddLetter("d");
         }
         private void Click_E(object sender, System.EventArgs e)
         {
-            Card_Number_Num("e");
+            AddLetter("e");
         }
         private void Click_F(object sender, System.EventArgs e)
         {
-            Card_Number_Num("f");
+            AddLetter("f");
         }
         private void Click_G(object sender, System.EventArgs e)
         {
-            Card_Number_Num("g");
+            AddLetter("g");
         }
         private void Click_H(object sender, System.EventArgs e)
         {
-            Card_Number_Num("h");
+            AddLetter("h");
         }
         private void Click_I(object sender, System.EventArgs e)
         {
-            Card_Number_Num("i");
+            AddLetter("i");
         }
         private void Click_J(object sender, System.EventArgs e)
         {
-            Card_Number_Num("j");
+            AddLetter("j");
         }
         private void Click_K(object sender, System.EventArgs e)
         {
-            Card_Number_Num("k");
+            AddLetter("k");
         }
         private void Click_L(object sender, System.EventArgs e)
         {
-            Card_Number_Num("l");
+            AddLetter("l");
         }
         private void Click_M(object sender, System.EventArgs e)
         {
-            Card_Number_Num("m");
+            AddLetter("m");
         }
         private void Click_N(object sender, System.EventArgs e)
         {
-            Card_Number_Num("n");
+            AddLetter("n");
         }
         private void Click_O(object sender, System.EventArgs e)
         {
-            Card_Number_Num("o");
+            AddLetter("o");
         }
         private void Click_P(object sender, System.EventArgs e)
         {
-            Card_Number_Num("p");
+            AddLetter("p");
         }
         private void Click_Q(object sender, System.EventArgs e)
         {
-            Card_Number_Num("q");
+            AddLetter("q");
         }
         private void Click_R(object sender, System.EventArgs e)
         {
-            Card_Number_Num("r");
+            AddLetter("r");
         }
         private void Click_S(object sender, System.EventArgs e)
         {
-            Card_Number_Num("s");
+            AddLetter("s");
         }
         private void Click_T(object sender, System.EventArgs e)
         {
-            Card_Number_Num("t");
+            AddLetter("t");
         }
         private void Click_U(object sender, System.EventArgs e)
         {
-            Card_Number_Num("u");
+            AddLetter("u");
         }
         private void Click_V(object sender, System.EventArgs e)
         {
-            Card_Number_Num("v");
+            AddLetter("v");
         }
         private void Click_W(object sender, System.EventArgs e)
         {
-            Card_Number_Num("w");
+            AddLetter("w");
         }
         private void Click_X(object sender, System.EventArgs e)
         {
-            Card_Number_Num("x");
+            AddLetter("x");
         }
         private void Click_Y(object sender, System.EventArgs e)
         {
-            Card_Number_Num("y");
+            AddLetter("y");
         }
         private void Click_Z(object sender, System.EventArgs e)
         {
-            Card_Number_Num("z");
+            AddLetter("z");
         }
 
 

@@ -114,7 +114,7 @@ namespace TM.SignIn
 
             if (maxoutrow < m_dt_workers_out.Rows.Count)
             {
-                if (!SRTPeople(ref y, e))
+                if (!PrintPeopleOut(ref y, e))
                 {
                     e.HasMorePages = true;
                     return;
@@ -250,7 +250,7 @@ namespace TM.SignIn
         /// Workers who have left are listed without tick boxes. An empty table draws nothing at
         /// all, not even a heading.
         /// </summary>
-        private bool SRTPeople(ref float y, PrintPageEventArgs e)
+        private bool PrintPeopleOut(ref float y, PrintPageEventArgs e)
         {
             bool left = true;
             float x = e.MarginBounds.X;
