@@ -205,13 +205,13 @@ namespace TM.Synchroniser {
         public void EndLog(bool successful, string msg) {
             try {
                 string sql;
-                string tInt;
+                string resultValue;
                 if (successful) {
-                    tInt = SqlConnection.DbTrue;
+                    resultValue = SqlConnection.DbTrue;
                 } else {
-                    tInt = SqlConnection.DbFalse;
+                    resultValue = SqlConnection.DbFalse;
                 }
-                sql = "Update ClientSyncLog set Completed='" + CommonFunctions.DateTimeToString(sqlConnection.DateTimeAtServer) + "',Result=" + tInt + ",LastSyncErr='" + SqlFunc.Escape(msg) + "' Where Id=" + syncLogId.ToString();
+                sql = "Update ClientSyncLog set Completed='" + CommonFunctions.DateTimeToString(sqlConnection.DateTimeAtServer) + "',Result=" + resultValue + ",LastSyncErr='" + SqlFunc.Escape(msg) + "' Where Id=" + syncLogId.ToString();
                 sqlConnection.ExecuteNoReturn(sql);
             } catch (Exception x) {
                 Console.WriteLine("Error having problems with the Sync Log");

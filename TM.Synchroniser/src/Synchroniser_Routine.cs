@@ -846,7 +846,7 @@ namespace TM.Synchroniser
     /// </summary>
     bool DevicePIDLock()
     {
-      bool STOP = false;
+      bool lockClaimed = false;
       try
       {
         string qry;
@@ -854,11 +854,11 @@ namespace TM.Synchroniser
         long pid = SqlTrans.ConnectionPID;
         qry = "UPDATE devicelock SET remote1 = " + pid.ToString() + ", lastupdate= now() WHERE remote2 =\'N\'";
         int claimed;
-        STOP = SqlCon.ExecuteNoReturn(qry, out claimed) && claimed > 0;
+        lockClaimed = SqlCon.ExecuteNoReturn(qry, out claimed) && claimed > 0;
 
         // Running reflects whether this instance holds the lock.
-        Sync_Running = STOP;
-        if (!STOP)
+        Sync_Running = lockClaimed;
+        if (!lockClaimed)
         {
           //  Another sync is running
           syncLog.LogError("DevicePIDLock", Language.GetText("st0128", "Synchroniser is already running."), false);
@@ -868,7 +868,7 @@ namespace TM.Synchroniser
         {
           SyncLock_PID = pid;
         }
-        return STOP;
+        return lockClaimed;
       }
       catch (Exception Elock)
       {

@@ -287,7 +287,7 @@ namespace TM.Synchroniser.Sync.Tacho {
 
 				// For Suspected Fault Images, retrieve additional data
 				TgAgencyLog[] arrTgAgencyLog = new TgAgencyLog[0];
-				int iAoi = 0, iSoi = 0, iHoi = 0;
+				int lkAgencyNo = 0, lkSiteNo = 0, lkContractId = 0;
 				string sql =  "SELECT T1.Info_1, T1.lk_agency_no, T1.lk_site_no, T1.lk_customer_contract_id ";
 					   sql += "FROM tb_edit_log T1";
 					   sql += " WHERE lk_record_id=" + m.LkRecordId.ToString() + " AND LogType = 'SuspectedDriverCardFault'";
@@ -303,21 +303,21 @@ namespace TM.Synchroniser.Sync.Tacho {
 					if (wsData.IsNullDate(arrTgAgencyLog[0].startTime))
 						arrTgAgencyLog[0].startTime = wsData.NullDate;
 					if (!reader.IsDBNull(1))
-						iAoi = reader.GetInt32(1);
+						lkAgencyNo = reader.GetInt32(1);
 					if (!reader.IsDBNull(2))
-						iSoi = reader.GetInt32(2);
+						lkSiteNo = reader.GetInt32(2);
 					if (!reader.IsDBNull(3))
-						iHoi = reader.GetInt32(3);
+						lkContractId = reader.GetInt32(3);
 				}
 				reader.Close();
 				if (arrTgAgencyLog.Length > 0) {
-					arrTgAgencyLog[0].agency = tmCache.GetAgencyRecId(iAoi, msqlcon);
+					arrTgAgencyLog[0].agency = tmCache.GetAgencyRecId(lkAgencyNo, msqlcon);
 					// Each unknown flag is set when the cache lookup returns 0, so the server can
 					// tell a missing mapping from a real id.
 					arrTgAgencyLog[0].agencyUnknown = (arrTgAgencyLog[0].agency == 0);
-					arrTgAgencyLog[0].site = tmCache.GetSiteNo(iSoi, msqlcon);
+					arrTgAgencyLog[0].site = tmCache.GetSiteNo(lkSiteNo, msqlcon);
 					arrTgAgencyLog[0].siteUnknown = (arrTgAgencyLog[0].site == 0);
-					arrTgAgencyLog[0].customerContract = tmCache.GetCustomerContractRecId (iHoi, msqlcon);
+					arrTgAgencyLog[0].customerContract = tmCache.GetCustomerContractRecId (lkContractId, msqlcon);
 					arrTgAgencyLog[0].customerContractUnknown = (arrTgAgencyLog[0].customerContract == 0);
 				}
 
