@@ -1621,11 +1621,11 @@ namespace TM.SignIn
 		{
 			if (myMax == myCurrent) return 100;
 
-			decimal temp1 = myMax;
-			decimal temp2 = myCurrent;
-			decimal temp3 = 100 / temp1 * temp2;
+			decimal max = myMax;
+			decimal current = myCurrent;
+			decimal percentage = 100 / max * current;
 
-			return Decimal.ToInt32(temp3);
+			return Decimal.ToInt32(percentage);
 		}
 
 		private void ResetBar(object sender, EventArgs e)
