@@ -219,25 +219,25 @@ public class frmChangedInfo : FormSignInBase	{
 	private void ResizePanel() {
 		if(!this.BaseFormLoaded) { return; }
 		
-		int minint;
-		minint = (int)(((this.ClientRectangle.Width / 100f) * _formWidthPercentage));
+		int panelSide;
+		panelSide = (int)(((this.ClientRectangle.Width / 100f) * _formWidthPercentage));
 		
-		if(minint > this.ClientRectangle.Height) {
-			minint = this.ClientRectangle.Height;
+		if(panelSide > this.ClientRectangle.Height) {
+			panelSide = this.ClientRectangle.Height;
 			}
 		
-		if(minint < this._minSize) {
-			minint = this._minSize;
+		if(panelSide < this._minSize) {
+			panelSide = this._minSize;
 			}
 		
-		else if(minint > this._maxSize) {
-			minint = this._maxSize;
+		else if(panelSide > this._maxSize) {
+			panelSide = this._maxSize;
 			}
 		
-		this.panel1.Size = new System.Drawing.Size(minint, minint);
+		this.panel1.Size = new System.Drawing.Size(panelSide, panelSide);
 		
-		int panelx = (this.ClientRectangle.Width - minint) / 2;
-		int panely = (this.ClientRectangle.Height - minint) / 2;
+		int panelx = (this.ClientRectangle.Width - panelSide) / 2;
+		int panely = (this.ClientRectangle.Height - panelSide) / 2;
 
 		this.panel1.Location = new System.Drawing.Point(panelx, panely);
 		}
@@ -248,7 +248,7 @@ public class frmChangedInfo : FormSignInBase	{
 	private void ResizeContents() {
 		if(!this.BaseFormLoaded) { return; }
 		
-		float act = this.ClientRectangle.Width;
+		float clientWidth = this.ClientRectangle.Width;
 
 		int headerHeight = (int)(((this.ClientRectangle.Height / 100f) * _headerHeightPercentage));
 
@@ -259,7 +259,7 @@ public class frmChangedInfo : FormSignInBase	{
 		
 		int buttonTop;
 
-		buttonWidth = (int)(((act / 100f) * _buttonWidthPercentage));
+		buttonWidth = (int)(((clientWidth / 100f) * _buttonWidthPercentage));
 
 		buttonTop = (int)((headerHeight - buttonHeight) / 2);
 		buttonY = buttonTop;
