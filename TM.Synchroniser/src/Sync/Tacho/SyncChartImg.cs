@@ -145,7 +145,7 @@ namespace TM.Synchroniser.Sync.Tacho
                 int site;
                 int loggedInGroupSiteNo;
                 int[] infringement_ids;
-                DateTime usvdt;
+                DateTime shiftedTimeUtc;
                 TGChart tgImage;
                 TGChartFlags tgImageF;
                 TGChartCF tgImageCS;
@@ -261,7 +261,7 @@ namespace TM.Synchroniser.Sync.Tacho
                         loggedInGroupSiteNo = tmCache.GetSiteNo(((int)img.DriverLkSiteNo), sync.SqlCon);
 
                     //convert activity events to up load format.
-                    usvdt = new DateTime();
+                    shiftedTimeUtc = new DateTime();
                     activityList = new ArrayList();
                     j = 0;
                     i = 0;
@@ -280,8 +280,8 @@ namespace TM.Synchroniser.Sync.Tacho
                     while (i < img.Events.Count)
                     {
                         AnalogueEvent capEvent = img.Events[i];
-                        usvdt = capEvent.EventTimeUtc;
-                        usvdt = usvdt.AddDays(nDaysOffset);
+                        shiftedTimeUtc = capEvent.EventTimeUtc;
+                        shiftedTimeUtc = shiftedTimeUtc.AddDays(nDaysOffset);
                         tgActivity = new TGChartActivity();
                         tgActivity.activity = TachoEnums.GetEChartActivity(capEvent.Mode);
                         tgActivity.crew = (byte)capEvent.ActivityState;
@@ -289,7 +289,7 @@ namespace TM.Synchroniser.Sync.Tacho
                         tgActivity.manual = !capEvent.FromChart ;
                         // Each activity type gets a fixed seconds offset from TachoEnums, so
                         // activities sharing the same minute keep a set order.
-                        tgActivity.t = usvdt.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
+                        tgActivity.t = shiftedTimeUtc.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
                         if (capEvent.Mode == AnalogueEventModes.START_OF_DUTY)
                         {
                             tgActivity.place = img.StartPlace;
@@ -311,12 +311,12 @@ namespace TM.Synchroniser.Sync.Tacho
                             // compare start time
                             if (capVeh.StartTime <= capEvent.EventEndTime)
                             {
-                                usvdt = capVeh.StartTimeUtc;
-                                usvdt = usvdt.AddDays(nDaysOffset);
+                                shiftedTimeUtc = capVeh.StartTimeUtc;
+                                shiftedTimeUtc = shiftedTimeUtc.AddDays(nDaysOffset);
                                 // vehicle swap activity - Insert a Swap activity for previous vehicle and a Start activity to log on the new vehicle
                                 tgActivity = new TGChartActivity();
                                 tgActivity.activity = EChartActivity.VEHICLE_SWAP;
-                                tgActivity.t = usvdt.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
+                                tgActivity.t = shiftedTimeUtc.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
                                 // The swap is placed one minute before the new vehicle's start, so
                                 // it sorts ahead of START_VEHICLE at the same moment.
                                 tgActivity.t = tgActivity.t.AddMinutes(-1);
@@ -327,7 +327,7 @@ namespace TM.Synchroniser.Sync.Tacho
 
                                 tgActivity = new TGChartActivity();
                                 tgActivity.activity = EChartActivity.START_VEHICLE;
-                                tgActivity.t = usvdt.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
+                                tgActivity.t = shiftedTimeUtc.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
                                 tgActivity.vehicleCode = capVeh.VehicleCode;
                                 tgActivity.crew = (byte)capEvent.ActivityState;
                                 tgActivity.odometer = (ulong)capVeh.StartOdometer;
@@ -343,7 +343,7 @@ namespace TM.Synchroniser.Sync.Tacho
                                 {
                                     tgActivity = new TGChartActivity();
                                     tgActivity.activity = TachoEnums.GetEChartActivity(capEvent.Mode);
-                                    tgActivity.t = usvdt.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
+                                    tgActivity.t = shiftedTimeUtc.AddSeconds(TachoEnums.GetEChartActivitySeconds(tgActivity.activity));
                                     tgActivity.vehicleCode = capVeh.VehicleCode;
                                     tgActivity.crew = (byte)capEvent.ActivityState;
                                     tgActivity.manual = !capEvent.FromChart;
