@@ -89,7 +89,7 @@ namespace TM.Tacho.Driver
 			Console.WriteLine("3.4.2 AntiOverLappingNiteOut (st=" + this.nightOutLength.ToString());
 		}
 		List<StoryBase> runActivities = new List<StoryBase>();
-		List<m> markers = new List<m>();
+		List<DutyMarker> markers = new List<DutyMarker>();
 		List<StoryBase> changeoverActivities = new List<StoryBase>();
 		bool isActivity = false;
 		int length = 0;
@@ -141,9 +141,9 @@ namespace TM.Tacho.Driver
 							{
 								changeoverActivities.Add(runActivity);
 							}
-							m item = new m(false, runStart.AddSeconds(-1.0));
+							DutyMarker item = new DutyMarker(false, runStart.AddSeconds(-1.0));
 							markers.Add(item);
-							item = new m(true, storyBase.AtTimeDate.AddSeconds(-1.0));
+							item = new DutyMarker(true, storyBase.AtTimeDate.AddSeconds(-1.0));
 							markers.Add(item);
 						}
 						inRun = false;
@@ -172,12 +172,12 @@ namespace TM.Tacho.Driver
 							{
 								changeoverActivities.Add(runActivity);
 							}
-							m item = new m(false, runStart);
+							DutyMarker item = new DutyMarker(false, runStart);
 							markers.Add(item);
 							// An off-duty activity closes the run, so the end marker is computed
 							// from the run length, one minute short: a run starting 22:00 with
 							// length 600 puts the end marker at 07:59.
-							item = new m(true, runStart.AddMinutes((double)length));
+							item = new DutyMarker(true, runStart.AddMinutes((double)length));
 							markers.Add(item);
 						}
 					}
@@ -212,9 +212,9 @@ namespace TM.Tacho.Driver
 								{
 									changeoverActivities.Add(runActivity);
 								}
-								m item = new m(false, runStart.AddSeconds(-1.0));
+								DutyMarker item = new DutyMarker(false, runStart.AddSeconds(-1.0));
 								markers.Add(item);
-								item = new m(true, storyBase.AtTimeDate.AddSeconds(-1.0));
+								item = new DutyMarker(true, storyBase.AtTimeDate.AddSeconds(-1.0));
 								markers.Add(item);
 							}
 							runActivities.Clear();
@@ -280,7 +280,7 @@ namespace TM.Tacho.Driver
 		/// </summary>
 		private void SwapOnDutyMarkers()
 	{
-		DriverHoursParser.an state = DriverHoursParser.an.Idle;
+		DriverHoursParser.MarkerSwapState state = DriverHoursParser.MarkerSwapState.Idle;
 		ArrayList arrayList = new ArrayList();
 		DriverHoursParser.SwapPair item = default(DriverHoursParser.SwapPair);
 		foreach (StoryBase storyBase in this.storyList)
@@ -299,48 +299,48 @@ namespace TM.Tacho.Driver
 			}
 			switch (state)
 			{
-			case DriverHoursParser.an.Idle:
+			case DriverHoursParser.MarkerSwapState.Idle:
 				if (storyBase.RecType == StoryRecordTypes.Activity && onDuty)
 				{
-					state = DriverHoursParser.an.AfterActivity;
+					state = DriverHoursParser.MarkerSwapState.AfterActivity;
 				}
 				break;
-			case DriverHoursParser.an.AfterActivity:
+			case DriverHoursParser.MarkerSwapState.AfterActivity:
 				if (c == 'b')
 				{
 					item.First = storyBase;
-					state = DriverHoursParser.an.AfterFirstMarker;
+					state = DriverHoursParser.MarkerSwapState.AfterFirstMarker;
 				}
 				else if (storyBase.RecType != StoryRecordTypes.Activity || !onDuty)
 				{
-					state = DriverHoursParser.an.Idle;
+					state = DriverHoursParser.MarkerSwapState.Idle;
 				}
 				break;
-			case DriverHoursParser.an.AfterFirstMarker:
+			case DriverHoursParser.MarkerSwapState.AfterFirstMarker:
 				if (c == 'e')
 				{
 					item.Second = storyBase;
-					state = DriverHoursParser.an.AfterSecondMarker;
+					state = DriverHoursParser.MarkerSwapState.AfterSecondMarker;
 				}
 				else if (storyBase.RecType == StoryRecordTypes.Activity && onDuty)
 				{
-					state = DriverHoursParser.an.AfterActivity;
+					state = DriverHoursParser.MarkerSwapState.AfterActivity;
 				}
 				else
 				{
-					state = DriverHoursParser.an.Idle;
+					state = DriverHoursParser.MarkerSwapState.Idle;
 				}
 				break;
-			case DriverHoursParser.an.AfterSecondMarker:
+			case DriverHoursParser.MarkerSwapState.AfterSecondMarker:
 				if (storyBase.RecType == StoryRecordTypes.Activity && onDuty)
 				{
 					arrayList.Add(item);
 					item = default(DriverHoursParser.SwapPair);
-					state = DriverHoursParser.an.AfterActivity;
+					state = DriverHoursParser.MarkerSwapState.AfterActivity;
 				}
 				else
 				{
-					state = DriverHoursParser.an.Idle;
+					state = DriverHoursParser.MarkerSwapState.Idle;
 				}
 				break;
 			}
@@ -362,7 +362,7 @@ namespace TM.Tacho.Driver
 		/// </summary>
 		private void SwapOffDutyMarkers()
 	{
-		DriverHoursParser.an state = DriverHoursParser.an.Idle;
+		DriverHoursParser.MarkerSwapState state = DriverHoursParser.MarkerSwapState.Idle;
 		ArrayList arrayList = new ArrayList();
 		DriverHoursParser.SwapPair item = default(DriverHoursParser.SwapPair);
 		foreach (StoryBase storyBase in this.storyList)
@@ -379,48 +379,48 @@ namespace TM.Tacho.Driver
 			}
 			switch (state)
 			{
-			case DriverHoursParser.an.Idle:
+			case DriverHoursParser.MarkerSwapState.Idle:
 				if (storyBase.RecType == StoryRecordTypes.Activity && !onDuty)
 				{
-					state = DriverHoursParser.an.AfterActivity;
+					state = DriverHoursParser.MarkerSwapState.AfterActivity;
 				}
 				break;
-			case DriverHoursParser.an.AfterActivity:
+			case DriverHoursParser.MarkerSwapState.AfterActivity:
 				if (c == 'e')
 				{
 					item.First = storyBase;
-					state = DriverHoursParser.an.AfterFirstMarker;
+					state = DriverHoursParser.MarkerSwapState.AfterFirstMarker;
 				}
 				else if (storyBase.RecType != StoryRecordTypes.Activity || onDuty)
 				{
-					state = DriverHoursParser.an.Idle;
+					state = DriverHoursParser.MarkerSwapState.Idle;
 				}
 				break;
-			case DriverHoursParser.an.AfterFirstMarker:
+			case DriverHoursParser.MarkerSwapState.AfterFirstMarker:
 				if (c == 'b')
 				{
 					item.Second = storyBase;
-					state = DriverHoursParser.an.AfterSecondMarker;
+					state = DriverHoursParser.MarkerSwapState.AfterSecondMarker;
 				}
 				else if (storyBase.RecType == StoryRecordTypes.Activity && !onDuty)
 				{
-					state = DriverHoursParser.an.AfterActivity;
+					state = DriverHoursParser.MarkerSwapState.AfterActivity;
 				}
 				else
 				{
-					state = DriverHoursParser.an.Idle;
+					state = DriverHoursParser.MarkerSwapState.Idle;
 				}
 				break;
-			case DriverHoursParser.an.AfterSecondMarker:
+			case DriverHoursParser.MarkerSwapState.AfterSecondMarker:
 				if (storyBase.RecType == StoryRecordTypes.Activity && !onDuty)
 				{
 					arrayList.Add(item);
 					item = default(DriverHoursParser.SwapPair);
-					state = DriverHoursParser.an.AfterActivity;
+					state = DriverHoursParser.MarkerSwapState.AfterActivity;
 				}
 				else
 				{
-					state = DriverHoursParser.an.Idle;
+					state = DriverHoursParser.MarkerSwapState.Idle;
 				}
 				break;
 			}
@@ -435,20 +435,20 @@ namespace TM.Tacho.Driver
 		}
 		this.storyList.Sort();
 	}
-		private void AddDutyMarkers(List<m> markers)
+		private void AddDutyMarkers(List<DutyMarker> markers)
 	{
 		if (markers.Count == 0)
 		{
 			return;
 		}
 		DateTime atTimeDate;
-		foreach (m marker in markers)
+		foreach (DutyMarker marker in markers)
 		{
 			// Seconds are truncated to the minute, then begin markers land on :14 and end markers
 			// on :09, so within the same minute an end sorts before a begin: a marker at 07:59:59
 			// becomes 07:59:14 for a begin or 07:59:09 for an end.
-			atTimeDate = marker.bf.AddSeconds((double)(-(double)marker.bf.Second));
-			if (marker.bg)
+			atTimeDate = marker.At.AddSeconds((double)(-(double)marker.At.Second));
+			if (marker.Begins)
 			{
 				atTimeDate = atTimeDate.AddSeconds(14.0);
 			}
@@ -456,8 +456,8 @@ namespace TM.Tacho.Driver
 			{
 				atTimeDate = atTimeDate.AddSeconds(9.0);
 			}
-			string entry = marker.bg ? "b" : "e";
-			this.AddPlaceDaily(atTimeDate, entry, marker.bg);
+			string entry = marker.Begins ? "b" : "e";
+			this.AddPlaceDaily(atTimeDate, entry, marker.Begins);
 		}
 		this.storyList.Sort();
 	}
@@ -750,7 +750,7 @@ namespace TM.Tacho.Driver
 	}
 		private void CheckBmyCorroboration()
 	{
-		List<m> markers = new List<m>();
+		List<DutyMarker> markers = new List<DutyMarker>();
 		List<StoryBase> offDuty = new List<StoryBase>();
 		this.CollectDutyChanges(ref markers, ref offDuty);
 		this.AddDutyMarkers(markers);
@@ -762,7 +762,7 @@ namespace TM.Tacho.Driver
 		/// records a corrective opposite marker, activities with flag bits 8 set and 1 clear end
 		/// duty, and d/w/a activities without that pattern start it.
 		/// </summary>
-		private void CollectDutyChanges(ref List<m> markers, ref List<StoryBase> offDuty)
+		private void CollectDutyChanges(ref List<DutyMarker> markers, ref List<StoryBase> offDuty)
 	{
 		bool onDuty = false;
 		StoryBase first = this.storyList.GetFirst();
@@ -794,7 +794,7 @@ namespace TM.Tacho.Driver
 					{
 						// The corrective marker goes at :09 of the same minute so that it sorts
 						// just before the 'b' entry it balances.
-						m item = new m(false, atTimeDate.AddSeconds((double)(9L - (long)atTimeDate.Second)));
+						DutyMarker item = new DutyMarker(false, atTimeDate.AddSeconds((double)(9L - (long)atTimeDate.Second)));
 						markers.Add(item);
 					}
 					onDuty = true;
@@ -802,7 +802,7 @@ namespace TM.Tacho.Driver
 				case 'e':
 					if (!onDuty)
 					{
-						m item2 = new m(true, atTimeDate.AddSeconds((double)(14L - (long)atTimeDate.Second)));
+						DutyMarker item2 = new DutyMarker(true, atTimeDate.AddSeconds((double)(14L - (long)atTimeDate.Second)));
 						markers.Add(item2);
 					}
 					onDuty = false;
@@ -817,7 +817,7 @@ namespace TM.Tacho.Driver
 				if ((c4 & 9u) == 8u)
 				{
 					onDuty = false;
-					m item3 = new m(false, atTimeDate.AddSeconds(-1.0));
+					DutyMarker item3 = new DutyMarker(false, atTimeDate.AddSeconds(-1.0));
 					markers.Add(item3);
 				}
 			}
@@ -828,7 +828,7 @@ namespace TM.Tacho.Driver
 					if ((c4 & 9u) != 8u)
 					{
 						onDuty = true;
-						m item4 = new m(true, atTimeDate.AddSeconds(-1.0));
+						DutyMarker item4 = new DutyMarker(true, atTimeDate.AddSeconds(-1.0));
 						markers.Add(item4);
 					}
 				}
@@ -920,7 +920,7 @@ namespace TM.Tacho.Driver
 			public StoryBase EndMarker;
 		}
 		/// <summary>The states of the marker-swap scan.</summary>
-		private enum an
+		private enum MarkerSwapState
 		{
 			Idle,
 			AfterActivity,
@@ -928,16 +928,16 @@ namespace TM.Tacho.Driver
 			AfterSecondMarker
 		}
 		/// <summary>
-		/// A duty marker: bg true begins duty, false ends it, at time bf.
+		/// A duty marker: Begins true begins duty, false ends it, at time At.
 		/// </summary>
-		private sealed class m
+		private sealed class DutyMarker
 		{
-			public bool bg;
-			public DateTime bf;
-			public m(bool bg, DateTime bf)
+			public bool Begins;
+			public DateTime At;
+			public DutyMarker(bool begins, DateTime at)
 			{
-				this.bg = bg;
-				this.bf = bf;
+				this.Begins = begins;
+				this.At = at;
 			}
 		}
 		private struct SwapPair
