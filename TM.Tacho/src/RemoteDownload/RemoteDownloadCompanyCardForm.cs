@@ -316,11 +316,11 @@ namespace TM.Tacho.RemoteDownload
 				catch (Exception exception)
 				{
 					this.AddText(exception);
-					string text2 = VelvoVex.Language.GetText("87", "Failed to read data from the card.");
-					text2 += Environment.NewLine;
-					text2 += Environment.NewLine;
-					text2 += VelvoVex.Language.GetText("88", "Make sure that the chip is dry and clean and that you are using a release 1 tacho card.");
-					this.WriteLine(text2);
+					string text = VelvoVex.Language.GetText("87", "Failed to read data from the card.");
+					text += Environment.NewLine;
+					text += Environment.NewLine;
+					text += VelvoVex.Language.GetText("88", "Make sure that the chip is dry and clean and that you are using a release 1 tacho card.");
+					this.WriteLine(text);
 					this.AddText(CardReaderStatus.Failed);
 					
 					if (logErrors)
@@ -341,22 +341,22 @@ namespace TM.Tacho.RemoteDownload
 				// type that is not a company card gets the generic read failure text instead.
 				if (cardType == TachoCardType.DriverCard || cardType == TachoCardType.WorkshopCard || cardType == TachoCardType.ControlCard)
 				{
-					string text3 = VelvoVex.Language.GetText("77", "{0} Card Detected.", cardType.ToString());
-					text3 += Environment.NewLine;
-					text3 += Environment.NewLine;
-					text3 += VelvoVex.Language.GetText("78", "Please insert a Company Card.");
-					this.WriteLine(text3);
+					string text = VelvoVex.Language.GetText("77", "{0} Card Detected.", cardType.ToString());
+					text += Environment.NewLine;
+					text += Environment.NewLine;
+					text += VelvoVex.Language.GetText("78", "Please insert a Company Card.");
+					this.WriteLine(text);
 					this.AddText(CardReaderStatus.Failed);
 					return;
 				}
 				
 				if (cardType != TachoCardType.CompanyCard)
 				{
-					string text5 = VelvoVex.Language.GetText("87", "Failed to read data from the card.");
-					text5 += Environment.NewLine;
-					text5 += Environment.NewLine;
-					text5 += VelvoVex.Language.GetText("88", "Make sure that the chip is dry and clean and that you are using a release 1 tacho card.");
-					this.WriteLine(text5);
+					string text = VelvoVex.Language.GetText("87", "Failed to read data from the card.");
+					text += Environment.NewLine;
+					text += Environment.NewLine;
+					text += VelvoVex.Language.GetText("88", "Make sure that the chip is dry and clean and that you are using a release 1 tacho card.");
+					this.WriteLine(text);
 					this.AddText(CardReaderStatus.Failed);
 					return;
 				}
@@ -373,11 +373,11 @@ namespace TM.Tacho.RemoteDownload
 				// end up here. The status is set to Failed and the error is logged.
 				card.Close();
 				this.AddText(exception2);
-				string text4 = "There was an error reading the card data.";
-				text4 += Environment.NewLine;
-				text4 += Environment.NewLine;
-				text4 += exception2.Message;
-				this.WriteLine(text4);
+				string text = "There was an error reading the card data.";
+				text += Environment.NewLine;
+				text += Environment.NewLine;
+				text += exception2.Message;
+				this.WriteLine(text);
 				this.AddText(CardReaderStatus.Failed);
 				
 				if (logErrors)
