@@ -142,8 +142,8 @@ namespace TM.Tacho.Analogue
                 // needRefresh. The finally block always turns the mode off again, which runs any
                 // deferred refresh.
                 this.setEditingChartMode(true);
-                int num = this.imgStore.MarkedCount();
-                if (num == 0)
+                int markedCount = this.imgStore.MarkedCount();
+                if (markedCount == 0)
                 {
                     rrMessageBox.Show(Language.GetText("ta.ana.tfrmlist.nocharts", "You have not selected any charts to update."));
                 }
@@ -151,25 +151,25 @@ namespace TM.Tacho.Analogue
                 {
                     // The batch dialog is driven by its constructor. BatchApplied is read straight
                     // afterwards, with no ShowDialog call here.
-                    frmBatchEntry entry = new frmBatchEntry(this.L, num);
+                    frmBatchEntry entry = new frmBatchEntry(this.L, markedCount);
                     if (entry.BatchApplied)
                     {
                         this.Cursor = Cursors.WaitCursor;
                         this.tStatus.Description = Language.GetText("word.centrefield", "Updating centre field details...");
                         this.tStatus.Display();
-                        this.tStatus.ResetProgress(num);
+                        this.tStatus.ResetProgress(markedCount);
                         this.tStatus.ShowProgress();
-                        // num2 is the day offset and num3 the 1-based position shown in the status
-                        // text. Both advance only when a chart was locked and updated. A chart
+                        // dayOffset and position (1-based, shown in the status text) advance only
+                        // when a chart was locked and updated. A chart
                         // held by someone else therefore uses no day.
-                        int num2 = 0;
-                        int num3 = 1;
+                        int dayOffset = 0;
+                        int position = 1;
                         foreach (AnalogueImageRecord record in this.imgStore)
                         {
                             // Audited charts are left unchanged even when marked.
                             if (record.Marked && !record.IsAudited)
                             {
-                                this.tStatus.Status = Language.GetText("glob.%of%", "% of %", num3.ToString(), num.ToString());
+                                this.tStatus.Status = Language.GetText("glob.%of%", "% of %", position.ToString(), markedCount.ToString());
                                 AnalogueImage image = AnalogueImage.CreateFromDatabase(this.L.SqlCon, record.LkRecordId, this.imgStore);
                                 if (image != null)
                                 {
@@ -229,7 +229,7 @@ namespace TM.Tacho.Analogue
                                             // imgStore order.
                                             if (entry.IncrementDate)
                                             {
-                                                time = time.AddDays((double) num2);
+                                                time = time.AddDays((double) dayOffset);
                                             }
                                             image.StartDutyDate = new DateTime?(time);
                                             // The zone name is decided per chart date. Charts on
@@ -250,8 +250,8 @@ namespace TM.Tacho.Analogue
                                         image.SaveToLocalDb();
                                         image.ReleaseLock();
                                         record.Update(image);
-                                        num2++;
-                                        num3++;
+                                        dayOffset++;
+                                        position++;
                                     }
                                     // Disposed whether or not the lock succeeded.
                                     image.Dispose();
@@ -284,21 +284,21 @@ namespace TM.Tacho.Analogue
             {
                 this.setEditingChartMode(true);
                 this.Cursor = Cursors.WaitCursor;
-                int num = this.imgStore.MarkedCount();
-                int num2 = 1;
+                int markedCount = this.imgStore.MarkedCount();
+                int position = 1;
                 // One analyser instance is reused for every chart in the batch.
                 AnalyseTachoChart chart = new AnalyseTachoChart(this.L.SqlCon);
-                if (num > 0)
+                if (markedCount > 0)
                 {
                     this.tStatus.Description = Language.GetText("ta.ana.ftalist.aylse", "Analysing...");
                     this.tStatus.Display();
-                    this.tStatus.ResetProgress(num);
+                    this.tStatus.ResetProgress(markedCount);
                     this.tStatus.ShowProgress();
                     foreach (AnalogueImageRecord record in this.imgStore)
                     {
                         if (record.Marked)
                         {
-                            this.tStatus.Status = Language.GetText("glob.%of%", "% of %", num2.ToString(), num.ToString());
+                            this.tStatus.Status = Language.GetText("glob.%of%", "% of %", position.ToString(), markedCount.ToString());
                             AnalogueImage image = AnalogueImage.CreateFromDatabase(this.L.SqlCon, record.LkRecordId, this.imgStore);
                             if (image != null)
                             {
@@ -317,7 +317,7 @@ namespace TM.Tacho.Analogue
                             this.tStatus.IncrementProgress();
                             // Unlike the centre-field batch, the position counter advances for
                             // every marked chart, including ones whose lock failed.
-                            num2++;
+                            position++;
                         }
                     }
                     // Holds the UI thread for 600 ms with the finished progress bar still showing,
@@ -355,10 +355,10 @@ namespace TM.Tacho.Analogue
             {
                 this.setEditingChartMode(true);
                 this.Cursor = Cursors.WaitCursor;
-                int num = 0;
-                int num2 = this.imgStore.MarkedCount();
-                int num3 = 1;
-                if (num2 > 0)
+                int auditedCount = 0;
+                int markedCount = this.imgStore.MarkedCount();
+                int position = 1;
+                if (markedCount > 0)
                 {
                     // SetAudited writes its own text into message, but that text is not shown.
                     // message is overwritten by the summary below.
@@ -372,24 +372,24 @@ namespace TM.Tacho.Analogue
                     {
                         this.tStatus.Description = Language.GetText("word.auditing", "Auditing...");
                         this.tStatus.Display();
-                        this.tStatus.ResetProgress(num2);
+                        this.tStatus.ResetProgress(markedCount);
                         this.tStatus.ShowProgress();
                         foreach (AnalogueImageRecord record in this.imgStore)
                         {
                             if (record.Marked)
                             {
-                                this.tStatus.Status = Language.GetText("glob.%of%", "% of %", num3.ToString(), num2.ToString());
+                                this.tStatus.Status = Language.GetText("glob.%of%", "% of %", position.ToString(), markedCount.ToString());
                                 AnalogueImage image = AnalogueImage.CreateFromDatabase(this.L.SqlCon, record.LkRecordId, this.imgStore);
                                 if (image != null)
                                 {
                                     if (image.GetLock())
                                     {
                                         // Only a successful SetAudited is saved and counted in
-                                        // num. A failed one is released without saving.
+                                        // auditedCount. A failed one is released without saving.
                                         if (image.SetAudited(out message))
                                         {
                                             image.SaveToLocalDb();
-                                            num++;
+                                            auditedCount++;
                                         }
                                         image.ReleaseLock();
                                         record.Update(image);
@@ -397,24 +397,24 @@ namespace TM.Tacho.Analogue
                                     image.Dispose();
                                 }
                                 this.tStatus.IncrementProgress();
-                                num3++;
+                                position++;
                             }
                         }
                         Thread.Sleep(600);
                         this.repaintMarkedCharts();
-                        // num counts successes and num2 counts marked charts. For example, 3 of 5
+                        // For example, 3 audited of 5 marked
                         // gives the "% of %" message with 3 and 5.
-                        if (num == 0)
+                        if (auditedCount == 0)
                         {
                             message = Language.GetText("ta.ana.ftalist.nchrt.aud", "None of the charts you selected were successfully audited!");
                         }
-                        else if (num == num2)
+                        else if (auditedCount == markedCount)
                         {
                             message = Language.GetText("ta.ana.ftalist.allchrt.aud", "All the charts you selected were successfully audited");
                         }
                         else
                         {
-                            message = Language.GetText("ta.ana.ftalist.nchrt.aud.suc1", "You have successfully audited % of the % charts you selected", num.ToString(), num2.ToString());
+                            message = Language.GetText("ta.ana.ftalist.nchrt.aud.suc1", "You have successfully audited % of the % charts you selected", auditedCount.ToString(), markedCount.ToString());
                         }
                         rrMessageBox.Show(message);
                     }
@@ -458,7 +458,7 @@ namespace TM.Tacho.Analogue
             {
                 this.Cursor = Cursors.WaitCursor;
                 OpenFileDialog dialog = new OpenFileDialog();
-                int num = 0;
+                int loadedCount = 0;
                 string text = Language.GetText("ta.ana.ftlist.chart.files", "chart image files");
                 // The filter string is the localised label followed by the fixed pattern part,
                 // since the pattern itself must not be translated.
@@ -469,20 +469,20 @@ namespace TM.Tacho.Analogue
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    foreach (string str2 in dialog.FileNames)
+                    foreach (string fileName in dialog.FileNames)
                     {
                         // Every file is saved as a "tiff" image whatever its extension, including
                         // .jpg. An exception partway through leaves the earlier files saved, but
                         // the list is not reloaded.
-                        this.loadChartFromFile(str2);
-                        num++;
+                        this.loadChartFromFile(fileName);
+                        loadedCount++;
                     }
-                    if (num > 0)
+                    if (loadedCount > 0)
                     {
                         this.reloadChartListEnd();
                         // Exactly one new chart with ShowSingleScan on opens it straight in the
                         // analyse form. Any other count shows a message instead.
-                        if (tmSettings.ScannerSource.ShowSingleScan && (num == 1))
+                        if (tmSettings.ScannerSource.ShowSingleScan && (loadedCount == 1))
                         {
                             AnalogueImageRecord last = this.imgStore.GetLast();
                             if (last != null)
@@ -493,7 +493,7 @@ namespace TM.Tacho.Analogue
                         }
                         else
                         {
-                            rrMessageBox.Show(Language.GetText("ta.ana.ftlist.loaded", "Loaded % chart images from file!", new string[] { num.ToString() }));
+                            rrMessageBox.Show(Language.GetText("ta.ana.ftlist.loaded", "Loaded % chart images from file!", new string[] { loadedCount.ToString() }));
                         }
                     }
                 }
@@ -683,19 +683,19 @@ namespace TM.Tacho.Analogue
         private void displayListStatus()
         {
             this.pageCountLabel.Text = Language.GetText("page%of%", "Page % of %", new string[] { this.imgStore.PageCurrent.ToString(), this.imgStore.TotalPages.ToString() });
-            int num = 0;
-            int num2 = 0;
+            int firstShown = 0;
+            int lastShown = 0;
             if (this.imgStore.TotalCharts > 0)
             {
                 // The range shown is the last row of the page minus one page, plus one, with the
                 // end clamped to the total. For example, page 3 with a limit of 25 and 60 charts
                 // gives 51 to 75, clamped to "Showing 51 - 60 of 60". With no charts it shows 0 -
                 // 0.
-                num2 = this.imgStore.PageCurrent * this.imgStore.PageLimit;
-                num = (num2 - this.imgStore.PageLimit) + 1;
-                num2 = Math.Min(this.imgStore.TotalCharts, num2);
+                lastShown = this.imgStore.PageCurrent * this.imgStore.PageLimit;
+                firstShown = (lastShown - this.imgStore.PageLimit) + 1;
+                lastShown = Math.Min(this.imgStore.TotalCharts, lastShown);
             }
-            this.chartCountLabel.Text = Language.GetText("showing%-%of%", "Showing % - % of %", new string[] { num.ToString(), num2.ToString(), this.imgStore.TotalCharts.ToString() });
+            this.chartCountLabel.Text = Language.GetText("showing%-%of%", "Showing % - % of %", new string[] { firstShown.ToString(), lastShown.ToString(), this.imgStore.TotalCharts.ToString() });
             this.chartsPerPageText.Text = this.imgStore.PageLimit.ToString();
             // First and previous share the same rule, and so do next and last.
             this.pageFirstButton.Enabled = this.imgStore.PageCurrent > 1;
@@ -1035,7 +1035,7 @@ namespace TM.Tacho.Analogue
             int y = 0;
             int width = this.panList.Width;
             int tachoControlHeight = this.TachoControlHeight;
-            int num5 = 0;
+            int rowIndex = 0;
             foreach (AnalogueImageRecord record in this.imgStore)
             {
                 TachoChartControl control = new TachoChartControl(this.L, record) {
@@ -1043,7 +1043,7 @@ namespace TM.Tacho.Analogue
                     Size = new System.Drawing.Size(width, tachoControlHeight),
                     Name = "TachoControl-" + record.LkRecordId.ToString()
                 };
-                if ((num5 % 2) == 0)
+                if ((rowIndex % 2) == 0)
                 {
                     control.BackColor = Color.White;
                 }
@@ -1056,7 +1056,7 @@ namespace TM.Tacho.Analogue
                 control.VisibleChanged += new EventHandler(this.tc_VisibleChanged);
                 this.panList.Controls.Add(control);
                 y += tachoControlHeight;
-                num5++;
+                rowIndex++;
             }
         }
 
@@ -1109,16 +1109,16 @@ namespace TM.Tacho.Analogue
         {
             if (tmSettings.Debug && e.Data.GetDataPresent(DataFormats.FileDrop, false))
             {
-                bool flag = false;
+                bool hasTiff = false;
                 string[] data = (string[]) e.Data.GetData(DataFormats.FileDrop);
                 foreach (string str in data)
                 {
                     if (str.EndsWith("tiff"))
                     {
-                        flag = true;
+                        hasTiff = true;
                     }
                 }
-                if (flag)
+                if (hasTiff)
                 {
                     e.Effect = DragDropEffects.All;
                 }
@@ -1187,13 +1187,13 @@ namespace TM.Tacho.Analogue
         private void repositionTachoControls()
         {
             int x = 0;
-            int num2 = this.panList.AutoScrollPosition.Y;
+            int y = this.panList.AutoScrollPosition.Y;
             foreach (Control control in this.panList.Controls)
             {
                 if (control.Visible)
                 {
-                    control.Location = new Point(x, num2);
-                    num2 += control.Height;
+                    control.Location = new Point(x, y);
+                    y += control.Height;
                 }
             }
         }
@@ -1262,8 +1262,8 @@ namespace TM.Tacho.Analogue
         /// </summary>
         private int ScanTachosImageMan()
         {
-            int num = 0;
-            bool flag = false;
+            int savedCount = 0;
+            bool scanned = false;
             try
             {
                 this.setEditingChartMode(true);
@@ -1275,7 +1275,7 @@ namespace TM.Tacho.Analogue
                 {
                     this.tStatus.Status = "";
                     man.Clear();
-                    flag = man.Scan();
+                    scanned = man.Scan();
                     // A null image collection returns 0. The finally block still resumes the
                     // listener and leaves editing mode.
                     if (man.Images == null)
@@ -1287,13 +1287,13 @@ namespace TM.Tacho.Analogue
                     {
                         this.tStatus.ShowProgress();
                         this.tStatus.ResetProgress(man.Images.TachoCount);
-                        num = man.Images.SaveImageCollection(this.L);
+                        savedCount = man.Images.SaveImageCollection(this.L);
                         Thread.Sleep(600);
                         this.tStatus.HideProgress();
-                        this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new string[] { num.ToString() });
+                        this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new string[] { savedCount.ToString() });
                         // The chart/charts word is added separately so that 1 reads "chart".
                         this.tStatus.Status = this.tStatus.Status + " ";
-                        if (num == 1)
+                        if (savedCount == 1)
                         {
                             this.tStatus.Status = this.tStatus.Status + Language.GetText("word.chart", "chart");
                         }
@@ -1320,7 +1320,7 @@ namespace TM.Tacho.Analogue
             {
                 // The status panel is hidden only when Scan returned true. Otherwise it stays up,
                 // with its OK button when nothing was scanned.
-                if (flag)
+                if (scanned)
                 {
                     this.tStatus.Hide();
                 }
@@ -1330,10 +1330,10 @@ namespace TM.Tacho.Analogue
             }
             // The reload runs after finally has cleared editing mode, so canRefreshChartList
             // allows it.
-            if (num > 0)
+            if (savedCount > 0)
             {
                 this.reloadChartListEnd();
-                if (tmSettings.ScannerSource.ShowSingleScan && (num == 1))
+                if (tmSettings.ScannerSource.ShowSingleScan && (savedCount == 1))
                 {
                     AnalogueImageRecord last = this.imgStore.GetLast();
                     if (last != null)
@@ -1343,7 +1343,7 @@ namespace TM.Tacho.Analogue
                     }
                 }
             }
-            return num;
+            return savedCount;
         }
 
         /// <summary>
@@ -1362,14 +1362,14 @@ namespace TM.Tacho.Analogue
                 this.InitialiseScannerTwainDotNet();
                 this.tStatus.Status = "";
                 this.scanTwainDotNet.Clear();
-                bool flag = this.scanTwainDotNet.Scan();
-                if (!flag)
+                bool scanned = this.scanTwainDotNet.Scan();
+                if (!scanned)
                 {
                     this.tStatus.EnableOkButton();
                     Application.DoEvents();
                     this.scanTwainDotNet.Close();
                 }
-                return flag;
+                return scanned;
             }
             catch (Exception exception)
             {
@@ -1404,7 +1404,7 @@ namespace TM.Tacho.Analogue
         /// </summary>
         private void scanner_ScanningComplete(object sender, EventArgs e)
         {
-            int num = 0;
+            int savedCount = 0;
             try
             {
                 this.setEditingChartMode(true);
@@ -1415,12 +1415,12 @@ namespace TM.Tacho.Analogue
                 {
                     this.tStatus.ShowProgress();
                     this.tStatus.ResetProgress(this.scanTwainDotNet.Images.TachoCount);
-                    num = this.scanTwainDotNet.Images.SaveImageCollection(this.L);
+                    savedCount = this.scanTwainDotNet.Images.SaveImageCollection(this.L);
                     Thread.Sleep(600);
                     this.tStatus.HideProgress();
-                    this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new string[] { num.ToString() });
+                    this.tStatus.Status = Language.GetText("ta.ana.ftalist.scn.comp", "Complete - Scanned %", new string[] { savedCount.ToString() });
                     this.tStatus.Status = this.tStatus.Status + " ";
-                    if (num == 1)
+                    if (savedCount == 1)
                     {
                         this.tStatus.Status = this.tStatus.Status + Language.GetText("word.chart", "chart");
                     }
@@ -1438,10 +1438,10 @@ namespace TM.Tacho.Analogue
                 this.scanTwainDotNet.Close();
                 // Any exception here reaches the caller after finally, because there is no catch.
                 this.scanTwainDotNet = null;
-                if (num > 0)
+                if (savedCount > 0)
                 {
                     this.reloadChartListEnd();
-                    if (tmSettings.ScannerSource.ShowSingleScan && (num == 1))
+                    if (tmSettings.ScannerSource.ShowSingleScan && (savedCount == 1))
                     {
                         AnalogueImageRecord last = this.imgStore.GetLast();
                         if (last != null)
