@@ -60,24 +60,24 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         {
             int x = this.expectedLocation.X;
             int y = this.expectedLocation.Y;
-            int num = System.Math.Max(this.expectedHeight, this.expectedWidth);
-            int num2;
-            for (num2 = 0; num2 < num; num2++)
+            int maxSize = System.Math.Max(this.expectedHeight, this.expectedWidth);
+            int ringSize;
+            for (ringSize = 0; ringSize < maxSize; ringSize++)
             {
                 int i;
-                for (i = -num2 / 2; i <= num2 / 2; i++)
+                for (i = -ringSize / 2; i <= ringSize / 2; i++)
                 {
-                    int x2 = x - num2 / 2;
+                    int x2 = x - ringSize / 2;
                     int y2 = y + i;
                     this.improveMatch(x2, y2, ba, regions, edgeY);
-                    x2 = x + num2 / 2;
+                    x2 = x + ringSize / 2;
                     y2 = y + i;
                     this.improveMatch(x2, y2, ba, regions, edgeY);
                     x2 = x + i;
-                    y2 = y - num2 / 2;
+                    y2 = y - ringSize / 2;
                     this.improveMatch(x2, y2, ba, regions, edgeY);
                     x2 = x + i;
-                    y2 = y + num2 / 2;
+                    y2 = y + ringSize / 2;
                     this.improveMatch(x2, y2, ba, regions, edgeY);
                 }
             }
@@ -90,10 +90,10 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         /// </summary>
         private void improveMatch(int x, int y, BitmapArray ba, BitmapRegions regions, BitmapArray edgeY)
         {
-            int num = this.expectedWidth / 2;
-            int num2 = this.expectedWidth + this.expectedWidth;
-            int num3 = this.expectedHeight / 2;
-            int num4 = this.expectedHeight + this.expectedHeight;
+            int minWidth = this.expectedWidth / 2;
+            int maxWidth = this.expectedWidth + this.expectedWidth;
+            int minHeight = this.expectedHeight / 2;
+            int maxHeight = this.expectedHeight + this.expectedHeight;
             if (System.Math.Abs(x - this.expectedLocation.X) <= this.expectedWidth)
             {
                 if (System.Math.Abs(y - this.expectedLocation.Y) <= this.expectedHeight)
@@ -103,26 +103,26 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                     for (i = 0; i < regions2.Count; i++)
                     {
                         BitmapRegion bitmapRegion = regions2[i] as BitmapRegion;
-                        if (bitmapRegion.pixelCount >= 10 && bitmapRegion.type == 0 && bitmapRegion.width >= num && bitmapRegion.height >= num3 && bitmapRegion.width <= num2 && bitmapRegion.height <= num4)
+                        if (bitmapRegion.pixelCount >= 10 && bitmapRegion.type == 0 && bitmapRegion.width >= minWidth && bitmapRegion.height >= minHeight && bitmapRegion.width <= maxWidth && bitmapRegion.height <= maxHeight)
                         {
-                            int num5 = (bitmapRegion.xStart + bitmapRegion.xFinish) / 2;
-                            int num6 = (bitmapRegion.yStart + bitmapRegion.yFinish) / 2;
-                            int num7 = bitmapRegion.xFinish - bitmapRegion.xStart;
-                            int num8 = bitmapRegion.yFinish - bitmapRegion.yStart;
-                            int num9 = System.Math.Abs(x - num5);
-                            int num10 = System.Math.Abs(y - num6);
-                            int num11 = System.Math.Abs(this.expectedWidth - num7);
-                            int num12 = System.Math.Abs(this.expectedHeight - num8);
+                            int centreX = (bitmapRegion.xStart + bitmapRegion.xFinish) / 2;
+                            int centreY = (bitmapRegion.yStart + bitmapRegion.yFinish) / 2;
+                            int regionWidth = bitmapRegion.xFinish - bitmapRegion.xStart;
+                            int regionHeight = bitmapRegion.yFinish - bitmapRegion.yStart;
+                            int offsetX = System.Math.Abs(x - centreX);
+                            int offsetY = System.Math.Abs(y - centreY);
+                            int widthError = System.Math.Abs(this.expectedWidth - regionWidth);
+                            int heightError = System.Math.Abs(this.expectedHeight - regionHeight);
                             // Score is 1 for a region exactly centred with exactly the expected
                             // size, and drops with offset and size error.
-                            double num13 = (double)(this.expectedWidth - num9 + (this.expectedWidth - num11) + (this.expectedHeight - num10) + (this.expectedHeight - num12)) / (double)(this.expectedWidth + this.expectedWidth + this.expectedHeight + this.expectedHeight);
-                            if (num13 > this.actualMatchStrength)
+                            double strength = (double)(this.expectedWidth - offsetX + (this.expectedWidth - widthError) + (this.expectedHeight - offsetY) + (this.expectedHeight - heightError)) / (double)(this.expectedWidth + this.expectedWidth + this.expectedHeight + this.expectedHeight);
+                            if (strength > this.actualMatchStrength)
                             {
-                                this.actualMatchStrength = num13;
-                                this.actualLocation.X = num5;
-                                this.actualLocation.Y = num6;
-                                this.actualHeight = num8;
-                                this.actualWidth = num7;
+                                this.actualMatchStrength = strength;
+                                this.actualLocation.X = centreX;
+                                this.actualLocation.Y = centreY;
+                                this.actualHeight = regionHeight;
+                                this.actualWidth = regionWidth;
                                 this.bestMatchRegion = bitmapRegion;
                             }
                         }
@@ -137,36 +137,36 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         /// </summary>
         internal bool coveredByBlack(BitmapArray ba, double percentage)
         {
-            int num = this.expectedLocation.X + 5;
-            int num2 = this.expectedLocation.Y + 5;
-            int num3 = num - this.expectedWidth / 2 - 5;
-            int num4 = num3 + this.expectedWidth + 5;
-            int num5 = num2 - this.expectedHeight / 2 - 5;
-            int num6 = num5 + this.expectedHeight + 5;
-            int num7 = (num6 - num5) * (num4 - num3);
-            int num8 = 0;
+            int x = this.expectedLocation.X + 5;
+            int y = this.expectedLocation.Y + 5;
+            int left = x - this.expectedWidth / 2 - 5;
+            int right = left + this.expectedWidth + 5;
+            int top = y - this.expectedHeight / 2 - 5;
+            int bottom = top + this.expectedHeight + 5;
+            int boxArea = (bottom - top) * (right - left);
+            int blackCount = 0;
             int[][] bits = ba.bits;
             int height = ba.height;
             int width = ba.width;
             // Columns wrap, so a box crossing the strip edge reads from the other end.
-            if (num3 < 0)
+            if (left < 0)
             {
-                num3 += width;
+                left += width;
             }
-            if (num4 >= width)
+            if (right >= width)
             {
-                num4 -= width;
+                right -= width;
             }
             int j;
-            for (j = num5; j < num6; j++)
+            for (j = top; j < bottom; j++)
             {
                 int i;
-                for (i = num3; i != num4; i++)
+                for (i = left; i != right; i++)
                 {
                     if (i < 0)
                     {
                         i += width;
-                        if (i == num4)
+                        if (i == right)
                         {
                             break;
                         }
@@ -174,22 +174,22 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                     else if (i >= width)
                     {
                         i -= width;
-                        if (i == num4)
+                        if (i == right)
                         {
                             break;
                         }
                     }
                     if (j < 0 || j >= height)
                     {
-                        num8++;
+                        blackCount++;
                     }
                     else if (this.isBlack(bits[j][i]))
                     {
-                        num8++;
+                        blackCount++;
                     }
                 }
             }
-            if ((double)num8 / (double)num7 > percentage)
+            if ((double)blackCount / (double)boxArea > percentage)
             {
                 this.actualLocation = this.expectedLocation;
                 this.actualHeight = this.expectedHeight;
@@ -204,21 +204,21 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         /// </summary>
         internal bool allRequiredPixelsSet(BitmapArray ba)
         {
-            int num = this.expectedLocation.X + 3;
-            int num2 = this.expectedLocation.Y + 3;
-            int num3 = num - this.expectedWidth / 2 - 3;
-            int num4 = num3 + this.expectedWidth + 3;
-            int num5 = num2 - this.expectedHeight / 2 - 3;
-            int num6 = num5 + this.expectedHeight + 3;
+            int x = this.expectedLocation.X + 3;
+            int y = this.expectedLocation.Y + 3;
+            int left = x - this.expectedWidth / 2 - 3;
+            int right = left + this.expectedWidth + 3;
+            int top = y - this.expectedHeight / 2 - 3;
+            int bottom = top + this.expectedHeight + 3;
             int[][] bits = ba.bits;
             int j;
-            for (j = num5; j < num6; j++)
+            for (j = top; j < bottom; j++)
             {
                 if (j >= 0 && j < bits.Length)
                 {
                     int[] array = bits[j];
                     int i;
-                    for (i = num3; i < num4; i++)
+                    for (i = left; i < right; i++)
                     {
                         if (i >= 0 && i < array.Length && array[i] == 16777215)
                         {
@@ -239,21 +239,21 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             {
                 return;
             }
-            int num = this.expectedLocation.X + 5;
-            int num2 = this.expectedLocation.Y + 5;
-            int num3 = num - this.expectedWidth / 2 - 5;
-            int num4 = num3 + this.expectedWidth + 5;
-            int num5 = num2 - this.expectedHeight / 2 - 5;
-            int num6 = num5 + this.expectedHeight + 5;
+            int x = this.expectedLocation.X + 5;
+            int y = this.expectedLocation.Y + 5;
+            int left = x - this.expectedWidth / 2 - 5;
+            int right = left + this.expectedWidth + 5;
+            int top = y - this.expectedHeight / 2 - 5;
+            int bottom = top + this.expectedHeight + 5;
             int[][] bits = ba.bits;
             int j;
-            for (j = num5; j < num6; j++)
+            for (j = top; j < bottom; j++)
             {
                 if (j >= 0 && j < bits.Length)
                 {
                     int[] array = bits[j];
                     int i;
-                    for (i = num3; i < num4; i++)
+                    for (i = left; i < right; i++)
                     {
                         if (i >= 0 && i < array.Length)
                         {
