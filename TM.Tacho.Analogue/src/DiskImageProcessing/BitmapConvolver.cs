@@ -51,42 +51,42 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         fillHole(BitmapArray source, int x, int y, int perimeterWidth, int perimeterHeight)
         {
             int[][] bits = source.bits;
-            int[] array1 = bits[y];
+            int[] topRow = bits[y];
             for (int i = 0; i < perimeterWidth; i++)
             {
                 // Checks top edge, then bottom edge, then sides; any non-black pixel leaves the
                 // interior unchanged.
-                if (array1[x + i] != BitmapArray.BLACK)
+                if (topRow[x + i] != BitmapArray.BLACK)
                 {
                     return;
                 }
             }
-            int[] array2 = bits[y + perimeterHeight - 1];
+            int[] bottomRow = bits[y + perimeterHeight - 1];
             for (int j = 0; j < perimeterWidth; j++)
             {
-                if (array2[x + j] != BitmapArray.BLACK)
+                if (bottomRow[x + j] != BitmapArray.BLACK)
                 {
                     return;
                 }
             }
             for (int i = 1; i < perimeterHeight - 1; i++)
             {
-                int[] array3 = bits[y + i];
-                if (array3[x] != BitmapArray.BLACK)
+                int[] sideRow = bits[y + i];
+                if (sideRow[x] != BitmapArray.BLACK)
                 {
                     return;
                 }
-                if (array3[x + perimeterWidth - 1] != BitmapArray.BLACK)
+                if (sideRow[x + perimeterWidth - 1] != BitmapArray.BLACK)
                 {
                     return;
                 }
             }
             for (int i = 1; i < perimeterHeight - 1; i++)
             {
-                int[] array4 = bits[y + i];
+                int[] innerRow = bits[y + i];
                 for (int j = 1; j < perimeterWidth - 1; j++)
                 {                  
-                    array4[x + j] = BitmapArray.BLACK;
+                    innerRow[x + j] = BitmapArray.BLACK;
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
 
         /// <summary>
         /// Blackens a single non-black pixel whose eight neighbours are all black. The row below
-        /// the next (array4) is read but not tested.
+        /// the next (secondRowBelow) is read but not tested.
         /// </summary>
         internal static void fillSmallHoles(BitmapArray source)
         {
@@ -106,15 +106,15 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             // changed.
             for (int y = 2; y < height - 2; y++)
             {
-                int[] array = bits[y - 1];
-                int[] array2 = bits[y];
-                int[] array3 = bits[y + 1];
-                int[] array4 = bits[y + 2];
+                int[] rowAbove = bits[y - 1];
+                int[] row = bits[y];
+                int[] rowBelow = bits[y + 1];
+                int[] secondRowBelow = bits[y + 2];
                 for (int x = 1; x < width - 1; x++)
                 {
-                    if (array2[x] != 0 && array[x] == 0 && array[x - 1] == 0 && array[x + 1] == 0 && array3[x] == 0 && array3[x - 1] == 0 && array3[x + 1] == 0 && array2[x - 1] == 0 && array2[x + 1] == 0)
+                    if (row[x] != 0 && rowAbove[x] == 0 && rowAbove[x - 1] == 0 && rowAbove[x + 1] == 0 && rowBelow[x] == 0 && rowBelow[x - 1] == 0 && rowBelow[x + 1] == 0 && row[x - 1] == 0 && row[x + 1] == 0)
                     {
-                        array2[x] = 0;
+                        row[x] = 0;
                     }
                 }
             }
@@ -142,10 +142,10 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             int width2 = mask.width;
             int height2 = mask.height;
             // Offsets centre the mask; e.g. width 5 gives offsets -2..+2.
-            int num = -mask.width / 2;
-            int num2 = mask.width >> 1;
-            int num3 = -mask.height / 2;
-            int num4 = mask.height >> 1;
+            int minOffsetX = -mask.width / 2;
+            int maxOffsetX = mask.width >> 1;
+            int minOffsetY = -mask.height / 2;
+            int maxOffsetY = mask.height >> 1;
         
             for (int y = 0; y < height; y++)
             {
@@ -164,8 +164,8 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                          int posx;
                     for (posx = 0; posx < width2; posx++)
                     {
-                        int m = y + posy + num3;
-                        int n = x + posx + num;
+                        int m = y + posy + minOffsetY;
+                        int n = x + posx + minOffsetX;
                         // Despite the name, set when the sample falls outside in either direction
                         // and that axis does not wrap; such samples add nothing.
                         bool xWasWrapped = false;
