@@ -114,13 +114,13 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             int[][] array = result.bits;
             for (int i = 0; i < array.Length; i++)
             {
-                int[] array2 = array[i];
+                int[] row = array[i];
                 byte* ptr2 = ptr;
-                for (int j = 0; j < array2.Length; j++)
+                for (int j = 0; j < row.Length; j++)
                 {
                     // Masks off the top byte so an unused alpha/pad byte never makes two equal
                     // colours compare unequal.
-                    array2[j] = (*(int*)ptr2 & 16777215);
+                    row[j] = (*(int*)ptr2 & 16777215);
                     ptr2 += 4;
                 }
                 ptr += bitmapData.Stride;
@@ -159,11 +159,11 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             int[][] array = this.bits;
             for (int i = 0; i < array.Length; i++)
             {
-                int[] array2 = array[i];
+                int[] row = array[i];
                 byte* ptr2 = ptr;
-                for (int j = 0; j < array2.Length; j++)
+                for (int j = 0; j < row.Length; j++)
                 {
-                    *(int*)ptr2 = array2[j] | -16777216;
+                    *(int*)ptr2 = row[j] | -16777216;
                     ptr2 += 4;
                 }
                 ptr += bitmapData.Stride;
@@ -209,7 +209,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         {
             int radii = radiusMax - radiusMin;
             // Height radii = radiusMax - radiusMin; e.g. 100..400 gives 300 rows.
-            BitmapArray oldBitmapArray = new BitmapArray(newWidth, radii);
+            BitmapArray polarBitmapArray = new BitmapArray(newWidth, radii);
             double twoPi = 6.2831853071795862;
             // Negative step so increasing x walks the angle backwards from startAngle.
             double sectorWidth = -(twoPi / newWidth);
@@ -221,7 +221,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             int cy = centre.Y;
 
 
-            int[][] write = oldBitmapArray.bits;
+            int[][] write = polarBitmapArray.bits;
             for (int x = 0; x < newWidth; x++)
             {
                 int newBitY = radii - 1;
@@ -266,7 +266,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                     newBitY--;
                 }
             }
-            return oldBitmapArray;
+            return polarBitmapArray;
         }
 
         /// <summary>
@@ -308,8 +308,8 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         internal BitmapArray rotate(double angle, Brush fillColour)
         {
             Bitmap b = toBitmap();
-            Bitmap bitmap2 = new Bitmap(this.width, this.height, PixelFormat.Format32bppArgb);
-            Graphics graphics = Graphics.FromImage(bitmap2);
+            Bitmap rotatedBitmap = new Bitmap(this.width, this.height, PixelFormat.Format32bppArgb);
+            Graphics graphics = Graphics.FromImage(rotatedBitmap);
             graphics.FillRectangle(fillColour, 0, 0, this.width, this.height);
             // Order matters: move the centre to the origin, rotate, then move back, each appended
             // to the matrix.
@@ -319,8 +319,8 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             graphics.DrawImage(b, 0, 0);
             graphics.Dispose();
             b.Dispose();
-            BitmapArray bitmapArray = BitmapArray.fromBitmap(bitmap2);
-            bitmap2.Dispose();
+            BitmapArray bitmapArray = BitmapArray.fromBitmap(rotatedBitmap);
+            rotatedBitmap.Dispose();
             return bitmapArray;
         }
 
@@ -365,14 +365,14 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                 int[] array2 = bits2[i];
                 for (int j = 0; j < array.Length; j++)
                 {
-                    int num = (array2[j] == WHITE) ? 0 : 1;
-                    array[j] += num;
-                    int num2 = j + 1440;
-                    if (num2 >= array.Length)
+                    int nonWhite = (array2[j] == WHITE) ? 0 : 1;
+                    array[j] += nonWhite;
+                    int shiftedColumn = j + 1440;
+                    if (shiftedColumn >= array.Length)
                     {
-                        num2 -= array.Length;
+                        shiftedColumn -= array.Length;
                     }
-                    array[num2] += num;
+                    array[shiftedColumn] += nonWhite;
                 }
             }
         }
@@ -384,21 +384,21 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
         internal BitmapArray mapFromStrength()
         {
             BitmapArray bitmapArray = BitmapArray.createSameSize(this);
-            int num = 0;
+            int maxCount = 0;
             for (int i = 53; i < bits.Length; i++)
             {
                 int[] array = bits[i];
                 int[] array2 = array;
                 for (int j = 0; j < array2.Length; j++)
                 {
-                    int num2 = array2[j];
-                    if (num2 > num)
+                    int count = array2[j];
+                    if (count > maxCount)
                     {
-                        num = num2;
+                        maxCount = count;
                     }
                 }
             }
-            if (num == 0)
+            if (maxCount == 0)
             {
                 return bitmapArray;
             }
@@ -407,12 +407,12 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                 int[] array3 = bits[k];
                 for (int l = 0; l < array3.Length; l++)
                 {
-                    int num3 = array3[l];
+                    int scaled = array3[l];
                     // e.g. max 20 and count 5 gives 5*255/20 = 63, which is dropped as below 64.
-                    num3 = num3 * 255 / num;
-                    if (num3 >= 64)
+                    scaled = scaled * 255 / maxCount;
+                    if (scaled >= 64)
                     {
-                        bitmapArray.bits[k][l] = num3;
+                        bitmapArray.bits[k][l] = scaled;
                     }
                 }
             }
