@@ -48,22 +48,22 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
             int y2 = y + height;
             int x2 = x + width;
             System.Collections.SortedList sortedList = new System.Collections.SortedList();
-            int num;
-            for (num = y; num < y2; num++)
+            int yRow;
+            for (yRow = y; yRow < y2; yRow++)
             {
-                int[] array = b.bits[num];
-                int num2;
-                for (num2 = x; num2 < x2; num2++)
+                int[] array = b.bits[yRow];
+                int xPixel;
+                for (xPixel = x; xPixel < x2; xPixel++)
                 {
-                    int num3 = array[num2];
-                    if (sortedList.ContainsKey(num3))
+                    int colour = array[xPixel];
+                    if (sortedList.ContainsKey(colour))
                     {
-                        int num4 = (int)sortedList[num3];
-                        sortedList[num3] = num4 + 1;
+                        int count = (int)sortedList[colour];
+                        sortedList[colour] = count + 1;
                     }
                     else
                     {
-                        sortedList[num3] = 1;
+                        sortedList[colour] = 1;
                     }
                 }
             }
