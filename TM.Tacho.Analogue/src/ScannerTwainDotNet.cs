@@ -662,8 +662,8 @@ namespace TM.Tacho.Analogue
                         Console.WriteLine("   Panasonic Version : " + this.twainSession.CurrentIdentity.Version.MajorNum.ToString() + "." + this.twainSession.CurrentIdentity.Version.MinorNum.ToString());
                         Console.WriteLine();
                     }
-                    bool flag = this.twainSession.DataSource.GetBoolCapability(Capabilities.CAP_DEVICEONLINE);
-                    if (flag)
+                    bool online = this.twainSession.DataSource.GetBoolCapability(Capabilities.CAP_DEVICEONLINE);
+                    if (online)
                     {
                         this.isOnline = ScannerOnline.Online;
                     }
@@ -671,7 +671,7 @@ namespace TM.Tacho.Analogue
                     {
                         this.isOnline = ScannerOnline.Offline;
                     }
-                    return flag;
+                    return online;
                 }
                 catch (Exception exception)
                 {
@@ -976,16 +976,16 @@ namespace TM.Tacho.Analogue
             {
                 this.images.Add(im);
                 this.imageCount++;
-                bool flag = (this.imageCount % 2) != 0;
-                int num = (this.imageCount + 1) / 2;
-                string str = Language.GetText("words.scanned.page", "Scanned Page");
-                if (flag)
+                bool isFront = (this.imageCount % 2) != 0;
+                int sheet = (this.imageCount + 1) / 2;
+                string caption = Language.GetText("words.scanned.page", "Scanned Page");
+                if (isFront)
                 {
-                    this.progressMessage = str + " " + num.ToString() + ":" + Language.GetText("front", "front");
+                    this.progressMessage = caption + " " + sheet.ToString() + ":" + Language.GetText("front", "front");
                 }
                 else
                 {
-                    this.progressMessage = str + " " + num.ToString() + " " + Language.GetText("back", "back");
+                    this.progressMessage = caption + " " + sheet.ToString() + " " + Language.GetText("back", "back");
                 }
                 this.OnScannerProgressEvent(this.progressMessage);
             }
