@@ -68,7 +68,7 @@ namespace TM.Tacho.Driver
         // Control Cards give a card type of "3"
         public byte GetCardType()
         {
-            DateTime s = DateTime.Now;
+            DateTime started = DateTime.Now;
             byte CardType;
             try
             {
@@ -82,8 +82,8 @@ namespace TM.Tacho.Driver
                 foreach (byte b in RetData)
                     Console.WriteLine(b);
 
-                TimeSpan s1 = DateTime.Now.Subtract(s);
-                Console.WriteLine("GetCardType: " + s1.TotalMilliseconds.ToString());
+                TimeSpan elapsed = DateTime.Now.Subtract(started);
+                Console.WriteLine("GetCardType: " + elapsed.TotalMilliseconds.ToString());
                 if (RetData.Length > 0)
                 {
                     CardType = RetData[0];
