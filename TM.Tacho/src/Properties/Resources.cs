@@ -3,7 +3,7 @@ using System.Resources;
 
 namespace TM.Tacho.Properties
 {
-    /// <summary>The images the calendar screens load (blank placeholders: the first commit ships no art).</summary>
+    /// <summary>The images the calendar screens load (blank placeholders: the project ships no art).</summary>
     internal static class Resources
     {
         internal static readonly ResourceManager ResourceManager = new ResourceManager("TM.Tacho.Properties.Resources", typeof(Resources).Assembly);
