@@ -131,7 +131,7 @@ namespace TM.Tacho.Driver
 							{
 								Console.WriteLine("AntiOverLappingNiteOut");
 								Console.WriteLine("    StartDate    =>" + this.FormatDate(runStart));
-								Console.WriteLine("    EndDate (" + length.ToString() + ")    =>" + this.FormatDate(runStart.AddMinutes((double)length)));
+								Console.WriteLine("    EndDate (" + length.ToString() + ")    =>" + this.FormatDate(runStart.AddMinutes(length)));
 								Console.WriteLine("    minLength=>" + length.ToString());
 							}
 							// This decrement is not used afterwards on this path; the markers here
@@ -164,7 +164,7 @@ namespace TM.Tacho.Driver
 							{
 								Console.WriteLine("AntiOverLappingNiteOut");
 								Console.WriteLine("    StartDate    =>" + this.FormatDate(runStart));
-								Console.WriteLine("    EndDate (" + length.ToString() + ")    =>" + this.FormatDate(runStart.AddMinutes((double)length)));
+								Console.WriteLine("    EndDate (" + length.ToString() + ")    =>" + this.FormatDate(runStart.AddMinutes(length)));
 								Console.WriteLine("    minLength=>" + length.ToString());
 							}
 							length--;
@@ -177,7 +177,7 @@ namespace TM.Tacho.Driver
 							// An off-duty activity closes the run, so the end marker is computed
 							// from the run length, one minute short: a run starting 22:00 with
 							// length 600 puts the end marker at 07:59.
-							item = new DutyMarker(true, runStart.AddMinutes((double)length));
+							item = new DutyMarker(true, runStart.AddMinutes(length));
 							markers.Add(item);
 						}
 					}
@@ -205,7 +205,7 @@ namespace TM.Tacho.Driver
 								{
 									Console.WriteLine("AntiOverLappingNiteOut");
 									Console.WriteLine("    StartDate    =>" + this.FormatDate(runStart));
-									Console.WriteLine("    EndDate (" + length.ToString() + ")    =>" + this.FormatDate(runStart.AddMinutes((double)length)));
+									Console.WriteLine("    EndDate (" + length.ToString() + ")    =>" + this.FormatDate(runStart.AddMinutes(length)));
 									Console.WriteLine("    minLength=>" + length.ToString());
 								}
 								foreach (StoryBase runActivity in runActivities)
@@ -447,7 +447,7 @@ namespace TM.Tacho.Driver
 			// Seconds are truncated to the minute, then begin markers land on :14 and end markers
 			// on :09, so within the same minute an end sorts before a begin: a marker at 07:59:59
 			// becomes 07:59:14 for a begin or 07:59:09 for an end.
-			atTimeDate = marker.At.AddSeconds((double)(-(double)marker.At.Second));
+			atTimeDate = marker.At.AddSeconds(-marker.At.Second);
 			if (marker.Begins)
 			{
 				atTimeDate = atTimeDate.AddSeconds(14.0);
@@ -660,7 +660,7 @@ namespace TM.Tacho.Driver
 			{
 				string c = storyBase.C0;
 				DateTime atTimeDate = storyBase.AtTimeDate;
-				atTimeDate = atTimeDate.AddSeconds((double)(-(double)atTimeDate.Second));
+				atTimeDate = atTimeDate.AddSeconds(-atTimeDate.Second);
 				switch (item.State)
 				{
 				case 0:
@@ -794,7 +794,7 @@ namespace TM.Tacho.Driver
 					{
 						// The corrective marker goes at :09 of the same minute so that it sorts
 						// just before the 'b' entry it balances.
-						DutyMarker item = new DutyMarker(false, atTimeDate.AddSeconds((double)(9L - (long)atTimeDate.Second)));
+						DutyMarker item = new DutyMarker(false, atTimeDate.AddSeconds(9 - atTimeDate.Second));
 						markers.Add(item);
 					}
 					onDuty = true;
@@ -802,7 +802,7 @@ namespace TM.Tacho.Driver
 				case 'e':
 					if (!onDuty)
 					{
-						DutyMarker item2 = new DutyMarker(true, atTimeDate.AddSeconds((double)(14L - (long)atTimeDate.Second)));
+						DutyMarker item2 = new DutyMarker(true, atTimeDate.AddSeconds(14 - atTimeDate.Second));
 						markers.Add(item2);
 					}
 					onDuty = false;
