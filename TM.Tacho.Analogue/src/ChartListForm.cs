@@ -229,7 +229,7 @@ namespace TM.Tacho.Analogue
                                             // imgStore order.
                                             if (entry.IncrementDate)
                                             {
-                                                time = time.AddDays((double) dayOffset);
+                                                time = time.AddDays(dayOffset);
                                             }
                                             image.StartDutyDate = new DateTime?(time);
                                             // The zone name is decided per chart date. Charts on
