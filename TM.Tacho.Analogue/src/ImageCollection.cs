@@ -88,14 +88,14 @@ namespace TM.Tacho.Analogue
             int saved_images = 0;
             bool duplex;
 
-            Image img1 = null;
-            Image img2 = null;
+            Image frontImage = null;
+            Image backImage = null;
 
             System.IO.MemoryStream ms = null;
 
             for (counter = 0; counter < Count; counter++)
             {
-                img1 = this[counter];
+                frontImage = this[counter];
 
                 if (ScannedDuplex)
                 {
@@ -104,12 +104,12 @@ namespace TM.Tacho.Analogue
                     counter++; // Increment counter to read next image
                     if (counter < Count)
                     {
-                        img2 = this[counter];
+                        backImage = this[counter];
                         duplex = true;
                     }
                     else
                     {
-                        img2 = null;
+                        backImage = null;
                         duplex = false;
                         tmMessage.LogWarning("Scanner did not scan duplex, when it claimed so!", "", "ScanDuplex", "ImageCollection.SaveImageCollection");
                         VelvoVex.Controls.MessageBox.rrMessageBox.Show(Language.GetText("ta.alog.imgcol.fus", "The scanner did not scan both sides of the chart!"), Language.GetText("word.warning", "Warning"));
@@ -117,12 +117,12 @@ namespace TM.Tacho.Analogue
                 }
                 else
                 {
-                    img2 = null;
+                    backImage = null;
                     duplex = false;
                 }
 
                 // A null stream means the image pair is skipped and is not counted as saved.
-                ms = imgProcessor.Process(img1, img2);
+                ms = imgProcessor.Process(frontImage, backImage);
 
                 if (ms != null)
                 {
@@ -136,8 +136,8 @@ namespace TM.Tacho.Analogue
                     newAnImg.Dispose();
                     ms.Close();
 
-                    if (img1 != null) { img1.Dispose(); }
-                    if (img2 != null) { img2.Dispose(); }
+                    if (frontImage != null) { frontImage.Dispose(); }
+                    if (backImage != null) { backImage.Dispose(); }
 
                     saved_images++;
                 }
