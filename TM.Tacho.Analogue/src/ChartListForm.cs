@@ -40,11 +40,11 @@ namespace TM.Tacho.Analogue
                 if (parent != null)
                 {
                     // Only the first ChartListForm found is reused.
-                    foreach (Form form2 in parent.MdiChildren)
+                    foreach (Form mdiChild in parent.MdiChildren)
                     {
-                        if (form2 is ChartListForm)
+                        if (mdiChild is ChartListForm)
                         {
-                            form = (ChartListForm) form2;
+                            form = (ChartListForm) mdiChild;
                             form.Select();
                             form.RefreshChartListRequest();
                             return;
