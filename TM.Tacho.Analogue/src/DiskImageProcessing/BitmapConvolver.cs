@@ -166,9 +166,9 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                     {
                         int m = y + posy + minOffsetY;
                         int n = x + posx + minOffsetX;
-                        // Despite the name, set when the sample falls outside in either direction
-                        // and that axis does not wrap; such samples add nothing.
-                        bool xWasWrapped = false;
+                        // Set when the sample falls outside in either direction and that axis does
+                        // not wrap; such samples add nothing.
+                        bool outsideUnwrapped = false;
                         if (m < 0)
                         {
                             if (wrapY)
@@ -177,7 +177,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                             }
                             else
                             {
-                                xWasWrapped = true;
+                                outsideUnwrapped = true;
                             }
                         }
                         else if (m >= height)
@@ -188,7 +188,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                             }
                             else
                             {
-                                xWasWrapped = true;
+                                outsideUnwrapped = true;
                             }
                         }
                         if (n < 0)
@@ -199,7 +199,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                             }
                             else
                             {
-                                xWasWrapped = true;
+                                outsideUnwrapped = true;
                             }
                         }
                         else if (n >= width)
@@ -210,14 +210,14 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                             }
                             else
                             {
-                                xWasWrapped = true;
+                                outsideUnwrapped = true;
                             }
                         }
 
                                  int maskValue = array2[posx];
 
                         int invertValueMask;
-                        if (xWasWrapped)
+                        if (outsideUnwrapped)
                         {
                             invertValueMask = 0;
                         }
