@@ -1070,7 +1070,7 @@ namespace TM.Tacho.WorkerCalendar
 				//proportions are right again
 				try
 				{
-					if (IsPortrait())
+					if (IsLandscape())
 					{
 						int cropPercent = 10;
 						Rectangle rect = new Rectangle(0, 0, mBitmapOriginal.Width, mBitmapOriginal.Height);
@@ -1078,7 +1078,7 @@ namespace TM.Tacho.WorkerCalendar
 						// Each pass crops the untouched clone harder, by 15%, then 20% and so on,
 						// and stops once the image is no more than 5% wider than tall or the crop
 						// reaches 100%.
-						while (IsPortrait() && cropPercent < 100)
+						while (IsLandscape() && cropPercent < 100)
 						{
 							ImageProcessor ip = new ImageProcessor();
 							cropPercent = cropPercent + 5;
@@ -1173,10 +1173,10 @@ namespace TM.Tacho.WorkerCalendar
 		}
 
 		/// <summary>
-		/// Checks if the image is portrait 
+		/// Checks if the image is landscape 
 		/// </summary>
 		/// <returns></returns>
-		private bool IsPortrait()
+		private bool IsLandscape()
 		{
 			if (this.mBitmapOriginal == null)
 			{
@@ -1186,8 +1186,8 @@ namespace TM.Tacho.WorkerCalendar
 			{
 				return false;
 			}
-			// Despite the name this is true when the width is more than 5% greater than the
-			// height, so 1060 by 1000 counts and 1040 by 1000 does not.
+			// True when the width is more than 5% greater than the height, so 1060 by 1000
+			// counts and 1040 by 1000 does not.
 			if((float)this.mBitmapOriginal.Width / (float)this.mBitmapOriginal.Height > 1.05)
 			{
 				return true;
