@@ -32,7 +32,7 @@ namespace TM.Tacho.Digital
             Prepare();
             ConfigureSite();
             ConfigureDepartment();
-            ConfigureSizes();
+            ConfigureFinish();
             ConfigureMatch();
             ConfigureIssue();
         }
@@ -223,10 +223,9 @@ namespace TM.Tacho.Digital
             DeptPanel.Visible = !cdd.AccessToDept;
         }
 
-        private void ConfigureSizes()
+        private void ConfigureFinish()
         {
-            // Despite the method name, this only shows the reinstate panel for drivers who are no
-            // longer current.
+            // Shows the reinstate panel only for drivers who are no longer current.
             FinishPanel.Visible = !cdd.IsCurrent;
         }
 
