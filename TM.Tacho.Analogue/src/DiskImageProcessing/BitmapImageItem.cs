@@ -99,7 +99,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                                         goodCount++;
                                     }
                                 }
-                                else if (ba.bits[btemp + j][itemp + k] == 16777215)
+                                else if (ba.bits[btemp + j][itemp + k] == BitmapArray.WHITE)
                                 {
                                     goodCount++;
                                 }

@@ -220,7 +220,7 @@ namespace TM.Tacho.Analogue.DiskImageProcessing
                     int i;
                     for (i = left; i < right; i++)
                     {
-                        if (i >= 0 && i < array.Length && array[i] == 16777215)
+                        if (i >= 0 && i < array.Length && array[i] == BitmapArray.WHITE)
                         {
                             return false;
                         }
