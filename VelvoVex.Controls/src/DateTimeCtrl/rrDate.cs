@@ -470,30 +470,30 @@ namespace VelvoVex.Controls.DateTimeCtrl
         private void MoveSelectionBack()
         {
             // Moving back from the day segment at offset 0 wraps round to the year at offset 6.
-            int num = this.txtDate.SelectionStart - 3;
-            if (num < 0)
+            int newStart = this.txtDate.SelectionStart - 3;
+            if (newStart < 0)
             {
                 this.txtDate.SelectionStart = 6;
             }
             else
             {
-                this.txtDate.SelectionStart = num;
+                this.txtDate.SelectionStart = newStart;
             }
             this.DateSelection();
         }
 
         private void MoveSelectionForward()
         {
-            int num = this.txtDate.SelectionStart + 3;
+            int newStart = this.txtDate.SelectionStart + 3;
             // Moving forward past the year at offset 6 (6 + 3 = 9 > 8) wraps round to the day at
             // offset 0.
-            if (num > 8)
+            if (newStart > 8)
             {
                 this.txtDate.SelectionStart = 0;
             }
             else
             {
-                this.txtDate.SelectionStart = num;
+                this.txtDate.SelectionStart = newStart;
             }
             this.DateSelection();
         }
@@ -584,14 +584,14 @@ namespace VelvoVex.Controls.DateTimeCtrl
         {
             // In read-only mode the checkbox is disabled as well, so the null state cannot be
             // changed either.
-            bool flag = true;
+            bool enabled = true;
             if (ro)
             {
-                flag = false;
+                enabled = false;
             }
             this.txtDate.ReadOnly = ro;
             this.btnDatePick.ReadOnly = ro;
-            this.chkActive.Enabled = flag;
+            this.chkActive.Enabled = enabled;
         }
 
         public override bool SetToDefaultValue(object DefaultValue, VelvoVex.SQL.SqlConnection sqlCon)
@@ -681,14 +681,14 @@ namespace VelvoVex.Controls.DateTimeCtrl
                         {
                             break;
                         }
-                        bool flag = true;
+                        bool newChecked = true;
                         // Space toggles the null state only when nulls are allowed, and raises
                         // Active_ChangedByUser because this change comes from the user.
                         if (this.chkActive.Checked)
                         {
-                            flag = false;
+                            newChecked = false;
                         }
-                        this.chkActive.Checked = flag;
+                        this.chkActive.Checked = newChecked;
                         this.OnActive_ChangedByUser(new EventArgs());
                         break;
                     }
@@ -713,8 +713,8 @@ namespace VelvoVex.Controls.DateTimeCtrl
                 char ch2 = ch;
                 // Character code 8 is Backspace. It is swallowed so the fixed date layout cannot
                 // lose characters.
-                int num = 8;
-                if (ch2 == num)
+                int backspace = 8;
+                if (ch2 == backspace)
                 {
                     e.Handled = true;
                 }

@@ -341,11 +341,11 @@ namespace VelvoVex.Controls.DateTimeCtrl
 
 		private void SetReadOnly(bool ro)
 		{
-			bool ed = !ro;
+			bool enabled = !ro;
 			txtTime.ReadOnly = ro;
 			btnTimeDown.ReadOnly = ro;
 			btnTimeUp.ReadOnly = ro;
-			chkActive.Enabled = ed;
+			chkActive.Enabled = enabled;
 		}
 
 		#endregion
