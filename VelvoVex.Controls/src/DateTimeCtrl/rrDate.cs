@@ -710,11 +710,10 @@ namespace VelvoVex.Controls.DateTimeCtrl
             if (!this.ReadOnly)
             {
                 char ch = e.KeyChar;
-                char ch2 = ch;
                 // Character code 8 is Backspace. It is swallowed so the fixed date layout cannot
                 // lose characters.
                 int backspace = 8;
-                if (ch2 == backspace)
+                if (ch == backspace)
                 {
                     e.Handled = true;
                 }
