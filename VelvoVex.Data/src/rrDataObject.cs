@@ -673,19 +673,19 @@ namespace VelvoVex.Data
                 throw new Exception("rrDataObject: CreateRefreshSql(): Parent Keys not set.");
             }
 
-            bool first;
+            bool notFirst;
 
 			string sql = "SELECT ";
 
-            first = false;
+            notFirst = false;
 			foreach (rrDataObjectField field in Fields)
 			{
-                if (first)
+                if (notFirst)
                 {
                     sql += ", ";
                 }
                 sql += field.DbName;
-                first = true;
+                notFirst = true;
 			}
 
 			sql += " FROM " + dbTableName + " ";
@@ -693,15 +693,15 @@ namespace VelvoVex.Data
             if (Fields.PrimaryKeys.Count > 0)
             {
                 sql += "WHERE ";
-                first = false;
+                notFirst = false;
                 foreach (rrDataObjectPrimaryKey key in Fields.PrimaryKeys)
                 {
-                    if (first)
+                    if (notFirst)
                     {
                         sql += "AND ";
                     }
                     sql += "(" + key.Field + " = " + key.SqlValue + ") ";
-                    first = true;
+                    notFirst = true;
                 }
             }
 
@@ -737,22 +737,22 @@ namespace VelvoVex.Data
                 throw new Exception("rrDataObject: CreateRefreshDbAutoValuesSql(): Parent Keys not set.");
             }
 
-            bool first;
+            bool notFirst;
 			string sql = "SELECT ";
 
-            first = false;
+            notFirst = false;
             foreach (rrDataObjectField field in Fields)
             {
                 if (field.Derived
                     && !field.DerivedEditable
                     && !field.IsDirty)
                 {
-                    if (first)
+                    if (notFirst)
                     {
                         sql += ", ";
                     }
                     sql += field.DbName;
-                    first = true;
+                    notFirst = true;
                 }
             }
 
@@ -761,15 +761,15 @@ namespace VelvoVex.Data
 			if (Fields.PrimaryKeys.Count > 0)
 			{
 				sql += "WHERE ";
-                first = false;
+                notFirst = false;
                 foreach (rrDataObjectPrimaryKey key in Fields.PrimaryKeys)
                 {
-                    if (first)
+                    if (notFirst)
                     {
                         sql += "AND ";
                     }
                     sql += "(" + key.Field + " = " + key.SqlValue + ") ";
-                    first = true;
+                    notFirst = true;
                 }
 			}
 
@@ -945,7 +945,7 @@ namespace VelvoVex.Data
             string sql = string.Empty;
             string fields = string.Empty;
             string values = string.Empty;
-            bool first = false;
+            bool notFirst = false;
 
             sql = "INSERT INTO " + dbTableName + "(";
 
@@ -953,7 +953,7 @@ namespace VelvoVex.Data
             {
                 if ((!field.Derived) && (!field.AutoIncrement) && (!field.FunctionControlledValue))
                 {
-                    if (first)
+                    if (notFirst)
                     {
                         fields += ", ";
                         values += ", ";
@@ -962,7 +962,7 @@ namespace VelvoVex.Data
                     fields += field.DbName;
                     values += field.SqlValue();
 
-                    first = true;
+                    notFirst = true;
                 }
                 else if (field.AutoIncrement)
                 {
@@ -1026,7 +1026,7 @@ namespace VelvoVex.Data
         private string CreateUpdateSql()
         {
             string sql;
-            bool first = false;
+            bool notFirst = false;
             int uf = 0;
 
             sql = "UPDATE " + dbTableName + " SET ";
@@ -1035,27 +1035,27 @@ namespace VelvoVex.Data
             {
                 if (field.IsDirty && !field.FunctionControlledValue && !field.Derived)
                 {
-                    if (first)
+                    if (notFirst)
                     {
                         sql += ", ";
                     }
                     sql += field.DbName + " = " + field.SqlValue();
-                    first = true;
+                    notFirst = true;
                     uf++;
                 }
             }
 
-            first = false;
+            notFirst = false;
             sql += " WHERE ";
 
             foreach (rrDataObjectPrimaryKey key in Fields.PrimaryKeys)
             {
-                if (first)
+                if (notFirst)
                 {
                     sql += " AND ";
                 }
                 sql += key.Field + " = " + key.SqlValue;
-                first = true;
+                notFirst = true;
             }
 
             if (uf > 0)
@@ -1121,19 +1121,19 @@ namespace VelvoVex.Data
         private string CreateDeleteSql()
         {
             string sql = string.Empty;
-            bool first = false;
+            bool notFirst = false;
 
             sql = "DELETE FROM " + dbTableName + " WHERE ";
 
-            first = false;
+            notFirst = false;
             foreach (rrDataObjectPrimaryKey key in Fields.PrimaryKeys)
             {
-                if (first)
+                if (notFirst)
                 {
                     sql += " AND ";
                 }
                 sql += key.Field + " = " + key.SqlValue;
-                first = true;
+                notFirst = true;
             }
 
             return sql;
@@ -1406,7 +1406,7 @@ namespace VelvoVex.Data
 		{
 			string sql = string.Empty;
             string existsindentifier = string.Empty;
-            bool first = false;
+            bool notFirst = false;
             bool ok = false;
 
 			if (State != rrDataObjectState.Write)
@@ -1427,14 +1427,14 @@ namespace VelvoVex.Data
                     return true;
                 }
 
-                if (first)
+                if (notFirst)
                 {
                     sql += " AND ";
                     existsindentifier += ", ";
                 }
                 sql += " " + field.DbName + " = " + field.SqlValue();
                 existsindentifier += field.Value.ToString();
-                first = true;
+                notFirst = true;
             }
 
             rrDbDataReader dbReader = SqlTrans.Query(sql);

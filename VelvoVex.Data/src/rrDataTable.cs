@@ -565,16 +565,16 @@ namespace VelvoVex.Data {
    /// values from the row in the same order, e.g. INSERT INTO t(a, b) VALUES (va, vb).
    /// </summary>
    protected virtual string CreateWriteString(DataRow r){
-    bool first = false;
+    bool notFirst = false;
     string qry = "INSERT INTO " + DbTableName + "(";
     // Insert all db Field names ie tablename.fieldname
     foreach(clsRRColumn rrC in this.Columns){
      if(rrC.AutoIncrement == false && rrC.Derived==false){
-      if(first){
+      if(notFirst){
        qry += ", " + rrC.ColumnName;
       }else{
        qry += rrC.ColumnName;
-       first = true;
+       notFirst = true;
       }
      }else if(rrC.AutoIncrement){
       AutoIncrementInserted = true;
@@ -582,14 +582,14 @@ namespace VelvoVex.Data {
      }
     }
     qry += ") VALUES (";
-    first = false;
+    notFirst = false;
     foreach(clsRRColumn rrC in this.Columns){
      if(rrC.AutoIncrement == false && rrC.Derived == false){
-      if(first){
+      if(notFirst){
        qry += ", " + rrC.SqlValue(r[rrC.ColumnName]);
       }else{
        qry += rrC.SqlValue(r[rrC.ColumnName]);
-       first = true;
+       notFirst = true;
       }
      }
     }
@@ -647,33 +647,33 @@ namespace VelvoVex.Data {
     return true;
    }
    private string CreateUpdateString(DataRow row){
-    bool first = false;
+    bool notFirst = false;
     // Key, auto-increment and derived columns are not set; each part ends with a space so the
     // WHERE keyword follows directly, e.g. Update t SET a = va WHERE (k = vk).
     string qry = "Update " + DbTableName + " SET ";
     foreach(clsRRColumn rrC in Columns){
      if(rrC.PK == false && rrC.AutoIncrement == false && rrC.Derived == false){
-      if(first){
+      if(notFirst){
        qry += ", " + CreateUpdateStringSet(rrC,row);
       }else{
        qry += CreateUpdateStringSet(rrC,row);
-       first = true;
+       notFirst = true;
       }
      }
     }
     // WHERE clause
     qry += "WHERE ";
     clsRRColumn rrPKcol;
-    first = false;
+    notFirst = false;
     // The WHERE clause holds every key column joined with AND, so a table without a primary key
     // gives a statement ending in WHERE with no condition.
     foreach(DataColumn PKcol in this.PrimaryKey){
      rrPKcol = (clsRRColumn)Columns[PKcol.ColumnName];
-     if(first){
+     if(notFirst){
       qry += " AND (" + rrPKcol.ColumnName + " = " + rrPKcol.SqlValue(row[rrPKcol.ColumnName]) + ") ";
      }else{
       qry += "(" + rrPKcol.ColumnName + " = " + rrPKcol.SqlValue(row[rrPKcol.ColumnName]) + ") ";
-      first = true;
+      notFirst = true;
      }
     }
     return qry;

@@ -27,16 +27,16 @@ namespace VelvoVex.Data{
     OnDbBeforeRecordChanged(new EventArgs());
     string qry;
     qry = "DELETE FROM " + this.DbTableName + " WHERE ";
-    bool first = false;
+    bool notFirst = false;
     foreach(clsRRColumn rrC in this.Columns){
      if(rrC.PK){
-      if(first){
+      if(notFirst){
        qry += "AND ";
       }
       // Key values come from the columns themselves rather than from a row, and each part ends
       // with a space before the next AND.
       qry += rrC.DbName + " = " + rrC.SqlValue() + " ";
-      first = true;
+      notFirst = true;
      }
     }
     bool success = rrDataMgr.SqlTrans.ExecuteNoReturn(qry);

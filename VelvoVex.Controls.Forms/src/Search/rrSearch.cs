@@ -548,7 +548,7 @@ namespace VelvoVex.Controls.Forms.Search
 		private string CreateSql()
 		{
 			string sql;
-			bool first = false;
+			bool notFirst = false;
 
             // SELECT clause.
 			sql = "SELECT ";
@@ -556,10 +556,10 @@ namespace VelvoVex.Controls.Forms.Search
 			// qualified with the table name because sqlJoin may bring in other tables.
 			foreach(DataColumn dc in dtResults.Columns)
 			{
-				if(first){sql += ", ";}
+				if(notFirst){sql += ", ";}
 				sql += TableInfo.DbName; sql += ".";
 				sql += dc.ColumnName;
-				first = true;
+				notFirst = true;
 			}
 
 			// FROM TABLE

@@ -87,7 +87,7 @@ namespace VelvoVex.SQL.Reporter
                     sql = sql + " <= " + rrc.SqlValue(GetValue(0));
                     break;
                 case "1OF":
-                    bool first = false;
+                    bool anyListed = false;
                     bool nullValuesExist = false;
                     sql = sql + " IN (";
                     foreach (rrReportFilterValue rfv in Values)
@@ -98,11 +98,11 @@ namespace VelvoVex.SQL.Reporter
                             nullValuesExist = true;
                             continue;
                         }
-                        if (first) { sql += ", "; } else { first = true; }
+                        if (anyListed) { sql += ", "; } else { anyListed = true; }
                         sql += rrc.SqlValue(rfv.Value.ToString());
                     }
                     sql += ") ";
-                    if (!first)
+                    if (!anyListed)
                     {
                         sql = nullValuesExist ? TableInstance + "." + FieldName + " IS NULL " : "1 = 0 ";
                     }
