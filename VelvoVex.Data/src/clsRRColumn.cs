@@ -615,10 +615,10 @@ namespace VelvoVex.Data
                 return false;
             }
 
-            object val2 = ConvertToCorrectFormat(val);
+            object formattedValue = ConvertToCorrectFormat(val);
             if (rrFrmCtrl != null)
             {
-                rrFrmCtrl.Value = val2;
+                rrFrmCtrl.Value = formattedValue;
                 return true;
             }
             return false;

@@ -115,13 +115,13 @@ namespace VelvoVex.Data
 
         public bool SaveToDb()
         {
-            int wrt = 0;
-            return this.SaveToDb(out wrt);
+            int writtenTables = 0;
+            return this.SaveToDb(out writtenTables);
         }
 
         public bool SaveToDb(out int WritesUpdates)
         {
-            int wrt = 0;
+            int writtenTables = 0;
 
             bool ret = true;
 
@@ -146,17 +146,17 @@ namespace VelvoVex.Data
                     // FormDataSaved can fire after a failure.
                     if(dtTab.DAT != DataAccessType.ReadOnly) //if it's not read only, it must have been written to
                     {
-                        wrt += 1;
+                        writtenTables += 1;
                     }
                 }
 
             }//end foreach
-            if (wrt > 0)
+            if (writtenTables > 0)
             {
                 OnFormDataSaved(new System.EventArgs());
             }
 
-            WritesUpdates = wrt;
+            WritesUpdates = writtenTables;
             return ret;
         }
 
@@ -167,8 +167,8 @@ namespace VelvoVex.Data
 
         public virtual bool FrmSave()
         {
-            int wrt = 0;
-            bool ret = this.SaveToDb(out wrt);
+            int writtenTables = 0;
+            bool ret = this.SaveToDb(out writtenTables);
 
             // Commit happens only when every table saved; locks are cleared after commit so rows
             // stay locked until the data is final.
@@ -178,7 +178,7 @@ namespace VelvoVex.Data
                 ClearAllLocks();
                 // The new number is shown only for a form started as new (first table appending)
                 // whose first table has a single auto-number key with a nonzero inserted value.
-                if ((wrt > 0 && StartedAsNew))
+                if ((writtenTables > 0 && StartedAsNew))
                 {
                     if ((Table(0).SinglePkAutoNumber && Table(0).InsertedAutoIncrement != "0"))
                     {

@@ -790,8 +790,8 @@ namespace VelvoVex.Data
             {
                 if (ParentObject != null)
                 {
-                    bool resultb = ParentObject.DbSave();
-                    if (!resultb)
+                    bool parentSaved = ParentObject.DbSave();
+                    if (!parentSaved)
                     {
                         return false;
                     }
@@ -893,8 +893,8 @@ namespace VelvoVex.Data
             {
                 if (!IsParentObject)
                 {
-                    bool resultb = ParentObject.DbEnsureSaved();
-                    if (!resultb)
+                    bool parentSaved = ParentObject.DbEnsureSaved();
+                    if (!parentSaved)
                     {
                         return false;
                     }
@@ -1027,7 +1027,7 @@ namespace VelvoVex.Data
         {
             string sql;
             bool notFirst = false;
-            int uf = 0;
+            int updatedFields = 0;
 
             sql = "UPDATE " + dbTableName + " SET ";
 
@@ -1041,7 +1041,7 @@ namespace VelvoVex.Data
                     }
                     sql += field.DbName + " = " + field.SqlValue();
                     notFirst = true;
-                    uf++;
+                    updatedFields++;
                 }
             }
 
@@ -1058,7 +1058,7 @@ namespace VelvoVex.Data
                 notFirst = true;
             }
 
-            if (uf > 0)
+            if (updatedFields > 0)
             {
                 return sql;
             }

@@ -803,12 +803,12 @@ namespace VelvoVex.Data {
     string LockCode = string.Empty;
     if(this.PrimaryKey.Length > 1){
      string PkVals = string.Empty;
-     int hc;
+     int hashCode;
      foreach(DataColumn pkcol in PrimaryKey){
       PkVals += row[pkcol.ColumnName].ToString();
      }
-     hc = PkVals.GetHashCode();
-     LockCode = hc.ToString();
+     hashCode = PkVals.GetHashCode();
+     LockCode = hashCode.ToString();
     }else if(this.PrimaryKey.Length == 1){
      LockCode = row[PrimaryKey[0].ColumnName].ToString();
     }
