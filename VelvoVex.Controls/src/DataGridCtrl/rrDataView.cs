@@ -114,16 +114,16 @@ namespace VelvoVex.Controls.DataGridCtrl
         {
             AlteringView = true;
 
-            string tmput = string.Empty;
+            string newFilter = string.Empty;
             // New filters are ANDed onto the current one, so each call narrows the rows further.
             if (this.RowFilter != string.Empty)
-                tmput = "(" + this.RowFilter + ") AND ";
+                newFilter = "(" + this.RowFilter + ") AND ";
 
-            tmput += "(" + filter + ")";
-            Log.LogEvent("New DataView.Filter = " + tmput);
+            newFilter += "(" + filter + ")";
+            Log.LogEvent("New DataView.Filter = " + newFilter);
 
             filteron = true;
-            this.RowFilter = tmput;
+            this.RowFilter = newFilter;
             this.OnFilterAdded();
 
             AlteringView = false;

@@ -547,17 +547,17 @@ namespace VelvoVex.Controls.LookupCtrl
 					// per-character width is 200/20 = 10, giving columns of 50 and 150. Integer
 					// division leaves any remainder unused.
 					int denominator = setwidth / TotChars;
-					int cnt2 = 0;
+					int visibleColumn = 0;
 
 					foreach(DataGridColumnStyle child in 
 						dgrLookup.TableStyles[LookupTable.TableName].GridColumnStyles)
 					{
 						if (child.Width > 0)
 						{
-							int xcnt = Convert.ToInt32(len[cnt2]);
+							int xcnt = Convert.ToInt32(len[visibleColumn]);
 							child.Width = xcnt * denominator;
 
-							cnt2++;
+							visibleColumn++;
 						}
 					}
 				}

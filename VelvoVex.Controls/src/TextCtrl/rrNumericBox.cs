@@ -380,24 +380,24 @@ namespace VelvoVex.Controls.TextCtrl
         {
             try
             {
-                decimal _temp = 0;
+                decimal number = 0;
 
                 if (txtNumber.Text != string.Empty)
                 {
                     #region numericBoxvaluesetting
                     try
                     {
-                        _temp = Convert.ToDecimal(txtNumber.Text, CultureInfo.InvariantCulture);
+                        number = Convert.ToDecimal(txtNumber.Text, CultureInfo.InvariantCulture);
                     }
                     catch
                     {
-                        _temp = 0;
+                        number = 0;
                     }
-                    _temp = Math.Round(_temp, DecimalPlaces);
+                    number = Math.Round(number, DecimalPlaces);
                     #endregion
                 }
 
-                txtNumber.Text = SetNumericValue(_temp);
+                txtNumber.Text = SetNumericValue(number);
             }
             catch (Exception ex)
             {
