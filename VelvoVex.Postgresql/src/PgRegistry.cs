@@ -30,15 +30,15 @@ namespace VelvoVex.Postgresql
 		{
 			get
 			{
-				string hlp = string.Empty;
+				string registryValue = string.Empty;
 				RegistryKey hkPgDataDir = PostgresqlKey;
 
 				if (hkPgDataDir != null)
 				{
-					hlp = hkPgDataDir.GetValue("pg_directory", string.Empty).ToString();
+					registryValue = hkPgDataDir.GetValue("pg_directory", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
-				return hlp;
+				return registryValue;
 			}
 			set
 			{
@@ -55,17 +55,17 @@ namespace VelvoVex.Postgresql
 		{
 			get
 			{
-				string hlp = string.Empty;
+				string registryValue = string.Empty;
 				RegistryKey hkPgDataDir = PostgresqlKey;
 				
 
 				if (hkPgDataDir != null)
 				{
-					hlp = hkPgDataDir.GetValue("pg_version", string.Empty).ToString();
+					registryValue = hkPgDataDir.GetValue("pg_version", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
 				
-				return hlp;
+				return registryValue;
 			}
 			set
 			{
@@ -84,14 +84,14 @@ namespace VelvoVex.Postgresql
 		{
 			get
 			{
-				string hlp = string.Empty;
+				string registryValue = string.Empty;
 				RegistryKey hkPgDataDir = PostgresqlKey;
 				if (hkPgDataDir != null)
 				{
-					hlp = hkPgDataDir.GetValue("pg_user", string.Empty).ToString();
+					registryValue = hkPgDataDir.GetValue("pg_user", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
-				return hlp;
+				return registryValue;
 			}
 			set
 			{
@@ -108,16 +108,16 @@ namespace VelvoVex.Postgresql
 		{
 			get
 			{
-				string hlp = string.Empty;
+				string registryValue = string.Empty;
 				RegistryKey hkPgDataDir = PostgresqlKey;
 				if (hkPgDataDir != null) 
 				{
-					hlp = hkPgDataDir.GetValue("own_pg_user", string.Empty).ToString();
+					registryValue = hkPgDataDir.GetValue("own_pg_user", string.Empty).ToString();
 					hkPgDataDir.Close();
 				}
 				// The setter stores a bool as the text "True" or "False", which Convert.ToBoolean
 				// reads back. Any other non-empty text throws FormatException.
-				if (hlp != string.Empty) return Convert.ToBoolean(hlp);
+				if (registryValue != string.Empty) return Convert.ToBoolean(registryValue);
 				return false;
 			}
 			set
