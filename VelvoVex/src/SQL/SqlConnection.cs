@@ -763,16 +763,16 @@ namespace VelvoVex.SQL
                     this.checkDataReader();
                     if (ClientSettings.LogSQL)
                     {
-                        string sql2;
+                        string loggedSql;
                         if (sql.Length > 1000)
                         {
-                            sql2 = sql.Substring(0, 1000) + "....truncated!";
+                            loggedSql = sql.Substring(0, 1000) + "....truncated!";
                         }
                         else
                         {
-                            sql2 = sql;
+                            loggedSql = sql;
                         }
-                        ClientSettings.Log.LogEvent("SQL Query Execute: Start", sql2);
+                        ClientSettings.Log.LogEvent("SQL Query Execute: Start", loggedSql);
                     }
                     if (this.dbCommand == null)
                     {
@@ -824,16 +824,16 @@ namespace VelvoVex.SQL
                     this.checkDataReader();
                     if (ClientSettings.LogSQL)
                     {
-                        string sql2 = string.Empty;
+                        string loggedSql = string.Empty;
                         if (cmd.CommandText.Length > 1000)
                         {
-                            sql2 = cmd.CommandText.Substring(0, 1000) + "....truncated!";
+                            loggedSql = cmd.CommandText.Substring(0, 1000) + "....truncated!";
                         }
                         else
                         {
-                            sql2 = cmd.CommandText;
+                            loggedSql = cmd.CommandText;
                         }
-                        ClientSettings.Log.LogEvent("SQL Query Execute: Start", sql2);
+                        ClientSettings.Log.LogEvent("SQL Query Execute: Start", loggedSql);
                     }
 
                     cmd.Connection = dbConnection.Converted;
