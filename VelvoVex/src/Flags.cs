@@ -174,7 +174,7 @@ namespace VelvoVex
 			QryStr += "WHERE users = " + SQL.SqlFunc.SqlValue(user);
 			QryStr += "AND name = " + SQL.SqlFunc.SqlValue(name);
 
-			if ( (int)sqlCon.QueryInt32(QryStr) > 0 )
+			if ( sqlCon.QueryInt32(QryStr) > 0 )
 				UpdateFlag(user, name, newvalue);
 			else
 				AddFlag(user, name, newvalue);

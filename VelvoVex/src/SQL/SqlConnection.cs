@@ -673,8 +673,7 @@ namespace VelvoVex.SQL
 
         public DataTable QueryAsDataTable(string sQuery)
         {
-            DataTable _xDT = new System.Data.DataTable();
-            return QueryAsDataTable(sQuery, _xDT);
+            return QueryAsDataTable(sQuery, new System.Data.DataTable());
         }
 
         /// <summary>
