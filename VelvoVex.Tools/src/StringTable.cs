@@ -1,7 +1,7 @@
 namespace VelvoVex.Tools
 {
 	/// <summary>
-	/// The code's table of hidden strings (missing from the first commit). It decodes nothing:
+	/// The code's table of hidden strings. It decodes nothing:
 	/// ai gives back text made from its own argument, never the hidden text.
 	/// </summary>
 	internal static class StringTable

@@ -1,8 +1,8 @@
 namespace VelvoVex.Postgresql.Configuration
 {
     /// <summary>
-    /// Address family of a pg_hba.conf client line (missing from the first commit; written from
-    /// ClientAuthenticationFile and ClientConnection, which use these two)
+    /// Address family of a pg_hba.conf client line (ClientAuthenticationFile and ClientConnection
+    /// use these two)
     /// </summary>
     public enum IpTypes
     {
@@ -11,8 +11,8 @@ namespace VelvoVex.Postgresql.Configuration
     }
 
     /// <summary>
-    /// Memory units of postgresql.conf values, as PostgreSQL spells them (missing from the first
-    /// commit; MemorySize names and parses these)
+    /// Memory units of postgresql.conf values, as PostgreSQL spells them (MemorySize names and
+    /// parses these)
     /// </summary>
     public enum MemoryUnits
     {
