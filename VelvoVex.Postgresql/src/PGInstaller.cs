@@ -63,7 +63,7 @@ namespace VelvoVex.Postgresql
                 }
 
                 // PORT CHANGE
-                if (pgServer.Port != 5432)
+                if (pgServer.Port != PGServerInformation.DefaultPort)
                 {
                     changePostgreSQLPort();
                 }
@@ -325,7 +325,7 @@ namespace VelvoVex.Postgresql
                     PGLog.LogEvent("Restore previous dataset");
                     backup = new PGBackup();
                     // Restores on port 5432, the default port written by SetDefaultPGConfig.
-                    backup.RestoreAll(PGServerInformation.PGRootPassword, 5432, pgServer.UpgradeStatus.BackupFile, pgServer.Directories.LogDirectory,  dirs.BinDirectory);
+                    backup.RestoreAll(PGServerInformation.PGRootPassword, PGServerInformation.DefaultPort, pgServer.UpgradeStatus.BackupFile, pgServer.Directories.LogDirectory,  dirs.BinDirectory);
                     upgrade.RestoreDone = true;
                 }
 

@@ -28,7 +28,7 @@ namespace VelvoVex.Postgresql.Configuration
         /// commented-out line.
         /// </summary>
         private string listenAddresses = "localhost";
-        private int port = 5432;
+        private int port = PGServerInformation.DefaultPort;
         private int maxConnections = 100;
         private MemorySize sharedBuffers = new MemorySize(32, MemoryUnits.MB);
         private MemorySize workMem = new MemorySize(4, MemoryUnits.MB);
