@@ -14,11 +14,11 @@ namespace VelvoVex.SQL.Reporter
         public string GetValue(string dynamic)
         {// GetValue
             // This takes a string value, and converts it to what it should mean!!
-            string d = dynamic.ToUpper();
-            string c = string.Empty;
+            string token = dynamic.ToUpper();
+            string valueText = string.Empty;
             DateTime myDate = DateTime.MinValue;
 
-            switch (d)
+            switch (token)
             {
                 case "USER":
                     return ClientSettings.UserName;
@@ -30,27 +30,27 @@ namespace VelvoVex.SQL.Reporter
                 case "YESTERDAY":
                     // (Year-Month-Day) - 1
                     myDate = sqlCon.DateTimeAtServer.AddDays(-1);
-                    c = myDate.ToString("yyyy-MM-dd");
-                    c += " 00:00:00"; // put us at the start of the day - ie: The day before or Equal to
-                    return c;
+                    valueText = myDate.ToString("yyyy-MM-dd");
+                    valueText += " 00:00:00"; // put us at the start of the day - ie: The day before or Equal to
+                    return valueText;
                 case "TOMORROW":
                     // (Year-Month-Day) + 1
                     myDate = sqlCon.DateTimeAtServer.AddDays(1);
-                    c = myDate.ToString("yyyy-MM-dd");
-                    c += " 23:59:59"; // put us at the end of the day
-                    return c;
+                    valueText = myDate.ToString("yyyy-MM-dd");
+                    valueText += " 23:59:59"; // put us at the end of the day
+                    return valueText;
                 default:
                     // Parameterized Dynamic Values
                     try
                     {
-                        if (d.StartsWith("TODAY(") && d.EndsWith(")"))
+                        if (token.StartsWith("TODAY(") && token.EndsWith(")"))
                         {
                             DateTime dtn = sqlCon.DateTimeAtServer;
-                            c = d;
+                            valueText = token;
                             int day = 0;
-                            c = c.Replace("TODAY(", "");
-                            c = c.Replace(")", "");
-                            if(c.Length > 0) { day = Convert.ToInt32(c); }
+                            valueText = valueText.Replace("TODAY(", "");
+                            valueText = valueText.Replace(")", "");
+                            if(valueText.Length > 0) { day = Convert.ToInt32(valueText); }
                             myDate = dtn.AddDays(day);
                             return myDate.ToString("yyyy-MM-dd");
                         }
