@@ -138,46 +138,46 @@ namespace VelvoVex.Controls.DataGridCtrl
         {
             AlteringView = true;
 
-            string ss = sort;
+            string newSort = sort;
             if (MultiColumnSort && this.Sort != string.Empty)
-                ss = this.Sort + ", " + sort;
+                newSort = this.Sort + ", " + sort;
 
             // Removes an earlier entry for the same column so it appears once, at the end. For
             // sort "A" over "A DESC, B" the result is "B, A".
             if (MultiColumnSort)
             {
                 // This wonderful expression needs to toggle through each method the we may have generated the order by.
-                ss = RemoveSortColumn(ss, sort);
+                newSort = RemoveSortColumn(newSort, sort);
             }
 
             // The DESC suffix is added after the duplicate removal, so it applies to the column
             // just added.
             if (!Ascending)
             {
-                ss += " DESC";
+                newSort += " DESC";
             }
 
-            Log.LogEvent("New DataView.Sort = " + ss);
+            Log.LogEvent("New DataView.Sort = " + newSort);
 
             sorton = true;
             // LastSort takes the old sort here; the next list change sees it differ and may raise
             // SortAdded again.
             LastSort = Sort;
-            this.Sort = ss;
+            this.Sort = newSort;
             this.OnSortAdded();
             AlteringView = false;
         } // public void AddSort(string sort, bool Ascending, bool MultiColumnSort)
 
-        private static string RemoveSortColumn(string ss, string sort)
+        private static string RemoveSortColumn(string sortList, string sort)
         {
-            string[] parts = ss.Split(',');
+            string[] parts = sortList.Split(',');
             string result = string.Empty;
             for (int i = 0; i < parts.Length - 1; i++)
             {
-                string p = parts[i].Trim();
-                if (p == sort || p == sort + " DESC" || p == "[" + sort + "]" || p == "[" + sort + "] DESC")
+                string part = parts[i].Trim();
+                if (part == sort || part == sort + " DESC" || part == "[" + sort + "]" || part == "[" + sort + "] DESC")
                     continue;
-                result += p + ", ";
+                result += part + ", ";
             }
             return result + parts[parts.Length - 1].Trim();
         }
