@@ -75,7 +75,7 @@ namespace VelvoVex.Controls.TextCtrl
 			if(FontAutoSize)
 			{
 				// Font size as a percentage of height: a 20-pixel label at 41.25 gives 8.25.
-				float f = (float) this.Height / 100f * (float) FontAutoSizePercentage;
+				float f = this.Height / 100f * FontAutoSizePercentage;
 				// Zero height gives zero, and a new Font with size 0 would throw.
 				if(f>0)this.Font = new Font(Font.FontFamily,f,Font.Style);
 			}
