@@ -21,8 +21,8 @@ namespace VelvoVex.Tools.SqlScript
         Linkage _link;
         Flags _flg;
         EventLogger _logger;
-        bool _igAE; //ignore already exists errors
-        bool _igDDNE; //ignore drop does not exists errors
+        bool _ignoreAlreadyExists; //ignore already exists errors
+        bool _ignoreDropDoesNotExist; //ignore drop does not exists errors
         int _dbTimeOut = ClientSettings.DatabaseTimeout;
         /// <summary>
         /// 900 seconds per statement, because large upgrade statements can run for a long time.
@@ -46,14 +46,14 @@ namespace VelvoVex.Tools.SqlScript
 
         public bool IgnoreAlreadyExists
         {
-            get { return _igAE; }
-            set { _igAE = value; }
+            get { return _ignoreAlreadyExists; }
+            set { _ignoreAlreadyExists = value; }
         }
 
         public bool IgnoreDropDoesNotExist
         {
-            get { return _igDDNE; }
-            set { _igDDNE = value; }
+            get { return _ignoreDropDoesNotExist; }
+            set { _ignoreDropDoesNotExist = value; }
         }
 
         public EventLogger Log
@@ -138,10 +138,10 @@ namespace VelvoVex.Tools.SqlScript
                 }
 
                 //check database version before finishing the transaction
-                string tmp = new Flags(sqlCon).GetFlag("dbversion");
+                string newVerStr = new Flags(sqlCon).GetFlag("dbversion");
                 if (curVerStr == string.Empty) //old db didn't have a version
                 {
-                    if (tmp == string.Empty)
+                    if (newVerStr == string.Empty)
                     {
                         sqlCon.Rollback();
                         sqlCon.Close();
@@ -154,7 +154,7 @@ namespace VelvoVex.Tools.SqlScript
                 {
                     // Versions are compared as ordinal strings, so "10" sorts before "9". Version
                     // strings need a fixed width for this check to work.
-                    if (tmp.CompareTo(curVerStr) <= 0)
+                    if (newVerStr.CompareTo(curVerStr) <= 0)
                     {
                         sqlCon.Rollback();
                         sqlCon.Close();
