@@ -344,17 +344,17 @@ namespace VelvoVex.SQL
         {
             rrDbDataReader dr;
             string SQL;
-            string mm = string.Empty;
+            string dbmsVersion = string.Empty;
             SQL = "SELECT version()";
             try
             {
                 dr = this.Query(SQL);
                 if (dr.Read())
                 {
-                    mm = dr.GetString(0);
+                    dbmsVersion = dr.GetString(0);
                 }
                 dr.Close();
-                return mm;
+                return dbmsVersion;
             }
             catch (Exception ex)
             {
