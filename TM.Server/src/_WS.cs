@@ -231,8 +231,10 @@ namespace TM.Server {
         /// </remarks>
         public ulong SessionId {
             get {
-                if (mvarSessionId == 0) {
-                    GetSessionNp();
+                lock (syncSession) {
+                    if (mvarSessionId == 0) {
+                        GetSessionNp();
+                    }
                 }
                 return mvarSessionId;
 
@@ -247,8 +249,10 @@ namespace TM.Server {
         public string Hash {
             get {
                 lock (syncHashGetCount) {
-                    if (mvarSessionId == 0) {
-                        GetSessionNp();
+                    lock (syncSession) {
+                        if (mvarSessionId == 0) {
+                            GetSessionNp();
+                        }
                     }
                     string result = mvarHash;
                     HashCode();

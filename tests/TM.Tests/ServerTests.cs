@@ -37,6 +37,21 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void SessionIdReadByTwoThreadsAtOnceRegistersOneSession()
+		{
+			ulong otherSid = 0;
+			System.Threading.Barrier start = new System.Threading.Barrier(2);
+			System.Threading.Thread other = new System.Threading.Thread(() => { start.SignalAndWait(); otherSid = ws.Main.SessionId; });
+			other.Start();
+			start.SignalAndWait();
+			ulong sid = ws.Main.SessionId;
+			other.Join();
+
+			Assert.Equal(sid, otherSid);
+			Assert.Single(server.Calls.FindAll(c => c == "SessionRegisterDetail"));
+		}
+
+		[Fact]
 		public void FailedCallIsHandledByResettingTheSession()
 		{
 			ulong sid = ws.Main.SessionId;
