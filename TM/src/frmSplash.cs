@@ -139,10 +139,10 @@ namespace TM
 		{
 			Thread.Sleep(300);
 			// The result is stored before Close, because the constructor reads it once ShowDialog
-			// returns. A disabled form does not close under Mono, so it is enabled again first.
+			// returns. A disabled form does not close under Mono, so it is enabled again first;
+			// both run on the form's own thread.
 			this.InitialisedOk = InitialiseApplication();
-			this.Enabled = true;
-			this.Close();
+			this.Invoke(new MethodInvoker(delegate { this.Enabled = true; this.Close(); }));
 		}
 
 		/// <summary>
@@ -269,7 +269,7 @@ namespace TM
 				string sError = Language.GetText("st_app_unable_load", "% application is unable load!",tmSettings.ServiceProductName);
 				tmError.Log(ex,"startup.splash");
 				rrErrorBox.Show(sError,tmSettings.ServiceProductName,ex, TM.Settings.tmSettings.ClientID);
-				this.Close();
+				this.Invoke(new MethodInvoker(this.Close));
 				return false;
 			}
 		}
@@ -290,6 +290,12 @@ namespace TM
 
 		private void ShowMessage(string sMessage)
 		{
+			// Called from the worker thread, so the label is set on the form's own thread.
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new Action<string>(ShowMessage), sMessage);
+				return;
+			}
 			// Each message goes on its own line. The label is bottom-aligned, so the newest step
 			// shows at the bottom.
 			this.lblMessage.Text += "\r\n";

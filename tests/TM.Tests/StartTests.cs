@@ -87,8 +87,15 @@ namespace TM.Tests
 		{
 			link.SqlCon.ExecuteNoReturn("DELETE FROM flags WHERE name = 'client_id'");
 			bool ok;
+			int setFromWorker = 0;
+			WhenShown<frmSplash>(f =>
+			{
+				f.EnabledChanged += delegate { if (f.InvokeRequired) setFromWorker++; };
+				f.Controls.Find("lblMessage", false)[0].TextChanged += delegate { if (f.InvokeRequired) setFromWorker++; };
+			});
 			new frmSplash(start, out ok);
 			Assert.True(ok);
+			Assert.Equal(0, setFromWorker);
 			Assert.Equal("rt_web_local", start.L.SqlCon.QueryString("SELECT current_database()"));
 			Assert.NotNull(start.SyncState);
 
