@@ -96,9 +96,9 @@ namespace VelvoVex.Messaging.Notes
 
         private void ReadToNDcoll(VelvoVex.SQL.rrDbDataReader reader)
         {
-            NoteDetails nD = new NoteDetails();
             while (reader.Read())
             {
+                NoteDetails nD = new NoteDetails();
                 nD.code = reader.GetInt64(0);
                 nD.Subject = reader.GetString(1);
                 nD.Message = reader.GetString(2);
