@@ -13,7 +13,8 @@ namespace TM.Tests
 	public class ToolsSqlScriptTests
 	{
 		// Comments are skipped; a command ends at GO outside quoted text and $$ bodies, also when a
-		// "--" comment follows the GO; semicolons and GO inside quotes do not split.
+		// "--" comment follows the GO; semicolons and GO inside quotes do not split, and an empty '' or a
+		// doubled quote inside text leaves the quoting as it was.
 		[Fact]
 		public void ReaderSplitsCommandsAtGo()
 		{
@@ -29,6 +30,8 @@ namespace TM.Tests
 				"  RETURN 1; --GO",
 				"END;",
 				"$$ LANGUAGE plpgsql; --GO --TERMINATOR--",
+				"UPDATE t SET a = ''; --GO",
+				"UPDATE t SET a = 'it''s'; --GO",
 				"SELECT 1; --GO" });
 			SqlScriptReader reader = new SqlScriptReader(new MemoryStream(Encoding.UTF8.GetBytes(script)));
 			List<string> commands = new List<string>();
@@ -39,6 +42,8 @@ namespace TM.Tests
 			Assert.Equal(new[] {
 				"INSERT INTO t VALUES ('one; two" + nl + "-- kept" + nl + "GO', 'x'); --GO",
 				"CREATE FUNCTION f() RETURNS int AS $$" + nl + "BEGIN" + nl + "  RETURN 1; --GO" + nl + "END;" + nl + "$$ LANGUAGE plpgsql; --GO --TERMINATOR--",
+				"UPDATE t SET a = ''; --GO",
+				"UPDATE t SET a = 'it''s'; --GO",
 				"SELECT 1; --GO" }, commands);
 		}
 

@@ -426,16 +426,16 @@ namespace VelvoVex.Tools.SqlScript
 		/// <param name="dataBlockTag"></param>
 		private void checkSingleQuote(string previousToken, ref bool inDataBlock, ref string dataBlockTag)
 		{
-			// A quote right after another quote is treated as an escaped quote, so '' neither
-			// opens nor closes a block.
-			if (!inDataBlock && !previousToken.EndsWith("\'"))
+			// Each quote opens or closes a quoted block, so an empty '' opens and closes one, and a
+			// doubled quote inside text closes and reopens it.
+			if (!inDataBlock)
 			{
 				inDataBlock = true;
 				dataBlockTag = "\'";
 			}
 			else
 			{
-				if (dataBlockTag == "\'" && !previousToken.EndsWith("\'"))
+				if (dataBlockTag == "\'")
 				{
 					inDataBlock = false;
 					dataBlockTag = string.Empty;
