@@ -152,9 +152,11 @@ namespace Zenvavia.VUTools
         {
             get
             {
-                // Only Archive and AlreadyExists count as archived. ArchiveAndLock, the status
-                // ArchiveFile leaves, does not.
+                // Archive, ArchiveAndLock (the status ArchiveFile leaves) and AlreadyExists count
+                // as archived.
                 if (directoryItem.Status == Valnenix.Files.Status.Archive)
+                    return true;
+                if (directoryItem.Status == Valnenix.Files.Status.ArchiveAndLock)
                     return true;
                 if (directoryItem.Status == Valnenix.Files.Status.AlreadyExists)
                     return true;

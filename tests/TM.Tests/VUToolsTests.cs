@@ -131,6 +131,7 @@ namespace TM.Tests
 				}
 				Assert.Equal(1, ImportedCards(l.SqlCon, listener.Valnenix.DeviceType.ToString()));
 				Assert.Equal(Valnenix.Files.Status.ArchiveAndLock, device.DirectoryList.Single().Status);
+				Assert.True(new ValnenixFile(device.DirectoryList.Single()).Archived);
 				Assert.Equal(0, device.DirectoryList.RequiresArchiving);
 			}
 			finally
