@@ -116,6 +116,24 @@ namespace TM.Tests
 			}
 		}
 
+		// 018 frmVisit offers Delete only for a visit that has not yet taken place; a past one says why not.
+		[Fact]
+		public void OnlyAVisitNotYetTakenPlaceCanBeDeleted()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				var visit = new TM.Objects.Visitors.rrDataObjectVisitMaster(l.SqlCon, null, false);
+				string msg;
+				visit.Visit.f_VisitDate.Value = DateTime.Today.AddDays(1);
+				Assert.True(visit.CanDeleteVisit(out msg));
+				visit.Visit.f_VisitDate.Value = DateTime.Today.AddDays(-1);
+				Assert.False(visit.CanDeleteVisit(out msg));
+				Assert.NotEqual(string.Empty, msg);
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
 		static AnalogueImage Scan(SqlConnection con, string user)
 		{
 			ClientSettings.UserName = user;

@@ -56,8 +56,8 @@ namespace TM.Objects.Visitors
 
 
         /// <summary>
-        /// Returns true, with a message, when the visit date is today or later; an empty date
-        /// returns false.
+        /// Returns false, with a message, when the visit date is before today; a visit today or
+        /// later, or with an empty date, returns true.
         /// </summary>
         public bool CanDeleteVisit(out string msg)
         {
@@ -66,13 +66,13 @@ namespace TM.Objects.Visitors
             if (!Visit.f_VisitDate.ValueIsEmpty)
             {
                 DateTime dt = Visit.f_VisitDate.ToDateTime();
-                if (dt.Date >= DateTime.Now.Date)
+                if (dt.Date < DateTime.Now.Date)
                 {
                     msg = VelvoVex.Language.GetText("visit.cantdelpast", "Cannot Delete Visit that has already occured!");
-                    return true;
+                    return false;
                 }
             }
-            return false;
+            return true;
         }
         #endregion
     }
