@@ -307,7 +307,7 @@ namespace TM.Tacho.Card
             this.iLastError = WinSCard.SCardTransmit(this.hCardChannel,
                 ref pci_T0, receiveData,
                 (uint)receiveData.Length, IntPtr.Zero,
-                apdu, out receiveBytes);
+                apdu, ref receiveBytes);
 
             if (this.iLastError != (uint)SmartCardResponseCode.SCARD_S_SUCCESS)
             {
@@ -353,7 +353,7 @@ namespace TM.Tacho.Card
             this.iLastError = WinSCard.SCardTransmit(this.hCardChannel,
                                     ref pci_T0,
                                     cmd, (uint)cmd.Length,
-                                    IntPtr.Zero, receiveData, out receiveBytes);
+                                    IntPtr.Zero, receiveData, ref receiveBytes);
 
             if (this.iLastError != (uint)SmartCardResponseCode.SCARD_S_SUCCESS)
             {
@@ -388,14 +388,14 @@ namespace TM.Tacho.Card
             // The first call passes a null buffer to ask only for the attribute's length. The
             // second call fills a buffer of that size. On failure, the return is null or a buffer
             // that was not filled.
-            this.iLastError = WinSCard.SCardGetAttrib(this.hCardChannel, AttribId, pbAttr, out cByte);
+            this.iLastError = WinSCard.SCardGetAttrib(this.hCardChannel, AttribId, pbAttr, ref cByte);
             if (this.iLastError == (uint)SmartCardResponseCode.SCARD_S_SUCCESS)
             {
                 if (cByte != 0)
                 {
                     // now allocate the buffer and read data
                     pbAttr = new byte[cByte];
-                    this.iLastError = WinSCard.SCardGetAttrib(this.hCardChannel, AttribId, pbAttr, out cByte);
+                    this.iLastError = WinSCard.SCardGetAttrib(this.hCardChannel, AttribId, pbAttr, ref cByte);
                     if (this.iLastError != (uint)SmartCardResponseCode.SCARD_S_SUCCESS)
                     {
                         CardReaderLog.Log("Fout bij het verkrijgen van attributen: " + SmartCardError.GetErrorMessage(this.iLastError));
@@ -1167,7 +1167,7 @@ namespace TM.Tacho.Card
             WriteLogByte("Send: ", command);
 
             // send apdu
-            iReturn = WinSCard.SCardTransmit(this.hCardChannel, ref pci_T0, command, (uint)command.Length, IntPtr.Zero, response, out receiveLength);
+            iReturn = WinSCard.SCardTransmit(this.hCardChannel, ref pci_T0, command, (uint)command.Length, IntPtr.Zero, response, ref receiveLength);
             if (iReturn != (uint)SmartCardResponseCode.SCARD_S_SUCCESS)
             {
                 this.iLastError = iReturn;

@@ -51,8 +51,8 @@ namespace TM.Tacho.Card
 		internal static extern uint SCardDisconnect(uint hCard, uint dwDisposition);
 
 		/// <summary>
-		/// The receive length is output-only here. The reader writes at most the length of
-		/// RecvBuff, and the callers size that buffer for data plus status word.
+		/// The receive length goes in as the size of RecvBuff, which the callers size for data plus
+		/// status word, and comes back as the number of bytes received.
 		/// </summary>
 		[DllImport("winscard.dll", SetLastError=true)]
 		internal static extern uint SCardTransmit(uint hCard,
@@ -61,7 +61,7 @@ namespace TM.Tacho.Card
 			uint SendBuffLen,
 			IntPtr pioRecvPci,
 			[Out] byte[] RecvBuff,
-			out uint RecvBuffLen);
+			ref uint RecvBuffLen);
 
 		[DllImport("winscard.dll", SetLastError=true)]
 		internal static extern uint SCardBeginTransaction(uint hCard);
@@ -77,7 +77,7 @@ namespace TM.Tacho.Card
 		internal static extern uint SCardGetAttrib(uint hCard,
 			uint dwAttrId,
 			[Out] byte[] pbAttr, 
-			out uint pcbAttrLen);
+			ref uint pcbAttrLen);
 
 		[DllImport("winscard.dll", SetLastError=true)]
 		internal static extern uint SCardIntroduceCardType(uint hContext,
