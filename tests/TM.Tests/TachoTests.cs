@@ -153,6 +153,22 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void DriverHoursOnACardWithoutActivityDataGiveNoActivities()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				// The card's identification files and no driver activity file.
+				byte[] file = T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)),
+					F(0x0501, 0, T.Cat(T.B(1), T.Z(2), T.B(1), T.B(1), T.U16(0), T.U16(2), T.Z(1))));
+				var card = TM.Objects.Tacho.DriverCardImage.ParseDriverCard(file);
+				Assert.Null(card.CardDriverActivity);
+				Assert.False(new TM.Tacho.Driver.DriverHoursCalculator(l.SqlCon, card).GotActivities);
+			}
+			finally { l.SqlCon.Close(); }
+		}
+
+		[Fact]
 		public void NightOutCorrectionTurnsAWorkRunAcrossMidnightToRest_BetweenADutyEndAndADutyBegin()
 		{
 			Linkage l = DatabaseTests.Connect();

@@ -641,6 +641,9 @@ namespace TM.Tacho.Driver
 		{
 			Debug(Obfuscation.U_O(1222205312));
 			
+			if(card.CardDriverActivity == null || card.CardDriverActivity.ActivityDailyRecords == null)
+				return;
+			
 			//find the first date on the card
 			foreach(CardActivityDailyRecord aRecord in card.CardDriverActivity.ActivityDailyRecords)
 			{
