@@ -704,13 +704,13 @@ namespace TM.Tacho.WorkerCalendar
 
         private void moveEarlier(System.Object sender, System.EventArgs e)
         {
-            the_day = the_day.AddDays(1);
+            the_day = the_day.AddDays(-1);
             GatherData();
         }
 
         private void moveLater(System.Object sender, System.EventArgs e)
         {
-            the_day = the_day.AddDays(-1);
+            the_day = the_day.AddDays(1);
             GatherData();
         }
 
