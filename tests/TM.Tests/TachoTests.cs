@@ -218,6 +218,33 @@ namespace TM.Tests
 			}
 		}
 
+		[Fact]
+		public void DayChartMarksAStartOfDayAtItsLocalTime()
+		{
+			// At UTC+9 a start of day at 21:00 UTC is 06:00 local, the next day.
+			string tz = Environment.GetEnvironmentVariable("TZ");
+			Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+			TimeZoneInfo.ClearCachedData();
+			try
+			{
+				var stories = new TM.Tacho.Story.StoryList();
+				stories.Add(TM.Tacho.Story.StoryBase.CreateWTD(LkMem, TM.Objects.WTDActivty.StartOfDay, new DateTime(2024, 3, 1, 21, 0, 0, DateTimeKind.Utc), false));
+				using (var chart = new TM.Tacho.WorkerCalendar.TachoDayChartControl { Size = new System.Drawing.Size(336, 112) })
+				using (var bitmap = new System.Drawing.Bitmap(336, 112))
+				{
+					chart.SetTachoEvent(LkMem, "", "", new DateTime(2024, 3, 2), stories);
+					chart.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, 336, 112));
+					// The bar runs from x = 12 for 312 pixels a day: 06:00 is at x = 90, its mark above the bar.
+					Assert.Equal(System.Drawing.Color.Blue.ToArgb(), bitmap.GetPixel(90, 55).ToArgb());
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("TZ", tz);
+				TimeZoneInfo.ClearCachedData();
+			}
+		}
+
 		/// <summary>Shows a status check and lists its visible warning panels (what is due), then closes it.</summary>
 		static string[] Due(Action check)
 		{

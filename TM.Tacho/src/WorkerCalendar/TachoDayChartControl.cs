@@ -294,8 +294,7 @@ namespace TM.Tacho.WorkerCalendar
 					
 				StoryBase prev = storyList[0];
 				DateTime prevMiddle = prev.AtTimeDate;
-				// Unlike the first pass, this start is taken from AtTimeDate without ToLocalTime,
-				// so later offsets are measured from the UTC date.
+				prevMiddle = prevMiddle.ToLocalTime();
 				DateTime prevdate = prevMiddle.Date;
 
 				float perratio = 0.25f; // 360 / 24h / 60; // 1 minute = 0.25 
@@ -504,7 +503,7 @@ namespace TM.Tacho.WorkerCalendar
 			
 				prev = storyList[0];
 				date = prev.AtTimeDate;
-				// The day start here also skips ToLocalTime, unlike the fill loop above.
+				date = date.ToLocalTime();
 				start = date.Date;
 					
 				// Draw story event line.
