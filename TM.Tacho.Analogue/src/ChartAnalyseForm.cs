@@ -1176,9 +1176,10 @@ namespace TM.Tacho.Analogue
                 addMemberForm.DisplaySutoGeneratedPin = false;
                 addMemberForm.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
                 addMemberForm.ShowDialog();
-                // A driver counts as created only if the record was written, left in read-only
-                // state and not rolled back. Closing the dialog any other way returns 0.
-                bool newDriverCreated = emp.WrittenToDb && emp.State == VelvoVex.Data.rrDataObjectState.Read && !emp.HasRolledBack;
+                // A driver counts as created only if the record was written, left in the Update
+                // state of a stored record and not rolled back. Closing the dialog any other way
+                // returns 0.
+                bool newDriverCreated = emp.WrittenToDb && emp.State == VelvoVex.Data.rrDataObjectState.Update && !emp.HasRolledBack;
                 System.Console.WriteLine("Has created a new driver: " + newDriverCreated.ToString());
                 if (newDriverCreated)
                 {
@@ -1240,7 +1241,7 @@ namespace TM.Tacho.Analogue
                 newVehicleForm.ShowDialog();
                 // This uses the same creation test as for drivers. Anything else returns an empty
                 // code.
-                bool newVehicleCreated = v.WrittenToDb && v.State == VelvoVex.Data.rrDataObjectState.Read && !v.HasRolledBack;
+                bool newVehicleCreated = v.WrittenToDb && v.State == VelvoVex.Data.rrDataObjectState.Update && !v.HasRolledBack;
                 System.Console.WriteLine("Has created a new vehicle: " + newVehicleCreated.ToString());
                 if (newVehicleCreated)
                 {

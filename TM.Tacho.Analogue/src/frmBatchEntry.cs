@@ -787,8 +787,8 @@ namespace TM.Tacho.Analogue
                 workerForm.ShowDialog();
 
                 // Success needs all three: the record was written, it was not rolled back, and its
-                // state is DefinedNotWrittenToDb. Anything else returns 0.
-                bool newDriverCreated = (driverDataObject.WrittenToDb && !driverDataObject.HasRolledBack && driverDataObject.State == rrDataObjectState.Write);
+                // state is Update, that of a record in the database. Anything else returns 0.
+                bool newDriverCreated = (driverDataObject.WrittenToDb && !driverDataObject.HasRolledBack && driverDataObject.State == rrDataObjectState.Update);
 
                 Console.WriteLine("Has created a new driver: " + newDriverCreated.ToString());
 
@@ -874,7 +874,7 @@ namespace TM.Tacho.Analogue
                 vehicleForm.StartPosition = FormStartPosition.CenterScreen;
                 vehicleForm.ShowDialog();
 
-                bool newVehicleCreated = (vehicleDataObject.WrittenToDb && !vehicleDataObject.HasRolledBack && vehicleDataObject.State == rrDataObjectState.Write);
+                bool newVehicleCreated = (vehicleDataObject.WrittenToDb && !vehicleDataObject.HasRolledBack && vehicleDataObject.State == rrDataObjectState.Update);
 
                 Console.WriteLine("Has created a new vehicle: " + newVehicleCreated.ToString());
 

@@ -26,7 +26,7 @@ namespace TM.Tests
 		const string Company = "ADM";
 
 		// A company of the given membership state, loaded as the program loads it.
-		static SqlConnection CompanyOf(string membershipState, string demoExpiry = "NULL")
+		internal static SqlConnection CompanyOf(string membershipState, string demoExpiry = "NULL")
 		{
 			SqlConnection con = LocalDb.Connect();
 			con.ExecuteNoReturn("DELETE FROM company WHERE comp_code = 'ADM'; DELETE FROM company_flags WHERE comp_code = 'ADM'; DELETE FROM wtdcompany WHERE onlinecode = 'ADM'; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'; DELETE FROM member WHERE comp_code = 'ADM'; DELETE FROM site WHERE comp_code = 'ADM'");

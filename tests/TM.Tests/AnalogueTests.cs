@@ -334,6 +334,32 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void DriverMadeWithTheBatchEntrysNewButtonIsTheBatchsDriver()
+		{
+			VelvoVex.SQL.SqlConnection con = AdminFormsTests.CompanyOf("live");
+			// The new driver's defaults: a mobile worker under EU rules.
+			con.ExecuteNoReturn("INSERT INTO worker_types (mobile_worker, under_eu_regs, night_worker, hazardous_worker, passenger_vehicle, young_worker, junior_doctor, service_type, valid) VALUES (true, true, false, false, false, false, false, 'WTD', true)");
+			StartTests.WhenShown<frmBatchEntry>(batch =>
+			{
+				StartTests.WhenShown<TM.Admin.Forms.Worker.frmWorker>(worker =>
+				{
+					var driver = (TM.Objects.rrDataObjectEmployee)worker.DataObject;
+					driver.fFirstName.Value = "Ann";
+					driver.fSurname.Value = "Batch";
+					AdminFormsTests.Ok(worker);
+				});
+				((System.Windows.Forms.Button)batch.Controls.Find("btnDriverNew", true)[0]).PerformClick();
+				((System.Windows.Forms.Button)batch.Controls.Find("btnCancel", true)[0]).PerformClick();
+			});
+			try
+			{
+				var entry = new frmBatchEntry(new Linkage(con, null), 1);
+				Assert.Equal(con.QueryString("SELECT lk_mem_code::text FROM member WHERE comp_code = 'ADM' AND s_name = 'Batch'"), entry.LkMemberCode.ToString());
+			}
+			finally { con.Close(); }
+		}
+
+		[Fact]
 		public void UndoOnAStoredChartGivesBackItsStoredEvents()
 		{
 			Linkage l = DatabaseTests.Connect();
