@@ -173,6 +173,13 @@ namespace TM.Tests
             Assert.Equal(1, ef.VuEventRecordArray.Records.Single().SimilarEventsNumber);
             Assert.Equal(50, ((G2.VuTrepDetailedSpeed)vu.VuTreps[3]).VuDetailedSpeedBlockRecordArray.Records.Single().SpeedsPerSecond[0]);
             Assert.Equal("e1-84", ((G2.VuTrepTechnicalData)vu.VuTreps[4]).VuIdentificationRecordArray.Records.Single().VuApprovalNumber);
+
+            // One stray byte after the overview; a day with no card and three minutes of speed follow it.
+            var noCard = Cat(B(0x76, 0x22), Arr(0x06, 4, U32(Day)), Arr(0x05, 3, Z(3)), Arr(0x0D, 131), Arr(0x01, 2, U16(0x1800 | 60)),
+                             Arr(0x1C, 0), Arr(0x16, 0), Arr(0x09, 0), Arr(0x08, 0));
+            var minutes = Cat(B(0x76, 0x24), Arr(0x12, 64, Cat(U32(Day), Speeds), Cat(U32(Day.AddMinutes(1)), Speeds), Cat(U32(Day.AddMinutes(2)), Speeds)), Arr(0x08, 0));
+            vu = (G2.VU)Parse(Cat(overview, B(0), noCard, minutes, technical), out flags);
+            Assert.Equal(new[] { "VuTrepOverview", "VuTrepActivity", "VuTrepDetailedSpeed", "VuTrepTechnicalData" }, vu.VuTrepTypes.Select(t => t.TypeName));
         }
 
         [Fact]

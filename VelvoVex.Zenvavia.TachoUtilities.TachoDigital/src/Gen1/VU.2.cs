@@ -64,23 +64,19 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                 {
                     // Normally we should be at the right position in the file for this header.
                     // If not, then we are either reading part of the hash, or we got out of sync at some point before.
-                    // Lets walk through 255-byte blocks until we find another header
+                    // Lets walk through byte by byte until we find another header
                     // That should keep us synched.
                     res.VuNotes += "Missing header (bad recording or bad VU read): " + r.Position;
 
-                    // Kept so the byte-by-byte scan below can restart here if the 256-byte
-                    // stepping runs off the end.
+                    // Kept so the byte-by-byte scan below can restart here if the first scan
+                    // runs off the end.
                     long startPos = r.Position;
 
                     try
                     {
                         while ((vuHeader != VUFileHeaderByte) || (!Enum.IsDefined(typeof(Shared.VUTrepID), vuFileID)))
                         {
-                            // The last read left the reader one byte past the byte just checked,
-                            // so this samples every 256th byte. A bad header at 1000 tries 1256,
-                            // 1512 and so on. A header byte followed by an undefined ID does not
-                            // stop the scan.
-                            r.Position += 255;		// This is a bit of a hack to speed things up for files with many faults in them.
+                            // A header byte followed by an undefined ID does not stop the scan.
                             vuHeader = r.ReadByte();
                             if (vuHeader == VUFileHeaderByte)
                             {
@@ -90,7 +86,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                     }
                     catch (Exception)
                     {
-                        // Fallback once stepping has thrown past the end: rescan one byte at a
+                        // Fallback once the scan has thrown past the end: rescan one byte at a
                         // time from the first bad header. If this scan also reaches the end, the
                         // exception leaves Read.
                         r.Position = startPos;

@@ -110,7 +110,6 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                     {
                         while (headerByte != VUFileHeaderByte || !Enum.IsDefined(typeof (VUTrepID), fileId))
                         {
-                            r.Position += 255;
                             headerByte = r.ReadByte();
                             if (headerByte == VUFileHeaderByte)
                                 fileId = (VUTrepID) r.ReadByte();

@@ -120,19 +120,17 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                 {
                     // we are out of sync
                     vu.VuNotes += "Missing header (bad recording or bad VU read): " + r.Position;
-                    // Saved so the byte-by-byte scan below can start again from here if the coarse
+                    // Saved so the byte-by-byte scan below can start again from here if the first
                     // scan fails.
                     long packetStartAfterSyncLossPos = r.Position;
                     try
                     {
-                        // Coarse resync: skip 255 bytes, then read one, until a header byte with a
-                        // defined block ID turns up. Example: from position 1000 it probes the
-                        // bytes at 1255, 1511, 1767 and so on, since each probe read also moves
-                        // one byte. Running past the end throws, and the catch below handles that.
+                        // Resync: read one byte at a time until a header byte with a defined
+                        // block ID turns up. Running past the end throws, and the catch below
+                        // handles that.
                         while (b != VUFileHeaderByte || 
                                Enum.IsDefined(typeof(VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.VUTrepID), vuFileID) == false)
                         {
-                            r.Position += 255;
                             b = r.ReadByte();
 
                             if (b == VUFileHeaderByte)
@@ -143,8 +141,8 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                     }
                     catch (Exception)
                     {
-                        // Fine resync: rescan one byte at a time from the point where sync was
-                        // lost. If this also runs past the end, the exception escapes VU.Read.
+                        // Rescan one byte at a time from the point where sync was lost. If this
+                        // also runs past the end, the exception escapes VU.Read.
                         r.Position = packetStartAfterSyncLossPos;
                         while (b != VUFileHeaderByte ||
                                Enum.IsDefined(typeof(VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.VUTrepID), vuFileID) == false)

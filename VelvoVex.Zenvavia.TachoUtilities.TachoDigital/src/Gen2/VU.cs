@@ -68,19 +68,16 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                     vuFileID = (VUTrepID) r.ReadByte();
                 }
                 else {
-                    // Resync. The stride search reads one byte at 255 past the current position,
-                    // so probes land 256 bytes apart. Example: after reading the byte at 99, it
-                    // probes 355, then 611. It stops at a header byte whose following ID is
-                    // defined.
+                    // Resync. The search reads on byte by byte from the current position and
+                    // stops at a header byte whose following ID is defined.
                     vu.VuNotes += ("Missing header (bad recording or bad VU read): " + r.Position);
                     var position = r.Position;
-                    // Any exception in the stride search restarts a byte-by-byte scan from the
-                    // saved position. An exception in that scan is not caught and leaves Read.
+                    // Running off the end restarts the scan from the saved position. An exception
+                    // in that scan is not caught and leaves Read.
                     try
                     {
                         while (!((b == VUFileHeaderByte) && (Enum.IsDefined(typeof(VUTrepID), vuFileID))))
                         {
-                            r.Position = r.Position + 255L;
                             b = r.ReadByte();
                             if (b == VUFileHeaderByte)
                             {
