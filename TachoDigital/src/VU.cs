@@ -49,24 +49,20 @@ namespace TachoDigital {
                     v.vuNotes += "\n[!!!] Unaligned data at: " + r.Position;
                     sss = r.Position;
                     try {
-                        // First tries a coarse scan in 255-byte strides, checking one header byte
-                        // per stride. Running past the end throws, which switches to the
-                        // byte-by-byte scan below.
+                        // First scans on byte by byte from here. Running past the end throws,
+                        // which switches to the byte-by-byte rescan below.
                         while(!(
                             header == VUFileHeaderByte &&
                             (Enum.IsDefined(typeof(VUFileID), (int) fileID))
                             )
                             ) {
-                            // Each ReadByte advances one more, so successive probes are 256 bytes
-                            // apart.
-                            r.Position = r.Position + 0xff;
                             header = r.ReadByte();
                             if (header == VUFileHeaderByte) {
                                 fileID = (VUFileID) r.ReadByte();
                             }
                         }
                     } catch (Exception) {
-                        // Restarts from where the coarse scan began and walks one byte at a time.
+                        // Restarts from where the first scan began and walks one byte at a time.
                         // If no valid header is found before the end, the read exception escapes
                         // to the caller.
                         r.Position = sss;
