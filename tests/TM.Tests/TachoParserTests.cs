@@ -121,6 +121,28 @@ namespace TM.Tests
         }
 
         [Fact]
+        public void Gen2WorkshopCard_VehicleUnitsUsedComeFromTheirOwnFile()
+        {
+            var workshop = Cat(
+                File(0x0501, 2, Cat(B(2), Z(2), B(0), B(0), U16(14), U16(0), U16(0), B(0), U16(0), U16(0), U16(1))),   // workshop card, one VU record
+                File(0xC100, 2, Z(1)), File(0xC108, 2, Z(1)),
+                File(0x0520, 2, Cat(B(0x0D), Str("DW00000012345600", 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
+                                    Name("WERKSTATT"), Name("STRASSE 1"), Name("MUSTER"), Name("HANS"), Str("de", 2))),
+                File(0x050E, 2, U16(0)), File(0x050A, 2, Z(3)), File(0x0502, 2, Z(0)), File(0x0503, 2, Z(0)),
+                File(0x0504, 2, Cat(U16(0), U16(0), U16(0), U16(14), U32(Day), Z(2), U16(120), U16(0x1800 | 60))),
+                File(0x0505, 2, Z(2)), File(0x0506, 2, Z(2)), File(0x0507, 2, Cat(U32(Day), Vri("AB12CDE"))), File(0x0508, 2, Z(46)),
+                File(0x0522, 2, Z(2)),
+                File(0x0523, 2, Cat(U16(0), U32(Day.AddHours(8)), B(0x10, 1), Str("0101", 4))),
+                File(0x0524, 2, Z(2)));
+            ImageFlags flags;
+            var card = (CombinedCard)Parse(Cat(DriverCardFiles(false, Day), workshop), out flags);
+
+            var vu = ((G2.WorkshopCard)card.G2Card).CardVehicleUnitsUsed.CardVehicleUnitRecords.Single();
+            Assert.Equal(Day.AddHours(8), vu.TimeStamp.Time);
+            Assert.Equal("0101", vu.VuSoftwareVersion);
+        }
+
+        [Fact]
         public void Gen1Vu_OverviewActivitiesEventsSpeedTechnical()
         {
             var overview = Cat(B(0x76, 0x01), Z(388), Str("WDB9634031L000001", 17), Vri("AB12CDE"), U32(Day), U32(Day), U32(Day), B(0x10),

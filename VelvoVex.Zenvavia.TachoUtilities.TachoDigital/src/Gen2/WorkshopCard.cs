@@ -108,10 +108,14 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
             specCons.Read(r, workappid.Gen2Fields.NoOfSpecificConditionRecords);
 			ret.SpecificConditions = specCons;
 
+            // Vehicle units used
+            r = c.GetPackedAlignedData(CardFileID.VehicleUnitsUsed);
             CardVehicleUnitsUsed cvus = new CardVehicleUnitsUsed();
             cvus.Read(r, workappid.Gen2Fields.NoOfCardVehicleUnitRecords);
             ret.CardVehicleUnitsUsed = cvus;
 
+            // GNSS places
+            r = c.GetPackedAlignedData(CardFileID.GnssPlaces);
             GNSSContinuousDriving acs = new GNSSContinuousDriving();
             acs.Read(r, workappid.Gen2Fields.NoOfGNSSADRecords);
             ret.GNSSContinuousDriving = acs;
