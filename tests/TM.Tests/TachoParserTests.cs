@@ -205,6 +205,14 @@ namespace TM.Tests
         }
 
         [Fact]
+        public void Gen2CertificatePublicKey_ReadsAndPrints()
+        {
+            var key = new PublicKey();
+            key.Read(new PackedAlignedReaderStream(new MemoryStream(Cat(B(0x7F, 0x49, 0x4E), Z(78)))), null);   // tag, length, ECC domain and point
+            Assert.StartsWith("[PublicKey: RsaKeyModulus:", key.ToString());
+        }
+
+        [Fact]
         public void ImageFactory_RefusesAFileThatIsNeitherCardNorVu()
         {
             ImageFlags flags;

@@ -17,7 +17,8 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
     public override void Read(PackedAlignedReader r, int? length)
     {
 			// The base header is read with a fixed length of 79. The number of modulus bytes then
-			// comes from RecordSize.
+			// comes from RecordSize. These bytes hold the whole key, so no exponent is read and
+			// RsaKeyPublicExponent stays null.
 			base.Read(r, 79);
 			RsaKeyModulus = r.ReadBytes(this.RecordSize);
 
@@ -28,7 +29,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared
     
 		public override string ToString()
 		{
-			return string.Format("[PublicKey: RsaKeyModulus:{0}, RsaKeyPublicExponent={1}]", RsaKeyModulus.ToString(), RsaKeyPublicExponent.ToString());		
+			return string.Format("[PublicKey: RsaKeyModulus:{0}, RsaKeyPublicExponent={1}]", RsaKeyModulus.ToString(), RsaKeyPublicExponent);		
 		}				
   }
 }
