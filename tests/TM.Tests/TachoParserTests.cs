@@ -173,7 +173,8 @@ namespace TM.Tests
         public void Gen2Vu_OverviewActivitiesEventsSpeedTechnical()
         {
             var overview = Cat(B(0x76, 0x21), Arr(0x04, 0), Arr(0x0F, 0), Arr(0x0A, 17, Str("WDB9634031L000001", 17)), Arr(0x0B, 0), Arr(0x03, 0),
-                               Arr(0x13, 0), Arr(0x02, 0), Arr(0x14, 0), Arr(0x10, 0), Arr(0x11, 0), Arr(0x08, 0));
+                               Arr(0x13, 0), Arr(0x02, 0), Arr(0x14, 0), Arr(0x10, 0),
+                               Arr(0x11, 32, Cat(B(0x08), U32(Day.AddHours(11)), Fcn("DC00000012345600", true), U32(Day), U32(Day))), Arr(0x08, 0));   // a roadside calibration check
             var activity = Cat(B(0x76, 0x22), Arr(0x06, 4, U32(Day)), Arr(0x05, 3, Z(3)), Arr(0x0D, 131, IwRecord(true)), Arr(0x01, 2, U16(0x1800 | 60)),
                                Arr(0x1C, 0), Arr(0x16, 0), Arr(0x09, 0), Arr(0x08, 0));
             var events = Cat(B(0x76, 0x23), Arr(0x18, 90, EventFault(0x31, false, true)), Arr(0x15, 91, EventFault(0x07, true, true)), Arr(0x1A, 9, Z(9)),
@@ -186,6 +187,7 @@ namespace TM.Tests
             Assert.Equal(EGen.gen2, flags.Generation);
             Assert.Equal("", vu.VuNotes);
             Assert.Equal("WDB9634031L000001", ((G2.VuTrepOverview)vu.VuTreps[0]).VehicleIdentificationNumberRecordArray.Records.Single());
+            Assert.Equal(ControlTypeCode.RoadsideCalibrationChecking, ((G2.VuTrepOverview)vu.VuTreps[0]).VuControlActivityRecordArray.Records.Single().ControlType);
             var day = ((G2.VuTrepActivities)vu.VuTreps[1]).Single();
             Assert.Equal(Day, day.DateOfDayDownloadedRecordArray.Records.Single().Time);
             Assert.Equal("DF00000012345600", day.GetIwRecords().Single().GetCardNumber());

@@ -327,18 +327,17 @@ namespace VelvoVex
 					}
 
 					/// <summary>
-					/// Flags enum. RoadsideCalibrationChecking shares bit 128 with CardDownloaded,
-					/// so a value with that bit set shows under either name.
+					/// Flags enum.
 					/// </summary>
 					[Flags()]
 					public enum ControlTypeCode : uint
 					{
 						/// <summary>
-						/// Each member is one bit: 128, 64, 32, 16. The low four bits have no
-						/// names.
+						/// Each member is one bit: 128, 8 (Gen2 only), 64, 32, 16. The low three
+						/// bits have no names.
 						/// </summary>
 						CardDownloaded = 128,
-						RoadsideCalibrationChecking = CardDownloaded,
+						RoadsideCalibrationChecking = 8,
 						VUDownloaded = 64,
 						PrintingDone = 32,
 						DisplayUsed = 16
