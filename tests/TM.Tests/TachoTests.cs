@@ -245,6 +245,18 @@ namespace TM.Tests
 			}
 		}
 
+		[Fact]
+		public void CalendarDayTileTakesADayOfDrivingAlone()
+		{
+			// 90 minutes of driving (S0) and no other, available or break time.
+			var summary = TM.Tacho.Story.StorySummary.Create(new TM.Server.WebService4.TGStorySummary { recType = "activity", s0 = 90 });
+			using (var day = new TM.Tacho.WorkerCalendar.CalendarDayControl())
+			{
+				day.SetTachoData(summary);
+				Assert.True(day.GotTachoData);
+			}
+		}
+
 		/// <summary>Shows a status check and lists its visible warning panels (what is due), then closes it.</summary>
 		static string[] Due(Action check)
 		{

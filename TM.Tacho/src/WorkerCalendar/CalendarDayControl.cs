@@ -325,9 +325,9 @@ namespace TM.Tacho.WorkerCalendar
                 int availMins = StySum.S2 + StySum.S6;
                 int breakMins = StySum.S3 + StySum.S7;
 
-                // A record with only driving time and no other, available or break time is
-                // ignored. Such a day keeps the no-data colour and shows no times.
-                if (otherMins <= 0 && availMins <= 0 && breakMins <= 0) { return; }
+                // A record with no driving, other, available or break time is ignored. Such a day
+                // keeps the no-data colour and shows no times.
+                if (driveMins <= 0 && otherMins <= 0 && availMins <= 0 && breakMins <= 0) { return; }
 
                 // TimeSpan(0, m, 0) carries minutes over into hours, so 150 becomes 2:30. Sums of
                 // 1440 minutes or more roll into days, and those days are not shown by FormatTime.
