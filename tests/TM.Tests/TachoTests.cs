@@ -371,6 +371,34 @@ namespace TM.Tests
 			}
 		}
 
+		[Fact]
+		public void AssociatingAVuWithItsVehicleSavesTheVuCard_AndClosesItsConnection()
+		{
+			var overview = T.Cat(T.B(0x76, 0x01), T.Z(388), T.Str("WDB9634031L000001", 17), T.Vri("AB12CDE"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day), T.B(0x10),
+				T.U32(T.Day), T.B(1, 0x0D), T.Str("DF00000012345600", 16), T.Name("FIRMA"), T.B(0), T.B(0), T.Z(128));
+			// The VU's part and approval numbers in digits, as the local table keeps them as numbers.
+			var ident = T.Cat(T.Name("ACME"), T.Name("STRASSE 1"), T.Str("1234", 16), T.Z(8), T.Str("0101", 4), T.U32(T.Day), T.U32(T.Day), T.Str("84", 8));
+			var technical = T.Cat(T.B(0x76, 0x05), ident, T.Z(20), T.B(0), T.Z(128));
+			SqlConnection con = AdminFormsTests.CompanyOf("live");
+			Func<long> backends = () => con.QueryInt64("SELECT count(*) FROM pg_stat_activity WHERE datname = current_database()");
+			const string serial = "'0000000000-0000-00-00'";
+			try
+			{
+				con.ExecuteNoReturn("INSERT INTO tg_vehicle (comp_code, reg_no, veh_code, reg_nation) VALUES ('ADM', 'AB12CDE', 'AB12CDE', 13)");
+				var image = TM.Objects.Tacho.VehicleUnitImage.CreateFromImage(con, T.Cat(overview, technical), TM.Objects.Tacho.TachoDataSources.Download, "test device", null);
+				long before = backends();
+				StartTests.WhenShown<TM.Admin.Forms.Vehicle.frmVehicle>(AdminFormsTests.Ok);
+				Assert.NotEqual(string.Empty, new TM.Tacho.Vehicle.AssociateVehicle(con).AssociateVu(image.G1TrepOverview, image.G1TrepTechnical));
+				Assert.Equal(1, con.QueryInt64("SELECT count(*) FROM tg_card_comp WHERE comp_code = 'ADM' AND veh_code = 'AB12CDE' AND card_no = " + serial));
+				Assert.Equal(before, backends());
+			}
+			finally
+			{
+				con.ExecuteNoReturn("DELETE FROM tg_card_issue WHERE card_no = " + serial + "; DELETE FROM tg_card_comp WHERE card_no = " + serial + "; DELETE FROM tg_card WHERE card_no = " + serial + "; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'");
+				con.Close();
+			}
+		}
+
 		[DllImport("libc")] static extern int posix_openpt(int flags);
 		[DllImport("libc")] static extern int grantpt(int fd);
 		[DllImport("libc")] static extern int unlockpt(int fd);

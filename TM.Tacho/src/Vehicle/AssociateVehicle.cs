@@ -143,6 +143,7 @@ namespace TM.Tacho.Vehicle
                 }
 
                 conn2.Commit();
+                conn2.Close();
                 return vehicle.fVehicleCode.ToString();
             }
             else
@@ -270,6 +271,7 @@ namespace TM.Tacho.Vehicle
                 }
 
                 conn2.Commit();
+                conn2.Close();
                 return vehicle.fVehicleCode.ToString();
             }
             else
