@@ -61,6 +61,27 @@ namespace TM.Tests
 			Assert.False(status.SyncRunning);
 		}
 
+		// A site deleted on the server goes from WMSiteDet here; a workshop of the same number stays.
+		[Fact]
+		public void SiteDeletedOnTheServerIsRemovedHereAndNothingElse()
+		{
+			link.SqlCon.ExecuteNoReturn("INSERT INTO site (comp_code, site_no, lk_site_no) VALUES ('ACME', 4601, 9461); " +
+				"INSERT INTO wmsitedet (st_company_code, in_site_no, in_sitedet_lkno, by_deleted, bo_updated) VALUES ('ACME', 4601, 9461, 0, 0); " +
+				"INSERT INTO wkworkshopdet (in_workshopdet_lkno) VALUES (9461)");
+			server.Store.Keep(new WMSite { comp_code = TGServer.CompanyCode, site_no = 4601, Deleted = true });
+			try
+			{
+				new Synchroniser.Sync.SyncSites(link.SqlCon, new SynchroniserLog(link.SqlCon, RunBy.Scheduler, SyncTypes.All, true), TGServer.CompanyCode, null).Synchronise(link.SqlCon);
+
+				Assert.Equal(0, link.SqlCon.QueryInt32("SELECT count(*)::integer FROM wmsitedet WHERE in_sitedet_lkno = 9461"));
+				Assert.Equal(1, link.SqlCon.QueryInt32("SELECT count(*)::integer FROM wkworkshopdet WHERE in_workshopdet_lkno = 9461"));
+			}
+			finally
+			{
+				link.SqlCon.ExecuteNoReturn("DELETE FROM site WHERE lk_site_no = 9461; DELETE FROM wmsitedet WHERE in_sitedet_lkno = 9461; DELETE FROM wkworkshopdet WHERE in_workshopdet_lkno = 9461");
+			}
+		}
+
 		// The sign-in run claims the device lock, then stops at a failing step: the lock is let go.
 		[Fact]
 		public void SignInRunThatFailsReleasesTheDeviceLock()

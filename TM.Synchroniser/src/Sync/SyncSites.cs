@@ -705,9 +705,8 @@ namespace TM.Synchroniser.Sync
         }
 
         /// <summary>
-        /// Removes a site's dependent TMWork and WKWorkDet rows, then the WKWorkshopDet row, then
-        /// clears the cache. Children go first so they do not outlive their parent. Returns false
-        /// and logs an error on any exception.
+        /// Removes the site's WMSiteDet row, then clears the cache. Returns false and logs an error
+        /// on any exception.
         /// </summary>
         private bool DeleteSite(SqlConnection sqlCon, int site_lk_no, int site_no)
         {
@@ -735,19 +734,7 @@ namespace TM.Synchroniser.Sync
 
                 tmMessage.LogInfo(string.Format("Deleting tmSite: LkNo: {0}, Site No: {1}", site_lk_no, site_no), string.Empty, "DeleteSite", "SyncSites", tmCompany.CompanyCode);
 
-                // The number found in WMSiteDet is matched against in_WorkDet_LkNo, and the site
-                // lookup number against the workshop column.
-                sql  = "DELETE FROM TMWork WHERE in_WorkDet_LkNo = '" + site_ref.ToString() + "' ";
-                sql += "AND in_WorkshopDet_LkNo = " + site_lk_no.ToString();
-
-                sqlCon.ExecuteNoReturn(sql);
-
-                sql  = "DELETE FROM WKWorkDet WHERE in_WorkDet_LkNo = '" + site_ref.ToString() + "' ";
-                sql += "AND in_WorkshopDet_LkNo = " + site_lk_no.ToString();
-
-                sqlCon.ExecuteNoReturn(sql);
-
-                sql  = "DELETE FROM WKWorkshopDet WHERE in_WorkshopDet_LkNo = " + site_lk_no.ToString();
+                sql  = "DELETE FROM WMSiteDet WHERE in_SiteDet_LkNo = " + site_lk_no.ToString();
 
                 sqlCon.ExecuteNoReturn(sql);
 
