@@ -895,11 +895,11 @@ namespace TM
 
         private void LoadCompanySettings()
         {
-            // An empty code clears all company fields and disables every action that uses
-            // tmCompany.CompanyCode.
+            // An empty code, or a closed connection, clears all company fields and disables every
+            // action that uses tmCompany.CompanyCode (the backup needs no connection).
             string companyCode = ddbCompCode.Value.ToString();
 
-            if (companyCode != string.Empty)
+            if (companyCode != string.Empty && L != null)
             {
                 tmCompany.Load(L.SqlCon, companyCode);
                 txtCompany.Text = tmCompany.CompanyName;
@@ -927,7 +927,7 @@ namespace TM
                 btnDeleteAllCharts.Enabled = false;
                 btnSetLastSync.Enabled = false;
                 btnReset.Enabled = false;
-                btnBackupCompDb.Enabled = false;
+                btnBackupCompDb.Enabled = companyCode != string.Empty;
                 btnRunPatch.Enabled = false;
             }
         }
@@ -1413,7 +1413,7 @@ namespace TM
 
         /// <summary>
         /// Setting L to null makes every later L-guarded step a no-op, including SaveSettings when
-        /// the form closes. Handlers that use L without a check must not run after this.
+        /// the form closes, and disables the company buttons whose handlers use L.
         /// </summary>
         private void CloseDatabaseConnection()
         {
@@ -1421,6 +1421,7 @@ namespace TM
             {
                 L.SqlCon.Close();
                 L = null;
+                LoadCompanySettings();
             }
         }
 

@@ -518,6 +518,12 @@ namespace TM.Tests
 			{
 				string dump = System.Text.Encoding.UTF8.GetString(new VelvoVex.FileEncryptor.FileEncryption().DecryptFile(file).ToArray());
 				Assert.Contains("P016 Haulage", dump);
+
+				// The backup closed the menu's connection: the buttons that need it are off, and a refresh reads nothing.
+				Assert.False(Field<Button>(menu, "btnReset").Enabled);
+				Click(menu, "btnRefresh");
+				Assert.False(Field<Button>(menu, "btnSetLastSync").Enabled);
+				Assert.True(Field<Button>(menu, "btnBackupCompDb").Enabled);
 			}
 			finally
 			{
