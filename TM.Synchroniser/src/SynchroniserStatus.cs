@@ -897,7 +897,7 @@ namespace TM.Synchroniser
 			{
 				string sql = "SELECT COUNT(*) FROM LKBACsvPath tl, LKFleet lf";
 				sql = sql + " WHERE FKlkCoNo = " + SqlCompanyCode(compCode) + " ";
-				sql += "AND lf.FKlkFleet= lf.LKFleetIndex AND lf.FKsyRecordUUID is null AND tl.lkOutstanding = 1";
+				sql += "AND tl.FKlkFleet= lf.LKFleetIndex AND lf.FKsyRecordUUID is null AND tl.lkOutstanding = 1";
 				return m_dbCon.QueryInt32(sql);
 			}
 			catch (VelvoVex.SQL.rrSQLException)
