@@ -14,7 +14,8 @@ namespace TM.Tests
 	{
 		// Comments are skipped; a command ends at GO outside quoted text and $$ bodies, also when a
 		// "--" comment follows the GO; semicolons and GO inside quotes do not split, and an empty '' or a
-		// doubled quote inside text leaves the quoting as it was.
+		// doubled quote inside text leaves the quoting as it was; a last command without GO ends at
+		// the end of the file.
 		[Fact]
 		public void ReaderSplitsCommandsAtGo()
 		{
@@ -32,7 +33,8 @@ namespace TM.Tests
 				"$$ LANGUAGE plpgsql; --GO --TERMINATOR--",
 				"UPDATE t SET a = ''; --GO",
 				"UPDATE t SET a = 'it''s'; --GO",
-				"SELECT 1; --GO" });
+				"SELECT 1; --GO",
+				"SELECT 2;" });
 			SqlScriptReader reader = new SqlScriptReader(new MemoryStream(Encoding.UTF8.GetBytes(script)));
 			List<string> commands = new List<string>();
 			while (reader.ReadSqlCommand()) commands.Add(reader.CurrentCommand);
@@ -44,7 +46,8 @@ namespace TM.Tests
 				"CREATE FUNCTION f() RETURNS int AS $$" + nl + "BEGIN" + nl + "  RETURN 1; --GO" + nl + "END;" + nl + "$$ LANGUAGE plpgsql; --GO --TERMINATOR--",
 				"UPDATE t SET a = ''; --GO",
 				"UPDATE t SET a = 'it''s'; --GO",
-				"SELECT 1; --GO" }, commands);
+				"SELECT 1; --GO",
+				"SELECT 2;" }, commands);
 		}
 
 		// 011 DatabaseUpgrader's job: an encrypted, signed .rts script runs against the local

@@ -110,7 +110,10 @@ namespace VelvoVex.Tools.SqlScript
 
 				if (tempBuffer == null)
 				{
-					return false;
+					// A last command with no GO after it ends at the end of the file.
+					if (sqlCommand == String.Empty)
+						return false;
+					break;
 				}
 
 				buffer = tempBuffer.Trim();
@@ -199,8 +202,8 @@ namespace VelvoVex.Tools.SqlScript
 					if (!inDataBlock && !multiLineComment)
 					{
 
-						// A command ends only when GO is reached outside quoted text, either at
-						// the end of the line or followed by a "--" comment.
+						// Before the end of the file, a command ends only when GO is reached outside
+						// quoted text, either at the end of the line or followed by a "--" comment.
 						if (buffer.EndsWith("GO"))
 						{
 							loop = false;
@@ -227,7 +230,7 @@ namespace VelvoVex.Tools.SqlScript
 				}
 			}
 
-			// The returned text still contains the closing GO.
+			// The returned text still contains the closing GO, where there was one.
 			this.command = sqlCommand;
 
 			return true;
