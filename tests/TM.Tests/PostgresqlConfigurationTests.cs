@@ -20,7 +20,9 @@ namespace TM.Tests
 					"listen_addresses = 'localhost'\t# what IP address(es) to listen on",
 					"port = 5432",
 					"#max_connections = 100",
-					"shared_buffers = 32MB" });
+					"shared_buffers = 32MB",
+					"track_activities = on",
+					"custom_variable_classes = 'pljava'" });
 				File.WriteAllLines(Path.Combine(dir, "pg_hba.conf"), new[] {
 					"# TYPE  DATABASE    USER        CIDR-ADDRESS          METHOD",
 					"# IPv4 local connections:",
@@ -33,12 +35,16 @@ namespace TM.Tests
 				conf.Port = 5433;
 				conf.MaxConnections = 50;
 				conf.SharedBuffers = new MemorySize(128, MemoryUnits.MB);
+				conf.TrackActivities = "off";
+				conf.CustomVariableClasses = "plperl,pljava";
 				conf.Save();
 				conf = ConfigurationFile.LoadConfiguration(dir);
 				Assert.Equal(5433, conf.Port);
 				Assert.Equal(50, conf.MaxConnections);
 				Assert.Equal(128 * 1024, conf.SharedBuffers.Kilobytes);
 				Assert.Equal("localhost", conf.ListenAddresses);
+				Assert.Equal("off", conf.TrackActivities);
+				Assert.Equal("plperl,pljava", conf.CustomVariableClasses);
 
 				ClientAuthenticationFile hba = new ClientAuthenticationFile(dir);
 				Assert.Equal(2, hba.ClientConnetions.Count);

@@ -520,8 +520,8 @@ namespace VelvoVex.Postgresql.Configuration
 
         /// <summary>
         /// Every line is copied in order, and only the values of known keys are replaced, so
-        /// comments and unknown settings are kept. track_activities, custom_variable_classes and
-        /// pljava.classpath have no case here, so their lines are copied unchanged.
+        /// comments and unknown settings are kept. pljava.classpath has no case here, so its line
+        /// is copied unchanged.
         /// </summary>
         private void writeNewFile()
         {
@@ -566,6 +566,9 @@ namespace VelvoVex.Postgresql.Configuration
                     case "autovacuum_naptime":
                         line = writeValue(line, keyName, false, AutoVacuumNapTime);
                         break;
+                    case "track_activities":
+                        line = writeValue(line, keyName, false, TrackActivities);
+                        break;
                     case "stats_command_string":
                         line = writeValue(line, keyName, false, StatsCommandString);
                         break;
@@ -574,6 +577,9 @@ namespace VelvoVex.Postgresql.Configuration
                         break;
                     case "stats_row_level":
                         line = writeValue(line, keyName, false, StatsRowLevel);
+                        break;
+                    case "custom_variable_classes":
+                        line = writeValue(line, keyName, true, CustomVariableClasses);
                         break;
                 }
                 writer.WriteLine(line);
@@ -612,8 +618,8 @@ namespace VelvoVex.Postgresql.Configuration
         {
             string line = keyName;
             line += " = ";
-            // Only listen_addresses and port are written with quotes. For example, the value 5433
-            // gives "port = '5433'".
+            // Only listen_addresses, port and custom_variable_classes are written with quotes. For
+            // example, the value 5433 gives "port = '5433'".
             if (quote)
             {
                 newValue = "'" + newValue + "'";
