@@ -314,6 +314,7 @@ namespace VelvoVex.Postgresql
                 string sVersion = con.QueryString("SELECT version()");
                 Console.WriteLine("PG VERSION : " + sVersion);
                 version = parseVersion(sVersion);
+                con.Close();
             }
         }
 
