@@ -13,6 +13,7 @@ namespace VelvoVex.Data
     {
         private SqlConnection sqlCon;
         private SqlConnection sqlTrans;
+        private bool ownsTrans;
         public bool DataBaseWrittenTo;
         public bool StartedAsNew;
         private Form frm;
@@ -98,6 +99,7 @@ namespace VelvoVex.Data
             {
                 sqlTrans = new SqlConnection(SqlCon, "rrDataManager");
                 sqlTrans.BeginTransaction();
+                ownsTrans = true;
             }
             else
             {
@@ -109,6 +111,11 @@ namespace VelvoVex.Data
 
             if (!this.IsDisposed)
             {
+                // Only the transaction connection this manager opened itself is closed.
+                if (ownsTrans)
+                {
+                    sqlTrans.Close();
+                }
                 this.IsDisposed = true;
             }
         }

@@ -55,6 +55,18 @@ namespace TM.Tests
 			Assert.Equal("second", read.f_Subject.Value.ToString());
 		}
 	
+		// rrDataManager's job: a form's manager works in its own transaction connection, which
+		// Dispose releases.
+		[Fact]
+		public void DataManagerReleasesItsTransactionConnection()
+		{
+			rrDataManager dm = new rrDataManager(LocalDb.Connect(), null);
+			Assert.True(dm.SqlTrans.IsOpen);
+			Assert.True(dm.FrmClose());
+			dm.Dispose();
+			Assert.False(dm.SqlTrans.IsOpen);
+		}
+
 		[Fact]
 		public void AnAppOlderThanTheVersionFlagIsRefused()
 		{
