@@ -484,8 +484,8 @@ namespace Zenvavia.Model
         }
 
         /// <summary>
-        /// Not part of any SQL. It decides insert versus update in Save and is reset only by the
-        /// load.
+        /// Not part of any SQL. It decides insert versus update in Save and is reset by the load
+        /// and by Insert.
         /// </summary>
         public bool LocalNew
         {
@@ -532,8 +532,8 @@ namespace Zenvavia.Model
 
         /// <summary>
         /// Chooses between insert and update using LocalNew alone, without checking whether a row
-        /// with this LkMemCode already exists. LocalNew is set only by the constructor and by the
-        /// load; Insert and Update leave it unchanged.
+        /// with this LkMemCode already exists. LocalNew is set by the constructor and by the load,
+        /// and Insert clears it, so a second Save of the same object updates.
         /// </summary>
         public void Save(SqlConnection sqlCon )
         {
@@ -695,9 +695,9 @@ namespace Zenvavia.Model
             sql += ", " + SqlFunc.SqlValue(ServerNew) + Environment.NewLine;
             #endregion
             sql += ")" + Environment.NewLine;
-            // Runs without reading back any result. Nothing on this object is changed by the
-            // insert.
+            // Runs without reading back any result. Only LocalNew is changed by the insert.
             sqlCon.ExecuteNoReturn(sql);
+            LocalNew = false;
         }
 
         /// <summary>

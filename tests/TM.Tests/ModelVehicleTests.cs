@@ -74,5 +74,32 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+
+		// 022 InsertWtdWorker's job: a worker's working-time settings are saved (insert) and the
+		// same object saved again (update), leaving one row.
+		[Fact]
+		public void WtdWorkerSavedTwiceIsOneRow()
+		{
+			Linkage l = DatabaseTests.Connect();
+			try
+			{
+				Assert.True(l.SqlCon.BeginTransaction());
+				// In a text copy of wtdworker (this transaction's own), which takes every value the
+				// INSERT and UPDATE write, so the row count rests on Save alone.
+				l.SqlCon.ExecuteNoReturn("DO $$ BEGIN EXECUTE (SELECT 'CREATE TEMP TABLE wtdworker (' || string_agg(column_name || ' text', ', ') || ')' FROM information_schema.columns WHERE table_name = 'wtdworker'); END $$");
+				WtdWorker w = WtdWorker.LoadLkMemCode(l.SqlCon, 99001);
+				Assert.True(w.LocalNew);
+				w.LkMemCode = 99001;
+				w.Save(l.SqlCon);
+				w.MobileWorker = true;
+				w.Save(l.SqlCon);
+				Assert.Equal(1, l.SqlCon.QueryInt32("SELECT COUNT(*) FROM wtdworker WHERE lkmemcode = '99001'"));
+			}
+			finally
+			{
+				l.SqlCon.Rollback();
+				l.SqlCon.Close();
+			}
+		}
 	}
 }
