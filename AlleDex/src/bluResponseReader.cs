@@ -114,7 +114,7 @@ namespace AlleDex
 
                     if (responseCode == blu2iResponse.CONNECT)
                     {
-                        if (strMessage.ToUpper().Contains("+BTDISCONN"))
+                        if (strMessage.ToUpper().Contains("+BTCONN"))
                         {
                             bSuccess = true;
                         }

@@ -48,7 +48,7 @@ namespace TM.Tests
                 {
                     if (m.Last() != '\r') return;
                     input.Clear();
-                    Text(Encoding.ASCII.GetString(m).StartsWith("at@btconn") ? "+BTDISCONN" : "OK");
+                    Text(Encoding.ASCII.GetString(m).StartsWith("at@btconn") ? "+BTCONN" : "OK");
                     return;
                 }
                 int length = m[0] == 0x81 ? 5 : m.Length > 3 ? m[3] + 5 : int.MaxValue;
@@ -70,6 +70,7 @@ namespace TM.Tests
 
             public override int Read(byte[] buffer, int offset, int count)
             {
+                if (output.Count == 0) throw new TimeoutException();   // as a serial port's stream
                 int n = 0;
                 while (n < count && output.Count > 0) buffer[offset + n++] = output.Dequeue();
                 return n;
