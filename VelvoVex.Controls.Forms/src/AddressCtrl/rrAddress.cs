@@ -787,19 +787,19 @@ namespace VelvoVex.Controls.Forms.AddressCtrl
 			SqlStr += ", '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'" + ")";
 			try
 			{
-				SqlCon.ExecuteNoReturn(SqlStr);
+				success = SqlCon.ExecuteNoReturn(SqlStr);
 			}
 			catch (Exception ex)
 			{
 				// handle duplicate record already exists
 				System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("duplicate", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-				// Only an error whose message matches "duplicate" is shown to the user and makes
-				// the result false. Any other exception leaves success true.
+				// Only an error whose message matches "duplicate" is shown to the user. Any
+				// exception makes the result false.
 				if (r.IsMatch(ex.Message))
 				{
 					MessageBox.rrMessageBox.Show(ex.Message, Name + ": Error");
-					success = false;
 				}
+				success = false;
 
 			}
 			return success;
