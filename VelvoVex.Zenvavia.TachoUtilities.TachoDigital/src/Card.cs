@@ -74,24 +74,29 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital
                     case CardFileID.Identification:
                     case CardFileID.DrivingLicenseInfo:
                     case CardFileID.SpecificConditions:
+                    case CardFileID.VehicleUnitsUsed:
+                    case CardFileID.GnssPlaces:
 
                     case CardFileID.MF:
 
                     case CardFileID.CardCertificate:
+                    case CardFileID.CardSignCertificate:
                     case CardFileID.CACertificate:
+                    case CardFileID.Link_Certificate:
                         break;
                     default:
                         throw new DigitalTachoException("Unknown CardFile");
                 }
 
-                // Appendix 0 is file data. Any other value is a signature for data with the same
-                // ID that was already read.
+                // Appendix 0 is Gen1 file data and 2 Gen2 file data. Any other value is a signature
+                // for data with the same ID that was already read.
                 uint appendix = cf.Appendix;
                 CardFile exist = (CardFile)ret.Files[cf.ID];
-                if (appendix == 0)
+                if (appendix == 0 || appendix == 2)
                 {
-                    // A new CardFile
-                    if (exist != null)
+                    // A new CardFile; this card is read as Gen2, so Gen2 data takes the place of the
+                    // Gen1 data (and its signature) of the same ID
+                    if (exist != null && exist.Appendix >= appendix)
                         throw new DigitalTachoException("Duplicate CardFile");
                     if (cf.cardFileNotes != "")
                         ret.CardNotes += "[" + cf.ID + "]" + cf.cardFileNotes + "\r\n";

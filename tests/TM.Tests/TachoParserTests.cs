@@ -105,6 +105,14 @@ namespace TM.Tests
             amalg.AmalgamateData();
             Assert.Equal(3, amalg.CardVehiclesUsed.CardVehicleRecords.Count);       // days 0, 4 (in both halves) and 8
             Assert.Equal(2, amalg.CardEventData.CardEventRecords.Single().Count);
+
+            // The Gen2 reader alone (a card downloaded through a Gen2 VU) keeps the Gen2 data (appendix 2,
+            // signed in 3) of each file and the Gen2-only files, here one GNSS place.
+            var gnss = Cat(U32(Day.AddHours(9)), U32(Day.AddHours(9)), B(1), Z(6), B(0, 0, 9));
+            var image = Cat(DriverCardFiles(false, Day), File(0x0505, 1, Z(128)), DriverCardFiles(true, Day.AddDays(4), 0, gnss), File(0x0505, 3, Z(64)));
+            g2 = Assert.IsType<G2.DriverCard>(G2.Card.Read(flags, new PackedAlignedReaderStream(new MemoryStream(image))));
+            Assert.Equal("WDB9634031L000001", ((G2.CardVehicleRecord)g2.CardVehiclesUsed.CardVehicleRecords[0]).VehicleIdentificationNumber);
+            Assert.Single(g2.GNSSContinuousDriving.GnssContinuousDrivingRecords);
         }
 
         [Fact]

@@ -58,9 +58,7 @@ namespace VelvoVex
 							{
 								CardFile f = CardFile.Read(r);
 								CardFileID id = f.ID;
-								// Only the IDs listed here are accepted. VehicleUnitsUsed,
-								// GnssPlaces, CardSignCertificate and Link_Certificate fall to
-								// "Unknown CardFile".
+								// Only the IDs listed here are accepted.
 								if (id == CardFileID.ICC ||
 									id == CardFileID.IC ||
 									id == CardFileID.Tachograph ||
@@ -80,21 +78,27 @@ namespace VelvoVex
 									id == CardFileID.Identification ||
 									id == CardFileID.DrivingLicenseInfo ||
 									id == CardFileID.SpecificConditions ||
+									id == CardFileID.VehicleUnitsUsed ||
+									id == CardFileID.GnssPlaces ||
 									id == CardFileID.MF ||
 
 									id == CardFileID.CardCertificate ||
-									id == CardFileID.CACertificate
+									id == CardFileID.CardSignCertificate ||
+									id == CardFileID.CACertificate ||
+									id == CardFileID.Link_Certificate
 								)
 								{
-									// Appendix 0 marks the file's data; any other value marks the
-									// signature for the same ID.
+									// Appendix 0 marks the file's Gen1 data and 2 its Gen2 data; any
+									// other value marks the signature for the same ID.
 									uint app = f.Appendix;
 									// SortedList returns null for a missing key, which the
 									// duplicate and order checks below rely on.
 									CardFile o = (CardFile)card.Files[f.ID];
-									if (app == 0)
+									if (app == 0 || app == 2)
 									{
-										if (o != null) throw new DigitalTachoException("Duplicate CardFile");
+										// This card is read as Gen2, so Gen2 data takes the place of
+										// the Gen1 data (and its signature) of the same ID.
+										if (o != null && o.Appendix >= app) throw new DigitalTachoException("Duplicate CardFile");
 										if (f.cardFileNotes != "") card.CardNotes += "[" + f.ID + "]" + f.cardFileNotes + "\r\n";
 										card.Files[f.ID] = f;
 									}
