@@ -43,8 +43,8 @@ namespace TM.Tests
         internal static byte[] VuIdent(bool gen2) { return Cat(Name("ACME"), Name("STRASSE 1"), Str("PART", 16), Z(8), Str("0101", 4), U32(Day), U32(Day), Str("e1-84", gen2 ? 16 : 8), gen2 ? B(2, 0) : Z(0)); }
 
         // A driver card download: Gen1 files (appendix 0), or the Gen2 half (appendix 2) with the
-        // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer
-        // and, when given, one GNSS place record.
+        // Gen2 application identification, 11 event types, VINs in vehicle records, 2-byte place pointer,
+        // one specific condition in two slots behind their pointer and, when given, one GNSS place record.
         internal static byte[] DriverCardFiles(bool gen2, DateTime firstVehicleDay, int firstVehicleDays = 0, byte[] gnssRecord = null)
         {
             int appendix = gen2 ? 2 : 0;
@@ -55,7 +55,7 @@ namespace TM.Tests
                 File(0x0002, appendix, Z(25)),                                                  // ICC
                 File(0x0005, appendix, Z(8)),                                                   // IC
                 File(0x0501, appendix, Cat(B(1), Z(2), B(1), B(1), U16(14), U16(2),             // driver card, 1 event/fault per type, 2 vehicles, no places
-                                           gen2 ? Cat(Z(2), U16(gnssRecord == null ? 0 : 1), Z(4)) : Z(1))),
+                                           gen2 ? Cat(Z(2), U16(gnssRecord == null ? 0 : 1), U16(2), Z(2)) : Z(1))),
                 File(0x0502, appendix, Cat(evt, Z(24 * (gen2 ? 10 : 5)))),                      // events: 6 (11) types x 1
                 File(0x0504, appendix, Cat(U16(0), U16(0), activity)),                          // one activity day
                 File(0x0505, appendix, Cat(U16(1), vehicle(firstVehicleDay, firstVehicleDays), vehicle(firstVehicleDay.AddDays(4), 0))),
@@ -63,6 +63,7 @@ namespace TM.Tests
                 File(0x0520, appendix, Cat(B(0x0D), Str("DF00000012345600", 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
                                            Name("MUSTER"), Name("HANS"), B(0x19, 0x80, 0x05, 0x17), Str("de", 2))),
                 File(0x0521, appendix, Cat(Name("LRA"), B(0x0D), Str("B072RRE2I55", 16))),
+                gen2 ? File(0x0522, appendix, Cat(U16(0), U32(Day.AddHours(9)), B(1), Z(5))) : Z(0),
                 gnssRecord == null ? Z(0) : File(0x0524, appendix, Cat(U16(0), gnssRecord)));
         }
 
@@ -100,6 +101,7 @@ namespace TM.Tests
             Assert.IsType<G1.DriverCard>(combined.G1Card);
             var g2 = Assert.IsType<G2.DriverCard>(combined.G2Card);
             Assert.Equal("WDB9634031L000001", ((G2.CardVehicleRecord)g2.CardVehiclesUsed.CardVehicleRecords[0]).VehicleIdentificationNumber);
+            Assert.Equal(Day.AddHours(9), g2.SpecificConditions.SpecificConditionRecords.Single().EntryTime.Time);
 
             var amalg = new VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Combined.AmalgCard(combined);
             amalg.AmalgamateData();
@@ -132,14 +134,14 @@ namespace TM.Tests
         public void Gen2WorkshopCard_VehicleUnitsUsedComeFromTheirOwnFile()
         {
             var workshop = Cat(
-                File(0x0501, 2, Cat(B(2), Z(2), B(0), B(0), U16(14), U16(0), U16(0), B(0), U16(0), U16(0), U16(1))),   // workshop card, one VU record
+                File(0x0501, 2, Cat(B(2), Z(2), B(0), B(0), U16(14), U16(0), U16(0), B(0), U16(0), U16(1), U16(1))),   // workshop card, one specific condition, one VU record
                 File(0xC100, 2, Z(1)), File(0xC108, 2, Z(1)),
                 File(0x0520, 2, Cat(B(0x0D), Str("DW00000012345600", 16), Name("KBA"), U32(Day), U32(Day), U32(Day.AddYears(5)),
                                     Name("WERKSTATT"), Name("STRASSE 1"), Name("MUSTER"), Name("HANS"), Str("de", 2))),
                 File(0x050E, 2, U16(0)), File(0x050A, 2, Z(3)), File(0x0502, 2, Z(0)), File(0x0503, 2, Z(0)),
                 File(0x0504, 2, Cat(U16(0), U16(0), U16(0), U16(14), U32(Day), Z(2), U16(120), U16(0x1800 | 60))),
                 File(0x0505, 2, Z(2)), File(0x0506, 2, Z(2)), File(0x0507, 2, Cat(U32(Day), Vri("AB12CDE"))), File(0x0508, 2, Z(46)),
-                File(0x0522, 2, Z(2)),
+                File(0x0522, 2, Cat(U16(0), U32(Day.AddHours(9)), B(1))),
                 File(0x0523, 2, Cat(U16(0), U32(Day.AddHours(8)), B(0x10, 1), Str("0101", 4))),
                 File(0x0524, 2, Z(2)));
             ImageFlags flags;
@@ -148,6 +150,7 @@ namespace TM.Tests
             var vu = ((G2.WorkshopCard)card.G2Card).CardVehicleUnitsUsed.CardVehicleUnitRecords.Single();
             Assert.Equal(Day.AddHours(8), vu.TimeStamp.Time);
             Assert.Equal("0101", vu.VuSoftwareVersion);
+            Assert.Equal(Day.AddHours(9), card.G2Card.SpecificConditions.SpecificConditionRecords.Single().EntryTime.Time);
         }
 
         [Fact]

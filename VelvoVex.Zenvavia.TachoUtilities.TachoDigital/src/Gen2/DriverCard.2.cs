@@ -129,6 +129,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 
                     case CardFileID.SpecificConditions:
                         SpecificConditions sc = new SpecificConditions();
+                        r2.ReadUInt16();    // the pointer to the newest record, ahead of the records
                         sc.Read(r2, aid.Gen2Fields.NoOfSpecificConditionRecords);
                         dc.SpecificConditions = sc;
 

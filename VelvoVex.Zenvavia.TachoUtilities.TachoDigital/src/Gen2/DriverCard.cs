@@ -114,9 +114,10 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
                         break;
                     case CardFileID.SpecificConditions:
                         SpecificConditions specCons = new SpecificConditions();
-                        // Here the record count is a 16-bit value read from the start of this
-                        // file. It is not taken from appid.
-                        specCons.Read(r, (int)r.ReadUInt16());
+                        // The file opens with a 16-bit pointer to the newest record, which is
+                        // skipped; the record count comes from appid.
+                        r.ReadUInt16();
+                        specCons.Read(r, appid.Gen2Fields.NoOfSpecificConditionRecords);
                         ret.SpecificConditions = specCons;
                         break;
                     case CardFileID.CardCertificate:

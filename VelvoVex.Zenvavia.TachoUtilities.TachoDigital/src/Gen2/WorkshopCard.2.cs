@@ -83,6 +83,7 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 
             r = c.GetPackedAlignedData(CardFileID.SpecificConditions);
             SpecificConditions sc = new SpecificConditions();
+            r.ReadUInt16();    // the pointer to the newest record, ahead of the records
             sc.Read(r, aid.Gen2Fields.NoOfSpecificConditionRecords);
             wc.SpecificConditions = sc;
 

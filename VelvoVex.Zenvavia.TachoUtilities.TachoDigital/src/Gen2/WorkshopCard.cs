@@ -103,8 +103,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 			// Specific Conditions
 			r = c.GetPackedAlignedData(CardFileID.SpecificConditions);
 			SpecificConditions specCons = new SpecificConditions();
-            // The record count comes from the Gen2 appid fields. The driver card reads it from the
-            // file instead.
+            // The file opens with a 16-bit pointer to the newest record, which is skipped; the
+            // record count comes from the Gen2 appid fields.
+            r.ReadUInt16();
             specCons.Read(r, workappid.Gen2Fields.NoOfSpecificConditionRecords);
 			ret.SpecificConditions = specCons;
 
