@@ -87,6 +87,15 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void TextBoxDesignerSavesWhatDiffersFromTheInnerBox()
+		{
+			VelvoVex.Controls.TextCtrl.rrTxt box = new VelvoVex.Controls.TextCtrl.rrTxt();
+			System.ComponentModel.PropertyDescriptorCollection props = System.ComponentModel.TypeDescriptor.GetProperties(box);
+			box.AcceptsTab = true;
+			Assert.True(props["AcceptsTab"].ShouldSerializeValue(box));	// as the designer decides what to write
+		}
+
+		[Fact]
 		public void NumericBoxKeepsItsDecimalsUnderACommaCulture()
 		{
 			System.Globalization.CultureInfo was = System.Threading.Thread.CurrentThread.CurrentCulture;

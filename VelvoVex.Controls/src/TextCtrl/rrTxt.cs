@@ -200,7 +200,7 @@ namespace VelvoVex.Controls.TextCtrl
 			set{this.txt.AcceptsReturn = value;}
 		}
 
-		[DefaultValue(true)]
+		[DefaultValue(false)]
 		public bool AcceptsTab
 		{
 			get{return this.txt.AcceptsTab;}
