@@ -92,7 +92,10 @@ namespace TM.Tests
 			VelvoVex.Controls.TextCtrl.rrTxt box = new VelvoVex.Controls.TextCtrl.rrTxt();
 			System.ComponentModel.PropertyDescriptorCollection props = System.ComponentModel.TypeDescriptor.GetProperties(box);
 			box.AcceptsTab = true;
+			box.Multiline = true;
+			box.WordWrap = false;
 			Assert.True(props["AcceptsTab"].ShouldSerializeValue(box));	// as the designer decides what to write
+			Assert.True(props["WordWrap"].ShouldSerializeValue(box));
 		}
 
 		[Fact]

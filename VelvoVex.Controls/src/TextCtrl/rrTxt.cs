@@ -214,7 +214,7 @@ namespace VelvoVex.Controls.TextCtrl
 			set{this.txt.TextAlign = value;}
 		}
 
-		[DefaultValue(false)]
+		[DefaultValue(true)]
 		public bool WordWrap
 		{
 			get{return this.txt.WordWrap;}
