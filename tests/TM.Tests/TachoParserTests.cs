@@ -208,6 +208,9 @@ namespace TM.Tests
             Assert.Equal(1, ef.VuEventRecordArray.Records.Single().SimilarEventsNumber);
             Assert.Equal(50, ((G2.VuTrepDetailedSpeed)vu.VuTreps[3]).VuDetailedSpeedBlockRecordArray.Records.Single().SpeedsPerSecond[0]);
             Assert.Equal("e1-84", ((G2.VuTrepTechnicalData)vu.VuTreps[4]).VuIdentificationRecordArray.Records.Single().VuApprovalNumber);
+            // An external GNSS sensor's identification: serial, 16-char approval number, SC and OS identifiers.
+            var gnss = G2.SensorExternalGNSSIdentification.Read(new PackedAlignedReaderStream(new MemoryStream(Cat(Z(8), Str("e1-84-GNSS-00001", 16), Str("SC000001", 8), Str("01", 2)))));
+            Assert.Equal(new[] { "e1-84-GNSS-00001", "SC000001", "01" }, new[] { gnss.SensorExternalGNSSApprovalNumber, gnss.SensorExternalGNSSSCIdentifier, gnss.SensorExternalGNSSOSIdentifier });
 
             // One stray byte after the overview; a day with no card and three minutes of speed follow it.
             var noCard = Cat(B(0x76, 0x22), Arr(0x06, 4, U32(Day)), Arr(0x05, 3, Z(3)), Arr(0x0D, 131), Arr(0x01, 2, U16(0x1800 | 60)),

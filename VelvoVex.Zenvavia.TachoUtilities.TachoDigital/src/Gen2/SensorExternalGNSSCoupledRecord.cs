@@ -40,8 +40,6 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 			// Reads the serial, then a 16-character approval number, then the coupling date and
 			// time.
 			SensorExternalGNSSSerialNumber = Shared.ExtendedSerialNumber.Read (r);
-			// This approval number is 16 characters, twice the width of the 8-character field read
-			// in SensorExternalGNSSIdentification.
 			SensorExternalGNSSApprovalNumber = r.ReadString (16, 1);
 			SensorGNSSCouplingDate = Shared.TimeReal.Read(r, Shared.TimeReal.ETimeLength.DateTime);
 		}

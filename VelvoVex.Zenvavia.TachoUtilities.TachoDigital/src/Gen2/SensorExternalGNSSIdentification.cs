@@ -21,15 +21,14 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 		}
 
 		/// <summary>
-		/// Reads the serial, then an 8-char approval number, an 8-char SC id and a 2-char OS id.
+		/// Reads the serial, then a 16-char approval number, an 8-char SC id and a 2-char OS id.
 		/// </summary>
 		public static SensorExternalGNSSIdentification Read (PackedAlignedReader r)
 		{
 			SensorExternalGNSSIdentification sens = new SensorExternalGNSSIdentification ();
 
 			sens.SensorExternalGNSSSerialNumber = Shared.ExtendedSerialNumber.Read (r);
-			// This approval number is 8 characters, while the coupled record reads 16.
-			sens.SensorExternalGNSSApprovalNumber = r.ReadString (8, 1);
+			sens.SensorExternalGNSSApprovalNumber = r.ReadString (16, 1);
 			sens.SensorExternalGNSSSCIdentifier = r.ReadString (8, 1);
 			sens.SensorExternalGNSSOSIdentifier = r.ReadString (2, 1);
 			
