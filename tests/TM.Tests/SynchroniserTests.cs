@@ -82,6 +82,16 @@ namespace TM.Tests
 			}
 		}
 
+		// Built for another company than the settings one, the vehicle sync asks for that company's
+		// vehicles (its SQL fails on this schema, whose vehicle table has no lk_company).
+		[Fact]
+		public void VehicleSyncReadsTheCompanyItWasBuiltFor()
+		{
+			SynchroniserLog log = new SynchroniserLog(link.SqlCon, RunBy.Scheduler, SyncTypes.All, true);
+			Assert.False(new Synchroniser.Sync.SyncVehicle(link.SqlCon, log, "P063", null).Synchronise(link.SqlCon));
+			Assert.Contains("comp_code = 'P063'", Assert.IsType<VelvoVex.SQL.rrSQLException>(log.ErrorException).SQL);
+		}
+
 		// The sign-in run claims the device lock, then stops at a failing step: the lock is let go.
 		[Fact]
 		public void SignInRunThatFailsReleasesTheDeviceLock()

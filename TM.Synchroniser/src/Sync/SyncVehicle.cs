@@ -308,7 +308,7 @@ namespace TM.Synchroniser.Sync
             SQLStmt += "     (select max(case when comp_code = '' then null else comp_code end) as comp_srv from company ";
             SQLStmt += "           where company.rtid = t1.lk_company)as comp_srv ";
             SQLStmt += "    from (select vehicle.* from vehicle ";
-            SQLStmt = SQLStmt + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(Settings.tmCompany.CompanyCode) + "'";
+            SQLStmt = SQLStmt + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(mCompanyCode) + "'";
             // Local rows count as pending upload when lastupdate is empty or null, which marks a
             // record never sent or one reset by restoreMissingRecord, or when lastupdate is later
             // than updated.
@@ -497,7 +497,7 @@ namespace TM.Synchroniser.Sync
 
                 SQLStmt = "select count(*) as record_count";
                 SQLStmt += " from vehicle ";
-                SQLStmt = SQLStmt + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(Settings.tmCompany.CompanyCode) + "'";
+                SQLStmt = SQLStmt + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(mCompanyCode) + "'";
                 // Only rows carrying a server timestamp are counted, because unstamped rows have
                 // not been uploaded yet and would not match the server count.
                 SQLStmt += "AND Vehicle.lastupdate != '' and Vehicle.lastupdate Is not null ";
@@ -536,7 +536,7 @@ namespace TM.Synchroniser.Sync
                     }
 
                     SQLStmt = "Select veh_code as id_srv from vehicle ";
-                    SQLStmt = SQLStmt + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(Settings.tmCompany.CompanyCode) + "'";
+                    SQLStmt = SQLStmt + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(mCompanyCode) + "'";
                     SQLStmt += "AND Vehicle.lastupdate != '' and Vehicle.lastupdate Is not null ";
 
                     sqlReader = syncTrans.Query(SQLStmt);
@@ -687,7 +687,7 @@ namespace TM.Synchroniser.Sync
                 string stmt = "UPDATE Vehicle SET Vehicle.updated='', Vehicle.lastUpdate='' ";
                 stmt += "FROM Vehicle JOIN company ON Vehicle.lk_company = company.rtid ";
                 stmt += "WHERE veh_code = '" + sqlQuote(id) + "' ";
-                stmt += "AND comp_code = '" + sqlQuote(Settings.tmCompany.CompanyCode) + "' ";
+                stmt += "AND comp_code = '" + sqlQuote(mCompanyCode) + "' ";
                 syncTrans.ExecuteNoReturn(stmt);
                 return true;
             }
@@ -722,7 +722,7 @@ namespace TM.Synchroniser.Sync
 
             string SQL = "SELECT max(TimeStampToDate(Vehicle.lastupdate)) as lastupdate ";
             SQL += "FROM Vehicle ";
-            SQL = SQL + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(Settings.tmCompany.CompanyCode) + "'";
+            SQL = SQL + "join company on vehicle.lk_company = company.rtid WHERE comp_code = '" + sqlQuote(mCompanyCode) + "'";
             SQL += "AND Vehicle.lastupdate != '' and Vehicle.lastupdate Is not null ";
             VelvoVex.SQL.rrDbDataReader dr;
             dr = syncTrans.Query(SQL);
