@@ -15,7 +15,7 @@ namespace TM.Tests
 		// Comments are skipped; a command ends at GO outside quoted text and $$ bodies, also when a
 		// "--" comment follows the GO; semicolons and GO inside quotes do not split, and an empty '' or a
 		// doubled quote inside text leaves the quoting as it was; a last command without GO ends at
-		// the end of the file.
+		// the end of the file; a byte-order mark is not read as text.
 		[Fact]
 		public void ReaderSplitsCommandsAtGo()
 		{
@@ -48,6 +48,15 @@ namespace TM.Tests
 				"UPDATE t SET a = 'it''s'; --GO",
 				"SELECT 1; --GO",
 				"SELECT 2;" }, commands);
+
+			// a script saved with a byte-order mark: the mark is no part of the first command
+			MemoryStream marked = new MemoryStream();
+			marked.Write(Encoding.UTF8.GetPreamble(), 0, 3);
+			marked.Write(Encoding.UTF8.GetBytes("SELECT 1;"), 0, 9);
+			reader = new SqlScriptReader(marked);
+			Assert.True(reader.ReadSqlCommand());
+			Assert.Equal("SELECT 1;", reader.CurrentCommand);
+			reader.Close();
 		}
 
 		// 011 DatabaseUpgrader's job: an encrypted, signed .rts script runs against the local

@@ -72,9 +72,10 @@ namespace VelvoVex.Tools.SqlScript
 			{
 				this.totalLines++;
 			}
-			// Only the base stream is rewound here; the reader is used unchanged afterwards, so
-			// anything it still holds in its buffer is not discarded.
+			// The stream is rewound under a new reader, which skips a byte-order mark as the first
+			// one did (the first would read it as a character of line one).
 			this.fileReader.BaseStream.Position = 0;
+			this.fileReader = new StreamReader(this.fileReader.BaseStream);
 		}
 
 		/// <summary>
