@@ -68,18 +68,21 @@ namespace TM.Tests
 			Linkage l = DatabaseTests.Connect();
 			try
 			{
-				VehicleUnitImage image = VehicleUnitImage.CreateFromImage(l.SqlCon, file, TachoDataSources.Download, "test device", null);
+				// the download's file path is its source name, stored as it is
+				string source = @"C:\Downloads\AB12CDE.ddd";
+				VehicleUnitImage image = VehicleUnitImage.CreateFromImage(l.SqlCon, file, TachoDataSources.Download, source, null);
 				Assert.Equal(T.Day, image.ReadFromSource);
 				Assert.True(image.SaveToLocalDb());
 				try
 				{
+					Assert.Equal(source, l.SqlCon.QueryString("SELECT data_source_name FROM tg_card_img WHERE lk_rec_id = " + image.LkRecordId));
 					bool encrypted;
 					byte[] stored = StoredBytes(l.SqlCon, image.LkRecordId, out encrypted);
 					Assert.True(encrypted);
 					Assert.NotEqual(file, stored);
 
 					VehicleUnitImage back = new VehicleUnitImage(l.SqlCon, image.LkRecordId, 0, DateTime.Now, "esm", stored, true, image.SerialNo, TachoTypes.vehicle,
-						"2.3.3", TachoDataSources.Download, 0, T.Day, "test device", null, null, 0);
+						"2.3.3", TachoDataSources.Download, 0, T.Day, source, null, null, 0);
 					Assert.Equal(file, back.FileData);
 					VehicleUnitImage parsed = VehicleUnitImage.CreateFromImage(l.SqlCon, back.FileData, back.DataSource, back.DataSourceName, null);
 					Assert.Equal("WDB9634031L000001", parsed.G1TrepOverview.VehicleIdentificationNumber);

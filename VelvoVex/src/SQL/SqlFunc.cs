@@ -18,7 +18,7 @@ namespace VelvoVex.SQL
             if (s == null) { return string.Empty; }
             foreach (char c in s) 
             {// Escape Characters (affects Quotations etc.)
-                if (c.ToString() == "'" || c.ToString() == "\\") { r += c.ToString(); }
+                if (c.ToString() == "'") { r += c.ToString(); }
                 r += c.ToString();
             }// Escape Characters (affects Quotations etc.)
             return r;
