@@ -86,6 +86,22 @@ namespace TM.Tests
 			Assert.Equal("      - Leeds", t.Rows[2]["name"]);
 		}
 
+		// A numeric lookup box gives its value as a number, and 0 while no value is chosen.
+		[Fact]
+		public void NumericLookupBoxGivesItsValueAsANumber()
+		{
+			VelvoVex.Controls.LookupCtrl.rrLookupBox box = new VelvoVex.Controls.LookupCtrl.rrLookupBox();
+			box.IsNumeric = true;
+			Assert.Equal(0L, box.GetValueInt64);
+			box.Value = 42;
+			Assert.Equal(42L, box.GetValueInt64);
+			Assert.Equal(42, box.GetValueInt32);
+			box.Value = null;
+			Assert.Equal(0L, box.GetValueInt64);
+			Assert.Equal(0, box.GetValueInt32);
+			Assert.Equal((short)0, box.GetValueInt16);
+		}
+
 		[Fact]
 		public void TextBoxDesignerSavesWhatDiffersFromTheInnerBox()
 		{

@@ -451,10 +451,10 @@ namespace VelvoVex.Controls.LookupCtrl
         {
             get 
             { 
-                if (IsNumeric)
+                if (IsNumeric && Value.ToString() != string.Empty)
                 {
-                    // Convert.ToInt64 parses the string Value. An empty value or text that is not
-                    // a number throws while IsNumeric is on.
+                    // Convert.ToInt64 parses the string Value. Text that is not a number throws
+                    // while IsNumeric is on; an empty value (none chosen) gives 0 below.
                     return Convert.ToInt64(Value);
                 }
                 else
@@ -472,7 +472,7 @@ namespace VelvoVex.Controls.LookupCtrl
         {
             get
             {
-                if (IsNumeric)
+                if (IsNumeric && Value.ToString() != string.Empty)
                 {
                     return Convert.ToInt32(Value);
                 }
@@ -491,7 +491,7 @@ namespace VelvoVex.Controls.LookupCtrl
         {
             get
             {
-                if (IsNumeric)
+                if (IsNumeric && Value.ToString() != string.Empty)
                 {
                     return Convert.ToInt16(Value);
                 }
