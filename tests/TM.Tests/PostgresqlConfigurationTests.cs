@@ -20,6 +20,7 @@ namespace TM.Tests
 					"listen_addresses = 'localhost'\t# what IP address(es) to listen on",
 					"port = 5432",
 					"#max_connections = 100",
+					"#autovacuum = on",
 					"shared_buffers = 32MB",
 					"track_activities = on",
 					"custom_variable_classes = 'pljava'" });
@@ -45,6 +46,8 @@ namespace TM.Tests
 				Assert.Equal("localhost", conf.ListenAddresses);
 				Assert.Equal("off", conf.TrackActivities);
 				Assert.Equal("plperl,pljava", conf.CustomVariableClasses);
+				// a commented-out setting that was not changed stays commented out
+				Assert.Contains("#autovacuum = on", File.ReadAllLines(Path.Combine(dir, "postgresql.conf")));
 
 				ClientAuthenticationFile hba = new ClientAuthenticationFile(dir);
 				Assert.Equal(2, hba.ClientConnetions.Count);

@@ -22,6 +22,7 @@ namespace VelvoVex.Postgresql.Configuration
         private string postgresqlDataPath;
         private string filename;
         private bool isdirty = false;
+        private List<string> changedKeys = new List<string>();
 
         /// <summary>
         /// These defaults stay in effect for any key the file does not set, or sets only on a
@@ -94,7 +95,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return listenAddresses; }
             set
             {
-                if (listenAddresses != value) isdirty = true;
+                if (listenAddresses != value) { isdirty = true; changedKeys.Add("listen_addresses"); }
                 listenAddresses = value;
             }
         }
@@ -104,7 +105,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return port; }
             set
             {
-                if (port != value) isdirty = true;
+                if (port != value) { isdirty = true; changedKeys.Add("port"); }
                 port = value;
             }
         }
@@ -114,7 +115,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return maxConnections; }
             set
             {
-                if (maxConnections != value) isdirty = true;
+                if (maxConnections != value) { isdirty = true; changedKeys.Add("max_connections"); }
                 maxConnections = value;
             }
         }
@@ -126,7 +127,7 @@ namespace VelvoVex.Postgresql.Configuration
             // holds the same size, because the check compares references.
             set
             {
-                if (!ReferenceEquals(sharedBuffers, value)) isdirty = true;
+                if (!ReferenceEquals(sharedBuffers, value)) { isdirty = true; changedKeys.Add("shared_buffers"); }
                 sharedBuffers = value;
             }
         }
@@ -136,7 +137,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return workMem; }
             set
             {
-                if (!ReferenceEquals(workMem, value)) isdirty = true;
+                if (!ReferenceEquals(workMem, value)) { isdirty = true; changedKeys.Add("work_mem"); }
                 workMem = value;
             }
         }
@@ -146,7 +147,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return maintenanceWorkMem; }
             set
             {
-                if (!ReferenceEquals(maintenanceWorkMem, value)) isdirty = true;
+                if (!ReferenceEquals(maintenanceWorkMem, value)) { isdirty = true; changedKeys.Add("maintenance_work_mem"); }
                 maintenanceWorkMem = value;
             }
         }
@@ -156,7 +157,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return clientEncoding; }
             set
             {
-                if (clientEncoding != value) isdirty = true;
+                if (clientEncoding != value) { isdirty = true; changedKeys.Add("client_encoding"); }
                 clientEncoding = value;
             }
         }
@@ -166,7 +167,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return autovacuum; }
             set
             {
-                if (autovacuum != value) isdirty = true;
+                if (autovacuum != value) { isdirty = true; changedKeys.Add("autovacuum"); }
                 autovacuum = value;
             }
         }
@@ -176,7 +177,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return autovacuumNaptime; }
             set
             {
-                if (autovacuumNaptime != value) isdirty = true;
+                if (autovacuumNaptime != value) { isdirty = true; changedKeys.Add("autovacuum_naptime"); }
                 autovacuumNaptime = value;
             }
         }
@@ -186,7 +187,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return trackActivities; }
             set
             {
-                if (trackActivities != value) isdirty = true;
+                if (trackActivities != value) { isdirty = true; changedKeys.Add("track_activities"); }
                 trackActivities = value;
             }
         }
@@ -196,7 +197,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return stats_command_string; }
             set
             {
-                if (stats_command_string != value) isdirty = true;
+                if (stats_command_string != value) { isdirty = true; changedKeys.Add("stats_command_string"); }
                 stats_command_string = value;
             }
         }
@@ -206,7 +207,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return stats_start_collector; }
             set
             {
-                if (stats_start_collector != value) isdirty = true;
+                if (stats_start_collector != value) { isdirty = true; changedKeys.Add("stats_start_collector"); }
                 stats_start_collector = value;
             }
         }
@@ -216,7 +217,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return stats_row_level; }
             set
             {
-                if (stats_row_level != value) isdirty = true;
+                if (stats_row_level != value) { isdirty = true; changedKeys.Add("stats_row_level"); }
                 stats_row_level = value;
             }
         }
@@ -226,7 +227,7 @@ namespace VelvoVex.Postgresql.Configuration
             get { return customVariableClasses; }
             set
             {
-                if (customVariableClasses != value) isdirty = true;
+                if (customVariableClasses != value) { isdirty = true; changedKeys.Add("custom_variable_classes"); }
                 customVariableClasses = value;
             }
         }
@@ -348,8 +349,8 @@ namespace VelvoVex.Postgresql.Configuration
         private string getKeyName(string configLine)
         {
             string trimmed = configLine.Trim();
-            // Leading '#' marks are stripped here, so during writing a commented-out known key is
-            // rewritten as an active line.
+            // Leading '#' marks are stripped here, so during writing a commented-out known key whose
+            // setting was changed is rewritten as an active line.
             trimmed = trimmed.TrimStart('#');
             string[] parts = trimmed.Split(' ');
             if (parts.Length > 0)
@@ -520,7 +521,8 @@ namespace VelvoVex.Postgresql.Configuration
 
         /// <summary>
         /// Every line is copied in order, and only the values of known keys are replaced, so
-        /// comments and unknown settings are kept. pljava.classpath has no case here, so its line
+        /// comments and unknown settings are kept; a commented-out known key is made active only
+        /// when its setting was changed. pljava.classpath has no case here, so its line
         /// is copied unchanged.
         /// </summary>
         private void writeNewFile()
@@ -537,6 +539,12 @@ namespace VelvoVex.Postgresql.Configuration
             while ((line = reader.ReadLine()) != null)
             {
                 keyName = getKeyName(line);
+                // A commented-out known key stays as it is unless its setting was changed.
+                if (line.Trim().StartsWith("#") && !changedKeys.Contains(keyName))
+                {
+                    writer.WriteLine(line);
+                    continue;
+                }
                 switch (keyName)
                 {
                     case "listen_addresses":
@@ -598,6 +606,7 @@ namespace VelvoVex.Postgresql.Configuration
             File.Delete(filename);
             File.Move(newFileName, filename);
             isdirty = false;
+            changedKeys.Clear();
         }
 
         private string writeValue(string currentLine, string keyName, bool quote, int newValue)
