@@ -246,6 +246,37 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void CalendarDayThatCannotBeLoadedShowsItsErrorAndCloses()
+		{
+			// The server does not answer: the day's employment map is not read.
+			Linkage l = Driver();
+			var server = new TM.Stubs.TGServer();
+			server.Dispose();
+			tmSettings.Tacho_WebService_URL = server.Url;
+			TM.Server.ws.ResetSessions();
+			int errors = 0;
+			var timer = new Timer { Interval = 50 };
+			timer.Tick += (o, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f is VelvoVex.Controls.MessageBox.rrErrorBox || f is VelvoVex.Controls.MessageBox.rrMessageBox)).ToList())
+				{ errors++; f.Close(); }
+			};
+			timer.Start();
+			try
+			{
+				var form = new TM.Tacho.WorkerCalendar.CalendarDayForm(l, LkMem, T.Day, null, "MUSTER, HANS", "Depot");
+				Assert.True(form.IsDisposed);
+				Assert.Equal(1, errors);
+			}
+			finally
+			{
+				timer.Dispose();
+				Cleanup(l);
+				l.SqlCon.Close();
+			}
+		}
+
+		[Fact]
 		public void CalendarDayTileTakesADayOfDrivingAlone()
 		{
 			// 90 minutes of driving (S0) and no other, available or break time.

@@ -396,7 +396,9 @@ namespace TM.Tacho.WorkerCalendar
 
                 // The order matters: refresh fills recs, comments and graphList, which
                 // InitialiseControls reads. The new-event rows are then cleared for the new day.
+                // A load that fails closes (and so disposes) the form, and nothing more is done.
                 refresh();
+                if (IsDisposed) return;
                 InitialiseControls();
                 AddEmptyNewInserTReset();
             }
