@@ -277,6 +277,44 @@ namespace TM.Tests
 		}
 
 		[Fact]
+		public void DayChartLegendShowsRestAndOtherWorkInTheColoursOfTheirFills()
+		{
+			// Other work until noon, then a break.
+			var stories = new TM.Tacho.Story.StoryList();
+			DateTime day = new DateTime(2024, 3, 2, 0, 0, 0, DateTimeKind.Local);
+			stories.Add(TM.Tacho.Story.StoryBase.Create(new TM.Server.WebService4.TGStory { recType = "activity", c0 = "Working", onDuty = 1, atTimeDate = day }));
+			stories.Add(TM.Tacho.Story.StoryBase.Create(new TM.Server.WebService4.TGStory { recType = "activity", c0 = "Break/Rest", onDuty = 1, atTimeDate = day.AddHours(12) }));
+			Func<TM.Tacho.WorkerCalendar.ChartDrawType, int, System.Drawing.Bitmap> draw = (type, height) =>
+			{
+				var bitmap = new System.Drawing.Bitmap(336, height);
+				using (var chart = new TM.Tacho.WorkerCalendar.TachoDayChartControl { Size = new System.Drawing.Size(336, height), ChartType = type })
+				{
+					chart.SetTachoEvent(LkMem, "", "", day, stories);
+					chart.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, 336, height));
+				}
+				return bitmap;
+			};
+			Func<System.Drawing.Bitmap, int, int, int, int, int[]> colours = (bitmap, x, y, w, h) =>
+				Enumerable.Range(x, w).SelectMany(i => Enumerable.Range(y, h).Select(j => bitmap.GetPixel(i, j).ToArgb())).ToArray();
+			int work, rest;
+			using (var flat = draw(TM.Tacho.WorkerCalendar.ChartDrawType.Flat, 170))
+			{
+				// The bar runs from x = 12 for 312 pixels a day, from y = 60 for 30, under the hours' numbers: each half's most common colour.
+				work = colours(flat, 14, 61, 140, 28).GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+				rest = colours(flat, 170, 61, 140, 28).GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+			}
+			Assert.NotEqual(work, rest);
+			// The clock's legend: rest above other work, 100 pixels from the right and 65 and 45 from the bottom.
+			using (var clock = draw(TM.Tacho.WorkerCalendar.ChartDrawType.Disc, 240))
+			{
+				Assert.Contains(rest, colours(clock, 236, 175, 100, 18));
+				Assert.DoesNotContain(work, colours(clock, 236, 175, 100, 18));
+				Assert.Contains(work, colours(clock, 236, 195, 100, 18));
+				Assert.DoesNotContain(rest, colours(clock, 236, 195, 100, 18));
+			}
+		}
+
+		[Fact]
 		public void CalendarDayTileTakesADayOfDrivingAlone()
 		{
 			// 90 minutes of driving (S0) and no other, available or break time.

@@ -373,7 +373,7 @@ namespace TM.Tacho.WorkerCalendar
 			e.Graphics.DrawString(l_Driving, font, brush, x, y);
 			
 			x = cw - 100;
-			brush = new SolidBrush(l_rgbOtherWorks);
+			brush = new SolidBrush(l_rgbTransfer);
 			e.Graphics.DrawString(l_Rest, font, brush, x, y);
 			
 			y = ch - m_barWidth - 35;
@@ -383,7 +383,7 @@ namespace TM.Tacho.WorkerCalendar
 			e.Graphics.DrawString(l_Available, font, brush, x, y);
 
 			x = cw - 100;
-			brush = new SolidBrush(l_rgbTransfer);
+			brush = new SolidBrush(l_rgbOtherWorks);
 			e.Graphics.DrawString(l_OtherWorks, font, brush, x, y);
 		}
 		
