@@ -302,6 +302,11 @@ namespace TM.Tests
 				// The bar runs from x = 12 for 312 pixels a day, from y = 60 for 30, under the hours' numbers: each half's most common colour.
 				work = colours(flat, 14, 61, 140, 28).GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
 				rest = colours(flat, 170, 61, 140, 28).GroupBy(c => c).OrderByDescending(g => g.Count()).First().Key;
+				// Its legend: rest above other work, from x = 232, at y = 105 and 125.
+				Assert.Contains(rest, colours(flat, 232, 105, 100, 18));
+				Assert.DoesNotContain(work, colours(flat, 232, 105, 100, 18));
+				Assert.Contains(work, colours(flat, 232, 125, 100, 18));
+				Assert.DoesNotContain(rest, colours(flat, 232, 125, 100, 18));
 			}
 			Assert.NotEqual(work, rest);
 			// The clock's legend: rest above other work, 100 pixels from the right and 65 and 45 from the bottom.

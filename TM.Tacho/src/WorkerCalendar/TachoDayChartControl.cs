@@ -565,7 +565,7 @@ namespace TM.Tacho.WorkerCalendar
 			e.Graphics.DrawString(l_Driving, hourFont, hBrush, x, y);
 
 			x = timecx - 80;
-			hBrush = new SolidBrush(Color.FromArgb(232,147,121));
+			hBrush = new SolidBrush(Color.FromArgb(96,148,237));
 			e.Graphics.DrawString(l_Rest, hourFont, hBrush, x, y);
 
 			y = hourhy + 60 + 35;
@@ -575,7 +575,7 @@ namespace TM.Tacho.WorkerCalendar
 			e.Graphics.DrawString(l_Available, hourFont, hBrush, x, y);
 
 			x = timecx - 80;
-			hBrush = new SolidBrush(Color.FromArgb(96,148,237)); 
+			hBrush = new SolidBrush(Color.FromArgb(232,147,121)); 
 			e.Graphics.DrawString(l_OtherWorks, hourFont, hBrush, x, y);
 
 			// Draw Hours..
