@@ -318,7 +318,7 @@ namespace TM.Tacho.Analogue
 			// 
 			this.btnApply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnApply.Cursor = System.Windows.Forms.Cursors.Hand;
-			this.btnApply.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnApply.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.btnApply.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.btnApply.Location = new System.Drawing.Point(114, 393);
 			this.btnApply.Name = "btnApply";

@@ -339,6 +339,8 @@ namespace TM.Tests
 			VelvoVex.SQL.SqlConnection con = AdminFormsTests.CompanyOf("live");
 			// The new driver's defaults: a mobile worker under EU rules.
 			con.ExecuteNoReturn("INSERT INTO worker_types (mobile_worker, under_eu_regs, night_worker, hazardous_worker, passenger_vehicle, young_worker, junior_doctor, service_type, valid) VALUES (true, true, false, false, false, false, false, 'WTD', true)");
+			var refused = System.Windows.Forms.DialogResult.Abort;
+			string said = null;
 			StartTests.WhenShown<frmBatchEntry>(batch =>
 			{
 				StartTests.WhenShown<TM.Admin.Forms.Worker.frmWorker>(worker =>
@@ -349,11 +351,21 @@ namespace TM.Tests
 					AdminFormsTests.Ok(worker);
 				});
 				((System.Windows.Forms.Button)batch.Controls.Find("btnDriverNew", true)[0]).PerformClick();
-				((System.Windows.Forms.Button)batch.Controls.Find("btnCancel", true)[0]).PerformClick();
+				// Apply with tomorrow's chart date is refused, and the batch stays open for a valid date.
+				var date = (VelvoVex.Controls.DateTimeCtrl.rrDate)batch.Controls.Find("rrChartDate", true)[0];
+				date.Value = DateTime.Today.AddDays(1);
+				ControlsTests.WhenShown<VelvoVex.Controls.MessageBox.rrMessageBox>(box => { said = box.Controls.Find("txtMessage", true)[0].Text; ((System.Windows.Forms.Button)box.Controls.Find("btn01", true)[0]).PerformClick(); });
+				((System.Windows.Forms.Button)batch.Controls.Find("btnApply", true)[0]).PerformClick();
+				refused = batch.DialogResult;
+				date.Value = DateTime.Today;
+				((System.Windows.Forms.Button)batch.Controls.Find("btnApply", true)[0]).PerformClick();
 			});
 			try
 			{
 				var entry = new frmBatchEntry(new Linkage(con, null), 1);
+				Assert.Equal("Please enter a valid chart date.", said);
+				Assert.Equal(System.Windows.Forms.DialogResult.None, refused);
+				Assert.True(entry.BatchApplied);
 				Assert.Equal(con.QueryString("SELECT lk_mem_code::text FROM member WHERE comp_code = 'ADM' AND s_name = 'Batch'"), entry.LkMemberCode.ToString());
 			}
 			finally { con.Close(); }
