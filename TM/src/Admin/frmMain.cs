@@ -64,7 +64,7 @@ namespace TM.Admin
 				Item("Valnenix devices", () => Zenvavia.VUTools.DigiVUForm.LoadDigiForm(L, VUListener, this)));
 			AddMenu("Analogue charts",
 				Item("Chart list", () => TM.Tacho.Analogue.ChartListForm.LoadAnalogueList(L, SyncState, this, VUListener)),
-				Item("Batch entry", () => Child(new TM.Tacho.Analogue.frmBatchEntry(L, 0))),
+				Item("Batch entry", () => new TM.Tacho.Analogue.frmBatchEntry(L, 0)),
 				Item("Scanner options", () => TM.Tacho.Analogue.ScanerOptionsForm.ShowScanerOptionsForm(L.SqlCon, VUListener)));
 			AddMenu("Synchroniser",
 				Item("Synchronise now", () => new TM.Synchroniser.Synchroniser(L.SqlCon, SyncState).RunSynchroniser()),
