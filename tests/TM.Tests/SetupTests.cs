@@ -325,14 +325,15 @@ namespace TM.Tests
 				try
 				{
 					// The card's driver is not in the database: Associate Driver asks, and its
-					// new-driver button opens the worker form filled from the card, saved with a
+					// Create button opens the worker form filled from the card, saved with a
 					// reference period. The new driver has no site, department or employee type:
 					// the status check shows what is due, and the employment map its error box
 					// (the image is stored all the same); each is closed.
 					Shown<TM.Tacho.Digital.AssociateDriver>(f =>
 					{
 						Shown<TM.Admin.Forms.Worker.frmWorker>(w => { ReferencePeriod(w); AdminFormsTests.Ok(w); if (w.Visible) Click(w, "btnCancel"); }, w => w.Modal);
-						Click(f, "m_btnPresetDriver");
+						Shown<TM.Admin.Forms.Worker.frmSelectWorker>(s => s.Close());   // not opened by Create
+						Click(f, "m_btnCreateDriver");
 						if (f.Visible) f.Close();       // not made: the test fails below rather than wait
 						Shown<TM.Tacho.Digital.DriverStatusCheck>(s => { s.Close(); Shown<VelvoVex.Controls.MessageBox.rrErrorBox>(b => b.Close()); });
 					});

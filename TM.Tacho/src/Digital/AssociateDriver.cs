@@ -210,7 +210,7 @@ namespace TM.Tacho.Digital
             this.m_btnCreateDriver.TabIndex = 0;
             this.m_btnCreateDriver.Text = "&Create";
             this.m_btnCreateDriver.UseVisualStyleBackColor = true;
-            this.m_btnCreateDriver.Click += new System.EventHandler(this.AddSelectedDriver_Click);
+            this.m_btnCreateDriver.Click += new System.EventHandler(this.btnCreateDriver_Click);
             // 
             // m_esIdNumber
             // 
@@ -248,7 +248,7 @@ namespace TM.Tacho.Digital
             this.m_btnPresetDriver.TabIndex = 5;
             this.m_btnPresetDriver.Text = "&Preset";
             this.m_btnPresetDriver.UseVisualStyleBackColor = true;
-            this.m_btnPresetDriver.Click += new System.EventHandler(this.btnCreateDriver_Click);
+            this.m_btnPresetDriver.Click += new System.EventHandler(this.AddSelectedDriver_Click);
             // 
             // m_btnSelectDriver
             // 
