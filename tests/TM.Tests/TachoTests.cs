@@ -448,14 +448,17 @@ namespace TM.Tests
 		[Fact]
 		public void AssociatingAVuWithItsVehicleSavesTheVuCard_AndClosesItsConnection()
 		{
-			var overview = T.Cat(T.B(0x76, 0x01), T.Z(388), T.Str("WDB9634031L000001", 17), T.Vri("AB12CDE"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day), T.B(0x10),
+			Func<string, byte[]> overviewOf = reg => T.Cat(T.B(0x76, 0x01), T.Z(388), T.Str("WDB9634031L000001", 17), T.Vri(reg), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day), T.B(0x10),
 				T.U32(T.Day), T.B(1, 0x0D), T.Str("DF00000012345600", 16), T.Name("FIRMA"), T.B(0), T.B(0), T.Z(128));
+			var overview = overviewOf("AB12CDE");
 			// The VU's part and approval numbers in digits, as the local table keeps them as numbers.
-			var ident = T.Cat(T.Name("ACME"), T.Name("STRASSE 1"), T.Str("1234", 16), T.Z(8), T.Str("0101", 4), T.U32(T.Day), T.U32(T.Day), T.Str("84", 8));
-			var technical = T.Cat(T.B(0x76, 0x05), ident, T.Z(20), T.B(0), T.Z(128));
+			Func<string, byte[], byte[]> technicalOf = (part, serialNo) => T.Cat(T.B(0x76, 0x05), T.Name("ACME"), T.Name("STRASSE 1"), T.Str(part, 16), serialNo, T.Str("0101", 4), T.U32(T.Day), T.U32(T.Day), T.Str("84", 8), T.Z(20), T.B(0), T.Z(128));
+			var technical = technicalOf("1234", T.Z(8));
 			SqlConnection con = AdminFormsTests.CompanyOf("live");
 			Func<long> backends = () => con.QueryInt64("SELECT count(*) FROM pg_stat_activity WHERE datname = current_database()");
-			const string serial = "'0000000000-0000-00-00'";
+			// A closed connection's server process ends a moment after the close: the count is read once settled.
+			Action<long> settles = count => { for (DateTime end = DateTime.Now.AddSeconds(10); backends() != count && DateTime.Now < end; System.Threading.Thread.Sleep(50)) { } Assert.Equal(count, backends()); };
+			const string serial = "'0000000000-0000-00-00'", serial2 = "'0000000001-0000-00-00'";
 			try
 			{
 				con.ExecuteNoReturn("INSERT INTO tg_vehicle (comp_code, reg_no, veh_code, reg_nation) VALUES ('ADM', 'AB12CDE', 'AB12CDE', 13)");
@@ -464,11 +467,19 @@ namespace TM.Tests
 				StartTests.WhenShown<TM.Admin.Forms.Vehicle.frmVehicle>(AdminFormsTests.Ok);
 				Assert.NotEqual(string.Empty, new TM.Tacho.Vehicle.AssociateVehicle(con).AssociateVu(image.G1TrepOverview, image.G1TrepTechnical));
 				Assert.Equal(1, con.QueryInt64("SELECT count(*) FROM tg_card_comp WHERE comp_code = 'ADM' AND veh_code = 'AB12CDE' AND card_no = " + serial));
-				Assert.Equal(before, backends());
+				settles(before);
+
+				// A new vehicle's VU whose part number has letters, which that column can't keep: its
+				// card issue is not saved, and the association ends with its connection closed.
+				image = TM.Objects.Tacho.VehicleUnitImage.CreateFromImage(con, T.Cat(overviewOf("XY34FGH"), technicalOf("A1234", T.B(0, 0, 0, 1, 0, 0, 0, 0))), TM.Objects.Tacho.TachoDataSources.Download, "test device", null);
+				StartTests.WhenShown<TM.Admin.Forms.Vehicle.frmVehicle>(AdminFormsTests.Ok);
+				StartTests.WhenShown<VelvoVex.Controls.MessageBox.rrMessageBox>(box => ((Button)box.Controls.Find("btn01", true)[0]).PerformClick());
+				Assert.Equal(string.Empty, new TM.Tacho.Vehicle.AssociateVehicle(con).AssociateVu(image.G1TrepOverview, image.G1TrepTechnical));
+				settles(before);
 			}
 			finally
 			{
-				con.ExecuteNoReturn("DELETE FROM tg_card_issue WHERE card_no = " + serial + "; DELETE FROM tg_card_comp WHERE card_no = " + serial + "; DELETE FROM tg_card WHERE card_no = " + serial + "; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'");
+				con.ExecuteNoReturn("DELETE FROM tg_card_issue WHERE card_no IN (" + serial + ", " + serial2 + "); DELETE FROM tg_card_comp WHERE card_no IN (" + serial + ", " + serial2 + "); DELETE FROM tg_card WHERE card_no IN (" + serial + ", " + serial2 + "); DELETE FROM tg_vehicle WHERE comp_code = 'ADM'");
 				con.Close();
 			}
 		}

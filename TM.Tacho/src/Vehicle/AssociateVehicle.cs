@@ -70,6 +70,7 @@ namespace TM.Tacho.Vehicle
                 {
                     rrMessageBox.Show(VelvoVex.Language.GetText("VU Registration", "VU Registration") + " " +
                                       VelvoVex.Language.GetText("Please contact your administrator to associate this VU with a vehicle", "Please contact your administrator to associate this VU with a vehicle"));
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -123,6 +124,8 @@ namespace TM.Tacho.Vehicle
                 {
                     string err = card.LastInfoMessage;
                     rrMessageBox.Show(VelvoVex.Language.GetText("SAVING ERROR", "Card could not be saved", err));
+                    conn2.Rollback();
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -131,6 +134,8 @@ namespace TM.Tacho.Vehicle
                 {
                     string err = cardCompany.LastInfoMessage;
                     rrMessageBox.Show(VelvoVex.Language.GetText("SAVING ERROR", "Card could not be saved", err));
+                    conn2.Rollback();
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -139,6 +144,8 @@ namespace TM.Tacho.Vehicle
                 {
                     string err = cardIssue.LastInfoMessage;
                     rrMessageBox.Show(VelvoVex.Language.GetText("SAVING ERROR", "Card could not be saved", err));
+                    conn2.Rollback();
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -197,6 +204,7 @@ namespace TM.Tacho.Vehicle
                 {
                     rrMessageBox.Show(VelvoVex.Language.GetText("VU Registration", "VU Registration") + " " +
                                       VelvoVex.Language.GetText("Please contact your administrator to associate this VU with a vehicle", "Please contact your administrator to associate this VU with a vehicle"));
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -251,6 +259,8 @@ namespace TM.Tacho.Vehicle
                 {
                     string err = card.LastInfoMessage;
                     rrMessageBox.Show(VelvoVex.Language.GetText("SAVING ERROR", "Card could not be saved", err));
+                    conn2.Rollback();
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -259,6 +269,8 @@ namespace TM.Tacho.Vehicle
                 {
                     string err = cardCompany.LastInfoMessage;
                     rrMessageBox.Show(VelvoVex.Language.GetText("SAVING ERROR", "Card could not be saved", err));
+                    conn2.Rollback();
+                    conn2.Close();
                     return string.Empty;
                 }
 
@@ -267,6 +279,8 @@ namespace TM.Tacho.Vehicle
                 {
                     string err = cardIssue.LastInfoMessage;
                     rrMessageBox.Show(VelvoVex.Language.GetText("SAVING ERROR", "Card could not be saved", err));
+                    conn2.Rollback();
+                    conn2.Close();
                     return string.Empty;
                 }
 
