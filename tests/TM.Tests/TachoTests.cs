@@ -458,7 +458,8 @@ namespace TM.Tests
 			Func<long> backends = () => con.QueryInt64("SELECT count(*) FROM pg_stat_activity WHERE datname = current_database()");
 			// A closed connection's server process ends a moment after the close: the count is read once settled.
 			Action<long> settles = count => { for (DateTime end = DateTime.Now.AddSeconds(10); backends() != count && DateTime.Now < end; System.Threading.Thread.Sleep(50)) { } Assert.Equal(count, backends()); };
-			const string serial = "'0000000000-0000-00-00'", serial2 = "'0000000001-0000-00-00'";
+			const string serial = "'0000000000-0000-00-00'", serial2 = "'0000000001-0000-00-00'", serial3 = "'0000000002-0000-00-00'";
+			const string cards = " WHERE card_no IN (" + serial + ", " + serial2 + ", " + serial3 + ")";
 			try
 			{
 				con.ExecuteNoReturn("INSERT INTO tg_vehicle (comp_code, reg_no, veh_code, reg_nation) VALUES ('ADM', 'AB12CDE', 'AB12CDE', 13)");
@@ -476,10 +477,19 @@ namespace TM.Tests
 				StartTests.WhenShown<VelvoVex.Controls.MessageBox.rrMessageBox>(box => ((Button)box.Controls.Find("btn01", true)[0]).PerformClick());
 				Assert.Equal(string.Empty, new TM.Tacho.Vehicle.AssociateVehicle(con).AssociateVu(image.G1TrepOverview, image.G1TrepTechnical));
 				settles(before);
+
+				// A VU that still holds the registration its vehicle replaced: the vehicle is found by
+				// it and keeps its current registration.
+				con.ExecuteNoReturn("INSERT INTO tg_vehicle (comp_code, reg_no, veh_code, reg_nation, replacement_reg_no) VALUES ('ADM', 'CD56EFG', 'CD56EFG', 13, 'OLD123')");
+				image = TM.Objects.Tacho.VehicleUnitImage.CreateFromImage(con, T.Cat(overviewOf("OLD123"), technicalOf("1234", T.B(0, 0, 0, 2, 0, 0, 0, 0))), TM.Objects.Tacho.TachoDataSources.Download, "test device", null);
+				StartTests.WhenShown<TM.Admin.Forms.Vehicle.frmVehicle>(AdminFormsTests.Ok);
+				Assert.NotEqual(string.Empty, new TM.Tacho.Vehicle.AssociateVehicle(con).AssociateVu(image.G1TrepOverview, image.G1TrepTechnical));
+				Assert.Equal("CD56EFG", con.QueryString("SELECT reg_no FROM tg_vehicle WHERE veh_code = 'CD56EFG'"));
+				Assert.Equal(1, con.QueryInt64("SELECT count(*) FROM tg_card_comp WHERE veh_code = 'CD56EFG' AND card_no = " + serial3));
 			}
 			finally
 			{
-				con.ExecuteNoReturn("DELETE FROM tg_card_issue WHERE card_no IN (" + serial + ", " + serial2 + "); DELETE FROM tg_card_comp WHERE card_no IN (" + serial + ", " + serial2 + "); DELETE FROM tg_card WHERE card_no IN (" + serial + ", " + serial2 + "); DELETE FROM tg_vehicle WHERE comp_code = 'ADM'");
+				con.ExecuteNoReturn("DELETE FROM tg_card_issue" + cards + "; DELETE FROM tg_card_comp" + cards + "; DELETE FROM tg_card" + cards + "; DELETE FROM tg_vehicle WHERE comp_code = 'ADM'");
 				con.Close();
 			}
 		}

@@ -85,7 +85,10 @@ namespace TM.Tacho.Vehicle
 
             vehicle.fVehicleCode.Value = vehicleCode;
             vehicle.fRegNation.Value = regNation;
-            vehicle.fRegNo.Value = regNo;
+            if (vehicle.fRegNo.ValueIsEmpty)
+            {
+                vehicle.fRegNo.Value = regNo;
+            }
             vehicle.fTachoMedia.Value = rrTachoMedia.UTC;
             vehicle.fHidden.Value = false;
 
@@ -219,7 +222,10 @@ namespace TM.Tacho.Vehicle
 
             vehicle.fVehicleCode.Value = vehicleCode;
             vehicle.fRegNation.Value = regNation;
-            vehicle.fRegNo.Value = regNo;
+            if (vehicle.fRegNo.ValueIsEmpty)
+            {
+                vehicle.fRegNo.Value = regNo;
+            }
             vehicle.fTachoMedia.Value = rrTachoMedia.UTC;
             vehicle.fHidden.Value = false;
 
