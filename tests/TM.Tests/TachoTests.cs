@@ -583,5 +583,37 @@ namespace TM.Tests
 				l.SqlCon.Close();
 			}
 		}
+
+		[Fact]
+		public void CompanyCardScreensReadIdButtonSendsItsSelectToTheCard()
+		{
+			Linkage l = DatabaseTests.Connect();
+			string folder = Path.Combine(Path.GetTempPath(), "tm-card-reader-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			Environment.SetEnvironmentVariable("TM_CARD_READER", folder);
+			tmCompany.MembershipState = "live";
+			try
+			{
+				TM.Tacho.RemoteDownload.RemoteDownloadCompanyCardForm.LoadReader(l, new TM.Synchroniser.SynchroniserStatus(l, false), null);
+				Form form = Application.OpenForms.OfType<TM.Tacho.RemoteDownload.RemoteDownloadCompanyCardForm>().Single();
+				// A company card (type 4 in its application identification), put in once the screen is open; it is read.
+				File.WriteAllBytes(Path.Combine(folder, "company.ddd"), T.Cat(F(0x0002, 0, T.Z(25)), F(0x0005, 0, T.Z(8)), Signed(0x0501, T.Cat(T.B(4), T.Z(4)))));
+				Control log = form.Controls.Find("txtOut", true)[0];
+				for (DateTime end = DateTime.Now.AddSeconds(60); !log.Text.Contains("Company Card Detected") && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+					Application.DoEvents();
+				((Button)form.Controls.Find("button1", true)[0]).PerformClick();
+				string text = log.Text;
+				form.Close();
+				// The card's answer to the select (this card has no such application), not the command.
+				Assert.Contains("RESPONSE6A 82", text);
+			}
+			finally
+			{
+				tmCompany.MembershipState = string.Empty;
+				Environment.SetEnvironmentVariable("TM_CARD_READER", null);
+				Directory.Delete(folder, true);
+				l.SqlCon.Close();
+			}
+		}
 	}
 }

@@ -663,6 +663,9 @@ namespace TM.Tacho.RemoteDownload
 				this.WriteLine("ReadIdBtn_Click()");
 				VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Shared.CompanyCardIdentification identification;
 				byte[] data = this.GetCardIdData();
+				this.csc.CardConnect();
+				data = this.csc.Transmit(new APDUCommand(data)).DataFull;
+				this.csc.Close();
 				this.WriteLine("RESPONSE", data);
 				// Parsing starts at offset 3 of the returned bytes. The first three bytes are not
 				// part of the identification.
