@@ -696,8 +696,9 @@ namespace TM.Tacho.Analogue
 			if (validateDetails())
 			{
 				batchApplied = true;
-                // Hide rather than Close ends the modal loop but keeps the controls alive for the
-                // property reads that follow.
+                // A result and Hide rather than Close end the modal loop but keep the controls alive
+                // for the property reads that follow; a refused date sets no result, so the form stays.
+                this.DialogResult = DialogResult.OK;
                 this.Hide();
 			}
 		}
