@@ -178,6 +178,12 @@ namespace TM.Tests
             Assert.Equal(1, ef.VuEventData.VuEventRecords.Single().SimilarEventsNumber);
             Assert.Equal(50, ((G1.VuTrepDetailedSpeed)vu.VuTreps[3]).VuDetailedSpeedData.VuDetailedSpeedBlocks[0].SpeedsPerSecond[59]);
             Assert.Equal("e1-84", ((G1.VuTrepTechnicalData)vu.VuTreps[4]).VuIdentification.VuApprovalNumber);
+
+            // A driver card downloaded through the VU: its files run to the end of the download.
+            vu = (G1.VU)Parse(Cat(overview, B(0x76, 0x06), DriverCardFiles(false, Day)), out flags);
+            Assert.Equal("", vu.VuNotes);
+            var card = (G1.DriverCard)((G1.VuTrepCardDownload)vu.VuTreps[1]).Card;
+            Assert.Equal("DF00000012345600", card.Identification.CardIdentification.CardNumber.Val);
         }
 
         [Fact]
@@ -218,6 +224,12 @@ namespace TM.Tests
             var minutes = Cat(B(0x76, 0x24), Arr(0x12, 64, Cat(U32(Day), Speeds), Cat(U32(Day.AddMinutes(1)), Speeds), Cat(U32(Day.AddMinutes(2)), Speeds)), Arr(0x08, 0));
             vu = (G2.VU)Parse(Cat(overview, B(0), noCard, minutes, technical), out flags);
             Assert.Equal(new[] { "VuTrepOverview", "VuTrepActivity", "VuTrepDetailedSpeed", "VuTrepTechnicalData" }, vu.VuTrepTypes.Select(t => t.TypeName));
+
+            // A driver card downloaded through the VU: its files run to the end of the download.
+            vu = (G2.VU)Parse(Cat(overview, B(0x76, 0x06), DriverCardFiles(true, Day)), out flags);
+            Assert.Equal("", vu.VuNotes);
+            var card = (G2.DriverCard)((G2.VuTrepCardDownload)vu.VuTreps[1]).Card;
+            Assert.Equal("WDB9634031L000001", ((G2.CardVehicleRecord)card.CardVehiclesUsed.CardVehicleRecords[0]).VehicleIdentificationNumber);
         }
 
         [Fact]

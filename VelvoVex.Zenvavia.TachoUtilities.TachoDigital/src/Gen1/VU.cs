@@ -195,8 +195,8 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
                     if (vt != null)
                     {
                         // Data excludes the trailing 128 signature bytes, which are held in
-                        // Signature.
-                        if (readSig)
+                        // Signature; a card download read none.
+                        if (readSig && vt.Signature != null)
                             r.DataRead.RemoveRange(r.DataRead.Count - 128, 128);
                         vt.Data = r.DataRead.ToArray();
                         r.ClearDataRead();

@@ -241,7 +241,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen1
             // Parsed with the VU's ImageFlags, so card and VU share the same flags.
             ato.Card = Card.Read(imgFlags, r);
 
-            if (readSig)
+            // Card.Read reads the card's files to the end of the stream: a signature is read only
+            // where data is left after them.
+            if (readSig && r.Position < r.Length)
                 ato.Signature = r.ReadBytes(128);
             return ato;
         }

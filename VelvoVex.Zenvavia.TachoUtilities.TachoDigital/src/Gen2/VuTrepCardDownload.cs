@@ -25,8 +25,9 @@ namespace VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2
 			VuTrepCardDownload rtn = new VuTrepCardDownload();
 			
 			rtn.Card = Card.Read(imgFlags, r);
-			// Without readSig the signature is not read and SignatureRecordArray stays null.
-			if(readSig)
+			// Card.Read reads the card's files to the end of the stream, so a signature is read
+			// only where data is left after them; else SignatureRecordArray stays null.
+			if(readSig && r.Position < r.Length)
 				rtn.SignatureRecordArray  = SignatureRecordArray.Read(r);
 			
 			return rtn;
