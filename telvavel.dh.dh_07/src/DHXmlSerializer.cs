@@ -23,6 +23,8 @@ namespace telvavel.dh.dh_07
 		public int Main_ActivityLength;
 		public EScope Main_scope;
 		public ECrew Main_crew;
+		public long Main_ActivityExternal;
+		public bool Main_CheckWeeklyRestNeeded;
 
 		public EDayType Day_Type = EDayType.noInformation;
 		public int Day_Drive;
@@ -105,6 +107,11 @@ namespace telvavel.dh.dh_07
 		public bool Infringe_bDayDrive = false;
 		public bool Infringe_bDomesticDrive = false;
 		public bool Infringe_bDomesticDuty = false;
+		public bool Infringe_bPeriodRest = false;
+		public bool Infringe_bWeekRestLate = false;
+		public bool Infringe_bDomesticNoDayRestPsv = false;
+		[XmlArrayItem(typeof(Message))]
+		public ArrayList Period_Infringements = new ArrayList();
 		[XmlArrayItem(typeof(Activity))]
 		public ArrayList Activity_ActivitesUsed = new ArrayList();
 		[XmlArrayItem(typeof(Activity))]
@@ -138,6 +145,8 @@ namespace telvavel.dh.dh_07
 			dh.activityLength.iNormal = Main_ActivityLength;
 			dh.scope = Main_scope;
 			dh.crew = Main_crew;
+			dh.activityExternal = Main_ActivityExternal;
+			dh.bCheckWeeklyRestNeeded = Main_CheckWeeklyRestNeeded;
 			// Extract scope is not carried over a reload.
 			if (dh.scope == EScope.extract)
 			{
@@ -183,6 +192,8 @@ namespace telvavel.dh.dh_07
 			Main_ActivityLength = dh.activityLength.iNormal;
 			Main_scope = dh.scope;
 			Main_crew = dh.crew;
+			Main_ActivityExternal = dh.activityExternal;
+			Main_CheckWeeklyRestNeeded = dh.bCheckWeeklyRestNeeded;
 			// Stamps the saved state with rules version 7.
 			Main_LegislationVersion = 7;
 
@@ -246,6 +257,7 @@ namespace telvavel.dh.dh_07
 			Period_StartPeriod = dh.ePeriod.StartPeriod;
 			Period_Stage = dh.ePeriod.PeriodStage;
 			Period_RestAllocatable = dh.ePeriod.iRestAllocatable;
+			Period_Infringements = dh.ePeriod.alInfringments;
 
 			Activity_24hTimeDrive = dh.activities.Time24hDrive;
 			Activity_24hTimeRestValid = dh.activities.Time24hRestValid;

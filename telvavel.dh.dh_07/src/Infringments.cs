@@ -59,6 +59,9 @@ public class Infringments
 
         bDomesticDriveHgv = xml.Infringe_bDomesticDrive;
         bDomesticDuty = xml.Infringe_bDomesticDuty;
+        bPeriodRestInfringe = xml.Infringe_bPeriodRest;
+        bWeekRestLate = xml.Infringe_bWeekRestLate;
+        bDomesticNoDayRestPsv = xml.Infringe_bDomesticNoDayRestPsv;
     }
     public void upPop(DHXmlSerializer xml)
     {
@@ -73,6 +76,9 @@ public class Infringments
 
         xml.Infringe_bDomesticDrive = bDomesticDriveHgv;
         xml.Infringe_bDomesticDuty = bDomesticDuty;
+        xml.Infringe_bPeriodRest = bPeriodRestInfringe;
+        xml.Infringe_bWeekRestLate = bWeekRestLate;
+        xml.Infringe_bDomesticNoDayRestPsv = bDomesticNoDayRestPsv;
     }
 
 

@@ -17,7 +17,7 @@ namespace telvavel.dh.dh_07 { public class Ep1_Period : Epoch
 		/// Held period-rest infringements; they are sent to the alarms only when the period ends or
 		/// the run ends, so drive and rest totals can be attached.
 		/// </summary>
-		private ArrayList	alInfringments = new ArrayList();
+		internal ArrayList	alInfringments = new ArrayList();
 		private int	iDomesticPsvRest = 0;
 		private int	iDomesticPsvDrive = 0;
 		private long	activityExternalPsv = 0;
@@ -39,6 +39,7 @@ namespace telvavel.dh.dh_07 { public class Ep1_Period : Epoch
 			this.activityExternal = xml.Period_ActivityExternal;
 			this.ePeriodStage = xml.Period_Stage;
 			this.iRestAllocatable = xml.Period_RestAllocatable;
+			this.alInfringments = xml.Period_Infringements;
 		}
 		/// <summary>
 		/// In single scope the period is left untouched. A period with no drive yet drops any rest

@@ -72,6 +72,19 @@ namespace TM.Tests
 			var restored = new DriverHours(first.Xml2String(), EXmlType.text);
 			Assert.Equal(whole.Select(m => m.ToString()),
 				Feed(restored, Monday.AddDays(1).AddMinutes(945), days.Skip(9), 10).Select(m => m.ToString()));
+
+			// Saved with a period's drive breach held until its rest (after 9), after a late weekly rest was
+			// raised (after 60, Sunday 15:45) and at a week's change with its weekly rest check pending (after 93, Monday 00:00).
+			var period = Day(270, 270).Concat(new[] { (EDrive.no, 480), (EDrive.working, 300), (EDrive.no, 20), (EDrive.working, 200), (EDrive.no, 440) }).ToArray();
+			var late = Enumerable.Repeat(Day(270, 270), 5).SelectMany(d => d).Append((EDrive.no, 2880)).Concat(Enumerable.Repeat(Day(270, 270), 8).SelectMany(d => d)).ToArray();
+			var reduced = Enumerable.Repeat(Enumerable.Repeat(Day(270, 270), 6).SelectMany(d => d).Append((EDrive.no, 1440)), 4).SelectMany(w => w).ToArray();
+			foreach (var (acts, k) in new[] { (period, 9), (late, 60), (reduced, 93) })
+			{
+				var before = new DriverHours(Monday);
+				var alarms = Feed(before, Monday, acts.Take(k), 1, false);
+				alarms.AddRange(Feed(new DriverHours(before.Xml2String(), EXmlType.text), Monday.AddMinutes(acts.Take(k).Sum(a => a.Item2)), acts.Skip(k), k + 1));
+				Assert.Equal(Feed(new DriverHours(Monday), Monday, acts).Select(m => m.ToString()), alarms.Select(m => m.ToString()));
+			}
 		}
 	}
 }
