@@ -72,6 +72,12 @@ namespace TM.Tests
 				string source = @"C:\Downloads\AB12CDE.ddd";
 				VehicleUnitImage image = VehicleUnitImage.CreateFromImage(l.SqlCon, file, TachoDataSources.Download, source, null);
 				Assert.Equal(T.Day, image.ReadFromSource);
+				// a Gen2 download's days come inside its VuTrepActivities too: its day is the read time
+				var g2 = T.Cat(T.B(0x76, 0x21), T.Arr(0x04, 0), T.Arr(0x0F, 0), T.Arr(0x0A, 0), T.Arr(0x0B, 14, T.Cat(T.B(1), T.Str("AB12CDE", 13))), T.Arr(0x03, 0),
+					T.Arr(0x13, 0), T.Arr(0x02, 0), T.Arr(0x14, 0), T.Arr(0x10, 0), T.Arr(0x11, 0), T.Arr(0x08, 0),
+					T.B(0x76, 0x22), T.Arr(0x06, 4, T.U32(T.Day)), T.Arr(0x05, 0), T.Arr(0x0D, 0), T.Arr(0x01, 0), T.Arr(0x1C, 0), T.Arr(0x16, 0), T.Arr(0x09, 0), T.Arr(0x08, 0),
+					T.B(0x76, 0x25), T.Arr(0x19, 126, T.VuIdent(true)), T.Arr(0x20, 0), T.Arr(0x21, 0), T.Arr(0x0C, 0), T.Arr(0x0E, 0), T.Arr(0x17, 0), T.Arr(0x1F, 0), T.Arr(0x08, 0));
+				Assert.Equal(T.Day, VehicleUnitImage.CreateFromImage(l.SqlCon, g2, TachoDataSources.Download, source, null).ReadFromSource);
 				Assert.True(image.SaveToLocalDb());
 				try
 				{

@@ -29,7 +29,7 @@ namespace TM.Tests
         internal static byte[] Vri(string reg) { return Cat(B(0x0D), B(1), Str(reg, 13)); }           // Germany, code page 1
         static byte[] File(int id, int appendix, byte[] data) { return Cat(U16(id), B(appendix), U16(data.Length), data); }
 
-        static byte[] Arr(int type, int size, params byte[][] records) { return Cat(B(type), U16(size), U16(records.Length), Cat(records)); }   // Gen2 record array
+        internal static byte[] Arr(int type, int size, params byte[][] records) { return Cat(B(type), U16(size), U16(records.Length), Cat(records)); }   // Gen2 record array
         internal static readonly byte[] Speeds = Enumerable.Repeat((byte)50, 60).ToArray();
 
         internal static readonly DateTime Day = new DateTime(2020, 1, 6);
