@@ -115,15 +115,18 @@ namespace Zenvavia.VUTools
                           _lastActivity = ov.CurrentDateTime.Time.Value;
                       }
                   }
-                  else if (item is Gen1.VuTrepActivity)
+                  else if (item is Gen1.VuTrepActivities)
                   {
-                      _activities++;
-                      Gen1.VuTrepActivity act = (Gen1.VuTrepActivity)item;
-
-                      if (act.DateOfDayDownloaded.Time != null)
+                      // The reader hands each downloaded day on inside a VuTrepActivities.
+                      foreach (Gen1.VuTrepActivity act in (Gen1.VuTrepActivities)item)
                       {
-                          if (act.DateOfDayDownloaded.Time > _lastActivity)
-                              _lastActivity = (DateTime)act.DateOfDayDownloaded.Time;
+                          _activities++;
+
+                          if (act.DateOfDayDownloaded.Time != null)
+                          {
+                              if (act.DateOfDayDownloaded.Time > _lastActivity)
+                                  _lastActivity = (DateTime)act.DateOfDayDownloaded.Time;
+                          }
                       }
                   }
                   else if (item is Gen1.VuTrepDetailedSpeed)
@@ -178,20 +181,22 @@ namespace Zenvavia.VUTools
                           }
                       }
                   }
-                  else if (item is Gen2.VuTrepActivity)
+                  else if (item is Gen2.VuTrepActivities)
                   {
-                      _activities++;
-                      Gen2.VuTrepActivity act = (Gen2.VuTrepActivity)item;
-
-                      if (act.DateOfDayDownloadedRecordArray.Records.Count > 0)
+                      foreach (Gen2.VuTrepActivity act in (Gen2.VuTrepActivities)item)
                       {
-                          // Uses the last record of the array as the day's date and compares it
-                          // with the running maximum.
-                          TimeReal timeReal = act.DateOfDayDownloadedRecordArray.Records.Last();
-                          if (timeReal != null && timeReal.Time != null)
+                          _activities++;
+
+                          if (act.DateOfDayDownloadedRecordArray.Records.Count > 0)
                           {
-                              if (timeReal.Time.Value > _lastActivity)
-                                  _lastActivity = (DateTime)timeReal.Time;
+                              // Uses the last record of the array as the day's date and compares it
+                              // with the running maximum.
+                              TimeReal timeReal = act.DateOfDayDownloadedRecordArray.Records.Last();
+                              if (timeReal != null && timeReal.Time != null)
+                              {
+                                  if (timeReal.Time.Value > _lastActivity)
+                                      _lastActivity = (DateTime)timeReal.Time;
+                              }
                           }
                       }
                   }

@@ -144,6 +144,28 @@ namespace TM.Tests
 			}
 		}
 
+		// A VU download of either generation is listed with the days of activity it holds.
+		[Fact]
+		public void VuDownloadFileCountsItsActivityDays()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "p013-vu-" + Guid.NewGuid().ToString("N") + ".DDD");
+			var gen1 = T.Cat(T.B(0x76, 0x01), T.Z(388), T.Str("WDB9634031L000001", 17), T.Vri("AB12CDE"), T.U32(T.Day), T.U32(T.Day), T.U32(T.Day), T.B(0x10),
+				T.U32(T.Day), T.B(1, 0x0D), T.Str("DF00000012345600", 16), T.Name("FIRMA"), T.B(0), T.B(0), T.Z(128),
+				T.B(0x76, 0x02), T.U32(T.Day), T.Z(3), T.U16(0), T.U16(1), T.U16(0x1800 | 60), T.B(0), T.U16(0), T.Z(128));
+			var gen2 = T.Cat(T.B(0x76, 0x21), T.Arr(0x04, 0), T.Arr(0x0F, 0), T.Arr(0x0A, 0), T.Arr(0x0B, 14, T.Cat(T.B(1), T.Str("AB12CDE", 13))), T.Arr(0x03, 4, T.U32(T.Day)),
+				T.Arr(0x13, 0), T.Arr(0x02, 0), T.Arr(0x14, 0), T.Arr(0x10, 0), T.Arr(0x11, 0), T.Arr(0x08, 0),
+				T.B(0x76, 0x22), T.Arr(0x06, 4, T.U32(T.Day)), T.Arr(0x05, 0), T.Arr(0x0D, 0), T.Arr(0x01, 0), T.Arr(0x1C, 0), T.Arr(0x16, 0), T.Arr(0x09, 0), T.Arr(0x08, 0));
+			try
+			{
+				foreach (byte[] download in new[] { gen1, gen2 })
+				{
+					File.WriteAllBytes(file, download);
+					Assert.Equal(1, new VUDeviceFile(file).Activities);
+				}
+			}
+			finally { File.Delete(file); }
+		}
+
 		// A key's file is imported with the creation date its download name gives (C_yyyyMMdd_HHmm…).
 		[Fact]
 		public void ImportTakesTheCreationDateFromADownloadName()
