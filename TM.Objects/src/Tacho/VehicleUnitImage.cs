@@ -387,10 +387,10 @@ namespace TM.Objects.Tacho {
                     // The Gen2 reader, too, hands each downloaded day on inside a VuTrepActivities.
                     if (vuTrepItem is VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2.VuTrepActivities) {
                         foreach (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2.VuTrepActivity activity in (VelvoVex.Zenvavia.TachoUtilities.TachoDigital.Gen2.VuTrepActivities)vuTrepItem)
-                        if (activity.DateOfDayDownloadedRecordArray.Records.Count > 0) {
-                            currDateTime = activity.DateOfDayDownloadedRecordArray.Records[0].Time;
-                            retList.Add((DateTime)currDateTime);
-                        }
+                            if (activity.DateOfDayDownloadedRecordArray.Records.Count > 0) {
+                                currDateTime = activity.DateOfDayDownloadedRecordArray.Records[0].Time;
+                                retList.Add((DateTime)currDateTime);
+                            }
                     }
                 }
             }
